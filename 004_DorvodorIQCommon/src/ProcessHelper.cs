@@ -1,0 +1,21 @@
+using System.Diagnostics;
+
+namespace Dorvodor.IQ.Common
+{
+	public class ProcessHelper
+	{
+		public static int LaunchProcess(string path, string commandLine, bool waitForCompletion)
+		{
+			Process process = new Process();
+			process.StartInfo.FileName = path;
+			process.StartInfo.Arguments = commandLine;
+			process.Start();
+			if (waitForCompletion)
+			{
+				// Blocks the caller until the process ends; there is no timeout.
+				process.WaitForExit();
+			}
+			return process.ExitCode;
+		}
+	}
+}

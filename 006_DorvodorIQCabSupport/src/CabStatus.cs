@@ -1,0 +1,78 @@
+namespace Dorvodor.IQ.CabSupport
+{
+    /// <summary>
+    /// Progress of a CAB file through download or copy, installation and uninstallation.
+    /// </summary>
+    public enum CabStatus
+    {
+        /// <summary>
+        /// No status (initial).
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Downloading CAB file from the web server.
+        /// </summary>
+        Downloading,
+
+        /// <summary>
+        /// CAB file was successfully downloaded to the handheld.
+        /// </summary>
+        DownloadSucceeded,
+
+        /// <summary>
+        /// Failed to download CAB file.
+        /// </summary>
+        DownloadFailed,
+
+        /// <summary>
+        /// Copying CAB file from ActiveSync to PC or other companion.
+        /// </summary>
+        Copying,
+
+        /// <summary>
+        /// CAB file was successfully copied to the PC or other companion.
+        /// </summary>
+        CopySucceeded,
+
+        /// <summary>
+        /// Failed to copy CAB file.
+        /// </summary>
+        CopyFailed,
+
+        /// <summary>
+        /// Installing the software.
+        /// </summary>
+        Installing,
+
+        /// <summary>
+        /// Installation finished and reported success.
+        /// </summary>
+        InstallSucceeded,
+
+        /// <summary>
+        /// Installation finished and reported failure.
+        /// </summary>
+        InstallFailed,
+        
+        /// <summary>
+        /// Installed but doesn't return result so can't tell if it's successful.
+        /// </summary>
+        Installed,
+
+        /// <summary>
+        /// Uninstallation in progress.
+        /// </summary>
+        Uninstalling,
+
+        /// <summary>
+        /// Uninstallation finished and reported success.
+        /// </summary>
+        UninstallSucceeded,
+
+        /// <summary>
+        /// Uninstallation finished and reported failure.
+        /// </summary>
+        UninstallFailed,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Dorvodor.IQ.SimpleHtml
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class HtmlHeader
+    {
+        public HtmlHeader()
+        {
+
+        }
+    }
+}

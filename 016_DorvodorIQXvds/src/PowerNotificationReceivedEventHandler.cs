@@ -1,0 +1,7 @@
+namespace Dorvodor.IQ.Xvds
+{
+    /// <summary>
+    /// Handler signature for PowerNotificationReceived.
+    /// </summary>
+    public delegate void PowerNotificationReceivedEventHandler(object sender, PowerNotificationReceivedEventArgs e);
+}

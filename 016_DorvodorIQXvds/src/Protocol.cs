@@ -1,0 +1,31 @@
+namespace Dorvodor.IQ.Xvds
+{
+    /// <summary>
+    /// Short-backed, matching the raw value stored by ModuleInformation.Protocol. None is -1, not
+    /// 0, so a zero-filled ModuleInformation reads as J1708. Convert raw values with care, because
+    /// values outside -1 to 15 have no name.
+    /// </summary>
+    public enum Protocol : short
+    {
+        None = -1,          /*!< Protocol Not Available */
+        J1708 = 0,          /*!< J1708 Protocol         */
+        OBDII = 1,          /*!< OBDII ISO9141          */
+        J1939 = 2,          /*!< J1939 Protocol         */
+        /// <summary>
+        /// The leading underscore is there because an identifier cannot start with a digit.
+        /// </summary>
+        _160BAUD = 3,       /*!< 160BAUD                */
+        J1850PWM = 4,       /*!< J1850PWM Protocol      */
+        J1850VPW = 5,       /*!< J1850VPW Protocol      */
+        CAN500 = 6,         /*!< CAN500 Protocol        */
+        ALDL9600 = 7,       /*!< 9600 baud ALDL         */
+        ISO9141 = 8,        /*!< ISO 9141 Protocol      */
+        ISO15765 = 9,       /*!< ISO 15765 Protocol     */
+        ALDL8192 = 10,      /*!< 8192 baud ALDL         */
+        KW2000 = 11,        /*!< Pure KW2000 Protocol   */
+        HUMMER_ALDL = 12,   /*!< HMMWV 8192 baud ALDL   */
+        KWP2000 = 13,       /*!< ALFA-ROMEO 4 PIN OBD   */
+        FT_ISO15765 = 14,   /*!< Ford ISO 15765 */
+        SW_ISO15765 = 15    /*!< Standard German ISO 15765 */
+    }
+}

@@ -1,0 +1,6 @@
+namespace Dorvodor.IQ.Xvds
+{
+    public delegate void UnitTypeChangedEventHandler(
+        object sender,
+        UnitTypeChangedEventArgs e);
+}

@@ -1,0 +1,68 @@
+namespace Dorvodor.Presenter.Plugin.Base.Model
+{
+    public enum TriggerType
+    {
+        None,
+        Minimum,
+        Maximum,
+        Equal,
+        NotEqual,
+        InRange
+    }
+
+    public enum ButtonTextIds
+    {
+        TextStart,
+        TextQuit,
+        TextAbort,
+        TextContinue,
+        TextStop
+    }
+
+    public enum KeyPressType
+    {
+        AllCharacters, 
+        AlphaNumeric, 
+        Alpha, 
+        Numeric, 
+        NoSpaces
+    }
+
+    /// <summary>
+    /// Same numbers as the message box buttons enum, so results and buttons can be cast between
+    /// them.
+    /// </summary>
+    public enum MessageButtons
+    {
+        OK = 0,
+        OKCancel = 1,
+        AbortRetryIgnore = 2,
+        YesNoCancel = 3,
+        YesNo = 4,
+        RetryCancel = 5
+    }
+
+    /// <summary>
+    /// Values are multiples of 16, matching the message box icon values.
+    /// </summary>
+    public enum MessageIcon
+    {
+        None = 0,
+        Hand = 16,
+        Question = 32,
+        Exclamation = 48,
+        Asterisk = 64
+    }
+
+    public enum MessageResult
+    {
+        None = 0,
+        OK = 1,
+        Cancel = 2,
+        Abort = 3,
+        Retry = 4,
+        Ignore = 5,
+        Yes = 6,
+        No = 7
+    }
+}

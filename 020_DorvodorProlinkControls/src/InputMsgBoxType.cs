@@ -1,0 +1,18 @@
+namespace Dorvodor.Prolink.Controls
+{
+    using System;
+
+    /// <summary>
+    /// Generic is 0, so an unset field reads as Generic.
+    /// </summary>
+    public enum InputMsgBoxType
+    {
+        Generic,
+        String,
+        DropDown,
+        Numeric,
+        ChangePassword,
+        EnterPassword,
+        Radio
+    }
+}

@@ -1,0 +1,14 @@
+namespace Dorvodor.Prolink.Controls
+{
+    /// <summary>
+    /// None is 0, the value of an unset field.
+    /// </summary>
+    public enum InputType
+    {
+        None,
+        Alpha,
+        Numeric,
+        Symbol,
+        Hexadecimal
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dorvodor.Prolink.Shell.Entities
+{
+	public enum GxArchitecture
+	{
+		New,
+		Old
+	}
+}
