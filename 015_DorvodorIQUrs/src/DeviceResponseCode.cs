@@ -12,6 +12,12 @@ namespace Dorvodor.IQ.Urs
         DeviceAppNothingNew = 40,
 
         /// <summary>
+        /// The name the manifest poll tests for "nothing new since the last update"; the same
+        /// value as DeviceAppNothingNew.
+        /// </summary>
+        NoDataAvailable = DeviceAppNothingNew,
+
+        /// <summary>
         /// Zero means success; every failure apart from DeviceAppNothingNew and ConnectFailure is
         /// negative.
         /// </summary>

@@ -13,6 +13,11 @@ namespace Dorvodor.IQ.Urs
         Success = 0,
 
         /// <summary>
+        /// The name the login screen tests for a successful authentication; the same value as Success.
+        /// </summary>
+        UserAuthenticationSuccess = Success,
+
+        /// <summary>
         /// Something went wrong and it's impossible to be sure
         /// what. Corrective measures are usually not available
         /// even though user error might be involved.
