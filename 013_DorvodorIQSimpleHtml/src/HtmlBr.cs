@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using HtmlAgilityPack;
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.IQ.Reporting;
+using TextRenderer = Dorvodor.CE.Windows.Forms.TextRenderer;
 
 namespace Dorvodor.IQ.SimpleHtml
 {

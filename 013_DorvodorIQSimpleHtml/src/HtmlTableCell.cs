@@ -134,6 +134,7 @@ namespace Dorvodor.IQ.SimpleHtml
 
 					// Update the bounds
 					ourBounds.Height = childSize.Height;
+					drawableElement.Bounds = new Rectangle(ourBounds.X, ourBounds.Y, childSize.Width, childSize.Height);
 				}
 			}
 

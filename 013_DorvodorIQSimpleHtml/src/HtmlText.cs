@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using HtmlAgilityPack;
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.IQ.Reporting;
+using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;
+using TextRenderer = Dorvodor.CE.Windows.Forms.TextRenderer;
 
 namespace Dorvodor.IQ.SimpleHtml
 {

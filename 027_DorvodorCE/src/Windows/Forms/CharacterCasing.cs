@@ -1,0 +1,9 @@
+namespace Dorvodor.CE.Windows.Forms
+{
+    public enum CharacterCasing
+    {
+        Normal,
+        Upper,
+        Lower,
+    }
+}

@@ -1,0 +1,11 @@
+namespace Dorvodor.CE.Windows.Forms
+{
+    public enum ImageLayout
+    {
+        None,
+        Tile,
+        Center,
+        Stretch,
+        Zoom,
+    }
+}

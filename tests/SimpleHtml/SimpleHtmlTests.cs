@@ -1,0 +1,59 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text.RegularExpressions;
+using Dorvodor.IQ.Reporting;
+using Dorvodor.IQ.SimpleHtml;
+using Xunit;
+
+namespace Dorvodor.Tests.SimpleHtml
+{
+    public class SimpleHtmlTests
+    {
+        private const string Html =
+            "<html><body><h1>Code tips</h1><h3>Checks</h3>" +
+            "<ol><li>Check the <b>wiring</b></li><li>Replace the sensor</li></ol>" +
+            "<table><tr><td>SPN</td><td>110</td></tr></table></body></html>";
+
+        [Fact]
+        public void Html_document_is_laid_out_drawn_and_printed()
+        {
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+
+            using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = Html })
+            using (var bitmap = new Bitmap(400, 300))
+            {
+                browser.DrawToBitmap(bitmap, new Rectangle(0, 0, 400, 300));
+
+                int dark = 0;
+                for (int y = 0; y < 300; y += 2)
+                    for (int x = 0; x < 400; x += 2)
+                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                            dark++;
+                Assert.True(dark > 50, "nothing drawn");
+
+                using (var controller = new PdfPrintController { Filename = pdf, OriginAtMargins = true })
+                {
+                    controller.StartDocument();
+                    browser.Print(controller);
+                    controller.EndDocument();
+                }
+            }
+
+            using (var reader = new PdfReader(pdf))
+            {
+                foreach (string text in new[] { "(Code tips)", "(2.)", "(wiring)", "(110)", "/BaseFont/Helvetica-Bold/" })
+                    Assert.True(reader.IndexOf(text) > 0, text);
+            }
+
+            // The table comes last, so its cell text is printed below the list.
+            Assert.True(TextTop(pdf, "SPN") < TextTop(pdf, "Replace the sensor"));
+        }
+
+        private static double TextTop(string pdf, string text)
+        {
+            Match match = Regex.Match(File.ReadAllText(pdf), @"([\d.]+) Td\n\[\(" + text + @"\)\]");
+            return double.Parse(match.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}
