@@ -21,4 +21,9 @@ namespace MIMELOR.Authorization
 
         string StatusDescription { get; set; }
     }
+
+    public interface IM1Response<T>
+    {
+        T Data { get; }
+    }
 }

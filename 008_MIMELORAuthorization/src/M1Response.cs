@@ -22,4 +22,12 @@ namespace MIMELOR.Authorization
 
         public string StatusDescription { get; set; }
     }
+
+    /// <summary>
+    /// Adds the deserialized reply body; Data keeps its default when the call failed.
+    /// </summary>
+    public class M1Response<T> : M1Response, IM1Response<T>
+    {
+        public T Data { get; set; }
+    }
 }

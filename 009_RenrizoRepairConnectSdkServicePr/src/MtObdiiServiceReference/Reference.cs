@@ -22,7 +22,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetSystemIdCodes", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetSystemIdCodes", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetSystemIdCodesResponse GetSystemIdCodes([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetSystemIdCodesRequest request) {
             object[] results = this.Invoke("GetSystemIdCodes", new object[] {
@@ -43,7 +43,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetTroubleCodes", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetTroubleCodes", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetTroubleCodesResponse GetTroubleCodes([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetTroubleCodesRequest request) {
             object[] results = this.Invoke("GetTroubleCodes", new object[] {
@@ -64,7 +64,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetFaultCodeDetails", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetFaultCodeDetails", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFaultCodeDetailsResponse GetFaultCodeDetails([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetObdiiFaultCodeDetailsRequest request) {
             object[] results = this.Invoke("GetFaultCodeDetails", new object[] {
@@ -86,7 +86,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetObdiiFromUniqueFaultCode" +
-            "Id", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+            "Id", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetObdiiFromUniqueFaultCodeIdResponse GetObdiiFromUniqueFaultCodeId([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetObdiiFromUniqueFaultCodeIdRequest request) {
             object[] results = this.Invoke("GetObdiiFromUniqueFaultCodeId", new object[] {
@@ -107,7 +107,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetComponents", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetComponents", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetComponents([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetComponentsRequest request) {
             object[] results = this.Invoke("GetComponents", new object[] {
@@ -128,7 +128,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetDescription", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetDescription", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetDescription([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetDtcRequest request) {
             object[] results = this.Invoke("GetDescription", new object[] {
@@ -149,7 +149,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetConnector", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetConnector", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetConnector([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetComponentRequest request) {
             object[] results = this.Invoke("GetConnector", new object[] {
@@ -170,7 +170,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetLocator", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetLocator", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetLocator([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetComponentRequest request) {
             object[] results = this.Invoke("GetLocator", new object[] {
@@ -191,7 +191,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetRemoveInstall", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetRemoveInstall", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetRemoveInstall([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetComponentRequest request) {
             object[] results = this.Invoke("GetRemoveInstall", new object[] {
@@ -212,7 +212,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetSpecification", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetSpecification", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetSpecification([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetComponentRequest request) {
             object[] results = this.Invoke("GetSpecification", new object[] {
@@ -233,7 +233,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetWiringParents", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetWiringParents", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetWiringParents([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetWiringParentsRequest request) {
             object[] results = this.Invoke("GetWiringParents", new object[] {
@@ -254,7 +254,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetWiringComponent", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetWiringComponent", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetWiringComponent([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetWiringComponentRequest request) {
             object[] results = this.Invoke("GetWiringComponent", new object[] {
@@ -275,7 +275,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetTestingStepsForFaultCode", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetTestingStepsForFaultCode", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetTestingStepsForFaultCode([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetDtcRequest request) {
             object[] results = this.Invoke("GetTestingStepsForFaultCode", new object[] {
@@ -297,7 +297,7 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://renrizo.com/renrizoservice/IMtObdiiService/GetTestingStepsForComponen" +
-            "t", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Bare)]
+            "t", RequestNamespace="http://renrizo.com/renrizoservice", ResponseNamespace="http://renrizo.com/renrizoservice", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GetFacetResponse GetTestingStepsForComponent([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] GetFacetComponentRequest request) {
             object[] results = this.Invoke("GetTestingStepsForComponent", new object[] {
@@ -722,6 +722,313 @@ namespace Renrizo.RepairConnect.Sdk.ServiceProxy.MtObdiiServiceReference {
         }
         
         /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueVehicleIdSpecified {
+            get {
+                return this.uniqueVehicleIdFieldSpecified;
+            }
+            set {
+                this.uniqueVehicleIdFieldSpecified = value;
+            }
+        }
+    }
+    
+    
+    /// <summary>
+    /// Request for a fault-code facet. XmlSerializer writes the inherited ServiceRequest members
+    /// first, then these in declaration order, so reordering the properties changes the element
+    /// sequence the service receives.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Renrizo.MtFaultCode.Common")]
+    public class GetFacetDtcRequest : ServiceRequest {
+        
+        private bool applyXsltField;
+
+        private bool applyXsltFieldSpecified;
+
+        private int uniqueFaultCodeIdField;
+
+        private bool uniqueFaultCodeIdFieldSpecified;
+
+        private int uniqueVehicleIdField;
+
+        private bool uniqueVehicleIdFieldSpecified;
+
+        public bool ApplyXslt {
+            get {
+                return this.applyXsltField;
+            }
+            set {
+                this.applyXsltField = value;
+            }
+        }
+
+        /// <summary>
+        /// ApplyXslt is written only when this flag is true, so assigning the value alone sends
+        /// nothing. XmlIgnore keeps the flag itself out of the message.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool ApplyXsltSpecified {
+            get {
+                return this.applyXsltFieldSpecified;
+            }
+            set {
+                this.applyXsltFieldSpecified = value;
+            }
+        }
+
+        public int UniqueFaultCodeId {
+            get {
+                return this.uniqueFaultCodeIdField;
+            }
+            set {
+                this.uniqueFaultCodeIdField = value;
+            }
+        }
+
+        /// <summary>
+        /// If this stays false, UniqueFaultCodeId is left out of the request entirely. Without the
+        /// flag, an id of 0 cannot be told apart from one that was never set.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueFaultCodeIdSpecified {
+            get {
+                return this.uniqueFaultCodeIdFieldSpecified;
+            }
+            set {
+                this.uniqueFaultCodeIdFieldSpecified = value;
+            }
+        }
+
+        public int UniqueVehicleId {
+            get {
+                return this.uniqueVehicleIdField;
+            }
+            set {
+                this.uniqueVehicleIdField = value;
+            }
+        }
+
+        /// <summary>
+        /// Every int in these requests follows the same pattern: set the value and its Specified
+        /// flag together, or the service gets no element.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueVehicleIdSpecified {
+            get {
+                return this.uniqueVehicleIdFieldSpecified;
+            }
+            set {
+                this.uniqueVehicleIdFieldSpecified = value;
+            }
+        }
+    }
+    
+    /// <summary>
+    /// Carries the same id pair as GetFacetDtcRequest but has no ApplyXslt. Each id still needs its
+    /// Specified flag set to reach the wire.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Renrizo.MtFaultCode.Common")]
+    public class GetComponentsRequest : ServiceRequest {
+        
+        private int uniqueFaultCodeIdField;
+
+        private bool uniqueFaultCodeIdFieldSpecified;
+
+        private int uniqueVehicleIdField;
+
+        private bool uniqueVehicleIdFieldSpecified;
+
+        public int UniqueFaultCodeId {
+            get {
+                return this.uniqueFaultCodeIdField;
+            }
+            set {
+                this.uniqueFaultCodeIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueFaultCodeIdSpecified {
+            get {
+                return this.uniqueFaultCodeIdFieldSpecified;
+            }
+            set {
+                this.uniqueFaultCodeIdFieldSpecified = value;
+            }
+        }
+
+        public int UniqueVehicleId {
+            get {
+                return this.uniqueVehicleIdField;
+            }
+            set {
+                this.uniqueVehicleIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueVehicleIdSpecified {
+            get {
+                return this.uniqueVehicleIdFieldSpecified;
+            }
+            set {
+                this.uniqueVehicleIdFieldSpecified = value;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Has the same two ids and the same rule: an id whose Specified flag is false is omitted.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Renrizo.MtFaultCode.Common")]
+    public class GetObdiiFromUniqueFaultCodeIdRequest : ServiceRequest {
+        
+        private int uniqueFaultCodeIdField;
+
+        private bool uniqueFaultCodeIdFieldSpecified;
+
+        private int uniqueVehicleIdField;
+
+        private bool uniqueVehicleIdFieldSpecified;
+
+        public int UniqueFaultCodeId {
+            get {
+                return this.uniqueFaultCodeIdField;
+            }
+            set {
+                this.uniqueFaultCodeIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueFaultCodeIdSpecified {
+            get {
+                return this.uniqueFaultCodeIdFieldSpecified;
+            }
+            set {
+                this.uniqueFaultCodeIdFieldSpecified = value;
+            }
+        }
+
+        public int UniqueVehicleId {
+            get {
+                return this.uniqueVehicleIdField;
+            }
+            set {
+                this.uniqueVehicleIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueVehicleIdSpecified {
+            get {
+                return this.uniqueVehicleIdFieldSpecified;
+            }
+            set {
+                this.uniqueVehicleIdFieldSpecified = value;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Looks a code up by strings instead of by id. IsNullable makes a null string go out as an
+    /// xsi:nil element rather than being dropped. The int id, by contrast, is dropped unless
+    /// UniqueVehicleIdSpecified is true.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Renrizo.MtFaultCode.Common")]
+    public class GetObdiiFaultCodeDetailsRequest : ServiceRequest {
+        
+        private string systemIdCodeField;
+
+        private string troubleCodeField;
+
+        private int uniqueVehicleIdField;
+
+        private bool uniqueVehicleIdFieldSpecified;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string SystemIdCode {
+            get {
+                return this.systemIdCodeField;
+            }
+            set {
+                this.systemIdCodeField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string TroubleCode {
+            get {
+                return this.troubleCodeField;
+            }
+            set {
+                this.troubleCodeField = value;
+            }
+        }
+
+        public int UniqueVehicleId {
+            get {
+                return this.uniqueVehicleIdField;
+            }
+            set {
+                this.uniqueVehicleIdField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool UniqueVehicleIdSpecified {
+            get {
+                return this.uniqueVehicleIdFieldSpecified;
+            }
+            set {
+                this.uniqueVehicleIdFieldSpecified = value;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A null SystemIdCode is sent as xsi:nil. Omit the vehicle id by leaving
+    /// UniqueVehicleIdSpecified false.
+    /// </summary>
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Renrizo.MtFaultCode.Common")]
+    public class GetTroubleCodesRequest : ServiceRequest {
+        
+        private string systemIdCodeField;
+
+        private int uniqueVehicleIdField;
+
+        private bool uniqueVehicleIdFieldSpecified;
+
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string SystemIdCode {
+            get {
+                return this.systemIdCodeField;
+            }
+            set {
+                this.systemIdCodeField = value;
+            }
+        }
+
+        public int UniqueVehicleId {
+            get {
+                return this.uniqueVehicleIdField;
+            }
+            set {
+                this.uniqueVehicleIdField = value;
+            }
+        }
+
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool UniqueVehicleIdSpecified {
             get {
