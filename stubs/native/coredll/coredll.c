@@ -51,6 +51,9 @@ int SetWindowLong(void *hWnd, int nIndex, int dwNewLong)
     return old;
 }
 
+/* Windows here are not kept in a tree: no window has a related window. */
+void *GetWindow(void *hWnd, int uCmd) { return 0; }
+
 void *SetWindowPos(void *hWnd, int hWndInsertAfter, int x, int y, int cx, int cy, int wFlags)
 {
     return (void *)1;

@@ -18,5 +18,16 @@ namespace Dorvodor.CE.Windows.Forms
         {
             get { return (DrawItemState)base.State; }
         }
+
+        /// <summary>
+        /// Fills the item's bounds with the given colour.
+        /// </summary>
+        public void DrawBackground(Color color)
+        {
+            using (SolidBrush brush = new SolidBrush(color))
+            {
+                Graphics.FillRectangle(brush, Bounds);
+            }
+        }
     }
 }

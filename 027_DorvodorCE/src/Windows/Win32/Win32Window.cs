@@ -47,5 +47,16 @@ namespace Dorvodor.CE.Windows.Win32
 
         [DllImport("coredll.dll", SetLastError = true)]
         private static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
+
+        /// <summary>
+        /// The window in the given relation to hWnd, or IntPtr.Zero when there is none.
+        /// </summary>
+        public static IntPtr GetWindow(IntPtr hWnd, GW relation)
+        {
+            return GetWindow(hWnd, (int)relation);
+        }
+
+        [DllImport("coredll.dll", SetLastError = true)]
+        private static extern IntPtr GetWindow(IntPtr hWnd, int uCmd);
     }
 }
