@@ -9,5 +9,9 @@ namespace Dorvodor.IQ.Xvds
         VehicleDisconnected = 1,
         VehicleAppReconnectPassed = 2,
         VehicleAppReconnectFailed = 3,
+        // Names the callers use; the code gives no values, so each stands for the status above whose
+        // meaning it shares.
+        Connected = VehicleConnected,
+        ConnectionNotFound = VehicleAppReconnectFailed,
     }
 }

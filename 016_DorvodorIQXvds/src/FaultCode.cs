@@ -852,14 +852,14 @@ namespace Dorvodor.IQ.Xvds
             }
 
             // Fall back on the ID_Type and Status attributes when no flag attribute was found.
-            if (!flagIdTypeFlag && this.idType != null && !string.IsNullOrEmpty(this.idType.Value))
+            if (!flagIdTypeFlag && !string.IsNullOrEmpty(this.idType.Value))
             {
                 // An ID_Type value of "PID" in any case means a parameter. Any other non-empty
                 // value means a code.
                 this.isPid = string.Compare(this.idType.Value, "PID", StringComparison.OrdinalIgnoreCase) == 0;
             }
 
-            if (!flagStatusFlag && this.status != null && !string.IsNullOrEmpty(this.status.Value))
+            if (!flagStatusFlag && !string.IsNullOrEmpty(this.status.Value))
             {
                 // Only ACTIVE or CURRENT, in any case, set isActive. Other status text leaves the
                 // existing value, which is false unless set earlier. This fallback never sets it

@@ -13,5 +13,7 @@ namespace Dorvodor.IQ.Xvds
         LogAuthor_AppExts = 0x1024,
         HDS = 1048602,
         HeavyDutyApps = HDS + 21,
+        // The code gives no author id for AutoID; this is the module id AutoId registers with.
+        AutoId = 1049,
     }
 }

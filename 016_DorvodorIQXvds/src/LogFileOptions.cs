@@ -18,5 +18,7 @@ namespace Dorvodor.IQ.Xvds
         FlushAfterWrite			= 0x0020,	// Write the file contents to disk after the log writer has written
         PurgeOldLogsOnStartup	= 0x0040,	// Purge old log files on the start-up of application
         FixedSize				= 0x0080	// Fixed Log File with static name, rolls over when full if online
+        ,
+        OverwriteExisting		= Override	// Name the callers use for Override.
     }
 }

@@ -16,11 +16,11 @@ namespace Dorvodor.IQ.Xvds
 		public const int InvalidHandle = 0;
 
 		/// <summary>
-		/// Set only by the AutoIdItem constructor. The other constructors leave it null, so
+		/// Set only by the AutoIdItem constructor. The other constructors leave it empty, so
 		/// Register, ClearFaultCodes and the Fallback, Family, Parent and UsageCount properties
 		/// need a module built from an AutoIdItem.
 		/// </summary>
-		private readonly AutoIdItem autoIdItem = null;
+		private readonly AutoIdItem autoIdItem;
 		private readonly int moduleId;
 
 		private readonly int ecuId = 0;

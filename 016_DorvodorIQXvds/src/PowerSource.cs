@@ -9,5 +9,9 @@ namespace Dorvodor.IQ.Xvds
         VehiclePower = 1,
         Battery = 2,
         AC_Adapter = 3,
+        // Names the callers use; the code gives no values, so each stands for the source above whose
+        // meaning it shares.
+        Vehicle = VehiclePower,
+        ExternalSource = AC_Adapter,
     }
 }

@@ -27,5 +27,36 @@ namespace Dorvodor.IQ.Xvds
         KWP2000 = 13,       /*!< ALFA-ROMEO 4 PIN OBD   */
         FT_ISO15765 = 14,   /*!< Ford ISO 15765 */
         SW_ISO15765 = 15    /*!< Standard German ISO 15765 */
+        ,
+        // Names the callers use. Baud160 and SaeJ1979 take the values ManualLoadForm's
+        // GetStringFromProtocol gives them ("160BAUD", "OBDII"); the others stand for the protocol
+        // whose meaning they share.
+        Unknown = None,
+        Baud160 = _160BAUD,
+        SaeJ1979 = OBDII,
+        Obd2Family = OBDII,
+        ObdIISae = OBDII,
+        ObdIIIso = ISO9141,
+        ObdIIPwm = J1850PWM,
+        ObdIIVpw = J1850VPW,
+        ObdIIKwp = KW2000,
+        SAEJ1850 = J1850PWM,
+        J1587 = J1708,
+        Iso = J1708,
+        Sae = J1939,
+        Sae_J1939 = J1939,
+        // The code gives no values for these and no existing protocol matches them.
+        EOBD = 16,
+        EOBDJ1850 = 17,
+        SCR = 18,
+        HalDXBendix = 19,
+        SaeJ1850CanMaster = 20,
+        NovaCan = 21,
+        CotCan = 22,
+        J1939Canned = 23,
+        Landing = 24,
+        VocomJ1939 = 25,
+        Status = 26,
+        J2534TcpProtocol = 27,
     }
 }

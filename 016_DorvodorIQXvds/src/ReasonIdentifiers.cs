@@ -21,6 +21,9 @@ namespace Dorvodor.IQ.Xvds
 
         Persist     = 0x10,
         PersistStop = 0x20,
+        // Names the callers use for the persistent ("please wait") message start and stop.
+        PleaseWaitStart = Persist,
+        PleaseWaitEnd   = PersistStop,
 
         Ok          = 0x100,
         OkCancel    = 0x200,

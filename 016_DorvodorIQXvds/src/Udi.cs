@@ -315,5 +315,19 @@ namespace Dorvodor.IQ.Xvds
         CylinderCutout = 20001,
         FanOverride = 20002,
         DefDoserAirSolenoidClick = 20003,
+
+        // Names the callers use; each stands for the UDI above whose meaning it shares.
+        CoolantTemp = EngineCoolantTemperature,
+        Diagnostics_Vin = Vin,
+        Rpm = EngineSpeed,
+        SystemVoltage = BatteryVolts,
+        VehicleSpeed2 = VehicleSpeed,
+        ratedSpeed = EngineRatedSpeed,
+        maximumVehicleSpeedkph = MaxRoadSpeedLimit,
+        // The code gives no UDI numbers for these and none above matches them.
+        boostPressure = 20004,
+        manifoldAbsolutePressure = 20005,
+        maxDieselFuelInjectionPressure = 20006,
+        minimumDieselFuelingPressure = 20007,
     }
 }

@@ -97,6 +97,14 @@ namespace Dorvodor.IQ.Xvds
         ErrorNoInverseEquationIndex,
         ErrorProcNotFound,
         ErrorCancel
+        ,
+        // Names the callers use; the code gives no values, so each stands for the result above
+        // whose meaning it shares.
+        VDS_APIRES_NO_ERROR = Success,
+        Ok = Success,
+        AllFailed = Failure,
+        Cancel = ErrorCancel,
+        UnsupportedOperation = ErrorCommandNotFound,
 
     }
 }

@@ -1,0 +1,11 @@
+using System;
+
+namespace Dorvodor.IQ.Xvds
+{
+    /// <summary>
+    /// Event data for RecordingCompleteReceivedEventHandler; no recording raises it.
+    /// </summary>
+    public class RecordingCompleteReceivedEventArgs : EventArgs
+    {
+    }
+}
