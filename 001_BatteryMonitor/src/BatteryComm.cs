@@ -117,8 +117,7 @@ namespace BatteryMonitor
              for (Int32 i = 0; i < packet.Length; i++)
              {
 
-                 // Pointer arithmetic goes through ToInt32, which assumes 32-bit addresses.
-                 IntPtr ipByte = new IntPtr(ipBufWapper.ToInt32() + (i * size));
+                 IntPtr ipByte = new IntPtr(ipBufWapper.ToInt64() + (i * size));
                  Marshal.StructureToPtr(packet[i], ipByte, false);//copy returns packed togather data
 
              }
@@ -195,7 +194,7 @@ namespace BatteryMonitor
             for (Int32 i = 0; i < packet.Length; i++)
             {
 
-                IntPtr ipByte = new IntPtr(ipBufWapper.ToInt32() + (i * size));
+                IntPtr ipByte = new IntPtr(ipBufWapper.ToInt64() + (i * size));
                 Marshal.StructureToPtr(packet[i], ipByte, false);//copy returns packed togather data
 
             }
@@ -278,7 +277,7 @@ namespace BatteryMonitor
             for (Int32 i = 0; i < packet.Length; i++)
             {
 
-                IntPtr ipByte = new IntPtr(ipBufWapper.ToInt32() + (i * size));
+                IntPtr ipByte = new IntPtr(ipBufWapper.ToInt64() + (i * size));
                 Marshal.StructureToPtr(packet[i], ipByte, false);//copy returns packed togather data
 
             }

@@ -5,7 +5,8 @@ namespace Dorvodor.IQ.Graph
 {
 	public enum AxisType
 	{
-		Linear,Text
+		Linear,Text,
+		Labeled = Text
 	}
 	public enum GraphAreaLayout
 	{

@@ -14,7 +14,10 @@ namespace Dorvodor.IQ.Graph
 		RearwardStep,
 		NonStep,
 		ForwardSegment,
-		RearwardSegment
+		RearwardSegment,
+		Right = ForwardStep,
+		LeftPoint = ForwardStep,
+		Step = ForwardStep
 	}
     public delegate void DrawPlotEventHandler(object sender, DrawPlotEventArgs e);
 }

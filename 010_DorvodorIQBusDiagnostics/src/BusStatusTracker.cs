@@ -12,6 +12,7 @@ namespace Dorvodor.IQ.BusDiagnostics
         /// </summary>
         None,
         NotStarted,
+        Off = NotStarted,
         Checking,
         Idle,
         Active,

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Dorvodor.IQ.Common35;
 
 namespace Dorvodor.IQ.BusDiagnostics
 {

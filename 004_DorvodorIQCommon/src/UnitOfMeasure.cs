@@ -1,0 +1,8 @@
+namespace Dorvodor.IQ.Common
+{
+    public enum UnitOfMeasure
+    {
+        English,
+        Metric,
+    }
+}
