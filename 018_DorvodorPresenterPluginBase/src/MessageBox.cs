@@ -39,7 +39,8 @@ namespace Dorvodor.Presenter.Plugin.Base
         Hand = MessageBoxIcon.Hand,
         Question = MessageBoxIcon.Question,
         Exclamation = MessageBoxIcon.Exclamation,
-        Asterisk = MessageBoxIcon.Asterisk
+        Asterisk = MessageBoxIcon.Asterisk,
+        Error = MessageBoxIcon.Error
     }
 
 

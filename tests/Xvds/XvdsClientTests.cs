@@ -18,7 +18,7 @@ namespace Dorvodor.Tests.Xvds
     /// </summary>
     public class XvdsClientTests : IDisposable
     {
-        private static readonly XvdsClient Client = new XvdsClient();
+        internal static readonly XvdsClient Client = new XvdsClient();
 
         private static readonly string[][] Records = File.ReadAllLines(
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GUIAPI.vehicle.txt"), Encoding.UTF8)

@@ -12,6 +12,9 @@ using Dorvodor.Presenter.Plugin.Base.Model;
 using Dorvodor.Presenter.Plugin.Base.Services;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
+using Module = Dorvodor.IQ.Xvds.Module;
+using Command = Dorvodor.Presenter.Plugin.Base.Services.Communication.Command;
+using DefaultMessageBoxIcon = Dorvodor.Presenter.Plugin.Base.CommonMessageBoxIcon;
 
 namespace Dorvodor.Presenter.Generic.Presenters
 {

@@ -11,6 +11,7 @@ using Dorvodor.Presenter.Plugin.Base.Model;
 using Dorvodor.Presenter.Plugin.Base.Views;
 
 using OpenNETCF.IoC;
+using MessageBoxIcons = Dorvodor.Presenter.Plugin.Base.CommonMessageBoxIcon;
 
 namespace Dorvodor.Presenter.Generic.Presenters
 {

@@ -25,7 +25,11 @@ namespace Dorvodor.Presenter.Plugin.Base.Model
         AlphaNumeric, 
         Alpha, 
         Numeric, 
-        NoSpaces
+        NoSpaces,
+        HexicaDecimal,
+        None = AllCharacters,
+        Number = Numeric,
+        Alphanumeric = AlphaNumeric
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ namespace Dorvodor.Presenter.Plugin.Base.Views
 	/// <summary>
 	/// The contract class for generic views in the application.
 	/// </summary>
-	public interface IGenericView : ISmartPart
+	public interface IGenericView : ISmartPart, IDisposable
 	{
 		/// <summary>
 		/// The view raises these for the presenter; a presenter must subscribe before the view is
