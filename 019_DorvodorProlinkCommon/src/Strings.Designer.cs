@@ -49,11 +49,272 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The activation code is not valid..
+        /// </summary>
+        internal static string ActivationCodeNotValid {
+            get {
+                return ResourceManager.GetString("ActivationCodeNotValid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Active Fault Codes.
         /// </summary>
         internal static string ActiveFaultCodes {
             get {
                 return ResourceManager.GetString("ActiveFaultCodes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The application was registered successfully..
+        /// </summary>
+        internal static string ApplicationRegisteredSuccessfully {
+            get {
+                return ResourceManager.GetString("ApplicationRegisteredSuccessfully", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Associated parameter.
+        /// </summary>
+        internal static string AssociatedParameter {
+            get {
+                return ResourceManager.GetString("AssociatedParameter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Authenticating....
+        /// </summary>
+        internal static string Authenticating {
+            get {
+                return ResourceManager.GetString("Authenticating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Auto-ID bypass is disabled..
+        /// </summary>
+        internal static string AutoIdBypassDisabled {
+            get {
+                return ResourceManager.GetString("AutoIdBypassDisabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Auto-ID bypass is enabled..
+        /// </summary>
+        internal static string AutoIdBypassEnabled {
+            get {
+                return ResourceManager.GetString("AutoIdBypassEnabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bootloader version: {0}.
+        /// </summary>
+        internal static string BootloaderVersion {
+            get {
+                return ResourceManager.GetString("BootloaderVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available categories.
+        /// </summary>
+        internal static string CalibrationPage_AvailableCategories {
+            get {
+                return ResourceManager.GetString("CalibrationPage_AvailableCategories", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Value.
+        /// </summary>
+        internal static string CalibrationPage_Column2Header {
+            get {
+                return ResourceManager.GetString("CalibrationPage_Column2Header", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Datapoints.
+        /// </summary>
+        internal static string CalibrationPage_Datapoints {
+            get {
+                return ResourceManager.GetString("CalibrationPage_Datapoints", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading calibration data....
+        /// </summary>
+        internal static string CalibrationPage_LoadingCalibrationData {
+            get {
+                return ResourceManager.GetString("CalibrationPage_LoadingCalibrationData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There are no calibrations for the selected module..
+        /// </summary>
+        internal static string CalibrationPage_NoCalibrationsForSelectedModule {
+            get {
+                return ResourceManager.GetString("CalibrationPage_NoCalibrationsForSelectedModule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Page {0} of {1}.
+        /// </summary>
+        internal static string CalibrationPage_PageCounter {
+            get {
+                return ResourceManager.GetString("CalibrationPage_PageCounter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Programming calibrations....
+        /// </summary>
+        internal static string CalibrationPage_ProgrammingCalibrations {
+            get {
+                return ResourceManager.GetString("CalibrationPage_ProgrammingCalibrations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Some calibrations have not been programmed. Leave anyway?.
+        /// </summary>
+        internal static string CalibrationPage_PromptUnprogrammedCalibrations {
+            get {
+                return ResourceManager.GetString("CalibrationPage_PromptUnprogrammedCalibrations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starting calibration....
+        /// </summary>
+        internal static string CalibrationPage_StartingCalibration {
+            get {
+                return ResourceManager.GetString("CalibrationPage_StartingCalibration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View module {0} of {1}.
+        /// </summary>
+        internal static string CalibrationPage_ViewNextModule {
+            get {
+                return ResourceManager.GetString("CalibrationPage_ViewNextModule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View modules {0}-{1} of {2}.
+        /// </summary>
+        internal static string CalibrationPage_ViewNextModules {
+            get {
+                return ResourceManager.GetString("CalibrationPage_ViewNextModules", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The maximum number of calibration files has been reached..
+        /// </summary>
+        internal static string CalibrationsManager_FileLimitReached {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_FileLimitReached", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading calibrations....
+        /// </summary>
+        internal static string CalibrationsManager_LoadingCalibrations {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_LoadingCalibrations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete the calibration file {0}?.
+        /// </summary>
+        internal static string CalibrationsManager_PromptDelete {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_PromptDelete", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Load the selected calibration file into the module?.
+        /// </summary>
+        internal static string CalibrationsManager_PromptLoad {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_PromptLoad", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The calibrations could not be saved..
+        /// </summary>
+        internal static string CalibrationsManager_SaveFail {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_SaveFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calibration files (*{0})|*{0}.
+        /// </summary>
+        internal static string CalibrationsManager_SaveFilter {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_SaveFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The calibrations were saved..
+        /// </summary>
+        internal static string CalibrationsManager_SavePass {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_SavePass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save Calibrations.
+        /// </summary>
+        internal static string CalibrationsManager_SaveTitle {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_SaveTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Saving calibrations....
+        /// </summary>
+        internal static string CalibrationsManager_SavingCalibrations {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_SavingCalibrations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calibrations - {0}.
+        /// </summary>
+        internal static string CalibrationsManager_Title {
+            get {
+                return ResourceManager.GetString("CalibrationsManager_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The category {0} is empty..
+        /// </summary>
+        internal static string CategoryIsEmpty {
+            get {
+                return ResourceManager.GetString("CategoryIsEmpty", resourceCulture);
             }
         }
         
@@ -67,6 +328,78 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Connecting to {0}....
+        /// </summary>
+        internal static string CmcsConnecting {
+            get {
+                return ResourceManager.GetString("CmcsConnecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting: associating....
+        /// </summary>
+        internal static string CmcsConnectingAssociating {
+            get {
+                return ResourceManager.GetString("CmcsConnectingAssociating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting: authenticating....
+        /// </summary>
+        internal static string CmcsConnectingAuthenticating {
+            get {
+                return ResourceManager.GetString("CmcsConnectingAuthenticating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting: waiting for an IP address....
+        /// </summary>
+        internal static string CmcsConnectingWaitingForIp {
+            get {
+                return ResourceManager.GetString("CmcsConnectingWaitingForIp", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Coldfire version: {0}.
+        /// </summary>
+        internal static string ColdfireVersion {
+            get {
+                return ResourceManager.GetString("ColdfireVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connecting to the server....
+        /// </summary>
+        internal static string ConnectingToServer {
+            get {
+                return ResourceManager.GetString("ConnectingToServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not connect to the printer..
+        /// </summary>
+        internal static string CouldNotConnectToPrinter {
+            get {
+                return ResourceManager.GetString("CouldNotConnectToPrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not connect to the server..
+        /// </summary>
+        internal static string CouldNotConnectToServer {
+            get {
+                return ResourceManager.GetString("CouldNotConnectToServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Critical events.
         /// </summary>
         internal static string CriticalEvents {
@@ -76,11 +409,452 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} {1} (not registered, {2} uses left).
+        /// </summary>
+        internal static string DefaultReport_AppNotRegistered {
+            get {
+                return ResourceManager.GetString("DefaultReport_AppNotRegistered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} {1}.
+        /// </summary>
+        internal static string DefaultReport_AppRegistered {
+            get {
+                return ResourceManager.GetString("DefaultReport_AppRegistered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calibrations.
+        /// </summary>
+        internal static string DefaultReport_CalibrationsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_CalibrationsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Events.
+        /// </summary>
+        internal static string DefaultReport_EventsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_EventsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Faults.
+        /// </summary>
+        internal static string DefaultReport_FaultsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_FaultsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Installed Applications.
+        /// </summary>
+        internal static string DefaultReport_InstalledAppsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_InstalledAppsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Parameters.
+        /// </summary>
+        internal static string DefaultReport_ParametersHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_ParametersHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Quick List.
+        /// </summary>
+        internal static string DefaultReport_QuickListHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_QuickListHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System Details.
+        /// </summary>
+        internal static string DefaultReport_SystemDetailsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_SystemDetailsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trip Data.
+        /// </summary>
+        internal static string DefaultReport_TripDataHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_TripDataHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vehicle Specifications.
+        /// </summary>
+        internal static string DefaultReport_VehicleSpecsHeading {
+            get {
+                return ResourceManager.GetString("DefaultReport_VehicleSpecsHeading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The demo application is not installed..
+        /// </summary>
+        internal static string DemoAppNotInstalled {
+            get {
+                return ResourceManager.GetString("DemoAppNotInstalled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This device belongs to {0}..
+        /// </summary>
+        internal static string DeviceBelongsTo {
+            get {
+                return ResourceManager.GetString("DeviceBelongsTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device is locked..
+        /// </summary>
+        internal static string DeviceLocked {
+            get {
+                return ResourceManager.GetString("DeviceLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device must be registered to use this feature. Register it now?.
+        /// </summary>
+        internal static string DeviceMustBeRegisteredForFeature {
+            get {
+                return ResourceManager.GetString("DeviceMustBeRegisteredForFeature", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device was registered to {0}..
+        /// </summary>
+        internal static string DeviceRegisteredSuccessfully {
+            get {
+                return ResourceManager.GetString("DeviceRegisteredSuccessfully", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device is registered to {0}..
+        /// </summary>
+        internal static string DeviceRegisteredTo {
+            get {
+                return ResourceManager.GetString("DeviceRegisteredTo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Device serial number: {0}.
+        /// </summary>
+        internal static string DeviceSerialNumber {
+            get {
+                return ResourceManager.GetString("DeviceSerialNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device is unlocked..
+        /// </summary>
+        internal static string DeviceUnlocked {
+            get {
+                return ResourceManager.GetString("DeviceUnlocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The device is up to date..
+        /// </summary>
+        internal static string DeviceUpToDate {
+            get {
+                return ResourceManager.GetString("DeviceUpToDate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disconnecting....
+        /// </summary>
+        internal static string Disconnecting {
+            get {
+                return ResourceManager.GetString("Disconnecting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Driver: {0}.
+        /// </summary>
+        internal static string Driver {
+            get {
+                return ResourceManager.GetString("Driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ending session....
+        /// </summary>
+        internal static string EndingSession {
+            get {
+                return ResourceManager.GetString("EndingSession", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not connect to the network..
+        /// </summary>
+        internal static string ErrorConnectingNetwork {
+            get {
+                return ResourceManager.GetString("ErrorConnectingNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not forget the network..
+        /// </summary>
+        internal static string ErrorForgettingNetwork {
+            get {
+                return ResourceManager.GetString("ErrorForgettingNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} active, {1} inactive.
+        /// </summary>
+        internal static string EventPage_TabText2 {
+            get {
+                return ResourceManager.GetString("EventPage_TabText2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault.
+        /// </summary>
+        internal static string Fault {
+            get {
+                return ResourceManager.GetString("Fault", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault code.
+        /// </summary>
+        internal static string FaultCode {
+            get {
+                return ResourceManager.GetString("FaultCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Data Fail Description.
         /// </summary>
         internal static string FaultDescription {
             get {
                 return ResourceManager.GetString("FaultDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault group.
+        /// </summary>
+        internal static string FaultGroup {
+            get {
+                return ResourceManager.GetString("FaultGroup", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze Frame Data.
+        /// </summary>
+        internal static string FaultInfoReport_FreezeFrameData {
+            get {
+                return ResourceManager.GetString("FaultInfoReport_FreezeFrameData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No freeze frame data is available..
+        /// </summary>
+        internal static string FaultInfoReport_NoFreezeFrameData {
+            get {
+                return ResourceManager.GetString("FaultInfoReport_NoFreezeFrameData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flash code.
+        /// </summary>
+        internal static string FaultPage_FlashCode {
+            get {
+                return ResourceManager.GetString("FaultPage_FlashCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FMI.
+        /// </summary>
+        internal static string FaultPage_Fmi {
+            get {
+                return ResourceManager.GetString("FaultPage_Fmi", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No associated parameter.
+        /// </summary>
+        internal static string FaultPage_NoAssociatedParameter {
+            get {
+                return ResourceManager.GetString("FaultPage_NoAssociatedParameter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} active, {1} inactive.
+        /// </summary>
+        internal static string FaultPage_TabText2 {
+            get {
+                return ResourceManager.GetString("FaultPage_TabText2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to the AutoAuth credentials have not been added in the profile manager..
+        /// </summary>
+        internal static string FcaGatewayAutoAuthCredentialsNotAddedToProfileManager {
+            get {
+                return ResourceManager.GetString("FcaGatewayAutoAuthCredentialsNotAddedToProfileManager", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to the device has not been activated for M1 authorization..
+        /// </summary>
+        internal static string FcaGatewayDeviceNotActivatedInM1Auth {
+            get {
+                return ResourceManager.GetString("FcaGatewayDeviceNotActivatedInM1Auth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to the device has not been added in the profile manager..
+        /// </summary>
+        internal static string FcaGatewayDeviceNotAddedToProfileManager {
+            get {
+                return ResourceManager.GetString("FcaGatewayDeviceNotAddedToProfileManager", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error obtaining the certificate..
+        /// </summary>
+        internal static string FcaGatewayErrorObtainingCertificate {
+            get {
+                return ResourceManager.GetString("FcaGatewayErrorObtainingCertificate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Error obtaining the signed challenge..
+        /// </summary>
+        internal static string FcaGatewayErrorObtainingSignedChallenge {
+            get {
+                return ResourceManager.GetString("FcaGatewayErrorObtainingSignedChallenge", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to the device is not in an AutoAuth shop..
+        /// </summary>
+        internal static string FcaGatewayInfoNotInAutoAuthShop {
+            get {
+                return ResourceManager.GetString("FcaGatewayInfoNotInAutoAuthShop", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Initiating secure gateway access....
+        /// </summary>
+        internal static string FcaGatewayInitiating {
+            get {
+                return ResourceManager.GetString("FcaGatewayInitiating", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ISS authentication failed..
+        /// </summary>
+        internal static string FcaGatewayIssAuthenticationFailed {
+            get {
+                return ResourceManager.GetString("FcaGatewayIssAuthenticationFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Required information is missing: {0}.
+        /// </summary>
+        internal static string FcaGatewayMissingRequiredInformation {
+            get {
+                return ResourceManager.GetString("FcaGatewayMissingRequiredInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Requesting a certificate for ECU {0} ({1}), VIN {2}....
+        /// </summary>
+        internal static string FcaGatewayRequestingCertificate {
+            get {
+                return ResourceManager.GetString("FcaGatewayRequestingCertificate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Signing the challenge....
+        /// </summary>
+        internal static string FcaGatewaySigningChallenge {
+            get {
+                return ResourceManager.GetString("FcaGatewaySigningChallenge", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starting the session....
+        /// </summary>
+        internal static string FcaGatewayStartingSession {
+            get {
+                return ResourceManager.GetString("FcaGatewayStartingSession", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The secure gateway is unlocked..
+        /// </summary>
+        internal static string FcaGatewayUnlocked {
+            get {
+                return ResourceManager.GetString("FcaGatewayUnlocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unlocking the secure gateway....
+        /// </summary>
+        internal static string FcaGatewayUnlocking {
+            get {
+                return ResourceManager.GetString("FcaGatewayUnlocking", resourceCulture);
             }
         }
         
@@ -105,9 +879,54 @@ namespace Dorvodor.Prolink.Common
         /// <summary>
         ///   Looks up a localized string similar to FMI.
         /// </summary>
+        internal static string Fmi {
+            get {
+                return ResourceManager.GetString("FMI", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FMI.
+        /// </summary>
         internal static string FMIDescription {
             get {
                 return ResourceManager.GetString("FMIDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FMI.
+        /// </summary>
+        internal static string FmiDescription {
+            get {
+                return ResourceManager.GetString("FMIDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} (Network).
+        /// </summary>
+        internal static string FormatNetwork {
+            get {
+                return ResourceManager.GetString("FormatNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} (USB).
+        /// </summary>
+        internal static string FormatUSB {
+            get {
+                return ResourceManager.GetString("FormatUSB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze frame.
+        /// </summary>
+        internal static string FreezeFrame {
+            get {
+                return ResourceManager.GetString("FreezeFrame", resourceCulture);
             }
         }
         
@@ -117,6 +936,15 @@ namespace Dorvodor.Prolink.Common
         internal static string FreezeFrameFirstLast {
             get {
                 return ResourceManager.GetString("FreezeFrameFirstLast", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze Frame (no info).
+        /// </summary>
+        internal static string FreezeFrameNoInfo {
+            get {
+                return ResourceManager.GetString("FreezeFrameNoInfo", resourceCulture);
             }
         }
         
@@ -132,9 +960,36 @@ namespace Dorvodor.Prolink.Common
         /// <summary>
         ///   Looks up a localized string similar to FTB.
         /// </summary>
+        internal static string Ftb {
+            get {
+                return ResourceManager.GetString("FTB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FTB.
+        /// </summary>
         internal static string FTBDescription {
             get {
                 return ResourceManager.GetString("FTBDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FTB.
+        /// </summary>
+        internal static string FtbDescription {
+            get {
+                return ResourceManager.GetString("FTBDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting device status....
+        /// </summary>
+        internal static string GettingDeviceStatus {
+            get {
+                return ResourceManager.GetString("GettingDeviceStatus", resourceCulture);
             }
         }
         
@@ -148,11 +1003,191 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Install.
+        /// </summary>
+        internal static string Install {
+            get {
+                return ResourceManager.GetString("Install", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Install now.
+        /// </summary>
+        internal static string InstallNow {
+            get {
+                return ResourceManager.GetString("InstallNow", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The username or password is not valid..
+        /// </summary>
+        internal static string InvalidUsernameOrPassword {
+            get {
+                return ResourceManager.GetString("InvalidUsernameOrPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading recording....
+        /// </summary>
+        internal static string LoadingRecording {
+            get {
+                return ResourceManager.GetString("LoadingRecording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The loaner period has expired..
+        /// </summary>
+        internal static string LoanerPeriodExpired {
+            get {
+                return ResourceManager.GetString("LoanerPeriodExpired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The loaner period expires in 1 day..
+        /// </summary>
+        internal static string LoanerPeriodExpiresIn1Day {
+            get {
+                return ResourceManager.GetString("LoanerPeriodExpiresIn1Day", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The loaner period expires in {0} days..
+        /// </summary>
+        internal static string LoanerPeriodExpiresInXDays {
+            get {
+                return ResourceManager.GetString("LoanerPeriodExpiresInXDays", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Location: {0}.
+        /// </summary>
+        internal static string Location {
+            get {
+                return ResourceManager.GetString("Location", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Logged events.
         /// </summary>
         internal static string LoggedEvents {
             get {
                 return ResourceManager.GetString("LoggedEvents", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logging disabled.
+        /// </summary>
+        internal static string LoggingDisabled {
+            get {
+                return ResourceManager.GetString("LoggingDisabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logging enabled.
+        /// </summary>
+        internal static string LoggingEnabled {
+            get {
+                return ResourceManager.GetString("LoggingEnabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Logging is enabled and slows the device down. Continue?.
+        /// </summary>
+        internal static string LoggingIsEnabledWarning {
+            get {
+                return ResourceManager.GetString("LoggingIsEnabledWarning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A major system bundle update is available. Install it now?.
+        /// </summary>
+        internal static string MajorSystemBundleUpdate {
+            get {
+                return ResourceManager.GetString("MajorSystemBundleUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A system bundle update is available. Install it now?.
+        /// </summary>
+        internal static string MinorSystemBundleUpdate {
+            get {
+                return ResourceManager.GetString("MinorSystemBundleUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} trials remaining.
+        /// </summary>
+        internal static string MultipleTrialsRemaining {
+            get {
+                return ResourceManager.GetString("MultipleTrialsRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to N/A.
+        /// </summary>
+        internal static string NA {
+            get {
+                return ResourceManager.GetString("NA", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Name: {0}.
+        /// </summary>
+        internal static string Name {
+            get {
+                return ResourceManager.GetString("Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Network.
+        /// </summary>
+        internal static string Network {
+            get {
+                return ResourceManager.GetString("Network", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The network path cannot be empty..
+        /// </summary>
+        internal static string NetworkPathCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("NetworkPathCannotBeEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The network path is not valid..
+        /// </summary>
+        internal static string NetworkPathInvalid {
+            get {
+                return ResourceManager.GetString("NetworkPathInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Next.
+        /// </summary>
+        internal static string Next {
+            get {
+                return ResourceManager.GetString("Next", resourceCulture);
             }
         }
         
@@ -166,6 +1201,1365 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No LMT application is installed and the OBD2 trial has expired..
+        /// </summary>
+        internal static string NoLmtInstalledOBD2Expired {
+            get {
+                return ResourceManager.GetString("NoLmtInstalledOBD2Expired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to None.
+        /// </summary>
+        internal static string None {
+            get {
+                return ResourceManager.GetString("None", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No OBD2 application is installed..
+        /// </summary>
+        internal static string NoObd2Installed {
+            get {
+                return ResourceManager.GetString("NoObd2Installed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Updates cannot be installed during diagnostics..
+        /// </summary>
+        internal static string NoUpdatesWhileDiagnostics {
+            get {
+                return ResourceManager.GetString("NoUpdatesWhileDiagnostics", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Occurrences.
+        /// </summary>
+        internal static string Occurrences {
+            get {
+                return ResourceManager.GetString("Occurrences", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open PDF.
+        /// </summary>
+        internal static string OpenFileDialog_OpenPdfTitle {
+            get {
+                return ResourceManager.GetString("OpenFileDialog_OpenPdfTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PDF files (*{0})|*{0}.
+        /// </summary>
+        internal static string OpenFileDialog_PdfFilter {
+            get {
+                return ResourceManager.GetString("OpenFileDialog_PdfFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OS version: {0}.
+        /// </summary>
+        internal static string OsVersion {
+            get {
+                return ResourceManager.GetString("OsVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add to quick list.
+        /// </summary>
+        internal static string ParameterPage_AddToQuickList {
+            get {
+                return ResourceManager.GetString("ParameterPage_AddToQuickList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Clear quick list.
+        /// </summary>
+        internal static string ParameterPage_ClearQuickList {
+            get {
+                return ResourceManager.GetString("ParameterPage_ClearQuickList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Graph page.
+        /// </summary>
+        internal static string ParameterPage_GraphPage {
+            get {
+                return ResourceManager.GetString("ParameterPage_GraphPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Next page.
+        /// </summary>
+        internal static string ParameterPage_NextPage {
+            get {
+                return ResourceManager.GetString("ParameterPage_NextPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Page {0} of {1}.
+        /// </summary>
+        internal static string ParameterPage_PageCounter {
+            get {
+                return ResourceManager.GetString("ParameterPage_PageCounter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Previous page.
+        /// </summary>
+        internal static string ParameterPage_PreviousPage {
+            get {
+                return ResourceManager.GetString("ParameterPage_PreviousPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The quick list can hold at most {0} parameters..
+        /// </summary>
+        internal static string ParameterPage_QuickListLimitReached {
+            get {
+                return ResourceManager.GetString("ParameterPage_QuickListLimitReached", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Record mode.
+        /// </summary>
+        internal static string ParameterPage_RecordMode {
+            get {
+                return ResourceManager.GetString("ParameterPage_RecordMode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove from quick list.
+        /// </summary>
+        internal static string ParameterPage_RemoveFromQuickList {
+            get {
+                return ResourceManager.GetString("ParameterPage_RemoveFromQuickList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove selected items.
+        /// </summary>
+        internal static string ParameterPage_RemoveSelectedItems {
+            get {
+                return ResourceManager.GetString("ParameterPage_RemoveSelectedItems", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View categories {0}-{1} of {2}.
+        /// </summary>
+        internal static string ParameterPage_ViewCategories {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewCategories", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View category {0} of {1}.
+        /// </summary>
+        internal static string ParameterPage_ViewCategory {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewCategory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View Quick List (empty).
+        /// </summary>
+        internal static string ParameterPage_ViewEmptyQuickList {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewEmptyQuickList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select a category to view its parameters..
+        /// </summary>
+        internal static string ParameterPage_ViewParametersInstructions {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewParametersInstructions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View Quick List ({0}).
+        /// </summary>
+        internal static string ParameterPage_ViewQuickList {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewQuickList", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add parameters to the quick list from the categories..
+        /// </summary>
+        internal static string ParameterPage_ViewQuickListInstructions {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewQuickListInstructions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View results.
+        /// </summary>
+        internal static string ParameterPage_ViewResults {
+            get {
+                return ResourceManager.GetString("ParameterPage_ViewResults", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The passwords do not match..
+        /// </summary>
+        internal static string PasswordsDoNotMatch {
+            get {
+                return ResourceManager.GetString("PasswordsDoNotMatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Port: {0}.
+        /// </summary>
+        internal static string Port {
+            get {
+                return ResourceManager.GetString("Port", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Print.
+        /// </summary>
+        internal static string Print {
+            get {
+                return ResourceManager.GetString("Print", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All categories.
+        /// </summary>
+        internal static string Print_CategoryDefault {
+            get {
+                return ResourceManager.GetString("Print_CategoryDefault", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: {1}.
+        /// </summary>
+        internal static string Print_CategorySelected {
+            get {
+                return ResourceManager.GetString("Print_CategorySelected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting calibration data from {0}....
+        /// </summary>
+        internal static string Print_GettingCalibrationData {
+            get {
+                return ResourceManager.GetString("Print_GettingCalibrationData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting device information....
+        /// </summary>
+        internal static string Print_GettingDeviceInformation {
+            get {
+                return ResourceManager.GetString("Print_GettingDeviceInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting event codes....
+        /// </summary>
+        internal static string Print_GettingEventCodes {
+            get {
+                return ResourceManager.GetString("Print_GettingEventCodes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting fault codes....
+        /// </summary>
+        internal static string Print_GettingFaultCodes {
+            get {
+                return ResourceManager.GetString("Print_GettingFaultCodes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting parameters....
+        /// </summary>
+        internal static string Print_GettingParameters {
+            get {
+                return ResourceManager.GetString("Print_GettingParameters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting quick list parameters....
+        /// </summary>
+        internal static string Print_GettingQuickListParameters {
+            get {
+                return ResourceManager.GetString("Print_GettingQuickListParameters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting system details....
+        /// </summary>
+        internal static string Print_GettingSystemDetails {
+            get {
+                return ResourceManager.GetString("Print_GettingSystemDetails", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting trip data....
+        /// </summary>
+        internal static string Print_GettingTripData {
+            get {
+                return ResourceManager.GetString("Print_GettingTripData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting vehicle information....
+        /// </summary>
+        internal static string Print_GettingVehicleInformation {
+            get {
+                return ResourceManager.GetString("Print_GettingVehicleInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select a category first..
+        /// </summary>
+        internal static string Print_MustSelectCategory {
+            get {
+                return ResourceManager.GetString("Print_MustSelectCategory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Parameters: {0}.
+        /// </summary>
+        internal static string Print_Parameters {
+            get {
+                return ResourceManager.GetString("Print_Parameters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Printing....
+        /// </summary>
+        internal static string Print_Printing {
+            get {
+                return ResourceManager.GetString("Print_Printing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The printer name is already used..
+        /// </summary>
+        internal static string PrinterNameAlreadyUsed {
+            get {
+                return ResourceManager.GetString("PrinterNameAlreadyUsed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The printer name cannot be empty..
+        /// </summary>
+        internal static string PrinterNameCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("PrinterNameCannotBeEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Printing test page....
+        /// </summary>
+        internal static string PrintingTestPage {
+            get {
+                return ResourceManager.GetString("PrintingTestPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} is already running..
+        /// </summary>
+        internal static string Program_ApplicationAlreadyRunning {
+            get {
+                return ResourceManager.GetString("Program_ApplicationAlreadyRunning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete the printer {0}?.
+        /// </summary>
+        internal static string PromptDeletePrinter {
+            get {
+                return ResourceManager.GetString("PromptDeletePrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Register this device to {0}?.
+        /// </summary>
+        internal static string PromptRegisterDeviceToUser {
+            get {
+                return ResourceManager.GetString("PromptRegisterDeviceToUser", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Protocol.
+        /// </summary>
+        internal static string Protocol {
+            get {
+                return ResourceManager.GetString("Protocol", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The recording contains no data..
+        /// </summary>
+        internal static string RecordingContainsNoData {
+            get {
+                return ResourceManager.GetString("RecordingContainsNoData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The recording file is not valid..
+        /// </summary>
+        internal static string RecordingFileInvalid {
+            get {
+                return ResourceManager.GetString("RecordingFileInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Refreshing freeze frame data....
+        /// </summary>
+        internal static string RefreshingFreezeFrameData {
+            get {
+                return ResourceManager.GetString("RefreshingFreezeFrameData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Register.
+        /// </summary>
+        internal static string Register {
+            get {
+                return ResourceManager.GetString("Register", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registered.
+        /// </summary>
+        internal static string Registered {
+            get {
+                return ResourceManager.GetString("Registered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registering device....
+        /// </summary>
+        internal static string RegisteringDevice {
+            get {
+                return ResourceManager.GetString("RegisteringDevice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Dormant.
+        /// </summary>
+        internal static string RegistrationStatus_Dormant {
+            get {
+                return ResourceManager.GetString("RegistrationStatus_Dormant", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Evaluation.
+        /// </summary>
+        internal static string RegistrationStatus_Evaluation {
+            get {
+                return ResourceManager.GetString("RegistrationStatus_Evaluation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Expired.
+        /// </summary>
+        internal static string RegistrationStatus_Expired {
+            get {
+                return ResourceManager.GetString("RegistrationStatus_Expired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registered.
+        /// </summary>
+        internal static string RegistrationStatus_Registered {
+            get {
+                return ResourceManager.GetString("RegistrationStatus_Registered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown.
+        /// </summary>
+        internal static string RegistrationStatus_Unknown {
+            get {
+                return ResourceManager.GetString("RegistrationStatus_Unknown", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The RepairConnect account has expired..
+        /// </summary>
+        internal static string RepairConnectAccountExpired {
+            get {
+                return ResourceManager.GetString("RepairConnectAccountExpired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Closing the RepairConnect session....
+        /// </summary>
+        internal static string RepairConnectCloseSession {
+            get {
+                return ResourceManager.GetString("RepairConnectCloseSession", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Component.
+        /// </summary>
+        internal static string RepairConnectComponent {
+            get {
+                return ResourceManager.GetString("RepairConnectComponent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Component {0} testing steps.
+        /// </summary>
+        internal static string RepairConnectComponentTestItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectComponentTestItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connector {0}.
+        /// </summary>
+        internal static string RepairConnectConnectorItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectConnectorItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Could not connect to RepairConnect..
+        /// </summary>
+        internal static string RepairConnectCouldNotConnect {
+            get {
+                return ResourceManager.GetString("RepairConnectCouldNotConnect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The RepairConnect credentials are not valid..
+        /// </summary>
+        internal static string RepairConnectCredentialsNotValid {
+            get {
+                return ResourceManager.GetString("RepairConnectCredentialsNotValid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No RepairConnect information was found for this fault..
+        /// </summary>
+        internal static string RepairConnectFaultInformationNotFound {
+            get {
+                return ResourceManager.GetString("RepairConnectFaultInformationNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting fault details from RepairConnect....
+        /// </summary>
+        internal static string RepairConnectGettingFaultDetails {
+            get {
+                return ResourceManager.GetString("RepairConnectGettingFaultDetails", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting remove and install information....
+        /// </summary>
+        internal static string RepairConnectGettingRemoveInstallInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectGettingRemoveInstallInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Getting testing information....
+        /// </summary>
+        internal static string RepairConnectGettingTestInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectGettingTestInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} images.
+        /// </summary>
+        internal static string RepairConnectImagesFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectImagesFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading components....
+        /// </summary>
+        internal static string RepairConnectLoadingComponents {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingComponents", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading component testing steps....
+        /// </summary>
+        internal static string RepairConnectLoadingComponentTestingSteps {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingComponentTestingSteps", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading diagrams....
+        /// </summary>
+        internal static string RepairConnectLoadingDiagrams {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingDiagrams", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading fault information....
+        /// </summary>
+        internal static string RepairConnectLoadingFaultInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingFaultInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading remove and install information....
+        /// </summary>
+        internal static string RepairConnectLoadingRemoveInstallInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingRemoveInstallInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading specifications....
+        /// </summary>
+        internal static string RepairConnectLoadingSpecifications {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingSpecifications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading trouble code description....
+        /// </summary>
+        internal static string RepairConnectLoadingTroubleCodeDescription {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingTroubleCodeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading trouble code testing steps....
+        /// </summary>
+        internal static string RepairConnectLoadingTroubleCodeTestingSteps {
+            get {
+                return ResourceManager.GetString("RepairConnectLoadingTroubleCodeTestingSteps", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Locator {0}.
+        /// </summary>
+        internal static string RepairConnectLocatorItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectLocatorItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The maximum number of RepairConnect sessions is in use..
+        /// </summary>
+        internal static string RepairConnectMaximumSessions {
+            get {
+                return ResourceManager.GetString("RepairConnectMaximumSessions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;p&gt;No diagram information is available.&lt;/p&gt;.
+        /// </summary>
+        internal static string RepairConnectNoDiagramInformationBody {
+            get {
+                return ResourceManager.GetString("RepairConnectNoDiagramInformationBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No remove and install information is available..
+        /// </summary>
+        internal static string RepairConnectNoRemoveInstallInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectNoRemoveInstallInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;p&gt;No remove and install information is available.&lt;/p&gt;.
+        /// </summary>
+        internal static string RepairConnectNoRemoveInstallInformationBody {
+            get {
+                return ResourceManager.GetString("RepairConnectNoRemoveInstallInformationBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;p&gt;No specifications are available.&lt;/p&gt;.
+        /// </summary>
+        internal static string RepairConnectNoSpecsInformationBody {
+            get {
+                return ResourceManager.GetString("RepairConnectNoSpecsInformationBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No testing information is available..
+        /// </summary>
+        internal static string RepairConnectNoTestInformation {
+            get {
+                return ResourceManager.GetString("RepairConnectNoTestInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;p&gt;No testing information is available.&lt;/p&gt;.
+        /// </summary>
+        internal static string RepairConnectNoTestingInformationBody {
+            get {
+                return ResourceManager.GetString("RepairConnectNoTestingInformationBody", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remove and install {0}.
+        /// </summary>
+        internal static string RepairConnectRemoveInstallItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectRemoveInstallItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trouble code.
+        /// </summary>
+        internal static string RepairConnectTroubleCode {
+            get {
+                return ResourceManager.GetString("RepairConnectTroubleCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Trouble code {0} testing steps.
+        /// </summary>
+        internal static string RepairConnectTroubleCodeTestItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectTroubleCodeTestItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update your RepairConnect credentials on the web site..
+        /// </summary>
+        internal static string RepairConnectUpdateCredentialsViaWeb {
+            get {
+                return ResourceManager.GetString("RepairConnectUpdateCredentialsViaWeb", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wiring {0}.
+        /// </summary>
+        internal static string RepairConnectWiringItemFormat {
+            get {
+                return ResourceManager.GetString("RepairConnectWiringItemFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Wiring system diagrams.
+        /// </summary>
+        internal static string RepairConnectWiringSystemDiagrams {
+            get {
+                return ResourceManager.GetString("RepairConnectWiringSystemDiagrams", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault Information.
+        /// </summary>
+        internal static string ReportFaultInformation {
+            get {
+                return ResourceManager.GetString("ReportFaultInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Freeze Frame Data.
+        /// </summary>
+        internal static string ReportFreezeFrameData {
+            get {
+                return ResourceManager.GetString("ReportFreezeFrameData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No freeze frame data is available..
+        /// </summary>
+        internal static string ReportNoFreezeFrameDataAvailable {
+            get {
+                return ResourceManager.GetString("ReportNoFreezeFrameDataAvailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The report was saved..
+        /// </summary>
+        internal static string ReportSavedSuccessfully {
+            get {
+                return ResourceManager.GetString("ReportSavedSuccessfully", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The report was sent to the printer..
+        /// </summary>
+        internal static string ReportSentToPrinter {
+            get {
+                return ResourceManager.GetString("ReportSentToPrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vehicle Information.
+        /// </summary>
+        internal static string ReportVehicleInformation {
+            get {
+                return ResourceManager.GetString("ReportVehicleInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Restart the device to complete the process..
+        /// </summary>
+        internal static string RestartToCompleteProcess {
+            get {
+                return ResourceManager.GetString("RestartToCompleteProcess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pause.
+        /// </summary>
+        internal static string Results_Pause {
+            get {
+                return ResourceManager.GetString("Results_Pause", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Play.
+        /// </summary>
+        internal static string Results_Play {
+            get {
+                return ResourceManager.GetString("Results_Play", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Retry.
+        /// </summary>
+        internal static string Retry {
+            get {
+                return ResourceManager.GetString("Retry", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Save to file.
+        /// </summary>
+        internal static string SaveToFile {
+            get {
+                return ResourceManager.GetString("SaveToFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading the default application..
+        /// </summary>
+        internal static string Scan_LoadingDefaultApp {
+            get {
+                return ResourceManager.GetString("Scan_LoadingDefaultApp", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to These modules could not be loaded:.
+        /// </summary>
+        internal static string Scan_ManualLoadFail {
+            get {
+                return ResourceManager.GetString("Scan_ManualLoadFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Module {0}: {1}.
+        /// </summary>
+        internal static string Scan_ManualLoadFailDescription {
+            get {
+                return ResourceManager.GetString("Scan_ManualLoadFailDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to These modules are not registered: {0}. Continue?.
+        /// </summary>
+        internal static string Scan_PromptUnregisteredModules {
+            get {
+                return ResourceManager.GetString("Scan_PromptUnregisteredModules", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scanning faults....
+        /// </summary>
+        internal static string Scan_ScanningFaults {
+            get {
+                return ResourceManager.GetString("Scan_ScanningFaults", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault scan failed.
+        /// </summary>
+        internal static string Scan_ScanningFaultsFail {
+            get {
+                return ResourceManager.GetString("Scan_ScanningFaultsFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Fault scan complete.
+        /// </summary>
+        internal static string Scan_ScanningFaultsPass {
+            get {
+                return ResourceManager.GetString("Scan_ScanningFaultsPass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Scanning vehicle....
+        /// </summary>
+        internal static string Scan_ScanningVehicle {
+            get {
+                return ResourceManager.GetString("Scan_ScanningVehicle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vehicle scan failed.
+        /// </summary>
+        internal static string Scan_ScanningVehicleFail {
+            get {
+                return ResourceManager.GetString("Scan_ScanningVehicleFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Vehicle scan complete.
+        /// </summary>
+        internal static string Scan_ScanningVehiclePass {
+            get {
+                return ResourceManager.GetString("Scan_ScanningVehiclePass", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Troubleshooting tips are available. Show them?.
+        /// </summary>
+        internal static string Scan_ShowTroubleshootingTips {
+            get {
+                return ResourceManager.GetString("Scan_ShowTroubleshootingTips", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Searching for available upgrades....
+        /// </summary>
+        internal static string SearchingAvailableUpgrades {
+            get {
+                return ResourceManager.GetString("SearchingAvailableUpgrades", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Searching for available updates....
+        /// </summary>
+        internal static string SearchingForAvailableUpdates {
+            get {
+                return ResourceManager.GetString("SearchingForAvailableUpdates", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Searching installed applications....
+        /// </summary>
+        internal static string SearchingInstalledApplications {
+            get {
+                return ResourceManager.GetString("SearchingInstalledApplications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 1 trial remaining.
+        /// </summary>
+        internal static string SingleTrialRemaining {
+            get {
+                return ResourceManager.GetString("SingleTrialRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Source address.
+        /// </summary>
+        internal static string SourceAddress {
+            get {
+                return ResourceManager.GetString("SourceAddress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available categories.
+        /// </summary>
+        internal static string SpecialTestPage_AvailableCategories {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_AvailableCategories", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available tests.
+        /// </summary>
+        internal static string SpecialTestPage_AvailableTests {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_AvailableTests", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Caution.
+        /// </summary>
+        internal static string SpecialTestPage_CautionHeader {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_CautionHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to &lt;p&gt;Make sure the vehicle is parked safely before running a special test.&lt;/p&gt;.
+        /// </summary>
+        internal static string SpecialTestPage_CautionHtml {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_CautionHtml", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No special tests are available..
+        /// </summary>
+        internal static string SpecialTestPage_NoSpecialTestsAvailable {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_NoSpecialTestsAvailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Page {0} of {1}.
+        /// </summary>
+        internal static string SpecialTestPage_PageCounter {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_PageCounter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Starting special test....
+        /// </summary>
+        internal static string SpecialTestPage_StartingSpecialTest {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_StartingSpecialTest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View module {0} of {1}.
+        /// </summary>
+        internal static string SpecialTestPage_ViewModule {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_ViewModule", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View modules {0}-{1} of {2}.
+        /// </summary>
+        internal static string SpecialTestPage_ViewModules {
+            get {
+                return ResourceManager.GetString("SpecialTestPage_ViewModules", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Specifications.
+        /// </summary>
+        internal static string Specifications {
+            get {
+                return ResourceManager.GetString("Specifications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Specifications (no info).
+        /// </summary>
+        internal static string SpecificationsNoInfo {
+            get {
+                return ResourceManager.GetString("SpecificationsNoInfo", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        internal static string Status {
+            get {
+                return ResourceManager.GetString("Status", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System bundle version: {0}.
+        /// </summary>
+        internal static string SystemBundleVersion {
+            get {
+                return ResourceManager.GetString("SystemBundleVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bootloader version: {0}.
+        /// </summary>
+        internal static string SystemDetails_BootLoaderVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_BootLoaderVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Firmware version: {0}.
+        /// </summary>
+        internal static string SystemDetails_FirmwareVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_FirmwareVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OS version: {0}.
+        /// </summary>
+        internal static string SystemDetails_OsVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_OsVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to PIC version: {0}.
+        /// </summary>
+        internal static string SystemDetails_PicVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_PicVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Product ID: {0}.
+        /// </summary>
+        internal static string SystemDetails_ProductId {
+            get {
+                return ResourceManager.GetString("SystemDetails_ProductId", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Registry version: {0}.
+        /// </summary>
+        internal static string SystemDetails_RegistryVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_RegistryVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Serial number: {0}.
+        /// </summary>
+        internal static string SystemDetails_SerialNumber {
+            get {
+                return ResourceManager.GetString("SystemDetails_SerialNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System bundle number: {0}.
+        /// </summary>
+        internal static string SystemDetails_SystemBundleNumber {
+            get {
+                return ResourceManager.GetString("SystemDetails_SystemBundleNumber", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System bundle version: {0}.
+        /// </summary>
+        internal static string SystemDetails_SystemBundleVersion {
+            get {
+                return ResourceManager.GetString("SystemDetails_SystemBundleVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System bundle version: {0} (patch {1}).
+        /// </summary>
+        internal static string SystemDetails_SystemBundleVersionPatched {
+            get {
+                return ResourceManager.GetString("SystemDetails_SystemBundleVersionPatched", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to System Information.
+        /// </summary>
+        internal static string SystemInformation {
+            get {
+                return ResourceManager.GetString("SystemInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The test page was sent to the printer..
+        /// </summary>
+        internal static string TestPageSentToPrinter {
+            get {
+                return ResourceManager.GetString("TestPageSentToPrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The test page printed successfully..
+        /// </summary>
+        internal static string TestPageSuccessful {
+            get {
+                return ResourceManager.GetString("TestPageSuccessful", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Upgrade available.
+        /// </summary>
+        internal static string UpgradeAvailable {
+            get {
+                return ResourceManager.GetString("UpgradeAvailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to USB.
+        /// </summary>
+        internal static string USB {
+            get {
+                return ResourceManager.GetString("USB", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The username cannot be empty..
+        /// </summary>
+        internal static string UsernameCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("UsernameCannotBeEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Value.
+        /// </summary>
+        internal static string Value {
+            get {
+                return ResourceManager.GetString("Value", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Vehicle ID.
         /// </summary>
         internal static string VehicleId {
@@ -175,11 +2569,47 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No vehicle information is available..
+        /// </summary>
+        internal static string VehicleSpecs_NoInformation {
+            get {
+                return ResourceManager.GetString("VehicleSpecs_NoInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to VIN.
         /// </summary>
         internal static string Vin {
             get {
                 return ResourceManager.GetString("Vin", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The VIN contains invalid characters..
+        /// </summary>
+        internal static string VinContainsInvalidCharacters {
+            get {
+                return ResourceManager.GetString("VinContainsInvalidCharacters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The VIN is not valid..
+        /// </summary>
+        internal static string VinIsInvalid {
+            get {
+                return ResourceManager.GetString("VinIsInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The VIN is too short..
+        /// </summary>
+        internal static string VinStatusTooShort {
+            get {
+                return ResourceManager.GetString("VinStatusTooShort", resourceCulture);
             }
         }
     }
