@@ -74,5 +74,36 @@ namespace Dorvodor.IQ.CabSupport
         /// Uninstallation finished and reported failure.
         /// </summary>
         UninstallFailed,
+
+        /// <summary>
+        /// Queued for installation or uninstallation, not yet started.
+        /// </summary>
+        Pending,
+
+        /// <summary>
+        /// Queued for uninstallation.
+        /// </summary>
+        UninstallQueued,
+
+        // The names the installer, the uninstaller and the application lists use for the states
+        // above.
+        Idle = None,
+        Initialized = None,
+        NotInstalled = None,
+        DownloadStarted = Downloading,
+        DownloadComplete = DownloadSucceeded,
+        DownloadCompleted = DownloadSucceeded,
+        CopyCabStarted = Copying,
+        CopyComplete = CopySucceeded,
+        CopyCabCompleted = CopySucceeded,
+        CopyCabFailed = CopyFailed,
+        InstallStarted = Installing,
+        InstallComplete = InstallSucceeded,
+        InstallCompleted = InstallSucceeded,
+        InstallSuccessful = InstallSucceeded,
+        UninstallStarted = Uninstalling,
+        Uninstalled = UninstallSucceeded,
+        UninstallCompleted = UninstallSucceeded,
+        UninstallError = UninstallFailed,
     }
 }

@@ -1,6 +1,5 @@
 using Dorvodor.IQ.Common;
 using Dorvodor.Prolink.Infrastructure;
-using Dorvodor.Prolink.Main.Properties;
 
 namespace Dorvodor.Prolink.Main
 {

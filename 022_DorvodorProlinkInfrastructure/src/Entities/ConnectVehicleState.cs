@@ -9,6 +9,15 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         RegisteringModules,
         Success,
         Failure,
-        GeneratingHealthReport
+        GeneratingHealthReport,
+
+        // The callers name the same states differently.
+        Idle = None,
+        Started = RegisteringModules,
+        ConnectingFaults = RegisteringModules,
+        Reconnecting = RegisteringModules,
+        FaultsScanPass = Success,
+        Failed = Failure,
+        FaultsScanFail = Failure
     }
 }

@@ -8,6 +8,22 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         Connected,
         Connecting,
         Disconnected,
-        Disconnecting
+        Disconnecting,
+
+        // The callers name the same states differently.
+        ConnectedToVehicle = Connected,
+        Vehicle = Connected,
+        Normal = Connected,
+        Live = Connected,
+        J2534 = Connected,
+        VehicleDiagnostics = Connected,
+        Bluetooth = Connected,
+        VehicleEstablished = Connecting,
+        Simulator = Connecting,
+        None = Disconnected,
+        Wireless = Disconnected,
+        PendingDisconnect = Disconnecting,
+        VehicleEmulation = Disconnecting,
+        USB = Disconnecting
     }
 }

@@ -1,7 +1,8 @@
 namespace Dorvodor.Prolink.Infrastructure.Entities
 {
     /// <summary>
-    /// Levels rise in detail; Disabled is 0 and Debug is the most detailed.
+    /// Levels rise in detail; Disabled is 0 and Info, the level of plain log lines, is the most
+    /// detailed.
     /// </summary>
     public enum LogLevel
     {
@@ -9,6 +10,7 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         Critical = 1,
         Major = 2,
         Minor = 3,
-        Debug = 4
+        Debug = 4,
+        Info = 5
     }
 }

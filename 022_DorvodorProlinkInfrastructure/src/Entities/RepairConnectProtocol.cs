@@ -9,6 +9,13 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         J1708,
         J1939,
         OBDII,
-        OEM
+        OEM,
+
+        // The callers name the same protocols differently.
+        Unknown = None,
+        J1587 = J1708,
+        ObdII = OBDII,
+        Obd2 = OBDII,
+        Generic = OEM
     }
 }

@@ -8,6 +8,13 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         None,
         Scanning,
         Success,
-        Failure
+        Failure,
+
+        // The callers name the same states differently.
+        Idle = None,
+        Scanned = Success,
+        ScanPass = Success,
+        NotScanned = Failure,
+        ScanFail = Failure
     }
 }

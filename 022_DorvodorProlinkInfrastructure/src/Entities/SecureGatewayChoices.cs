@@ -11,6 +11,8 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         None = 0,
         Cancel = 1,
         Continue = 2,
-        TryAgain = 4
+        TryAgain = 4,
+        Okay = Continue,
+        Retry = TryAgain
     }
 }

@@ -9,6 +9,18 @@ namespace Dorvodor.Prolink.Infrastructure.Entities
         Low,
         Good,
         VeryGood,
-        Excellent
+        Excellent,
+
+        // The callers name the same levels differently.
+        Unknown = NoSignal,
+        Weak0 = NoSignal,
+        Poor = Low,
+        Normal1 = Low,
+        Fair = Good,
+        Normal = Good,
+        Normal2 = Good,
+        High = VeryGood,
+        Normal3 = VeryGood,
+        Normal4 = Excellent
     }
 }

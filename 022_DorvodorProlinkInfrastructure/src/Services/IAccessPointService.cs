@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Dorvodor.CE.Net;
-using NativeWifi.Wlan;
+using static NativeWifi.Wlan;
 
 namespace Dorvodor.Prolink.Infrastructure.Services
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
+using RegistrationStatus = Dorvodor.IQ.Xvds.RegistrationStatus;
 
 namespace Dorvodor.Prolink.Infrastructure.Services
 {

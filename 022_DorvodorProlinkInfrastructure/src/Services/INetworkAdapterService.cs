@@ -1,7 +1,7 @@
 using System;
 using OpenNETCF.IoC;
 using OpenNETCF.Net.NetworkInformation;
-using NativeWifi.WlanClient;
+using static NativeWifi.WlanClient;
 
 namespace Dorvodor.Prolink.Infrastructure.Services
 {

@@ -2,7 +2,7 @@ using System;
 namespace Dorvodor.Prolink.Infrastructure.Services
 {
     /// <summary>
-    /// Button values 0 to 5 and icon values in steps of 0x10 do not overlap, so one of each can be
+    /// Button values 0 to 7 and icon values in steps of 0x10 do not overlap, so one of each can be
     /// OR-ed into a single style value.
     /// </summary>
     public enum MessageDialogButtons
@@ -12,7 +12,12 @@ namespace Dorvodor.Prolink.Infrastructure.Services
         AbortRetryIgnore = 0x0002,
         YesNoCancel = 0x0003,
         YesNo = 0x0004,
-        RetryCancel = 0x0005
+        RetryCancel = 0x0005,
+        OKRenewLoaner = 0x0006,
+        // No buttons: the message stays until it is closed by code.
+        None = 0x0007,
+        Ok = OK,
+        OkCancel = OKCancel
     };
 
     public enum MessageDialogIcon
@@ -25,7 +30,7 @@ namespace Dorvodor.Prolink.Infrastructure.Services
     };
 
     /// <summary>
-    /// None (0) stands for no answer. Results 1 to 7 name the button that was chosen.
+    /// None (0) stands for no answer. Results 1 to 8 name the button that was chosen.
     /// </summary>
     public enum MessageDialogResult
     {
@@ -36,7 +41,8 @@ namespace Dorvodor.Prolink.Infrastructure.Services
         Retry = 4,
         Ignore = 5,
         Yes = 6,
-        No = 7
+        No = 7,
+        Renew = 8
     };
 
     public delegate void MessageDialogResponse(MessageDialogResult result);

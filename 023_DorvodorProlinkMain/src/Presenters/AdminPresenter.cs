@@ -1,7 +1,6 @@
 using System;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Services;
-using Dorvodor.Prolink.Main.Common;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Main.Workflows;
 using OpenNETCF.IoC;

@@ -10,7 +10,6 @@ using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Infrastructure.Services;
-using Dorvodor.Prolink.Infrastructure.Utility;
 using Dorvodor.Prolink.Main.Views;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
@@ -150,7 +149,7 @@ namespace Dorvodor.Prolink.Main.Presenters
                // Applications that are already installed are skipped here, because
                // UpdateAvailableApplications covers them. Entries with no link are skipped too, so
                // the StartsWith calls below never see null.
-               if(installedApps.FirstOrDefault(a => a.ApplicationId == candidate.ApplicationId) == null && !string.IsNullOrEmpty(candidate.Link))
+               if(installedApps.FirstOrDefault(a => (int)a.ApplicationId == candidate.ApplicationId) == null && !string.IsNullOrEmpty(candidate.Link))
                {
                   // not already installed
                   if(candidate.Link.StartsWith("http", StringComparison.OrdinalIgnoreCase))

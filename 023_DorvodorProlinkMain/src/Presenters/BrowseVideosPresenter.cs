@@ -10,7 +10,7 @@ namespace Dorvodor.Prolink.Main.Presenters {
     using Dorvodor.Prolink.Main.Views;
     using OpenNETCF.IoC;
     using OpenNETCF.IoC.UI;
-    using Strings = Dorvodor.Prolink.Main.Properties.Resources;
+    using Strings = Dorvodor.Prolink.Main.Strings;
 
     public class BrowseVideosPresenter {
         private bool videosLoaded;

@@ -4,8 +4,6 @@ using System.Threading;
 using Dorvodor.IQ.BusDiagnostics;
 using Dorvodor.IQ.Common;
 using Dorvodor.Prolink.Infrastructure.Services;
-using Dorvodor.Prolink.Main.Common;
-using Dorvodor.Prolink.Main.Utilities;
 using Dorvodor.Prolink.Main.Views;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;

@@ -15,7 +15,7 @@ namespace Dorvodor.Prolink.Main.Presenters {
     using Dorvodor.Prolink.Main.Views;
     using OpenNETCF.IoC;
     using OpenNETCF.IoC.UI;
-    using Strings = Dorvodor.Prolink.Main.Properties.Resources;
+    using Strings = Dorvodor.Prolink.Main.Strings;
 
     /// <summary>
     /// Presenter for one network adapter's settings page. NetworkAdapterName must be set before the

@@ -10,7 +10,7 @@ namespace Dorvodor.Prolink.Main.Presenters {
     using Dorvodor.Prolink.Infrastructure.Services;
     using OpenNETCF.IoC;
     using OpenNETCF.IoC.UI;
-    using Strings = Dorvodor.Prolink.Main.Properties.Resources;
+    using Strings = Dorvodor.Prolink.Main.Strings;
 
     public class EventPresenter {
         public EventPresenter(IEventView view) {

@@ -13,6 +13,7 @@ namespace Dorvodor.Prolink.Main.Presenters
     using Dorvodor.IQ.Platform;
     using Dorvodor.IQ.Platform.ActivationCodeDecoder;
     using Dorvodor.Prolink.Common;
+    using InstallHelper = Dorvodor.IQ.Platform.InstallHelper;
     public class InstallUpdatesPresenter
     {
         #region Fields

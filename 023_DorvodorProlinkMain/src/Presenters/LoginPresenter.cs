@@ -4,7 +4,6 @@ using Dorvodor.IQ.Platform.Services;
 using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Urs.AccountService;
 using Dorvodor.Prolink.Infrastructure.Services;
-using Dorvodor.Prolink.Main.Common;
 using Dorvodor.Prolink.Main.Entities;
 using Dorvodor.Prolink.Main.Views;
 using OpenNETCF.IoC;

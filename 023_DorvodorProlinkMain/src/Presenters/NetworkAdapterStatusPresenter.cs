@@ -5,7 +5,6 @@ using System.Threading;
 using OpenNETCF.Net.NetworkInformation;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main.Views;
-using Dorvodor.Prolink.Main.Workspaces;
 using OpenNETCF.IoC;
 
 namespace Dorvodor.Prolink.Main.Presenters

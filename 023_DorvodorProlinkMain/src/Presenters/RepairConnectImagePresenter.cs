@@ -14,7 +14,7 @@ namespace Dorvodor.Prolink.Main.Presenters {
     using OpenNETCF.IoC;
     using OpenNETCF.IoC.UI;
     using OpenNETCF.Threading;
-    using Strings = Dorvodor.Prolink.Main.Properties.Resources;
+    using Strings = Dorvodor.Prolink.Main.Strings;
     using System.Collections.Generic;
 
     /// <summary>

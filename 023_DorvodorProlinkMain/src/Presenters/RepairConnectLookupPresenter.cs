@@ -6,7 +6,6 @@ using Renrizo.RepairConnect.Sdk.ServiceProxy.Models;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main.Views;
-using Dorvodor.Prolink.Main.Workspaces;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 using MtcServiceReference = Renrizo.RepairConnect.Sdk.ServiceProxy.MtcServiceReference;

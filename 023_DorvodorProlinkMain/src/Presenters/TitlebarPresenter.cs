@@ -11,6 +11,7 @@ using Dorvodor.Prolink.Main.Views;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 using System.Threading;
+using ActivationCodeDecoder = Dorvodor.IQ.Platform.ActivationCodeDecoder;
 
 namespace Dorvodor.Prolink.Main.Presenters
 {

@@ -7,6 +7,7 @@ namespace Dorvodor.Prolink.Main.Presenters
     using System.Linq;
     using System.Threading;
     using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+    using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
     using Dorvodor.Prolink.Infrastructure.Entities;
     using Dorvodor.Prolink.Infrastructure.Services;
     using OpenNETCF.IoC;

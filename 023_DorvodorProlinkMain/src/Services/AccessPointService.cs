@@ -9,9 +9,9 @@ namespace Dorvodor.Prolink.Main.Services
     using System.Threading;
     using System.Xml;
     using Dorvodor.CE.Net;
-    using Dorvodor.CE.Net.CM;
+    using static Dorvodor.CE.Net.CM;
     using NativeWifi;
-    using NativeWifi.Wlan;
+    using static NativeWifi.Wlan;
 
     /// <summary>
     /// Provides the database and wireless network functions of the Application according to the 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.Prolink.Infrastructure.Services;
+using RegistrationStatus = Dorvodor.IQ.Xvds.RegistrationStatus;
 
 namespace Dorvodor.Prolink.Main.Services
 {

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Dorvodor.IQ.BusDiagnostics.BusDiagnostics;
 using Dorvodor.IQ.Common;
-using Dorvodor.IQ.Gateway;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using ActivationCodeDecoder = Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Xvds;
-using Dorvodor.Net;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure;
 using Dorvodor.Prolink.Infrastructure.Entities;
@@ -488,7 +486,7 @@ namespace Dorvodor.Prolink.Main.Services
                             // it is added to the result even when registration fails. The later
                             // Registered && Visible filters in ConnectThread sort it into the
                             // failed group.
-                            if (fallbackModule.Register(0, null, activationCodeManager.ProductId))
+                            if (fallbackModule.Register(0, null, (int)activationCodeManager.ProductId))
                             {
                                 fallbackModule.UpdateModuleInformation();
                                 fallbackModule.UnitType = settings.Units == UnitOfMeasure.English
@@ -548,7 +546,7 @@ namespace Dorvodor.Prolink.Main.Services
                         return false;
                     }
 
-                    if (module.Register(0, null, activationCodeManager.ProductId))
+                    if (module.Register(0, null, (int)activationCodeManager.ProductId))
                     {
                         module.UpdateModuleInformation();
                         module.UnitType = settings.Units == UnitOfMeasure.English

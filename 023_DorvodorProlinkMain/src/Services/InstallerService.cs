@@ -15,6 +15,7 @@ namespace Dorvodor.Prolink.Main.Services
     using Dorvodor.IQ.Platform;
     using Dorvodor.IQ.Platform.ActivationCodeDecoder;
     using OpenNETCF.IoC;
+    using InstallHelper = Dorvodor.IQ.Platform.InstallHelper;
 
     #endregion
 

@@ -11,6 +11,7 @@ using Dorvodor.Prolink.Infrastructure.Services;
 using OpenNETCF.IoC;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using System.IO;
+using PowerNotificationMgr = Dorvodor.IQ.Platform.PowerNotificationMgr;
 
 namespace Dorvodor.Prolink.Main.Services
 {

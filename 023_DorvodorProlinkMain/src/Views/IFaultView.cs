@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
-using Dorvodor.IQ.Urs.AdminService;
 
 namespace Dorvodor.Prolink.Main.Views
 {

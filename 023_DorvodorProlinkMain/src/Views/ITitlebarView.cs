@@ -33,6 +33,8 @@ namespace Dorvodor.Prolink.Main.Views
         event EventHandler RemoteAccessClicked;
         event EventHandler CaptivePortalClicked;
 
+        bool Enabled { get; set; }
+
         /// <summary>
         /// Gets or sets the battery charge, as a percentage.
         /// </summary>

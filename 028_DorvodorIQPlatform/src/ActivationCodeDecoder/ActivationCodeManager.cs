@@ -36,6 +36,15 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
         }
 
         /// <summary>
+        /// The product bits of the activation code (one bit per Dorvodor.Prolink.Common.ProductBits
+        /// value); none without activation data.
+        /// </summary>
+        public static int ProductBits
+        {
+            get { return Fail(0); }
+        }
+
+        /// <summary>
         /// No product key is kept here: a key that is set is not stored.
         /// </summary>
         public static string DeviceProductKey

@@ -16,7 +16,8 @@ namespace OpenNETCF.IoC
             var constructors = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             var constructor = constructors.FirstOrDefault(c => c.IsDefined(typeof(InjectionConstructorAttribute), false))
                 ?? constructors.FirstOrDefault(c => c.IsPublic && c.GetParameters().Length == 0)
-                ?? constructors.Where(c => c.IsPublic).SingleOrDefault();
+                ?? constructors.Where(c => c.IsPublic).SingleOrDefault()
+                ?? constructors.FirstOrDefault(c => c.GetParameters().Length == 0);
             if (constructor == null)
             {
                 throw new InvalidOperationException("No constructor the container can call on " + type.FullName);

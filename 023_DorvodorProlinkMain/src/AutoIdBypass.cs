@@ -1,0 +1,35 @@
+namespace Dorvodor.Prolink.Main
+{
+    using System.IO;
+    using System.Xml.Serialization;
+    using Dorvodor.IQ.Xvds;
+
+    /// <summary>
+    /// Reads the AutoId items that replace a live scan from a bypass file (an XML array of
+    /// AutoIdItem). No file gives no items.
+    /// </summary>
+    internal static class AutoIdBypass
+    {
+        public static AutoIdItem[] Load(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return new AutoIdItem[0];
+            }
+
+            AutoIdItem[] items;
+            using (var stream = File.OpenRead(path))
+            {
+                items = (AutoIdItem[])new XmlSerializer(typeof(AutoIdItem[])).Deserialize(stream);
+            }
+
+            // Registration is only ever learned from the vehicle data server, never from the file.
+            for (int i = 0; i < items.Length; i++)
+            {
+                items[i].RegistrationStatus = RegistrationStatus.Evaluation;
+            }
+
+            return items;
+        }
+    }
+}
