@@ -12,6 +12,8 @@ namespace MIMELOR.Authorization
 	{
 		Success = 200,
 
+		OK = Success,
+
 		MalformedRequest = 400,
 
 		Unauthorized = 401,
