@@ -9,6 +9,7 @@ using Renrizo.RepairConnect.Sdk.ServiceProxy;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.Models;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Main.Presenters;
 using Dorvodor.Prolink.Main.Services;

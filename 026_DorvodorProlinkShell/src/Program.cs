@@ -11,7 +11,7 @@ namespace Dorvodor.Prolink.Shell
     using Microsoft.Win32;
     using Dorvodor.CE.Drawing;
     using Dorvodor.CE.Net;
-    using Dorvodor.CE.Net.CM;
+    using static Dorvodor.CE.Net.CM;
     using Dorvodor.CE.Threading;
     using Dorvodor.CE.Windows.Forms;
     using Dorvodor.IQ.Common;
@@ -20,6 +20,7 @@ namespace Dorvodor.Prolink.Shell
     using Dorvodor.IQ.Xvds;
     using Dorvodor.Prolink.Common;
     using Dorvodor.Prolink.Controls;
+    using Strings = Dorvodor.Prolink.Common.Strings;
     using Dorvodor.Prolink.Infrastructure.Services;
     using Dorvodor.Prolink.Main.Services;
     using Dorvodor.Prolink.Shell.Services;
@@ -466,15 +467,15 @@ namespace Dorvodor.Prolink.Shell
             var printerSettings = RootWorkItem.Services.Get<IPrinterSettings>();
             printerSettings.Load();
             // SingleOrDefault throws if more than one save-to-file printer is already stored.
-            var savedToFilePrinter = printerSettings.Printers.SingleOrDefault(p => p.Driver == (int)Dorvodor.Prolink.Common.Print.PrintDriver.Pdf);
+            var savedToFilePrinter = printerSettings.Printers.SingleOrDefault(p => p.Driver == (int)Dorvodor.IQ.Reporting.PrinterType.Pdf);
             if (savedToFilePrinter == null)
             {
                 var printer = new Printer()
                 {
-                    Driver = (int)Dorvodor.Prolink.Common.Print.PrintDriver.Pdf,
+                    Driver = (int)Dorvodor.IQ.Reporting.PrinterType.Pdf,
                     IsDefault = (printerSettings.Printers.Count == 0),
                     Name = Strings.SaveToFile,
-                    Port = (int)Dorvodor.Prolink.Common.Print.PrintDriver.Pdf,
+                    Port = (int)Dorvodor.IQ.Reporting.PrinterType.Pdf,
                 };
                 // Inserted first so it heads the printer list.
                 printerSettings.Printers.Insert(0, printer);

@@ -68,7 +68,7 @@ namespace Dorvodor.Prolink.Shell
     /// <summary>
     /// Represents a single proxy info object
     /// </summary>
-    [StructLayout(LayoutKind.Explicit)]
+    [StructLayout(LayoutKind.Sequential)]
     public struct ProxyInfo
     {
         // Informational
@@ -78,13 +78,12 @@ namespace Dorvodor.Prolink.Shell
         /// 
         /// We don't support this functionality, so we can ignore this value!
         /// </summary>
-        [FieldOffset(0)]
         public UInt32 Version;
 
         /// <summary>
         /// An informational description - perhaps shown on the UI?
         /// </summary>
-        [FieldOffset(4), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string FriendlyName;
 
         // Universal
@@ -94,13 +93,11 @@ namespace Dorvodor.Prolink.Shell
         /// 
         /// Not much is documented about this...
         /// </summary>
-        [FieldOffset(8)]
         public UInt32 Flags;
 
         /// <summary>
         /// This structure's method of reading configuration (IE: Script, config etc)
         /// </summary>
-        [FieldOffset(12)]
         public ProxyInfoSwitch InfoSwitch;
 
         // User input, or script variable on Windows Mobile 2005
@@ -108,45 +105,43 @@ namespace Dorvodor.Prolink.Shell
         /// <summary>
         /// This proxy's configuration (host:port)
         /// </summary>
-        [FieldOffset(16), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string Server;
 
         /// <summary>
         /// The username to use with this proxy's server
         /// </summary>
-        [FieldOffset(20), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string Username;
 
         /// <summary>
         /// The password to use with this proxy's username
         /// </summary>
-        [FieldOffset(24), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string Password;
 
         /// <summary>
         /// Prohibited hosts to NOT proxy
         /// </summary>
-        [FieldOffset(28), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string Exception;
 
         /// <summary>
         /// Any additonal data proxies can send to one another
         /// </summary>
-        [FieldOffset(32), MarshalAs(UnmanagedType.LPWStr)]
+        [MarshalAs(UnmanagedType.LPWStr)]
         public string ExtraInfo;
 
         // These below are specific to certain proxy types
 
         /// <summary>
-        /// HTTP and WAP proxies only
+        /// HTTP and WAP proxies only; shares its native slot with Server, as in the native union
         /// </summary>
-        [FieldOffset(16), MarshalAs(UnmanagedType.LPWStr)]
-        public string Script;
+        public string Script { get => Server; set => Server = value; }
 
         /// <summary>
         /// SOCKS versions 4 & 5 specific
         /// </summary>
-        [FieldOffset(36)]
         public Int16 Port;
     }
 }

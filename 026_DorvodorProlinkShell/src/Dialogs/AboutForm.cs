@@ -9,6 +9,7 @@ using Dorvodor.CE.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 
 namespace Dorvodor.Prolink.Shell.Dialogs
 {

@@ -9,6 +9,7 @@ using Microsoft.WindowsCE.Forms;
 using Dorvodor.CE.Windows.Win32;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 
 using OpenNETCF.IoC;
 

@@ -1,7 +1,7 @@
 using System;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Common;
-using Dorvodor.Prolink.Properties;
 
 namespace Dorvodor.Prolink.Shell.Dialogs
 {

@@ -8,13 +8,15 @@ namespace Dorvodor.Prolink.Shell.Dialogs
     using System.Windows.Forms;
     using Dorvodor.CE.Drawing;
     using Dorvodor.CE.Windows.Forms;
-    using Dorvodor.Common;
+    using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;
     using Dorvodor.IQ.Common;
-    using Dorvodor.IQ.Common35.Controls;
+    using ItemStates = Dorvodor.Prolink.Controls.ListItemStates;
     using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+    using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
     using Dorvodor.IQ.Xvds;
     using Dorvodor.Prolink.Common;
     using Dorvodor.Prolink.Controls;
+    using Strings = Dorvodor.Prolink.Common.Strings;
     using Dorvodor.Prolink.Infrastructure;
     using OpenNETCF.IoC;
 

@@ -9,7 +9,6 @@ using Dorvodor.CE.Windows;
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.CE.Windows.Win32;
 using Dorvodor.Prolink.Controls;
-using Dorvodor.Prolink.Controls.Extensions;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.IQ.SimpleHtml;
 
@@ -265,7 +264,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
       private void button_Click(Object sender, EventArgs e)
       {
          // Result is stored before the event fires, so handlers can read it from the form.
-         this.Result = ((ProlinkButton)sender).DialogResult;
+         this.Result = (MessageDialogResult)((ProlinkButton)sender).DialogResult;
          if (_resultReady != null)
          {
             _resultReady(this, EventArgs.Empty);

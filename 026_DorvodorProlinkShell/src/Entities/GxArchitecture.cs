@@ -3,6 +3,8 @@ namespace Dorvodor.Prolink.Shell.Entities
 	public enum GxArchitecture
 	{
 		New,
-		Old
+		Old,
+		// The name SpecialTestPage uses for Old.
+		Classic = Old
 	}
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
 using Dorvodor.IQ.Reporting;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;

@@ -14,6 +14,7 @@ using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Shell.Entities;

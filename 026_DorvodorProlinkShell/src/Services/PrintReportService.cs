@@ -9,6 +9,7 @@ using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Main.Entities;
 using Dorvodor.Prolink.Common;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using OpenNETCF.IoC;
 
 namespace Dorvodor.Prolink.Shell.Services
@@ -35,7 +36,7 @@ namespace Dorvodor.Prolink.Shell.Services
         /// <returns>an IPrintController with the selected printer set up appropriately.</returns>
         IPrintController BuildPrintController(Printer printer, string destination)
         {
-            if (printer.Driver == PrinterType.Pdf)
+            if (printer.Driver == (int)PrinterType.Pdf)
             {
                 string pdfDestination = null;
 
@@ -174,7 +175,7 @@ namespace Dorvodor.Prolink.Shell.Services
             }
 
             // The success message depends on whether the output was a file or a physical printer.
-            if (printer.Driver == PrinterType.Pdf)
+            if (printer.Driver == (int)PrinterType.Pdf)
             {
                 MessageDialogService.ShowDialog(Strings.ReportSavedSuccessfully);
             }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using OpenNETCF.IoC;
 using Dorvodor.IQ.Snapshot;
 using System.Resources;

@@ -7,6 +7,7 @@ using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Snapshot;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using OpenNETCF.IoC;
 
 namespace Dorvodor.Prolink.Shell.TabPages

@@ -13,6 +13,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
     using Dorvodor.IQ.Xvds;
     using Dorvodor.Prolink.Common;
     using Dorvodor.Prolink.Controls;
+    using Strings = Dorvodor.Prolink.Common.Strings;
     using Dorvodor.Prolink.Infrastructure.Services;
     using Dorvodor.Prolink.Shell.Entities;
     using Dorvodor.Prolink.Shell.Services;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Dorvodor.IQ.Reporting;
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Main.Entities;
 

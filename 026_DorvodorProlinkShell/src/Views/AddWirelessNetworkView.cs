@@ -6,6 +6,7 @@ using NativeWifi;
 
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 
 using Dot11AuthAlgorithm = NativeWifi.Wlan.Dot11AuthAlgorithm;

@@ -4,7 +4,6 @@ using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.IQ.AlphaControls;
-using Dorvodor.Prolink.Infrastructure.EventArgs;
 
 namespace Dorvodor.Prolink.Shell.Views
 {

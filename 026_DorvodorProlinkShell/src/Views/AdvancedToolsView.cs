@@ -7,6 +7,7 @@ namespace Dorvodor.Prolink.Shell.Views
     using System.Windows.Forms;
     using Dorvodor.Prolink.Common;
     using Dorvodor.Prolink.Controls;
+    using Strings = Dorvodor.Prolink.Common.Strings;
     using Dorvodor.Prolink.Main.Views;
 
     /// <summary>

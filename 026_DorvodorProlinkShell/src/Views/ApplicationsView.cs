@@ -9,6 +9,7 @@ using Dorvodor.Prolink.Main.Entities;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Common;
 using Dorvodor.IQ.Platform;
+using ActivationCodeDecoder = Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.IQ.CabSupport;
 
 namespace Dorvodor.Prolink.Shell.Views
@@ -112,7 +113,7 @@ namespace Dorvodor.Prolink.Shell.Views
                     // reports.
                     if (cabItem.VehicleApplication.ApplicationId == ActivationCodeDecoder.ApplicationId.IQBusSpyKWPSnapshotControl)
                     {
-                        item.RegistrationStatus = ActivationCodeDecoder.RegistrationStatus.Unknown;
+                        item.RegistrationStatus = Dorvodor.IQ.Xvds.RegistrationStatus.Unknown;
                     }
                     else
                     {

@@ -12,6 +12,7 @@ using Dorvodor.Prolink.Main.Views;
 using OpenNETCF.IoC;
 using ContentAlignment = Dorvodor.CE.Drawing.ContentAlignmentEx;
 using DrawMode = Dorvodor.CE.Windows.Forms.DrawMode;
+using DrawItemState = Dorvodor.CE.Windows.Forms.DrawItemState;
 
 namespace Dorvodor.Prolink.Shell.Views
 {

@@ -11,6 +11,7 @@ using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Xvds;
 
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Services;

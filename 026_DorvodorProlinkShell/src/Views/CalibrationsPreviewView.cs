@@ -2,6 +2,7 @@ using Dorvodor.CE.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using OpenNETCF.IoC;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Dorvodor.Prolink.Common;
-using Dorvodor.Prolink.Common.Data;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Shell.TabPages;

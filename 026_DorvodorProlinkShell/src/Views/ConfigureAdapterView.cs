@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 
 namespace Dorvodor.Prolink.Shell.Views

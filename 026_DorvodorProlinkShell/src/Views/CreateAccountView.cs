@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Dorvodor.IQ.Urs.AccountService;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using System.Windows.Forms.VisualStyles;
 using System.Drawing;

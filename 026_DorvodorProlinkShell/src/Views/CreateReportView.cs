@@ -5,6 +5,7 @@ using Dorvodor.IQ.Reporting;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Shell.Reports;

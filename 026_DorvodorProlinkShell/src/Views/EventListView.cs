@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using OpenNETCF.IoC;

@@ -4,13 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.Prolink.Common;
-using Dorvodor.Prolink.Common.DataObjects;
-using Dorvodor.Prolink.Common.Interfaces;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
-using Dorvodor.Prolink.Main.Models;
 using Dorvodor.Prolink.Main.Views;
-using Dorvodor.Prolink.Shell.Presenters;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 

@@ -8,6 +8,7 @@ using Dorvodor.IQ.Xvds;
 using Dorvodor.IQ.BusDiagnostics;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;

@@ -13,7 +13,6 @@ using Dorvodor.IQ.Platform.Device.Cab;
 using Dorvodor.IQ.Platform.Device.Cab.Font;
 using Dorvodor.IQ.Platform.Font;
 using System.Text;
-using Dorvodor.IQ.Common.Triggers;
 
 namespace Dorvodor.Prolink.Shell.Views
 {

@@ -5,6 +5,7 @@ namespace Dorvodor.Prolink.Shell.Views
   using System.ComponentModel;
   using Dorvodor.Prolink.Common;
   using Dorvodor.Prolink.Controls;
+  using Strings = Dorvodor.Prolink.Common.Strings;
   using Dorvodor.Prolink.Infrastructure.Entities;
   using Dorvodor.Prolink.Main.Views;
   using Dorvodor.Prolink.Shell.Properties;

@@ -7,11 +7,14 @@ using System.Resources;
 
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
+using RegistrationStatus = Dorvodor.IQ.Xvds.RegistrationStatus;
 
 #endregion
 

@@ -6,6 +6,7 @@ using Dorvodor.CE;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Shell.TabPages;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;

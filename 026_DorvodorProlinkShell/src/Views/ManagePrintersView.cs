@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.IQ.AlphaControls;
 using System.Drawing;

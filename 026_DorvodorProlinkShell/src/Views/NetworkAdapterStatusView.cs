@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Shell.Properties;
 
 namespace Dorvodor.Prolink.Shell.Views

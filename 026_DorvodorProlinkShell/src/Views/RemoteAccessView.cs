@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure;
 using OpenNETCF.IoC;
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Shell.Interfaces;
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.Models;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Shell.Interfaces;

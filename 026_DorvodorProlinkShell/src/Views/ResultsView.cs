@@ -10,6 +10,7 @@ using Dorvodor.IQ.Graph;
 using Dorvodor.IQ.Snapshot;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Shell.Properties;

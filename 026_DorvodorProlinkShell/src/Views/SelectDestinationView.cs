@@ -1,8 +1,8 @@
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Main.Entities;
-using Dorvodor.Prolink.Main.Interfaces;
 using Dorvodor.Prolink.Main.Views;
 
 using OpenNETCF.IoC;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Dorvodor.IQ.AlphaControls;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 
 namespace Dorvodor.Prolink.Shell.Views

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
+using RegistrationStatus = Dorvodor.IQ.Xvds.RegistrationStatus;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Main.Views;
 using System.Drawing;
 

@@ -2,6 +2,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Dorvodor.CE.Windows.Forms;
+using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;
+using TextRenderer = Dorvodor.CE.Windows.Forms.TextRenderer;
 using Dorvodor.Prolink.Controls;
 
 namespace Dorvodor.Prolink.Shell.Views

@@ -6,6 +6,7 @@ using System.Resources;
 using System.Windows.Forms;
 
 using Dorvodor.CE.Windows.Forms;
+using DrawItemState = Dorvodor.CE.Windows.Forms.DrawItemState;
 using Dorvodor.IQ.AlphaControls;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform;

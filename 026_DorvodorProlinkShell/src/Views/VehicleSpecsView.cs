@@ -1,4 +1,5 @@
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;

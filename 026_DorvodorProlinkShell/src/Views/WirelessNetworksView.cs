@@ -12,6 +12,7 @@ using OpenNETCF.IoC;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using NativeWifi;
 using Dorvodor.Prolink.Controls;
+using Strings = Dorvodor.Prolink.Common.Strings;
 
 namespace Dorvodor.Prolink.Shell.Views
 {

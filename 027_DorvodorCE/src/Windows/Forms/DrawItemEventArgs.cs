@@ -14,6 +14,11 @@ namespace Dorvodor.CE.Windows.Forms
         {
         }
 
+        public DrawItemEventArgs(Graphics graphics, Font font, Rectangle bounds, int index, DrawItemState state, Color foreColor, Color backColor)
+            : base(graphics, font, bounds, index, (System.Windows.Forms.DrawItemState)state, foreColor, backColor)
+        {
+        }
+
         public new DrawItemState State
         {
             get { return (DrawItemState)base.State; }

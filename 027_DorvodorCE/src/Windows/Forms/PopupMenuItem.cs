@@ -8,7 +8,7 @@ namespace Dorvodor.CE.Windows.Forms
     /// An entry of a PopupMenu. Owner-drawn items are measured and painted by the MeasureItem and
     /// DrawItem handlers; an item with PopupMenuItems opens them as a submenu when chosen.
     /// </summary>
-    public class PopupMenuItem
+    public class PopupMenuItem : System.ComponentModel.Component
     {
         public PopupMenuItem()
         {

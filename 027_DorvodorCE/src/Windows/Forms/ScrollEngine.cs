@@ -48,6 +48,14 @@ namespace Dorvodor.CE.Windows.Forms
         public bool MouseMoved { get; private set; }
         public bool Running { get; private set; }
 
+        /// <summary>
+        /// True while the content moves: dragged by the finger or flicked on.
+        /// </summary>
+        public bool Scrolling
+        {
+            get { return Running && MouseMoved || flickTimer.Enabled; }
+        }
+
         public void OnMouseDown(MouseEventArgs e)
         {
             flickTimer.Stop();
@@ -101,7 +109,7 @@ namespace Dorvodor.CE.Windows.Forms
         /// <summary>
         /// Moves to the offset, kept within the scrollable range; false when nothing moved.
         /// </summary>
-        private bool ScrollTo(int x, int y)
+        public bool ScrollTo(int x, int y)
         {
             Point next = new Point(
                 Math.Max(0, Math.Min(x, ContentSize.Width - ViewportSize.Width)),

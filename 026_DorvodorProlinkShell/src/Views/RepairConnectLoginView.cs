@@ -1,0 +1,91 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Dorvodor.Prolink.Controls;
+using Dorvodor.Prolink.Main.Views;
+using Dorvodor.Prolink.Shell.Interfaces;
+
+namespace Dorvodor.Prolink.Shell.Views
+{
+    /// <summary>
+    /// RepairConnect sign-in: username and password, Login in the footer once both are filled.
+    /// </summary>
+    public class RepairConnectLoginView : ProlinkView, IRepairConnectLoginView, IButtonSupport
+    {
+        private Label labelUsername;
+        private ProlinkTextBox textBoxUsername;
+        private Label labelPassword;
+        private ProlinkTextBox textBoxPassword;
+        private Label labelError;
+
+        public RepairConnectLoginView()
+        {
+            InitializeComponent();
+        }
+
+        public event EventHandler Login;
+
+        public string Username
+        {
+            get { return textBoxUsername.Text; }
+            set { textBoxUsername.Text = value; }
+        }
+
+        public string Password
+        {
+            get { return textBoxPassword.Text; }
+            set { textBoxPassword.Text = value; }
+        }
+
+        public void ShowErrorMessage(string message)
+        {
+            labelError.Text = message;
+        }
+
+        public Action Button1Action { get { return () => Login?.Invoke(this, EventArgs.Empty); } }
+        public bool Button1Enabled { get { return textBoxUsername.TextLength > 0 && textBoxPassword.TextLength > 0; } }
+        public string Button1Text { get { return "Login"; } }
+        public Action Button2Action { get { return null; } }
+        public bool Button2Enabled { get { return false; } }
+        public string Button2Text { get { return null; } }
+        public bool BackButtonVisible { get { return true; } }
+
+        private void textBox_TextChanged(object sender, EventArgs e)
+        {
+            (Parent as IButtonSupporter)?.UpdateButtons();
+        }
+
+        private void InitializeComponent()
+        {
+            labelUsername = new Label();
+            textBoxUsername = new ProlinkTextBox();
+            labelPassword = new Label();
+            textBoxPassword = new ProlinkTextBox();
+            labelError = new Label();
+            SuspendLayout();
+            labelUsername.Location = new Point(150, 80);
+            labelUsername.Size = new Size(500, 24);
+            labelUsername.Text = "RepairConnect Username:";
+            textBoxUsername.Location = new Point(150, 106);
+            textBoxUsername.Size = new Size(500, 32);
+            textBoxUsername.TextChanged += textBox_TextChanged;
+            labelPassword.Location = new Point(150, 150);
+            labelPassword.Size = new Size(500, 24);
+            labelPassword.Text = "Password:";
+            textBoxPassword.Location = new Point(150, 176);
+            textBoxPassword.Size = new Size(500, 32);
+            textBoxPassword.PasswordChar = '*';
+            textBoxPassword.TextChanged += textBox_TextChanged;
+            labelError.ForeColor = Color.Red;
+            labelError.Location = new Point(150, 230);
+            labelError.Size = new Size(500, 60);
+            Controls.Add(labelUsername);
+            Controls.Add(textBoxUsername);
+            Controls.Add(labelPassword);
+            Controls.Add(textBoxPassword);
+            Controls.Add(labelError);
+            Size = new Size(800, 430);
+            ResumeLayout(false);
+        }
+    }
+}
