@@ -21,6 +21,19 @@ namespace Dorvodor.Prolink.Common
         public static readonly Font BodyTextFont = new Font("Arial", 10, FontStyle.Regular);
 
         /// <summary>
+        /// A small font for the blank lines that space a heading from its section.
+        /// </summary>
+        public static readonly Font SpacingFont = new Font("Arial", 4, FontStyle.Regular);
+
+        /// <summary>
+        /// A report file name from the current time, without extension, e.g. "20240131_140509".
+        /// </summary>
+        public static string GetFileName()
+        {
+            return DateTime.Now.ToString("yyyyMMdd_HHmmss");
+        }
+
+        /// <summary>
         /// The report name and date, then the VIN, the vehicle ID and the owner where known.
         /// </summary>
         public static void DrawHeaderText(IPrintController printController, string filename, string vin, string vehicleId, Owner owner)

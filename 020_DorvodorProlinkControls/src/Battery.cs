@@ -3,6 +3,7 @@ using System.Drawing;
 using Dorvodor.IQ.AlphaControls;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform;
+using PowerNotificationMgr = Dorvodor.IQ.Platform.PowerNotificationMgr;
 
 namespace Dorvodor.Prolink.Controls
 {

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Dorvodor.CE.Windows.Forms;
+using TextRenderer = Dorvodor.CE.Windows.Forms.TextRenderer;
+using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;
 
 namespace Dorvodor.Prolink.Controls
 {

@@ -18,7 +18,7 @@ namespace Dorvodor.Prolink.Controls
 
         public int Field
         {
-            get { return field; }
+            get { return this.field; }
         }
 
         public int Value

@@ -13,6 +13,14 @@ namespace Dorvodor.Prolink.Controls
         Numeric,
         ChangePassword,
         EnterPassword,
-        Radio
+        Radio,
+        // The prompt kinds the vehicle application asks for (MainForm of the shell).
+        Text,
+        WarningText,
+        InvalidPasswordText,
+        Signature,
+        SignatureWithLookup,
+        Dropdown,
+        WarningDropdown
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Strings = Dorvodor.Prolink.Controls.Resources.Strings;
+using Strings = Dorvodor.Prolink.Controls.Strings;
 
 
 namespace Dorvodor.Prolink.Controls {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using Button=Dorvodor.IQ.TouchControls.TouchButton;
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.CE.Windows.Forms;
 

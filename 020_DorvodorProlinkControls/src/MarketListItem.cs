@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Dorvodor.CE.Windows.Forms;
 using Dorvodor.IQ.AlphaControls;
-using Dorvodor.IQ.Graphics;
 using Dorvodor.IQ.TouchControls;
 
 namespace Dorvodor.Prolink.Controls

@@ -3,7 +3,6 @@ namespace Dorvodor.Prolink.Controls
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Dorvodor.CE.Collections.Generic;
     using Dorvodor.CE.Windows.Forms;
     using Dorvodor.IQ.TouchControls;
 

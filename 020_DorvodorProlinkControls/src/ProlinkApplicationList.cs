@@ -8,6 +8,7 @@ using Dorvodor.IQ.TouchControls;
 using OpenNETCF.IoC;
 using Dorvodor.CE.Windows.Forms.VisualStyles;
 using Dorvodor.IQ.Platform;
+using ActivationCodeDecoder = Dorvodor.IQ.Xvds;
 using DrawItemEventArgs = Dorvodor.CE.Windows.Forms.DrawItemEventArgs;
 using DrawItemState = Dorvodor.CE.Windows.Forms.DrawItemState;
 using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;

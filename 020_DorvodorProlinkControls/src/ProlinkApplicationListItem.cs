@@ -5,9 +5,8 @@ namespace Dorvodor.Prolink.Controls
     using System.Windows.Forms;
     using Dorvodor.IQ.CabSupport;
     using Dorvodor.IQ.Platform;
-    using Dorvodor.IQ.CabSupport.Client.Ex;
+    using ActivationCodeDecoder = Dorvodor.IQ.Xvds;
     using Dorvodor.IQ.TouchControls;
-    using Client = Dorvodor.IQ.CabSupport.Client.Ex;
     using System.Drawing;
     using Dorvodor.CE.IO;
     using Dorvodor.IQ.Common;

@@ -8,7 +8,6 @@ namespace Dorvodor.Prolink.Controls
     using System.Windows.Forms;
     using Dorvodor.IQ.AlphaControls;
     using Dorvodor.IQ.TouchControls;
-    using Dorvodor.IQ.TouchControls.Common;
     using Microsoft.Win32;
 
     /// <summary>

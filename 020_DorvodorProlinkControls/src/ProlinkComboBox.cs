@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Dorvodor.Prolink.Controls.Extenders;
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.IQ.AlphaControls;
 using Dorvodor.CE.Windows.Win32;

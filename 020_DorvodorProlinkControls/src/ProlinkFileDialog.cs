@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Strings = Dorvodor.Prolink.Controls.Resources.Strings;
+using Strings = Dorvodor.Prolink.Controls.Strings;
 
 namespace Dorvodor.Prolink.Controls {
     /// <summary> Represents the common dialog of file management for ProlinkUX. </summary>

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Dorvodor.CE.Drawing;
 using Dorvodor.CE.Windows.Forms;
+using TextRenderer = Dorvodor.CE.Windows.Forms.TextRenderer;
+using TextFormatFlags = Dorvodor.CE.Windows.Forms.TextFormatFlags;
 using Dorvodor.CE.Windows.Win32;
 
 namespace Dorvodor.Prolink.Controls

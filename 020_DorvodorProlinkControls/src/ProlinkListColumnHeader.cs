@@ -1,6 +1,5 @@
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.IQ.AlphaControls;
-using Dorvodor.IQ.AlphaControls.Classes;
 using Dorvodor.IQ.Common;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Common;

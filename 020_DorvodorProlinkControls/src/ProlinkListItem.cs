@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Dorvodor.IQ.TouchControls;
-using Strings = Dorvodor.Prolink.Controls.Resources.Strings;
+using Strings = Dorvodor.Prolink.Controls.Strings;
 
 namespace Dorvodor.Prolink.Controls {
     /// <summary>

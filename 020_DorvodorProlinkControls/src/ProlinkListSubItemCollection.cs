@@ -3,7 +3,6 @@ namespace Dorvodor.Prolink.Controls
     using System;
     using System.Collections.Generic;
     using Dorvodor.IQ.TouchControls;
-    using Dorvodor.IQ.TouchControls.Common;
     using System.Linq;
 
     /// <summary>

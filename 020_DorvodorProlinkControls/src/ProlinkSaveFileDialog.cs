@@ -3,7 +3,7 @@ using System.Globalization;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Dorvodor.IQ.Common;
-using Strings = Dorvodor.Prolink.Controls.Resources.Strings;
+using Strings = Dorvodor.Prolink.Controls.Strings;
 
 
 namespace Dorvodor.Prolink.Controls {

@@ -1311,10 +1311,4 @@ namespace Dorvodor.Prolink.Controls
         #endregion Designer generated code
     }
 
-    #region EventHandlers
-
-    public delegate void SideTabControlEventHandler(object sender, SideTabControlEventArgs e);
-    public delegate void SideTabControlCancelEventHandler(object sender, SideTabControlCancelEventArgs e);
-
-    #endregion EventHandlers
 }

@@ -1,29 +1,6 @@
 using System;
 
-using Strings = Dorvodor.Prolink.Controls.Resources.Strings;
-
 namespace Dorvodor.Prolink.Controls {
-    /// <summary>
-    /// Defines the action that a SideTabControl performs when it changes the SideTabPages collection. 
-    /// </summary>
-    public enum SideTabControlAction {
-
-        /// <summary>
-        /// A SideTabPage was added to the collection.
-        /// </summary>
-        Add,
-
-        /// <summary>
-        /// A SideTabPage was removed from the collection.
-        /// </summary>
-        Remove,
-
-        ///<summary>
-        ///All items were removed from the collection.
-        ///</summary>
-        Refresh
-    }
-
     /// <summary>
     /// Provides data for events related to the SideTabControl.SideTabPages collection.
     /// </summary>

@@ -28,7 +28,7 @@ namespace Dorvodor.Ultra.Plugin.Base
                     if (infoItm != null)
                     {
                         insv.InfoText = infoItm.Html;
-                        insv.testID = infoItm.TestId;
+                        insv.TestId = infoItm.TestId;
                         insv.TestName = infoItm.TestName;
                     }
                     part = insv;

@@ -2,7 +2,6 @@ namespace Dorvodor.Ultra.Plugin.Base
 {
     using Dorvodor.IQ.PluginSupport;
     using Dorvodor.IQ.Xvds;
-    using Dorvodor.IQ.Xvds.Shared;
     using Dorvodor.Presenter.Plugin.Base;
     using Dorvodor.Presenter.Plugin.Base.Model;
     using Dorvodor.Presenter.Plugin.Base.Presenters;
@@ -20,6 +19,7 @@ namespace Dorvodor.Ultra.Plugin.Base
     using System.Linq;
     using System.Text;
     using System.Windows.Forms;
+    using DialogResult = System.Windows.Forms.DialogResult;
 
     /// <summary>
     /// Base for a test add-in. Derived classes override the empty hooks: GetTestID,

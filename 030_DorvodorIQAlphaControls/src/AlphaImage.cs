@@ -31,5 +31,36 @@ namespace Dorvodor.IQ.AlphaControls
                 image = null;
             }
         }
+
+        public int Width
+        {
+            get { return image.Width; }
+        }
+
+        public int Height
+        {
+            get { return image.Height; }
+        }
+
+        /// <summary>
+        /// Loads an image (a PNG with its alpha channel) embedded in the calling assembly under the
+        /// given manifest resource name.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static AlphaImage CreateFromResource(string name)
+        {
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetCallingAssembly();
+            using (System.IO.Stream stream = assembly.GetManifestResourceStream(name))
+            {
+                if (stream == null)
+                {
+                    throw new ArgumentException("No resource " + name + " in " + assembly.GetName().Name, "name");
+                }
+                using (Image loaded = Image.FromStream(stream))
+                {
+                    return new AlphaImage(new Bitmap(loaded));
+                }
+            }
+        }
     }
 }

@@ -27,6 +27,7 @@ using Dorvodor.Presenter.Plugin.Base.Views;
 using Dorvodor.Ultra.Plugin.Base.Reports;
 
 using System.Drawing;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 using Dorvodor.Prolink.Infrastructure.Entities;
 

@@ -1,0 +1,10 @@
+namespace Dorvodor.IQ.TouchControls
+{
+    public class TouchVScrollBar : TouchScrollBar
+    {
+        protected override bool Vertical
+        {
+            get { return true; }
+        }
+    }
+}

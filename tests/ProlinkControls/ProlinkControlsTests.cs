@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Dorvodor.Prolink.Controls;
+using Xunit;
+
+namespace Dorvodor.Tests.ProlinkControls
+{
+    public class ProlinkControlsTests
+    {
+        [Fact]
+        public void IP_address_box_joins_its_four_fields_and_clears_a_field_above_255()
+        {
+            using (ProlinkIPAddressBox box = new ProlinkIPAddressBox())
+            {
+                List<string> changes = new List<string>();
+                box.FieldChanged += (s, e) => changes.Add(e.Field + "=" + e.Value);
+
+                box.Text = "192.168.1.20";
+                Assert.Equal("192.168.1.20", box.IPAddress.ToString());
+                Assert.Equal(new[] { "1=192", "2=168", "3=1", "4=20" }, changes);
+
+                changes.Clear();
+                box.Controls[3].Text = "300";
+                Assert.Equal(new[] { "4=300", "4=0" }, changes);
+                Assert.Equal("192.168.1.0", box.Text);
+
+                box.Text = string.Empty;
+                Assert.Equal(string.Empty, box.Text);
+            }
+        }
+
+        [Fact]
+        public void Category_list_pages_through_its_items_and_keeps_one_selection()
+        {
+            using (CategoryList list = new CategoryList { ItemHeight = 40, Size = new Size(240, 200) })
+            {
+                for (int i = 0; i < 12; i++)
+                    list.Items.Add(new ListItem("Category " + i));
+                int changed = 0;
+                list.SelectedIndexChanged += (s, e) => changed++;
+
+                Assert.Equal(5, list.ViewableItemCount);
+                Assert.Equal(6, list.GetNextPageStartIndex());
+                Assert.Equal(10, list.GetNextPageEndIndex());
+                list.ScrollByPage();
+                list.ScrollByPage();
+                Assert.Equal(10, list.TopIndex);
+                Assert.Equal(1, list.GetNextPageStartIndex());
+                list.ScrollByPage();
+                Assert.Equal(0, list.TopIndex);
+
+                list.Items[7].Selected = true;
+                list.SelectedIndex = 2;
+                Assert.False(list.Items[7].Selected);
+                Assert.Same(list.Items[2], list.SelectedItem);
+                Assert.Equal(2, changed);
+                list.Items.RemoveAt(2);
+                Assert.Equal(-1, list.SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void Prolink_list_holds_columns_items_checks_and_one_selected_item()
+        {
+            using (ProlinkList list = new ProlinkList { Size = new Size(300, 200) })
+            {
+                list.Columns.Add("Module");
+                list.Columns.Add("Status");
+                ProlinkListItem engine = list.Items.Add("Engine");
+                ProlinkListItem brakes = list.Items.Add("Brakes");
+                ProlinkListItem body = list.Items.Add("Body");
+                brakes.SubItems.Add("Active");
+
+                body.Checked = true;
+                engine.Checked = true;
+                Assert.Equal(new[] { engine, body }, list.CheckedItems);
+
+                list.SelectedItem = brakes;
+                Assert.Equal(1, list.SelectedIndex);
+                list.SelectedItem = new ProlinkListItem("Not in the list");
+                Assert.Same(brakes, list.SelectedItem);
+                Assert.Equal(2, list.Columns.Count);
+                Assert.Equal("Active", brakes.SubItems[1].Text);
+            }
+        }
+
+        [Fact]
+        public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
+        {
+            List<string> texts = new List<string>();
+            RespondToDialog(form =>
+            {
+                foreach (Control control in form.Controls)
+                {
+                    if (control is ProlinkButton)
+                        texts.Add(control.Text);
+                }
+                return "No";
+            });
+            // MB_YESNO (4) with MB_ICONQUESTION (32).
+            Assert.Equal(DialogResult.No, MessageBoxEx.Show("Clear all faults?", "4", "32"));
+            Assert.Equal(new[] { "Yes", "No" }, texts);
+
+            string input;
+            RespondToDialog(form =>
+            {
+                foreach (Control control in form.Controls)
+                {
+                    if (control is ProlinkTextBox)
+                        control.Text = "4711";
+                }
+                return "OK";
+            });
+            Assert.Equal(DialogResult.OK, InputMsgBox.Show(InputMsgBoxType.Text, "Enter the PIN", MessageBoxButtons.OKCancel,
+                MessageBoxIcon.None, out input, '*'));
+            Assert.Equal("4711", input);
+
+            RespondToDialog(form =>
+            {
+                foreach (Control control in form.Controls)
+                {
+                    if (control is ComboBox)
+                        ((ComboBox)control).SelectedIndex = 1;
+                }
+                return "Cancel";
+            });
+            InputMsgBoxItem[] items = { new InputMsgBoxItem("Left", "L"), new InputMsgBoxItem("Right", "R") };
+            Assert.Equal(DialogResult.Cancel, InputMsgBox.Show(InputMsgBoxType.Dropdown, "Which side?", MessageBoxButtons.OKCancel,
+                MessageBoxIcon.Question, out input, '\0', items));
+            Assert.Equal("R", input);
+        }
+
+        /// <summary>
+        /// Once a modal dialog is open, lets the action fill it and presses the button it names.
+        /// </summary>
+        private static void RespondToDialog(System.Func<Form, string> action)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!form.Modal)
+                        continue;
+                    timer.Dispose();
+                    string buttonText = action(form);
+                    foreach (Control control in form.Controls)
+                    {
+                        ProlinkButton button = control as ProlinkButton;
+                        if (button != null && button.Text == buttonText)
+                            button.PerformClick();
+                    }
+                    return;
+                }
+            };
+            timer.Start();
+        }
+    }
+}
