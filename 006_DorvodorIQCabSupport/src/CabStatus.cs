@@ -85,6 +85,61 @@ namespace Dorvodor.IQ.CabSupport
         /// </summary>
         UninstallQueued,
 
+        /// <summary>
+        /// The CAB file is damaged and cannot be installed.
+        /// </summary>
+        Corrupted,
+
+        /// <summary>
+        /// Asking the server for the application manifest.
+        /// </summary>
+        ManifestRequesting,
+
+        /// <summary>
+        /// The manifest request was sent; no answer yet.
+        /// </summary>
+        ManifestRequested,
+
+        /// <summary>
+        /// The manifest has arrived.
+        /// </summary>
+        ManifestReceived,
+
+        /// <summary>
+        /// A newer version is being installed over the installed one.
+        /// </summary>
+        Updating,
+
+        /// <summary>
+        /// The download was paused.
+        /// </summary>
+        DownLoadPaused,
+
+        /// <summary>
+        /// Downloaded; the install waits until the paused downloads are done.
+        /// </summary>
+        Downloaded_PAUSE_QUEUED,
+
+        /// <summary>
+        /// Unpacking the downloaded CAB file.
+        /// </summary>
+        Unpacking,
+
+        /// <summary>
+        /// The CAB file was unpacked.
+        /// </summary>
+        UnPacked,
+
+        /// <summary>
+        /// The CAB file could not be unpacked.
+        /// </summary>
+        UnPackFailed,
+
+        /// <summary>
+        /// The installation was paused.
+        /// </summary>
+        InstallPaused,
+
         // The names the installer, the uninstaller and the application lists use for the states
         // above.
         Idle = None,
@@ -105,5 +160,12 @@ namespace Dorvodor.IQ.CabSupport
         Uninstalled = UninstallSucceeded,
         UninstallCompleted = UninstallSucceeded,
         UninstallError = UninstallFailed,
+        Added = None,
+        Delaying = Pending,
+        InstallQueued = Pending,
+        Preparing = Copying,
+        Downloaded = DownloadSucceeded,
+        DownLoadFailed = DownloadFailed,
+        Updated = InstallSucceeded,
     }
 }

@@ -35,6 +35,25 @@ namespace Dorvodor.Presenter.Generic
         ChangeActionCalibration = 27,
         CompressionPerformanceTest = 28,
 
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the member whose meaning it shares.
+        AftHistoricalActiveCodeTest = AftHistory,
+        AftMaintenanceTest = AftMaintenance,
+        EnumerationTest = GenericEnumerationTest,
+        EnumCalibration = ChangeComboBoxParameter,
+        IntegerCalibration = ChangeNumericParameter,
+        PassWordCalibration = ChangePassword,
+        StringCalibration = ChangeStringParameter,
+        GenericProgressBarTest = GenericProgressBar,
+        CylinderCutout = GenericCylinderCutout,
+        MultiTest = GenericMultiTest,
+        LightingTest = LampToggle,
+        ProceduralTest = GenericProceduralTest,
+        GenericSequenceTest = GenericWheelSequence,
+        VariableArgumentList = VariableArgumentListTest,
+        VariableArgumentListEx = ServiceAndGraphTest,
+        NumericTest = LmtNumericTests,
+
         /// <summary>
         /// Kept so the value 759 still has a name while it is marked obsolete.
         /// </summary>

@@ -56,6 +56,46 @@ namespace Dorvodor.Prolink.Common
         }
 
         /// <summary>
+        /// The data points alone, one line each, with no heading.
+        /// </summary>
+        public static void DrawDatapointsText(IPrintController printController, IList<Datapoint> datapoints)
+        {
+            DrawDatapoints(printController, datapoints);
+        }
+
+        /// <summary>
+        /// A heading, then per fault its module and code line and its description.
+        /// </summary>
+        public static void DrawFaultCodesText(IPrintController printController, string heading, IList<FaultCode> faults)
+        {
+            printController.DrawText(heading, Heading2Font);
+            foreach (FaultCode fault in faults)
+            {
+                string code = fault.Module.Name + ": " + fault.IdType.Value + " " + fault.Id.Value;
+                if (!string.IsNullOrEmpty(fault.Fmi.Value))
+                {
+                    code += ", FMI " + fault.Fmi.Value;
+                }
+                printController.DrawText(code, Heading3Font);
+                printController.DrawTextFlow(fault.Description, BodyTextFont);
+            }
+        }
+
+        /// <summary>
+        /// A heading, then per event its module, description and occurrence count.
+        /// </summary>
+        public static void DrawEventCodesText(IPrintController printController, string heading, IList<FaultCode> events)
+        {
+            printController.DrawText(heading, Heading2Font);
+            foreach (FaultCode faultEvent in events)
+            {
+                printController.DrawText(faultEvent.Module.Name, Heading3Font);
+                printController.DrawTextFlow(faultEvent.Description, BodyTextFont);
+                DrawValue(printController, "Occurrences", faultEvent.Occurrences.Value);
+            }
+        }
+
+        /// <summary>
         /// Each freeze frame's category, then its data points.
         /// </summary>
         public static void DrawFreezeFrameText(IPrintController printController, IList<FreezeFrame> freezeFrames)

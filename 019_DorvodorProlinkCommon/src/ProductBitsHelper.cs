@@ -12,6 +12,11 @@ namespace Dorvodor.Prolink.Common
             get { return IsSet(ProductBits.IsLoaner); }
         }
 
+        public static bool IsMilitaryKit
+        {
+            get { return IsSet(ProductBits.IsMilitaryKit); }
+        }
+
         private static bool IsSet(ProductBits bit)
         {
             return (ActivationCodeManager.ProductBits & (1 << (int)bit)) != 0;

@@ -49,6 +49,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Bundle version: {0}.
+        /// </summary>
+        internal static string AboutBox_BundleVersion {
+            get {
+                return ResourceManager.GetString("AboutBox_BundleVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The activation code is not valid..
         /// </summary>
         internal static string ActivationCodeNotValid {
@@ -63,6 +72,42 @@ namespace Dorvodor.Prolink.Common
         internal static string ActiveFaultCodes {
             get {
                 return ResourceManager.GetString("ActiveFaultCodes", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add.
+        /// </summary>
+        internal static string Add {
+            get {
+                return ResourceManager.GetString("Add", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Printer.
+        /// </summary>
+        internal static string AddPrinter {
+            get {
+                return ResourceManager.GetString("AddPrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Wireless Network.
+        /// </summary>
+        internal static string AddWirelessNetwork {
+            get {
+                return ResourceManager.GetString("AddWirelessNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to AES.
+        /// </summary>
+        internal static string AES {
+            get {
+                return ResourceManager.GetString("AES", resourceCulture);
             }
         }
         
@@ -108,6 +153,33 @@ namespace Dorvodor.Prolink.Common
         internal static string AutoIdBypassEnabled {
             get {
                 return ResourceManager.GetString("AutoIdBypassEnabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select up to {0} heavy duty modules to identify..
+        /// </summary>
+        internal static string AutoIdSelection_Header {
+            get {
+                return ResourceManager.GetString("AutoIdSelection_Header", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No more than {0} heavy duty modules can be selected..
+        /// </summary>
+        internal static string AutoIdSelection_MaxSelection {
+            get {
+                return ResourceManager.GetString("AutoIdSelection_MaxSelection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Available.
+        /// </summary>
+        internal static string Available {
+            get {
+                return ResourceManager.GetString("Available", resourceCulture);
             }
         }
         
@@ -310,6 +382,24 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Reading calibrations....
+        /// </summary>
+        internal static string CalibrationsPreview_ReadingCalibrations {
+            get {
+                return ResourceManager.GetString("CalibrationsPreview_ReadingCalibrations", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calibrations: {0}.
+        /// </summary>
+        internal static string CalibrationsPreview_Title {
+            get {
+                return ResourceManager.GetString("CalibrationsPreview_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The category {0} is empty..
         /// </summary>
         internal static string CategoryIsEmpty {
@@ -373,6 +463,33 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Configure {0}.
+        /// </summary>
+        internal static string ConfigureAdaptor {
+            get {
+                return ResourceManager.GetString("ConfigureAdaptor", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connect.
+        /// </summary>
+        internal static string Connect {
+            get {
+                return ResourceManager.GetString("Connect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Connected.
+        /// </summary>
+        internal static string Connected {
+            get {
+                return ResourceManager.GetString("Connected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Connecting to the server....
         /// </summary>
         internal static string ConnectingToServer {
@@ -396,6 +513,15 @@ namespace Dorvodor.Prolink.Common
         internal static string CouldNotConnectToServer {
             get {
                 return ResourceManager.GetString("CouldNotConnectToServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The plug-in for module {0} could not be found..
+        /// </summary>
+        internal static string CouldNotFindPlugin {
+            get {
+                return ResourceManager.GetString("CouldNotFindPlugin", resourceCulture);
             }
         }
         
@@ -589,6 +715,24 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Disable.
+        /// </summary>
+        internal static string Disable {
+            get {
+                return ResourceManager.GetString("Disable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Disabled.
+        /// </summary>
+        internal static string Disabled {
+            get {
+                return ResourceManager.GetString("Disabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Disconnecting....
         /// </summary>
         internal static string Disconnecting {
@@ -603,6 +747,24 @@ namespace Dorvodor.Prolink.Common
         internal static string Driver {
             get {
                 return ResourceManager.GetString("Driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enable.
+        /// </summary>
+        internal static string Enable {
+            get {
+                return ResourceManager.GetString("Enable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enabled.
+        /// </summary>
+        internal static string Enabled {
+            get {
+                return ResourceManager.GetString("Enabled", resourceCulture);
             }
         }
         
@@ -630,6 +792,42 @@ namespace Dorvodor.Prolink.Common
         internal static string ErrorForgettingNetwork {
             get {
                 return ResourceManager.GetString("ErrorForgettingNetwork", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The events could not be cleared..
+        /// </summary>
+        internal static string EventPage_ClearEventFail {
+            get {
+                return ResourceManager.GetString("EventPage_ClearEventFail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Flash code.
+        /// </summary>
+        internal static string EventPage_FlashCode {
+            get {
+                return ResourceManager.GetString("EventPage_FlashCode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to FMI.
+        /// </summary>
+        internal static string EventPage_Fmi {
+            get {
+                return ResourceManager.GetString("EventPage_Fmi", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No associated parameter.
+        /// </summary>
+        internal static string EventPage_NoAssociatedParameter {
+            get {
+                return ResourceManager.GetString("EventPage_NoAssociatedParameter", resourceCulture);
             }
         }
         
@@ -922,6 +1120,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Version {0}.
+        /// </summary>
+        internal static string FormatVersion {
+            get {
+                return ResourceManager.GetString("FormatVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Freeze frame.
         /// </summary>
         internal static string FreezeFrame {
@@ -994,6 +1201,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Go.
+        /// </summary>
+        internal static string Go {
+            get {
+                return ResourceManager.GetString("Go", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Inactive Fault Codes.
         /// </summary>
         internal static string InactiveFaultCodes {
@@ -1021,11 +1237,47 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Connected to the Internet.
+        /// </summary>
+        internal static string InternetConnected {
+            get {
+                return ResourceManager.GetString("InternetConnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not connected to the Internet.
+        /// </summary>
+        internal static string InternetDisconnected {
+            get {
+                return ResourceManager.GetString("InternetDisconnected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The data input message is not valid..
+        /// </summary>
+        internal static string InvalidDataInputMessage {
+            get {
+                return ResourceManager.GetString("InvalidDataInputMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The username or password is not valid..
         /// </summary>
         internal static string InvalidUsernameOrPassword {
             get {
                 return ResourceManager.GetString("InvalidUsernameOrPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} KB.
+        /// </summary>
+        internal static string KB {
+            get {
+                return ResourceManager.GetString("KB", resourceCulture);
             }
         }
         
@@ -1129,6 +1381,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Modify.
+        /// </summary>
+        internal static string Modify {
+            get {
+                return ResourceManager.GetString("Modify", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to {0} trials remaining.
         /// </summary>
         internal static string MultipleTrialsRemaining {
@@ -1183,6 +1444,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to This test requires a newer software bundle..
+        /// </summary>
+        internal static string NewerBundleRequired {
+            get {
+                return ResourceManager.GetString("NewerBundleRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Next.
         /// </summary>
         internal static string Next {
@@ -1228,6 +1498,24 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Not available.
+        /// </summary>
+        internal static string NotAvailable {
+            get {
+                return ResourceManager.GetString("NotAvailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not in range, remembered.
+        /// </summary>
+        internal static string NotInRangeRemembered {
+            get {
+                return ResourceManager.GetString("NotInRangeRemembered", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Updates cannot be installed during diagnostics..
         /// </summary>
         internal static string NoUpdatesWhileDiagnostics {
@@ -1242,6 +1530,24 @@ namespace Dorvodor.Prolink.Common
         internal static string Occurrences {
             get {
                 return ResourceManager.GetString("Occurrences", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Open.
+        /// </summary>
+        internal static string Open {
+            get {
+                return ResourceManager.GetString("Open", resourceCulture);
             }
         }
         
@@ -1426,6 +1732,24 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Password Requirements.
+        /// </summary>
+        internal static string PasswordRequirements {
+            get {
+                return ResourceManager.GetString("PasswordRequirements", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The password must be at least 8 characters long..
+        /// </summary>
+        internal static string PasswordRequirementsDescription {
+            get {
+                return ResourceManager.GetString("PasswordRequirementsDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The passwords do not match..
         /// </summary>
         internal static string PasswordsDoNotMatch {
@@ -1435,11 +1759,29 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to PDF files.
+        /// </summary>
+        internal static string PDFfiles {
+            get {
+                return ResourceManager.GetString("PDFfiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Port: {0}.
         /// </summary>
         internal static string Port {
             get {
                 return ResourceManager.GetString("Port", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Postal Code.
+        /// </summary>
+        internal static string PostalCode {
+            get {
+                return ResourceManager.GetString("PostalCode", resourceCulture);
             }
         }
         
@@ -1642,6 +1984,132 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Bookmark Taken.
+        /// </summary>
+        internal static string Record_BookmarkTaken {
+            get {
+                return ResourceManager.GetString("Record_BookmarkTaken", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exit.
+        /// </summary>
+        internal static string Record_ExitRecording {
+            get {
+                return ResourceManager.GetString("Record_ExitRecording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to There are no datapoints that can be recorded..
+        /// </summary>
+        internal static string Record_NoRecordableDatapoints {
+            get {
+                return ResourceManager.GetString("Record_NoRecordableDatapoints", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A recording made on {0} at {1} for VIN {2} already exists. Overwrite it?.
+        /// </summary>
+        internal static string Record_PromptOverwrite {
+            get {
+                return ResourceManager.GetString("Record_PromptOverwrite", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop recording?.
+        /// </summary>
+        internal static string Record_PromptStopRecording {
+            get {
+                return ResourceManager.GetString("Record_PromptStopRecording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View the live data graph? Recording continues..
+        /// </summary>
+        internal static string Record_PromptViewRealTime {
+            get {
+                return ResourceManager.GetString("Record_PromptViewRealTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop recording and view the results?.
+        /// </summary>
+        internal static string Record_PromptViewResults {
+            get {
+                return ResourceManager.GetString("Record_PromptViewResults", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The recording has reached its maximum length and has stopped..
+        /// </summary>
+        internal static string Record_ReachedMaxLength {
+            get {
+                return ResourceManager.GetString("Record_ReachedMaxLength", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The recording has reached its maximum size and has stopped..
+        /// </summary>
+        internal static string Record_ReachedMaxSize {
+            get {
+                return ResourceManager.GetString("Record_ReachedMaxSize", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recorded faults: {0}.
+        /// </summary>
+        internal static string Record_RecordedFaults {
+            get {
+                return ResourceManager.GetString("Record_RecordedFaults", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Recording....
+        /// </summary>
+        internal static string Record_Recording {
+            get {
+                return ResourceManager.GetString("Record_Recording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Start Recording.
+        /// </summary>
+        internal static string Record_StartRecording {
+            get {
+                return ResourceManager.GetString("Record_StartRecording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Stop Recording.
+        /// </summary>
+        internal static string Record_StopRecording {
+            get {
+                return ResourceManager.GetString("Record_StopRecording", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Take Bookmark.
+        /// </summary>
+        internal static string Record_TakeBookmark {
+            get {
+                return ResourceManager.GetString("Record_TakeBookmark", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The recording contains no data..
         /// </summary>
         internal static string RecordingContainsNoData {
@@ -1665,6 +2133,15 @@ namespace Dorvodor.Prolink.Common
         internal static string RefreshingFreezeFrameData {
             get {
                 return ResourceManager.GetString("RefreshingFreezeFrameData", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Region.
+        /// </summary>
+        internal static string Region {
+            get {
+                return ResourceManager.GetString("Region", resourceCulture);
             }
         }
         
@@ -1836,6 +2313,15 @@ namespace Dorvodor.Prolink.Common
         internal static string RepairConnectGettingTestInformation {
             get {
                 return ResourceManager.GetString("RepairConnectGettingTestInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Image {0} of {1}: {2}.
+        /// </summary>
+        internal static string RepairConnectImageCaption {
+            get {
+                return ResourceManager.GetString("RepairConnectImageCaption", resourceCulture);
             }
         }
         
@@ -2245,6 +2731,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Scanning....
+        /// </summary>
+        internal static string Scanning {
+            get {
+                return ResourceManager.GetString("Scanning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Searching for available upgrades....
         /// </summary>
         internal static string SearchingAvailableUpgrades {
@@ -2268,6 +2763,42 @@ namespace Dorvodor.Prolink.Common
         internal static string SearchingInstalledApplications {
             get {
                 return ResourceManager.GetString("SearchingInstalledApplications", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Secured with WEP.
+        /// </summary>
+        internal static string SecuredWithWEP {
+            get {
+                return ResourceManager.GetString("SecuredWithWEP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Secured with WPA.
+        /// </summary>
+        internal static string SecuredWithWPA {
+            get {
+                return ResourceManager.GetString("SecuredWithWPA", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Secured with WPA-PSK.
+        /// </summary>
+        internal static string SecuredWithWPA_PSK {
+            get {
+                return ResourceManager.GetString("SecuredWithWPA_PSK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Shared.
+        /// </summary>
+        internal static string Shared {
+            get {
+                return ResourceManager.GetString("Shared", resourceCulture);
             }
         }
         
@@ -2389,6 +2920,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to State.
+        /// </summary>
+        internal static string State {
+            get {
+                return ResourceManager.GetString("State", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Status.
         /// </summary>
         internal static string Status {
@@ -2506,6 +3046,24 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to A test is already running..
+        /// </summary>
+        internal static string TestAlreadyRunning {
+            get {
+                return ResourceManager.GetString("TestAlreadyRunning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This test is not compatible with this software version..
+        /// </summary>
+        internal static string TestNotCompatible {
+            get {
+                return ResourceManager.GetString("TestNotCompatible", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The test page was sent to the printer..
         /// </summary>
         internal static string TestPageSentToPrinter {
@@ -2520,6 +3078,69 @@ namespace Dorvodor.Prolink.Common
         internal static string TestPageSuccessful {
             get {
                 return ResourceManager.GetString("TestPageSuccessful", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to TKIP.
+        /// </summary>
+        internal static string TKIP {
+            get {
+                return ResourceManager.GetString("TKIP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown.
+        /// </summary>
+        internal static string Unknown {
+            get {
+                return ResourceManager.GetString("Unknown", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unregistered: {0} tries remaining.
+        /// </summary>
+        internal static string UnregisteredTriesRemaining {
+            get {
+                return ResourceManager.GetString("UnregisteredTriesRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unregistered: {0} try remaining.
+        /// </summary>
+        internal static string UnregisteredTryRemaining {
+            get {
+                return ResourceManager.GetString("UnregisteredTryRemaining", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update.
+        /// </summary>
+        internal static string Update {
+            get {
+                return ResourceManager.GetString("Update", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Printer.
+        /// </summary>
+        internal static string UpdatePrinter {
+            get {
+                return ResourceManager.GetString("UpdatePrinter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Update Wireless Network.
+        /// </summary>
+        internal static string UpdateWirelessNetwork {
+            get {
+                return ResourceManager.GetString("UpdateWirelessNetwork", resourceCulture);
             }
         }
         
@@ -2569,6 +3190,15 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Vehicle Information.
+        /// </summary>
+        internal static string VehicleInformation {
+            get {
+                return ResourceManager.GetString("VehicleInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to No vehicle information is available..
         /// </summary>
         internal static string VehicleSpecs_NoInformation {
@@ -2610,6 +3240,60 @@ namespace Dorvodor.Prolink.Common
         internal static string VinStatusTooShort {
             get {
                 return ResourceManager.GetString("VinStatusTooShort", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WEP.
+        /// </summary>
+        internal static string WEP {
+            get {
+                return ResourceManager.GetString("WEP", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WPA.
+        /// </summary>
+        internal static string WPA {
+            get {
+                return ResourceManager.GetString("WPA", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WPA2.
+        /// </summary>
+        internal static string WPA2 {
+            get {
+                return ResourceManager.GetString("WPA2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WPA2-PSK.
+        /// </summary>
+        internal static string WPA2_PSK {
+            get {
+                return ResourceManager.GetString("WPA2_PSK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to WPA-PSK.
+        /// </summary>
+        internal static string WPA_PSK {
+            get {
+                return ResourceManager.GetString("WPA_PSK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ZIP Code.
+        /// </summary>
+        internal static string ZipCode {
+            get {
+                return ResourceManager.GetString("ZipCode", resourceCulture);
             }
         }
     }

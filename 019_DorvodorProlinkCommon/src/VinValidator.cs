@@ -26,7 +26,9 @@ namespace Dorvodor.Prolink.Common
             TooShort,
             TooLong,
             InvalidCharacters,
-            InvalidCheckDigit
+            InvalidCheckDigit,
+            ContainsInvalidCharacters = InvalidCharacters,
+            Invalid = InvalidCheckDigit
         }
         static VinValidator()
         {

@@ -9,6 +9,10 @@ namespace Dorvodor.Prolink.Controls
         Alpha,
         Numeric,
         Symbol,
-        Hexadecimal
+        Hexadecimal,
+        // Names the callers also use: AlphaNumeric and Full open the alpha keyboard, Number the numeric one.
+        AlphaNumeric = Alpha,
+        Full = Alpha,
+        Number = Numeric
     }
 }

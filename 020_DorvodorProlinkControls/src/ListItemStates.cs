@@ -13,6 +13,7 @@ namespace Dorvodor.Prolink.Controls
         Default = 0x20,
         Focused = 0x10,
         Grayed = 2,
+        Disabled = Grayed,
         Selected = 1
     }
 }

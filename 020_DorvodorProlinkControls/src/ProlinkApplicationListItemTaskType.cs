@@ -5,6 +5,17 @@ namespace Dorvodor.Prolink.Controls
     /// </summary>
     public enum ProlinkApplicationListItemTaskType
     {
-        None, Indeterminate, Determinate, Success, Failure
+        None, Indeterminate, Determinate, Success, Failure,
+        // Shows the task text alone, no indicator.
+        Text,
+        // A queued task: no indicator either.
+        Cancel,
+        // Names the callers also use for the indicators above.
+        Busy = Indeterminate,
+        PinWheel = Indeterminate,
+        ProgressBar = Determinate,
+        Pause = Determinate,
+        Error = Failure,
+        Retry = Failure
     }
 }

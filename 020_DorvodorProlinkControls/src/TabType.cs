@@ -12,6 +12,17 @@ namespace Dorvodor.Prolink.Controls
         Fault = 1,
         Param = 2,
         Test = 3,
-        Event = 4
+        Event = 4,
+        // Names the pages and panels also use, by the kind of page they draw.
+        General = None,
+        LeftBottom = None,
+        Outlining = Fault,
+        Tab2 = Fault,
+        Parameters = Param,
+        Menu = Param,
+        Neutral = Test,
+        RightSingle = Test,
+        Events = Event,
+        PageTab = Event
     }
 }

@@ -7,6 +7,9 @@ namespace Dorvodor.Prolink.Controls
     {
         Stopped,
         Paused,
-        Running
+        Running,
+        // No medium is open.
+        Null,
+        Playing = Running
     }
 }

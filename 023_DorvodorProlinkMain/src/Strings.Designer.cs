@@ -33,6 +33,9 @@ namespace Dorvodor.Prolink.Main
             }
         }
 
+        internal static string ApplicationNotInstalled { get { return ResourceManager.GetString("ApplicationNotInstalled", resourceCulture); } }
+        internal static string InternalStorage { get { return ResourceManager.GetString("InternalStorage", resourceCulture); } }
+        internal static string RegisteringApplication { get { return ResourceManager.GetString("RegisteringApplication", resourceCulture); } }
         internal static string ActivationCodeFileNotFound { get { return ResourceManager.GetString("ActivationCodeFileNotFound", resourceCulture); } }
         internal static string ActivationCodeNotValid { get { return ResourceManager.GetString("ActivationCodeNotValid", resourceCulture); } }
         internal static string ApplicationRegisteredSuccessfully { get { return ResourceManager.GetString("ApplicationRegisteredSuccessfully", resourceCulture); } }

@@ -34,7 +34,7 @@ namespace Dorvodor.Prolink.Shell
         #region Constants
 
         private const string TraceFile = @"\Hard Disk\Dorvodor\xvds\ProlinkIQ2.txt";
-        private const string WlanProfilesKey = @"\Software\Microsoft\Wlansvc\Interfaces\{1675232F-7A7A-6B9C-3ED9-79A9DBD7BC6D}";
+        private const string WlanProfilesKey = @"Software\Microsoft\Wlansvc\Interfaces\{1675232F-7A7A-6B9C-3ED9-79A9DBD7BC6D}";
         private const string WlanProfilesPath = @"\Windows\Wlan\CommonAppData\Microsoft\Wlansvc\Profiles\Interfaces\{1675232F-7A7A-6B9C-3ED9-79A9DBD7BC6D}\";
 
         #endregion //Constants
@@ -417,7 +417,7 @@ namespace Dorvodor.Prolink.Shell
             RegistryKey key = null;
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(@"\Software\Microsoft\Internet Explorer", true);
+                key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Internet Explorer", true);
                 key.SetValue("RetainProxySettings", 1);
             }
             catch (Exception ex)
@@ -440,7 +440,7 @@ namespace Dorvodor.Prolink.Shell
             RegistryKey key = null;
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(@"\System\GWE\UserInput", true);
+                key = Registry.LocalMachine.OpenSubKey(@"System\GWE\UserInput", true);
                 if (key != null)
                 {
                     key.SetValue("PromoteMouseInputToTouchInput", 1);
@@ -492,7 +492,7 @@ namespace Dorvodor.Prolink.Shell
             RegistryKey key = null;
             try
             {
-                key = Registry.LocalMachine.OpenSubKey(@"\Comm\NdisPower");
+                key = Registry.LocalMachine.OpenSubKey(@"Comm\NdisPower");
                 if (key != null)
                 {
                     var valueNames = key.GetValueNames();

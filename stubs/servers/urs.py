@@ -3,8 +3,10 @@
 
 A small local server for the 015 proxies: sign-in answers plainly from an in-memory user list,
 countries, regions, manifest and cloud items come from urs.json, uploaded health reports are saved
-in a folder. Product-key, activation-code, loaner and application registration requests are always
-refused. Usage: python3 urs.py --port N [--data urs.json] [--reports DIR]
+in a folder. A device registered here keeps its owner and nickname; devices listed in urs.json's
+lockedDevices ("ProductId/SerialNumber") are reported locked. Product-key, activation-code, loaner
+and application registration requests are always refused.
+Usage: python3 urs.py --port N [--data urs.json] [--reports DIR]
 """
 import argparse
 import datetime
@@ -30,7 +32,9 @@ MISSING = [("Username", -60), ("Password", -40), ("Email", -30), ("FullName", -3
 ACCESS_KEY_NO_MATCH = -7
 DEVICE_PRODUCT_ID_INVALID, DEVICE_PRODUCT_KEY_INVALID, DEVICE_SERIAL_INVALID = -20, -21, -23
 DEVICE_CLOUD_TYPE_INVALID, DEVICE_NOT_A_LOANER, DEVICE_FILE_TYPE_INVALID, DEVICE_NOTHING_NEW = -24, -35, -43, 40
-REG_PRODUCT_KEY_INVALID, REG_SERIAL_INVALID, REG_USER_NAME_INVALID = 2, 3, 22
+REG_PRODUCT_KEY_INVALID, REG_SERIAL_INVALID, REG_USER_ORG_MISMATCH, REG_USER_NAME_INVALID = 2, 3, 7, 22
+USER_FIELDS = ("Address", "Address2", "City", "CompanyName", "CountryCode", "Email", "FullName", "OrgReference",
+               "PhoneNumber", "PostalCode", "Region", "Username")
 FILE_TYPES = ("AP", "AG", "AS", "OS", "PT", "SB")
 
 
@@ -45,7 +49,7 @@ class Store:
         self.next_org = 1
 
     def user_details(self, user):
-        return {"OrgReference": user["OrgReference"], "Username": user["Username"]}
+        return {k: user[k] for k in USER_FIELDS if user.get(k) is not None}
 
     # Account service
 
@@ -128,8 +132,11 @@ class Store:
 
     def GetDeviceStatus(self, a):
         d = a.get("deviceAuthorization") or {}
-        owner = self.devices.get(self.device_key(d))
-        return SUCCESS, ("deviceStatus", {"IsRegistered": owner is not None, "Username": owner})
+        key = self.device_key(d)
+        device = self.devices.get(key) or {}
+        return SUCCESS, ("deviceStatus", {"IsRegistered": bool(device), "Username": device.get("Username"),
+                                          "DeviceNickname": device.get("DeviceNickname"),
+                                          "IsLocked": key in self.data.get("lockedDevices", [])})
 
     def RegisterDevice(self, a):
         d = a.get("deviceRegister") or {}
@@ -138,8 +145,10 @@ class Store:
         user = self.users.get((d.get("Username") or "").lower())
         if user is None:
             return REG_USER_NAME_INVALID, None
+        if d.get("OrgReference") and d["OrgReference"] != user["OrgReference"]:
+            return REG_USER_ORG_MISMATCH, None
         with self.lock:
-            self.devices[self.device_key(d)] = user["Username"]
+            self.devices[self.device_key(d)] = {"Username": user["Username"], "DeviceNickname": d.get("DeviceNickname")}
         return SUCCESS, ("deviceDetails", {"Username": user["Username"]})
 
     def GetManifest(self, a):

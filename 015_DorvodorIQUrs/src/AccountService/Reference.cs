@@ -286,6 +286,16 @@ namespace Dorvodor.IQ.Urs.AccountService {
     public class SO_UserDetails {
         private string orgReferenceField;
         private string usernameField;
+        private string addressField;
+        private string address2Field;
+        private string cityField;
+        private string companyNameField;
+        private string countryCodeField;
+        private string emailField;
+        private string fullNameField;
+        private string phoneNumberField;
+        private string postalCodeField;
+        private string regionField;
         
         [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public string OrgReference {
@@ -297,6 +307,66 @@ namespace Dorvodor.IQ.Urs.AccountService {
         public string Username {
             get { return usernameField; }
             set { usernameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string Address {
+            get { return addressField; }
+            set { addressField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string Address2 {
+            get { return address2Field; }
+            set { address2Field = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string City {
+            get { return cityField; }
+            set { cityField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string CompanyName {
+            get { return companyNameField; }
+            set { companyNameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string CountryCode {
+            get { return countryCodeField; }
+            set { countryCodeField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string Email {
+            get { return emailField; }
+            set { emailField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string FullName {
+            get { return fullNameField; }
+            set { fullNameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string PhoneNumber {
+            get { return phoneNumberField; }
+            set { phoneNumberField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string PostalCode {
+            get { return postalCodeField; }
+            set { postalCodeField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string Region {
+            get { return regionField; }
+            set { regionField = value; }
         }
     }
 }

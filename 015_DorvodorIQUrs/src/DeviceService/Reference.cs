@@ -439,6 +439,9 @@ namespace Dorvodor.IQ.Urs.DeviceService {
         private int serialNumberField;
         private bool serialNumberFieldSpecified;
         private string usernameField;
+        private string deviceNicknameField;
+        private string franchiseIdField;
+        private string orgReferenceField;
         
         public int ProductId {
             get { return productIdField; }
@@ -472,6 +475,24 @@ namespace Dorvodor.IQ.Urs.DeviceService {
         public string Username {
             get { return usernameField; }
             set { usernameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string DeviceNickname {
+            get { return deviceNicknameField; }
+            set { deviceNicknameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string FranchiseId {
+            get { return franchiseIdField; }
+            set { franchiseIdField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string OrgReference {
+            get { return orgReferenceField; }
+            set { orgReferenceField = value; }
         }
     }
     
@@ -592,6 +613,8 @@ namespace Dorvodor.IQ.Urs.DeviceService {
     public class SO_DeviceStatus {
         private bool isRegisteredField;
         private string usernameField;
+        private string deviceNicknameField;
+        private bool isLockedField;
         
         public bool IsRegistered {
             get { return isRegisteredField; }
@@ -602,6 +625,17 @@ namespace Dorvodor.IQ.Urs.DeviceService {
         public string Username {
             get { return usernameField; }
             set { usernameField = value; }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string DeviceNickname {
+            get { return deviceNicknameField; }
+            set { deviceNicknameField = value; }
+        }
+        
+        public bool IsLocked {
+            get { return isLockedField; }
+            set { isLockedField = value; }
         }
     }
     

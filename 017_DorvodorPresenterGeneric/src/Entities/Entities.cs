@@ -5,7 +5,14 @@ namespace Dorvodor.Presenter.Generic.Entities
         Default,
         Entered,
         Ask,
-        Incorrect
+        Incorrect,
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the member above whose meaning it shares.
+        ReadyForEdit = Ask,
+        Changed = Ask,
+        PasswordEntered = Entered,
+        PasswordIncorrect = Incorrect,
+        Invalid = Incorrect,
     }
 
     /// <summary>

@@ -19,7 +19,14 @@ namespace Dorvodor.Presenter.Generic.Model
         CylinderContribution,
         CylinderBalancing,
         CylinderCompression,
-        PaccarCylinderContribution
+        PaccarCylinderContribution,
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the member above whose meaning it shares.
+        RELATIVE = RelativeCompression,
+        CRANKING = CylinderCompression,
+        QUICKCHECK = CylinderContribution,
+        ABSOLUTE = PaccarCylinderContribution,
+        AUGMENTED = CylinderBalancing,
     }
 
     /// <summary>

@@ -14,7 +14,11 @@ namespace Dorvodor.Presenter.Generic.Views
     public enum CutoutMode
     {
         AutomaticMode,
-        ManualMode
+        ManualMode,
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the member above whose meaning it shares.
+        Automatic = AutomaticMode,
+        Manual = ManualMode,
     }
 
     /// <summary>

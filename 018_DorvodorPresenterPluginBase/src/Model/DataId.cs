@@ -26,6 +26,27 @@ namespace Dorvodor.Presenter.Plugin.Base.Model
         /// </summary>
         SetTestDatapoint = 300,
         SetTestStoppable = 301,
+
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the command above whose meaning it shares.
+        SetTestStatus = LabelSet,
+        SetTextCommand = LabelSet,
+        SetStartButtonText = StartLabelSet,
+        UpdateStartButtonText = StartLabelSet,
+        SetQuitButtonText = QuitLabelSet,
+        UpdateQuitButtonText = QuitLabelSet,
+        SetStartButtonEnable = EnableStartButton,
+        SetStartButtonEnableState = EnableStartButton,
+        SetStartButtonStatus = EnableStartButton,
+        SetQuitButtonEnable = EnableQuitButton,
+        SetQuitButtonEnableState = EnableQuitButton,
+        SetQuitButtonStatus = EnableQuitButton,
+        SetProgressBarEnableState = EnableProgressBar,
+        SetProgressBarVisibility = EnableProgressBar,
+        SetProgressBarProperties = SetProgressBar,
+        AddSelectableTest = AddListItem,
+        SetComboboxEnableState = GrayList,
+        SetComboboxVisibility = ComboBoxVisible,
     }
 
     public enum DDEC6_Udi

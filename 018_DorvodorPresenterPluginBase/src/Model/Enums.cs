@@ -7,7 +7,11 @@ namespace Dorvodor.Presenter.Plugin.Base.Model
         Maximum,
         Equal,
         NotEqual,
-        InRange
+        InRange,
+        // Names the generic test plug-in uses. The code gives no values for them: each stands for
+        // the member above whose meaning it shares.
+        GreaterEqual = Minimum,
+        Less = Maximum,
     }
 
     public enum ButtonTextIds

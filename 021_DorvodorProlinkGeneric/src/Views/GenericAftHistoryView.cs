@@ -12,8 +12,8 @@ using Dorvodor.IQ.AlphaControls;
 using Dorvodor.IQ.Graph;
 using Dorvodor.Ultra.Plugin.Base.Views;
 using System.Drawing;
-using Dorvodor.IQ.Common.Diagnostics;
 using System.Linq;
+using DrawTouchListSubItemStates = Dorvodor.CE.Windows.Forms.DrawItemState;
 
 namespace Dorvodor.Prolink.Generic.Views
 {

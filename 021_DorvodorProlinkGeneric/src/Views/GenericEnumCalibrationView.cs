@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dorvodor.IQ.Xvds;
-using Dorvodor.IQ.Xvds.DataDictionary;
 using Dorvodor.Presenter.Generic.Properties;
 using Dorvodor.Presenter.Generic.Views;
 using Dorvodor.Presenter.Plugin.Base.Model;

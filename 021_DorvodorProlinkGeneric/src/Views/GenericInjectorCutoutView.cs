@@ -8,7 +8,6 @@ using Dorvodor.IQ.TouchControls;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Presenter.Generic.Views;
 using Dorvodor.Prolink.Controls;
-using Dorvodor.Ultra.Plugin.Base.Controls;
 using Dorvodor.Ultra.Plugin.Base.Views;
 using GroupBox=Dorvodor.CE.Windows.Forms.GroupBoxEx;
 using CheckBox=System.Windows.Forms.CheckBox;

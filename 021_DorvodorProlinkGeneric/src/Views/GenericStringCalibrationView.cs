@@ -8,7 +8,6 @@ using Dorvodor.CE.Drawing;
 using Dorvodor.IQ.Graph;
 using Dorvodor.IQ.TouchControls;
 using Dorvodor.IQ.Xvds;
-using Dorvodor.IQ.Xvds.Commands;
 using Dorvodor.Presenter.Generic.Views;
 using Dorvodor.Prolink.Controls;
 using OpenNETCF.IoC;

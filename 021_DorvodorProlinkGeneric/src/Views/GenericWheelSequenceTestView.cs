@@ -5,7 +5,6 @@ using Dorvodor.CE.Drawing;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.IQ.Xvds;
 
-using Dorvodor.Ultra.Plugin.Base.Resources;
 using Dorvodor.Ultra.Plugin.Base.Views;
 using Dorvodor.Presenter.Generic.Views;
 

@@ -10,6 +10,11 @@ namespace Dorvodor.Prolink.Main.Entities
         Upgrade,
         ComingSoon,
         Installed,
-        Uninstalled
+        Uninstalled,
+
+        // The shell's side list names the same pages differently.
+        AvailableApplications = Available,
+        AvailableUpgrade = Upgrade,
+        InstalledApp = Installed
     }
 }

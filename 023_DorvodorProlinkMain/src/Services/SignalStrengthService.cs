@@ -202,7 +202,7 @@ namespace Dorvodor.Prolink.Main.Services
 
         /// <summary>
         /// The ratings are strict thresholds on the 0 to 100 quality. For example, 87 gives
-        /// Excellent, 86 gives Good, 55 gives Fair, 39 gives Poor, and 38 or less gives NoSignal.
+        /// Excellent, 86 gives VeryGood, 55 gives Fair, 39 gives Poor, and 38 or less gives NoSignal.
         /// </summary>
         public SignalQuality GetSignalQuality(UInt32 quality)
         {
@@ -213,7 +213,7 @@ namespace Dorvodor.Prolink.Main.Services
 
             if (quality > 70)
             {
-                return SignalQuality.Good;
+                return SignalQuality.VeryGood;
             }
 
             if (quality > 54)

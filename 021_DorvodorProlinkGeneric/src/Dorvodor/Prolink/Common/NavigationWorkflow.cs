@@ -138,12 +138,12 @@ namespace Dorvodor.Prolink.Common
                 case "view:gearCommandTest":
                 {
                     GenericGearCommandView previousView = RootWorkItem.SmartParts.GetOrCreate<GenericGearCommandView>("view:gearCommandTest");
-                    Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter view = RootWorkItem.Items.Get<Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter>("presenter:gearCommandTest");
+                    Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter gearPresenter = RootWorkItem.Items.Get<Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter>("presenter:gearCommandTest");
 
-                    if (view == null)
+                    if (gearPresenter == null)
                     {
-                        view = new Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter(this.Module, previousView, CommonRoot.HtmlInfoText, CommonRoot.AssociatedParameterDatapoints);
-                        RootWorkItem.Items.Add(view, "presenter:gearCommandTest");
+                        gearPresenter = new Dorvodor.Presenter.Generic.Presenters.GearCommandedViewPresenter(this.Module, previousView, CommonRoot.HtmlInfoText, CommonRoot.AssociatedParameterDatapoints);
+                        RootWorkItem.Items.Add(gearPresenter, "presenter:gearCommandTest");
                     }
 
                     smartPart = previousView;

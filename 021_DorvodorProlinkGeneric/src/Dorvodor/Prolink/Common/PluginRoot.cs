@@ -1,7 +1,6 @@
 #region Using Directives
 using Dorvodor.Prolink.Infrastructure;
 using Dorvodor.IQ.Common;
-using Dorvodor.IQ.ComAlphaControls;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Ultra.Plugin.Base;
@@ -12,8 +11,6 @@ using Dorvodor.Presenter.Plugin.Base;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.CE;
 using OpenNETCF.IoC.UI;
-using TouchControls;
-using Tri.Rdi;
 using System;
 using System.Collections.Generic;
 using System.Linq;
