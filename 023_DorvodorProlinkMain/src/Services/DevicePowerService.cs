@@ -81,7 +81,20 @@ namespace Dorvodor.Prolink.Main.Services
         /// </summary>
         private bool ReadPowerStatus()
         {
-            PowerStatus status = SystemInformation.PowerStatus;
+            PowerStatus status;
+            try
+            {
+                status = SystemInformation.PowerStatus;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's windowing driver reports no power status: mains power, battery unknown.
+                bool unchanged = PowerSource == DevicePowerSource.ACLineStatus && BatteryStatus == DeviceBatteryStatus.Unknown && BatteryChargePercent == 255;
+                PowerSource = DevicePowerSource.ACLineStatus;
+                BatteryStatus = DeviceBatteryStatus.Unknown;
+                BatteryChargePercent = 255;
+                return !unchanged;
+            }
             DevicePowerSource source = status.PowerLineStatus == PowerLineStatus.Offline
                 ? DevicePowerSource.Battery
                 : DevicePowerSource.ACLineStatus;
