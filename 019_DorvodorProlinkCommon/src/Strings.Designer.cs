@@ -409,7 +409,7 @@ namespace Dorvodor.Prolink.Common
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Channel.
+        ///   Looks up a localized string similar to Channel {0}.
         /// </summary>
         internal static string Channel {
             get {

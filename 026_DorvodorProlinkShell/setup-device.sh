@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# Lays the device folders and data files that the shell's start needs under Mono (MONO_IOMAP=all maps
+# "\Hard Disk\..." to "/Hard Disk/..." but does not fold case, so the spellings the code uses are linked
+# to one folder), and the registry key the start writes to. Nothing here unlocks anything.
+#   bash 026_DorvodorProlinkShell/setup-device.sh [OUT]   (OUT: the build output, default out/; root "/" and Mono's
+#   registry, DEVICE_ROOT and MONO_REGISTRY_PATH override)
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+out=$(cd "${1:-$here/../out}" 2>/dev/null && pwd || true)
+disk="${DEVICE_ROOT:-}/Hard Disk"
+reg="${MONO_REGISTRY_PATH:-/etc/mono/registry}"
+
+link() { [ -e "$2" ] || [ -L "$2" ] || ln -s "$1" "$2"; }
+
+mkdir -p "$disk/Dorvodor/xVDS/OEM" "$disk/Dorvodor/xVDS/Tests" "$disk/Dorvodor/InstallFiles" "$disk/Dorvodor/UninstallFiles"
+link "Hard Disk" "${DEVICE_ROOT:-}/hard disk"
+link Dorvodor "$disk/dorvodor"
+link Dorvodor "$disk/DORVODOR"
+link xVDS "$disk/Dorvodor/xvds"
+link OEM "$disk/Dorvodor/xVDS/oem"
+# The GUI extension tests start the plug-in finder from the xVDS folder.
+[ -z "$out" ] || [ ! -e "$out/PluginFinder.exe" ] || link "$out/PluginFinder.exe" "$disk/Dorvodor/xVDS/PluginFinder.exe"
+[ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
+
+# The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
+mkdir -p "$reg/LocalMachine/software/microsoft/internet explorer"

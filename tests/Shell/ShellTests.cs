@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dorvodor.Prolink.Common;
+using Microsoft.Win32;
+using OpenNETCF.IoC;
+using OpenNETCF.IoC.UI;
+using Xunit;
+
+namespace Dorvodor.Tests.Shell
+{
+    /// <summary>
+    /// The shell's start as Program does it: settings, the program's services, then the main form
+    /// built through the container, as SmartClientApplication.Start builds it. It runs in its own application domain, so the container's
+    /// services do not meet those of other tests.
+    /// </summary>
+    public class ShellTests
+    {
+        [Fact]
+        public void Main_form_is_built_through_the_container()
+        {
+            // The start marks the system proxy settings as kept under this key (setup-device.sh lays it).
+            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Internet Explorer").Close();
+
+            var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(ShellTests).Assembly.Location) };
+            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
+            try
+            {
+                var start = (ShellStart)domain.CreateInstanceAndUnwrap(typeof(ShellStart).Assembly.FullName, typeof(ShellStart).FullName);
+                Assert.Equal("MainForm: workspace:Header, workspace:Body", start.BuildMainForm(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml")));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
+    public class ShellStart : MarshalByRefObject
+    {
+        public string BuildMainForm(string settingsPath)
+        {
+            Assembly shell = Assembly.Load("Dorvodor.Prolink.Shell");
+            RootWorkItem.Services.Add<ISettings>((ISettings)Activator.CreateInstance(shell.GetType("Dorvodor.Prolink.Shell.Settings"), settingsPath));
+            shell.GetType("Dorvodor.Prolink.Shell.RebexHttps").GetMethod("Register").Invoke(null, null);
+            Type program = shell.GetType("Dorvodor.Prolink.Shell.Program");
+            program.GetMethod("AddServices").Invoke(Activator.CreateInstance(program, true), null);
+
+            MethodInfo addNew = typeof(ManagedObjectCollection<object>).GetMethod("AddNew").MakeGenericMethod(shell.GetType("Dorvodor.Prolink.Shell.MainForm"));
+            using (var form = (Form)addNew.Invoke(RootWorkItem.Items, new object[] { "shell" }))
+            {
+                return form.GetType().Name + ": " + string.Join(", ", new[] { "workspace:Header", "workspace:Body" }.Where(id => RootWorkItem.Workspaces.Get(id) is DeckWorkspace));
+            }
+        }
+    }
+}
