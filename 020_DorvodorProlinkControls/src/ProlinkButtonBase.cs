@@ -303,8 +303,10 @@ namespace Dorvodor.Prolink.Controls
             base.OnResize(e);
 
             // size holds the last handled dimensions and starts at 0 by 0. A Resize with unchanged
-            // width and height does not reach OnResizeButton.
-            if (this.Width != size.Width || this.Height != size.Height)
+            // width and height does not reach OnResizeButton. Before the handle exists the size is
+            // left to OnHandleCreated: a region made then would create the window outside its
+            // parent's.
+            if (this.IsHandleCreated && (this.Width != size.Width || this.Height != size.Height))
             {
                 size.Width = this.Width;
                 size.Height = this.Height;
@@ -313,6 +315,13 @@ namespace Dorvodor.Prolink.Controls
 
                 this.OnResizeButton(EventArgs.Empty);
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            size = this.Size;
+            this.OnResizeButton(EventArgs.Empty);
         }
 
         /// <summary>

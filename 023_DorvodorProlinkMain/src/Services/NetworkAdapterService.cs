@@ -296,7 +296,7 @@ namespace Dorvodor.Prolink.Main.Services
                 try
                 {
                     //WinCE allows the short name lookup in the registry
-                    string registryString = string.Format(@"\Comm\{0}", adapterName);
+                    string registryString = string.Format(@"Comm\{0}", adapterName);
                     key = Registry.LocalMachine.OpenSubKey(registryString);
                     if (key != null)
                     {
@@ -324,7 +324,7 @@ namespace Dorvodor.Prolink.Main.Services
                 //    NDISPOWER_STATE_D0      0x00000000      // Fully on
                 //    NDISPOWER_STATE_D2      0x00000002      // Standby
                 //    NDISPOWER_STATE_D4      0x00000004      // Off
-                RegistryKey key = Registry.LocalMachine.OpenSubKey(@"\Comm\NdisPower", true);
+                RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Comm\NdisPower", true);
                 // Removing the stored power value lets the adapter come up at full power after a
                 // restart; the call does not throw when the value is absent.
                 if (key != null)
@@ -352,7 +352,7 @@ namespace Dorvodor.Prolink.Main.Services
             
             lock (networkInterfaceLock)
             {
-                RegistryKey key = Registry.LocalMachine.CreateSubKey(@"\Comm\NdisPower");
+                RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Comm\NdisPower");
                 if (key != null)
                 {
                     // A stored value of 4 means the adapter was already set off, so no disconnect

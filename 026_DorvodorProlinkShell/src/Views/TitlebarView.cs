@@ -1007,8 +1007,8 @@ namespace Dorvodor.Prolink.Shell.Views
             {
                 // The ImageList only gates drawing; the pictures come from alphaImageList, whose
                 // order must match the ImageIndex values set on the items (0 for Create Report, 1
-                // for End Session and the separator).
-                if (item.PopupMenu.ImageList != null)
+                // for End Session and the separator). Both alpha images exist only on WinCE.
+                if (item.PopupMenu.ImageList != null && this.alphaImageList != null)
                 {
                     if (item.Checked)
                     {
@@ -1020,9 +1020,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
                     if (item.ImageIndex > -1)
                     {
-                        // alphaImageList holds two images, so ImageIndex must be 0 or 1; it is
-                        // only created on WinCE, so reaching here elsewhere with an image index
-                        // would fail on a null list.
+                        // alphaImageList holds two images, so ImageIndex must be 0 or 1.
                         AlphaImage image = alphaImageList.Images[item.ImageIndex];
                         image.Draw(e.Graphics, new Rectangle(e.Bounds.Left + 4, e.Bounds.Top + ((e.Bounds.Height - image.Height) / 2), image.Width, image.Height));
                     }
