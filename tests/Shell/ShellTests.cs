@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,9 +9,25 @@ using Microsoft.Win32;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 using Xunit;
+using Xunit.Abstractions;
+
+[assembly: TestCollectionOrderer("Dorvodor.Tests.Shell.ShellTestsFirst", "Dorvodor.Tests")]
 
 namespace Dorvodor.Tests.Shell
 {
+    /// <summary>
+    /// The vehicle data server keeps one set of callbacks per process. The shell's main form makes an
+    /// XvdsClient in its own application domain, so it must run before the other tests make theirs
+    /// (which then register the callbacks again) and not after, when it would take their callbacks away.
+    /// </summary>
+    public class ShellTestsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName.EndsWith(typeof(ShellTests).FullName) ? 0 : 1);
+        }
+    }
+
     /// <summary>
     /// The shell's start as Program does it: settings, the program's services, then the main form
     /// built through the container, as SmartClientApplication.Start builds it. It runs in its own application domain, so the container's
