@@ -24,3 +24,9 @@ link OEM "$disk/Dorvodor/xVDS/oem"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
 mkdir -p "$reg/LocalMachine/software/microsoft/internet explorer"
+# The file lists find the USB drive and the SD card through the storage manager's profiles.
+for p in "usbhdprofile:USB Hard Disk" "sdmemory:Storage Card"; do
+    d="$reg/LocalMachine/system/storagemanager/profiles/${p%%:*}"
+    mkdir -p "$d" "${DEVICE_ROOT:-}/${p#*:}"
+    [ -e "$d/values.xml" ] || printf '<values>\n<value name="Folder"\ntype="string">%s</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
+done

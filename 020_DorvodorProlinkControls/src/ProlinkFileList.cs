@@ -271,7 +271,7 @@ namespace Dorvodor.Prolink.Controls
 			// The registry key and its Folder value must exist, otherwise this throws and so does
 			// the constructor. The result is the folder name after a leading "\\", in the same
 			// form as the entries Directory.GetDirectories("\\") returns.
-			using (RegistryKey usbKey = Registry.LocalMachine.OpenSubKey("\\System\\StorageManager\\Profiles\\USBHDProfile"))
+			using (RegistryKey usbKey = Registry.LocalMachine.OpenSubKey("System\\StorageManager\\Profiles\\USBHDProfile"))
 			{
 				return ( "\\" + usbKey.GetValue("Folder").ToString());
 			}
@@ -279,7 +279,7 @@ namespace Dorvodor.Prolink.Controls
 
 		private string GetSdCard()
 		{
-			using (RegistryKey sdKey = Registry.LocalMachine.OpenSubKey("\\System\\StorageManager\\Profiles\\SDMemory"))
+			using (RegistryKey sdKey = Registry.LocalMachine.OpenSubKey("System\\StorageManager\\Profiles\\SDMemory"))
 			{
 				return ( "\\" + sdKey.GetValue("Folder").ToString());
 			}

@@ -60,7 +60,11 @@ namespace Dorvodor.Prolink.Controls
 			{
 				g.FillRectangle(brush, ClientRectangle);
 
-				waitingImages[waitingStep].Draw(g, ClientRectangle);
+				// The frames exist only on Windows CE (see the constructor), as in ProlinkPinWheelWithText.
+				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				{
+					waitingImages[waitingStep].Draw(g, ClientRectangle);
+				}
 
 				e.Graphics.DrawImage(buffer, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
 			}
