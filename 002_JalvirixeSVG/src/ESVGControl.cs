@@ -91,7 +91,7 @@ namespace Jalvirix.eSVG
             // The native engine exists only on Windows CE. On any other platform no native control
             // is created and control stays zero, so the native calls below would receive a zero
             // handle.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 // The native control must exist before either callback is registered, because both
                 // registrations pass its handle.
@@ -144,7 +144,7 @@ namespace Jalvirix.eSVG
             // The native engine draws into its own child window, which does not follow the managed
             // control's size; it is resized to match here. SWP_NOZORDER keeps the stacking order,
             // and x and y are 0 so it fills the client area.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             { 
                 IntPtr childHandle = eSVGInterface.svg_getControlWindowHandle(control);
                 SetWindowPos(childHandle, 0, 0, 0, Width, Height, SWP_NOZORDER);

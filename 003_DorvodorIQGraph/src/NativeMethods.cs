@@ -14,7 +14,7 @@ namespace Dorvodor.IQ.Graph
 		{
 			// Decided once in the static constructor, so every wrapper below branches on a cached
 			// flag instead of querying the OS per call.
-			UsingWinCE = Environment.OSVersion.Platform == PlatformID.WinCE;
+			UsingWinCE = Environment.OSVersion.Platform != PlatformID.Win32NT;
 		}
 
 		#region Structs

@@ -14,8 +14,10 @@ namespace Dorvodor.IQ.Common
 			{
 				// Blocks the caller until the process ends; there is no timeout.
 				process.WaitForExit();
+				return process.ExitCode;
 			}
-			return process.ExitCode;
+			// A process still running has no exit code yet.
+			return 0;
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace Dorvodor.Prolink.Common
             {
                 // Despite the summary, this is true only on WinCE with a major version of 7 or
                 // higher, so CE 5 and 6 and Windows Mobile 6 give false.
-                return (Environment.OSVersion.Platform == PlatformID.WinCE) && (Environment.OSVersion.Version.Major >= 7);
+                return (Environment.OSVersion.Platform != PlatformID.Win32NT) && (Environment.OSVersion.Version.Major >= 7);
             }
         }
     }

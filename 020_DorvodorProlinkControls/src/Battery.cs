@@ -42,7 +42,7 @@ namespace Dorvodor.Prolink.Controls
 
 			// Images load only on Windows CE. On other platforms the fields stay null, so drawing
 			// skips the images but still draws the percentage, and Dispose checks for null.
-			if ( Environment.OSVersion.Platform == PlatformID.WinCE )
+			if ( Environment.OSVersion.Platform != PlatformID.Win32NT )
 			{
 				alphaImageAC = AlphaImage.CreateFromResource( "Dorvodor.Prolink.Controls.Resources.PowerPlug.png" );
 				alphaImageBatteryFull = AlphaImage.CreateFromResource( "Dorvodor.Prolink.Controls.Resources.BatteryPower_Full.png" );

@@ -68,7 +68,7 @@ namespace Dorvodor.Prolink.Controls
 		{
 			InitializeComponent();
 
-			if(Environment.OSVersion.Platform == PlatformID.WinCE)
+			if(Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				// Image loading must come after InitializeComponent call to initialize Win32Window...
 				alphaImageBackspace = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Backspace.png");
@@ -659,7 +659,7 @@ namespace Dorvodor.Prolink.Controls
 		protected override void Dispose(bool disposing)
 		{
 			// The images exist only on Windows CE, so they are disposed under the same test.
-			if(disposing && Environment.OSVersion.Platform == PlatformID.WinCE)
+			if(disposing && Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				this.alphaImageBackspace.Dispose();
 				this.alphaImageEnter.Dispose();

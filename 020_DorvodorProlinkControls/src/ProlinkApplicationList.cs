@@ -53,7 +53,7 @@ namespace Dorvodor.Prolink.Controls
 
             this.waitingImages = new List<AlphaImage>(8);
 
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 this.alphaImageGreenCheck = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Checked__Green.png");
                 this.alphaImageRedX = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Close__Red.png");

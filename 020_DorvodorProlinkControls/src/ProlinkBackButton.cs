@@ -19,7 +19,7 @@ namespace Dorvodor.Prolink.Controls
 
             // The arrow images load from embedded resources only on Windows CE. Elsewhere no
             // images are set.
-            if (platformID == PlatformID.WinCE)
+            if (platformID != PlatformID.Win32NT)
             {
                 // The active and disabled states share the gray arrow. The normal state is green.
                 this.ActiveBackgroundImage = Dorvodor.IQ.AlphaControls.AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.ArrowLeftGray.png");

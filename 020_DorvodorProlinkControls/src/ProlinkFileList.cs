@@ -44,7 +44,7 @@ namespace Dorvodor.Prolink.Controls
             this.IconList = new ProlinkIconList();
             this.IconList.IconSize = new Size(32, 32);
 
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 // load system images in
                 this.IconList.Icons.Add(this.GetFileTypeIcon(new FileItem("\\", true)));

@@ -85,7 +85,7 @@ namespace Dorvodor.Prolink.Controls
 
             // The checkbox images load only on Windows CE. On other platforms both fields stay
             // null, and DrawItemInternal falls back to a gray filled square.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 this.alphaImageCheckBoxChecked = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Checkbox Checked 24x24.png");
                 this.alphaImageCheckBoxUnchecked = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Checkbox Unchecked 24x24.png");

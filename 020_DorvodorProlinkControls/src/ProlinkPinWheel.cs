@@ -24,7 +24,7 @@ namespace Dorvodor.Prolink.Controls
 			waitingImages = new AlphaImage[8];
 
 			// Frames are loaded only on Windows CE; on other platforms every entry stays null.
-			if (Environment.OSVersion.Platform == PlatformID.WinCE)
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				waitingImages[0] = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Waiting 1.png");
 				waitingImages[1] = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Waiting 2.png");
@@ -61,7 +61,7 @@ namespace Dorvodor.Prolink.Controls
 				g.FillRectangle(brush, ClientRectangle);
 
 				// The frames exist only on Windows CE (see the constructor), as in ProlinkPinWheelWithText.
-				if (Environment.OSVersion.Platform == PlatformID.WinCE)
+				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
 					waitingImages[waitingStep].Draw(g, ClientRectangle);
 				}

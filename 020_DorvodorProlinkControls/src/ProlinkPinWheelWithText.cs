@@ -38,7 +38,7 @@ namespace Dorvodor.Prolink.Controls
       waitingImages = new AlphaImage[8];
       // Frames load only on Windows CE. Elsewhere the array stays all null, DrawPinwheel draws an
       // orange circle instead, and Dispose skips the nulls.
-      if ( Environment.OSVersion.Platform == PlatformID.WinCE )
+      if ( Environment.OSVersion.Platform != PlatformID.Win32NT )
       {
         waitingImages[0] = AlphaImage.CreateFromResource( "Dorvodor.Prolink.Controls.Resources.Waiting 1.png" );
         waitingImages[1] = AlphaImage.CreateFromResource( "Dorvodor.Prolink.Controls.Resources.Waiting 2.png" );
@@ -206,7 +206,7 @@ namespace Dorvodor.Prolink.Controls
 
     void DrawPinwheel( Graphics graphics, Rectangle bounds )
     {
-      if ( Environment.OSVersion.Platform == PlatformID.WinCE )
+      if ( Environment.OSVersion.Platform != PlatformID.Win32NT )
       {
         // waitingStep stays in 0-7, one index per loaded frame.
         waitingImages[waitingStep].Draw( graphics, bounds );

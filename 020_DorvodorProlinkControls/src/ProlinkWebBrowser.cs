@@ -26,7 +26,7 @@ namespace Dorvodor.Prolink.Controls
     {
       base.OnHandleCreated(e);
 
-      if (Environment.OSVersion.Platform == PlatformID.WinCE)
+      if (Environment.OSVersion.Platform != PlatformID.Win32NT)
       {
         IntPtr hWndIE = Win32Window.GetWindow(Handle, GW.CHILD);
         if (hWndIE != IntPtr.Zero)

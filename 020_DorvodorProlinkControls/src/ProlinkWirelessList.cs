@@ -27,7 +27,7 @@ namespace Dorvodor.Prolink.Controls
             items = new ProlinkWirelessListItemCollection(this);
             // The bar images are loaded only on Windows CE. Elsewhere they stay null, and
             // AddDecoration then draws no bars.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 alphaImageWifi1Bar = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.WiFi 1 Bar.png");
                 alphaImageWifi2Bar = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.WiFi 2 Bar.png");
@@ -40,7 +40,7 @@ namespace Dorvodor.Prolink.Controls
         {
             // This uses the same platform check as the constructor, so images are disposed only
             // where they were created.
-            if (disposing && Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (disposing && Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 alphaImageWifi1Bar.Dispose();
                 alphaImageWifi2Bar.Dispose();

@@ -278,7 +278,8 @@ namespace Dorvodor.Prolink.Shell
 
             RootWorkItem.Services.Get<ApplicationService>().Exit += new EventHandler(ApplicationService_Exit);
 
-            scanVehicleService.AutoScanOnStartup = isDeviceInDock;
+            // The start-up scan waits until the EULA is answered (see below).
+            scanVehicleService.AutoScanOnStartup = isDeviceInDock && settings.AcceptedEula != null;
             scanVehicleService.ScanModeOnStartup = scanMode;
             ApplicationController.NavigateTo("Scan");
 
@@ -311,10 +312,12 @@ namespace Dorvodor.Prolink.Shell
                 ShowLockedDialog();
             }
 
-            // If the EULA has not been agreed to, display it.
+            // If the EULA has not been agreed to, display it. The Scan view starts the start-up
+            // scan when the EULA's answer returns to it.
             if (settings.AcceptedEula == null)
             {
                 ApplicationController.NavigateTo("Eula");
+                scanVehicleService.AutoScanOnStartup = isDeviceInDock;
             }
             base.OnLoad(e);
         }
@@ -434,8 +437,9 @@ namespace Dorvodor.Prolink.Shell
         }
 
         /// <summary>
-        /// The header is disabled while a vehicle connection is active, so the user cannot navigate
-        /// away mid-session. On pending disconnect, the repair-connect session state and the quick
+        /// The header is disabled while a vehicle connection is being made and enabled again once it
+        /// is made or ended; the task dialog is hidden first, since its Hide restores the header
+        /// state it saved. On pending disconnect, the repair-connect session state and the quick
         /// list are cleared before returning to the Scan view.
         /// </summary>
         void connectionService_ConnectionTypeChanged(object sender, EventArgs e)
@@ -444,16 +448,18 @@ namespace Dorvodor.Prolink.Shell
             {
                 switch (connectionService.ConnectionType)
                 {
-                    case ConnectionType.None:
+                    case ConnectionType.Disconnected:
+                        taskDialogService.Hide();
                         deckWorkspaceHeader.Enabled = true;
                         break;
-                    case ConnectionType.Vehicle:
+                    case ConnectionType.Connecting:
                         deckWorkspaceHeader.Enabled = false;
                         break;
-                    case ConnectionType.VehicleEstablished:
+                    case ConnectionType.Connected:
                         taskDialogService.Hide();
+                        deckWorkspaceHeader.Enabled = true;
                         break;
-                    case ConnectionType.PendingDisconnect:
+                    case ConnectionType.Disconnecting:
                         taskDialogService.Show(Strings.EndingSession);
                         var repairConnectService = RootWorkItem.Services.Get<IRepairConnectService>();
                         if (!string.IsNullOrEmpty(repairConnectService.SessionTicket))

@@ -29,6 +29,7 @@ namespace Dorvodor.Prolink.Shell
     using Dorvodor.Prolink.Shell.Dialogs;
     using System.Threading;
     using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+    using ApplicationId = Dorvodor.IQ.Platform.ActivationCodeDecoder.ApplicationId;
     internal class Program : SmartClientApplication<MainForm>
     {
         #region Constants
@@ -147,7 +148,16 @@ namespace Dorvodor.Prolink.Shell
                 }
                 else if (string.Compare(s, "-demo", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    ScanMode = AutoIdScanMode.Demo;
+                    // As for the Demo Mode button, the demo application must be installed.
+                    if (ActivationCodeManager.GetInstalledApplication(ApplicationId.EngineDemoMode) == null)
+                    {
+                        MessageBoxEx.Show(Strings.DemoAppNotInstalled, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        ScanMode = AutoIdScanMode.NoScan;
+                    }
+                    else
+                    {
+                        ScanMode = AutoIdScanMode.Demo;
+                    }
                 }
                 else if (string.Compare(s, "-lmt", StringComparison.OrdinalIgnoreCase) == 0)
                 {

@@ -88,12 +88,13 @@ namespace Dorvodor.Prolink.Main.Services
         private List<AutoIdItem> ScanVehicle(AutoIdScanMode scanMode)
         {
             var autoIdItems = new List<AutoIdItem>();
+            BypassAutoId = false;
 
             // Check for bypass 
             if (ScanMode == AutoIdScanMode.ReadAll || ScanMode == AutoIdScanMode.OBS2CommunicationsX)
             {
-                // A bypass list, when present and non-empty, replaces the live AutoId scan;
-                // BypassAutoId is never reset, so once set every later scan reuses the file.
+                // A bypass list, when present and non-empty, replaces the live AutoId scan of
+                // this scan only.
                 autoIdItems = new List<AutoIdItem>(AutoIdBypass.Load(BypassXmlPath));
                 if (autoIdItems != null && autoIdItems.Count > 0)
                 {

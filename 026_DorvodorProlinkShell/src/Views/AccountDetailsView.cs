@@ -16,7 +16,7 @@ namespace Dorvodor.Prolink.Shell.Views
             InitializeComponent();
 
             // The QR image is loaded only on Windows CE; elsewhere the picture box stays empty.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 alphaPictureBoxQrRegistration.Image = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.qr_registration.png");
             }

@@ -128,7 +128,7 @@ namespace Dorvodor.Prolink.Shell.Views
 		public BrowseVideosView()
 		{
 			InitializeComponent();
-			if (Environment.OSVersion.Platform == PlatformID.WinCE)
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				// The cloud images are loaded only on Windows CE; elsewhere they stay null, so
 				// drawing a row without a local path would fail on a null image.

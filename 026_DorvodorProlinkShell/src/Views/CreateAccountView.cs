@@ -38,7 +38,7 @@ namespace Dorvodor.Prolink.Shell.Views
                                               };
             // The help image is only loaded on Windows CE. On other platforms the picture box has
             // no image but still responds to clicks.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 alphaPictureBoxPasswordHelp.Image =
                     AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.Help.png");

@@ -8,13 +8,15 @@ using Dorvodor.Prolink.Shell.Interfaces;
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// Shows the licence agreement; Accept and Decline are the footer buttons, Save (shown only
-    /// while external storage is attached) copies it out.
+    /// Shows the licence agreement with its own Accept and Decline buttons (the body workspace
+    /// shows no footer buttons); Save (shown only while external storage is attached) copies it out.
     /// </summary>
     public class EulaView : ProlinkView, IEulaView, IButtonSupport
     {
         private RichTextBox richTextBoxEula;
         private ProlinkButton buttonSave;
+        private ProlinkButton buttonAccept;
+        private ProlinkButton buttonDecline;
 
         public EulaView()
         {
@@ -64,6 +66,8 @@ namespace Dorvodor.Prolink.Shell.Views
         {
             richTextBoxEula = new RichTextBox();
             buttonSave = new ProlinkButton();
+            buttonAccept = new ProlinkButton();
+            buttonDecline = new ProlinkButton();
             SuspendLayout();
             richTextBoxEula.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             richTextBoxEula.Location = new Point(10, 10);
@@ -76,7 +80,19 @@ namespace Dorvodor.Prolink.Shell.Views
             buttonSave.Text = "Save";
             buttonSave.Visible = false;
             buttonSave.Click += (sender, e) => Save?.Invoke(this, EventArgs.Empty);
+            buttonAccept.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            buttonAccept.Location = new Point(10, 380);
+            buttonAccept.Size = new Size(150, 40);
+            buttonAccept.Text = Button1Text;
+            buttonAccept.Click += (sender, e) => Button1Action();
+            buttonDecline.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            buttonDecline.Location = new Point(170, 380);
+            buttonDecline.Size = new Size(150, 40);
+            buttonDecline.Text = Button2Text;
+            buttonDecline.Click += (sender, e) => Button2Action();
             Controls.Add(buttonSave);
+            Controls.Add(buttonAccept);
+            Controls.Add(buttonDecline);
             Controls.Add(richTextBoxEula);
             Size = new Size(800, 430);
             ResumeLayout(false);

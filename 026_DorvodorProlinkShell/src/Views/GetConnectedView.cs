@@ -258,7 +258,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
       // The QR image is only loaded on Windows CE; on any other platform the picture box stays
       // without an image.
-      if ( Environment.OSVersion.Platform == PlatformID.WinCE )
+      if ( Environment.OSVersion.Platform != PlatformID.Win32NT )
         alphaPictureBoxQrCode.Image =
           AlphaImage.CreateFromResource( "Dorvodor.Prolink.Shell.Resources.qr_gateway_us.png" );
     }

@@ -45,7 +45,7 @@ namespace Dorvodor.Prolink.Shell.Views
         {
             // The alpha images and list are created only on Windows CE, so on other platforms
             // these fields stay null and must not be disposed.
-            if (disposing && System.Environment.OSVersion.Platform == System.PlatformID.WinCE)
+            if (disposing && System.Environment.OSVersion.Platform != System.PlatformID.Win32NT)
             {
                 this.alphaImagePdf.Dispose();
                 this.alphaImagePdfDefault.Dispose();
@@ -138,7 +138,7 @@ namespace Dorvodor.Prolink.Shell.Views
         {
             InitializeComponent();
             // On windows, we do not need the Alpha image list.
-            if (System.Environment.OSVersion.Platform == System.PlatformID.WinCE)
+            if (System.Environment.OSVersion.Platform != System.PlatformID.Win32NT)
             {
                 this.alphaImagePrinter = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.LaserPrinter.png");
                 this.alphaImagePrinterDefault = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.LaserPrinterDefault.png");

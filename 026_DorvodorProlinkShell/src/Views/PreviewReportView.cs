@@ -151,7 +151,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
             // The arrow images are loaded from embedded resources only on Windows CE. On other
             // platforms the buttons keep their designer appearance.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 this.buttonNextPage.ActiveBackgroundImage = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.NextBlue.png");
                 this.buttonNextPage.BackgroundImage = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.NextBlack.png");

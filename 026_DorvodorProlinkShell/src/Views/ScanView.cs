@@ -194,7 +194,7 @@ namespace Dorvodor.Prolink.Shell.Views
     private void RemoteManifestDiscoveryService_NewApplicationGuideAvailable(object sender, EventArgs e)
     {
       // New application guides are flagged only on Windows CE; other platforms ignore the event.
-      if (Environment.OSVersion.Platform != PlatformID.WinCE)
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT)
         return;
       // The event can arrive off the UI thread, so the settings write and the view refresh are
       // marshalled through RootWorkItem.Invoke.

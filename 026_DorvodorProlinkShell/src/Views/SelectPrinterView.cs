@@ -45,7 +45,7 @@ namespace Dorvodor.Prolink.Shell.Views
             InitializeComponent();
 
             // Only do this if we are running on a CE machine
-            if (Environment.OSVersion.Platform == System.PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != System.PlatformID.Win32NT)
             {
                 // The images and the list are created only on CE, so off CE these fields stay null
                 // and the list gets no images.
@@ -213,7 +213,7 @@ namespace Dorvodor.Prolink.Shell.Views
         {            
             // The same platform test as the constructor guards these calls, because off CE the
             // image fields were never assigned and disposing them would throw.
-            if (disposing && Environment.OSVersion.Platform == System.PlatformID.WinCE)
+            if (disposing && Environment.OSVersion.Platform != System.PlatformID.Win32NT)
             {
                 alphaImagePdf.Dispose();
                 alphaImagePdfDefault.Dispose();

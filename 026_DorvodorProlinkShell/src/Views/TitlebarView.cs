@@ -140,7 +140,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
             // Images are loaded only on WinCE; elsewhere the picture boxes stay empty and the
             // image fields stay null.
-            if (Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 this.alphaImageEthernet = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.EthernetConnector_Plug.png");
                 this.alphaImageRegistrations = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.New2.png");
@@ -471,7 +471,7 @@ namespace Dorvodor.Prolink.Shell.Views
         protected override void Dispose(bool disposing)
         {
             // The NoInternet Wi-Fi images and the images in alphaImageList are not disposed here.
-            if (disposing && Environment.OSVersion.Platform == PlatformID.WinCE)
+            if (disposing && Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 // release gdi handle
                 alphaImageConnected.Dispose();

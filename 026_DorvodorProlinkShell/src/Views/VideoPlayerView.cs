@@ -164,7 +164,7 @@ namespace Dorvodor.Prolink.Shell.Views {
 			InitializeComponent();
 			// The play and pause images are loaded only on Windows CE. Elsewhere UpdateView
 			// assigns null images to the button.
-			if (Environment.OSVersion.Platform == PlatformID.WinCE) {
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
         alphaImagePause = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.PauseBlue.png");
         alphaImagePlay = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.PlayBlue.png");
 			}
