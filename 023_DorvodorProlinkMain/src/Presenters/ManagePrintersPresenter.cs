@@ -93,7 +93,7 @@ namespace Dorvodor.Prolink.Main.Presenters
             if(wasDefault)
             {
                 //we deleted the deflt printer, so setup a new one...
-                var arrowsPrinter = PrinterSettings.Printers.SingleOrDefault(p => p.Driver == 9);
+                var arrowsPrinter = PrinterSettings.Printers.SingleOrDefault(p => p.Driver == (int)PrinterType.Pdf);
                 if(arrowsPrinter != null)
                 {
                     arrowsPrinter.IsDefault = true;

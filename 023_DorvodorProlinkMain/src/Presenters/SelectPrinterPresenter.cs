@@ -4,6 +4,7 @@ namespace Dorvodor.Prolink.Main.Presenters
 
     using System;
     using System.Linq;
+    using Dorvodor.IQ.Reporting;
     using Dorvodor.Prolink.Common;
     using Dorvodor.Prolink.Main.Entities;
     using OpenNETCF.IoC;
@@ -14,7 +15,7 @@ namespace Dorvodor.Prolink.Main.Presenters
     {
         #region -- Constants --
 
-        private const int PrintToFileDriver = 9;
+        private const int PrintToFileDriver = (int)PrinterType.Pdf;
 
         #endregion
 

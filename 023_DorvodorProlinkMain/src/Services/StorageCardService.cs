@@ -70,10 +70,12 @@ namespace Dorvodor.Prolink.Main.Services
 
         private void deviceMonitor_DeviceNotification(object sender, DeviceNotificationArgs e)
         {
-            // Only names with these prefixes count, compared case-insensitively; other device
-            // notifications are ignored.
-            if (e.DeviceName.StartsWith("USB Hard Disk", StringComparison.OrdinalIgnoreCase) ||
-                e.DeviceName.StartsWith("SDMemory", StringComparison.OrdinalIgnoreCase))
+            // Only names with these prefixes count (a leading "\\" aside), compared
+            // case-insensitively; other device notifications are ignored.
+            string cardName = e.DeviceName.TrimStart('\\');
+            if (cardName.StartsWith("USB Hard Disk", StringComparison.OrdinalIgnoreCase) ||
+                cardName.StartsWith("SDMemory", StringComparison.OrdinalIgnoreCase) ||
+                cardName.StartsWith("Storage Card", StringComparison.OrdinalIgnoreCase))
             {
                 if (e.DeviceAttached)
                 {

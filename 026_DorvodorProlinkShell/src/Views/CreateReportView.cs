@@ -281,6 +281,8 @@ namespace Dorvodor.Prolink.Shell.Views
                 ));
 
             report.Owner = this.OwnerSettings.Owner;
+            report.VehicleId = this.ModuleService.VehicleId;
+            report.Vin = this.ModuleService.Vin;
 
             if (IsChecked(checkBoxExVehicleInfo))
             {

@@ -14,6 +14,7 @@ namespace Dorvodor.Prolink.Shell.Views
     /// <summary>
     /// Lists the saved reports in the chosen order. Preview and Print act on the first selected
     /// report, Delete and Move to Storage Card on all selected ones; moving needs a storage card.
+    /// The view carries its own Preview, Print and Back buttons beside the footer's.
     /// </summary>
     public class ManageReportsView : ProlinkView, IManageReportsView, IButtonSupport
     {
@@ -21,6 +22,9 @@ namespace Dorvodor.Prolink.Shell.Views
         private ListBox listBoxReports;
         private ProlinkButton buttonDelete;
         private ProlinkButton buttonMove;
+        private ProlinkButton buttonPreview;
+        private ProlinkButton buttonPrint;
+        private ProlinkBackButton buttonBack;
         private bool storageCardAttached;
 
         public ManageReportsView()
@@ -109,6 +113,8 @@ namespace Dorvodor.Prolink.Shell.Views
             bool hasSelection = listBoxReports.SelectedItems.Count > 0;
             buttonDelete.Enabled = hasSelection;
             buttonMove.Enabled = hasSelection && storageCardAttached;
+            buttonPreview.Enabled = hasSelection;
+            buttonPrint.Enabled = hasSelection;
             (Parent as IButtonSupporter)?.UpdateButtons();
         }
 
@@ -127,13 +133,16 @@ namespace Dorvodor.Prolink.Shell.Views
             listBoxReports = new ListBox();
             buttonDelete = new ProlinkButton();
             buttonMove = new ProlinkButton();
+            buttonPreview = new ProlinkButton();
+            buttonPrint = new ProlinkButton();
+            buttonBack = new ProlinkBackButton();
             SuspendLayout();
             comboBoxSortBy.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxSortBy.Location = new Point(10, 10);
             comboBoxSortBy.Size = new Size(300, 32);
             listBoxReports.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             listBoxReports.Location = new Point(10, 50);
-            listBoxReports.Size = new Size(600, 370);
+            listBoxReports.Size = new Size(600, 318);
             listBoxReports.SelectionMode = SelectionMode.MultiExtended;
             listBoxReports.SelectedIndexChanged += (sender, e) => UpdateView();
             buttonDelete.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -146,10 +155,27 @@ namespace Dorvodor.Prolink.Shell.Views
             buttonMove.Size = new Size(170, 40);
             buttonMove.Text = "Move to Storage Card";
             buttonMove.Click += (sender, e) => MoveToStorageCard?.Invoke(this, EventArgs.Empty);
+            buttonPreview.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            buttonPreview.Location = new Point(620, 150);
+            buttonPreview.Size = new Size(170, 40);
+            buttonPreview.Text = "Preview";
+            buttonPreview.Click += (sender, e) => Preview?.Invoke(this, EventArgs.Empty);
+            buttonPrint.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            buttonPrint.Location = new Point(620, 200);
+            buttonPrint.Size = new Size(170, 40);
+            buttonPrint.Text = "Print";
+            buttonPrint.Click += (sender, e) => Print?.Invoke(this, EventArgs.Empty);
+            buttonBack.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            buttonBack.Location = new Point(10, 378);
+            buttonBack.Size = new Size(48, 48);
+            buttonBack.Click += (sender, e) => RaiseNavigateBack();
             Controls.Add(comboBoxSortBy);
             Controls.Add(listBoxReports);
             Controls.Add(buttonDelete);
             Controls.Add(buttonMove);
+            Controls.Add(buttonPreview);
+            Controls.Add(buttonPrint);
+            Controls.Add(buttonBack);
             Size = new Size(800, 430);
             ResumeLayout(false);
             UpdateView();

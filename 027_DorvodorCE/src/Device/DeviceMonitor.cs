@@ -5,6 +5,7 @@ namespace Dorvodor.CE.Device
     using System.IO;
     using System.Linq;
     using System.Threading;
+    using Microsoft.Win32;
 
     public class DeviceNotificationArgs : EventArgs
     {
@@ -20,8 +21,10 @@ namespace Dorvodor.CE.Device
 
     /// <summary>
     /// Reports storage devices as they are attached and detached. The removable drives of the
-    /// system are looked at once a second; when started with notifyExisting, the drives already
-    /// present are reported as attached first.
+    /// system and the folders of the storage manager's profiles (HKLM\System\StorageManager\
+    /// Profiles\*\Folder, reported as "\Folder" while that folder exists) are looked at once a
+    /// second; when started with notifyExisting, the devices already present are reported as
+    /// attached first.
     /// </summary>
     public class DeviceMonitor : IDisposable
     {
@@ -101,6 +104,20 @@ namespace Dorvodor.CE.Device
                 if (drive.DriveType == DriveType.Removable)
                 {
                     devices.Add(drive.Name);
+                }
+            }
+            using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
+            {
+                foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
+                {
+                    using (RegistryKey profile = profiles.OpenSubKey(name))
+                    {
+                        string folder = profile == null ? null : profile.GetValue("Folder") as string;
+                        if (!string.IsNullOrEmpty(folder) && Directory.Exists("\\" + folder))
+                        {
+                            devices.Add("\\" + folder);
+                        }
+                    }
                 }
             }
             return devices;

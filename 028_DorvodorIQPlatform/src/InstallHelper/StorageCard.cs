@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Win32;
 
 namespace Dorvodor.IQ.Platform.InstallHelper
 {
     /// <summary>
     /// A storage card or USB disk, mounted as a folder at the root ("\USB Hard Disk",
-    /// "\SDMemory", ...).
+    /// "\Storage Card", ...): the Folder of each storage manager profile
+    /// (HKLM\System\StorageManager\Profiles) whose folder exists.
     /// </summary>
     public class StorageCard
     {
@@ -19,12 +21,19 @@ namespace Dorvodor.IQ.Platform.InstallHelper
         public static StorageCard[] GetStorageCards()
         {
             var cards = new List<StorageCard>();
-            foreach (DirectoryInfo directory in new DirectoryInfo(Path.DirectorySeparatorChar.ToString()).GetDirectories())
+            using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
             {
-                if (directory.Name.StartsWith("USB Hard Disk", System.StringComparison.OrdinalIgnoreCase) ||
-                    directory.Name.StartsWith("SDMemory", System.StringComparison.OrdinalIgnoreCase))
+                foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
                 {
-                    cards.Add(new StorageCard(directory));
+                    using (RegistryKey profile = profiles.OpenSubKey(name))
+                    {
+                        string folder = profile == null ? null : profile.GetValue("Folder") as string;
+                        string path = Path.DirectorySeparatorChar + folder;
+                        if (!string.IsNullOrEmpty(folder) && Directory.Exists(path))
+                        {
+                            cards.Add(new StorageCard(new DirectoryInfo(path)));
+                        }
+                    }
                 }
             }
 
