@@ -387,11 +387,13 @@ namespace Dorvodor.Prolink.Main.Presenters
 
             IWorkspace bodyWorkspace = RootWorkItem.Workspaces.Get("workspace:Body");
 
-            // Returning from preview, printer selection or this same view must not reload the
-            // list. Without this check the list would rebuild, the sort selection would reset in
-            // the view, and a refresh dialog would flash each time those views close.
+            // Returning from preview, printer or destination selection or this same view must not
+            // reload the list. Without this check the list would rebuild, the sort selection would
+            // reset in the view, a refresh dialog would flash each time those views close, and a
+            // move would read a selection the refresh replaces.
             if (bodyWorkspace.PreviousActiveSmartPart is IPreviewReportView
                 || bodyWorkspace.PreviousActiveSmartPart is ISelectPrinterView
+                || bodyWorkspace.PreviousActiveSmartPart is ISelectDestinationView
                 || bodyWorkspace.PreviousActiveSmartPart is IManageReportsView)
             {
                 // The order of events that can cause this to get called is:
