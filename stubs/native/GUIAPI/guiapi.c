@@ -5,6 +5,7 @@
  * Strings in the imports are UTF-16 (CharSet.Unicode); strings handed to the callbacks are UTF-8, the
  * default delegate marshalling under Mono. Modules are reported as the file says (no licences). */
 #define _GNU_SOURCE
+#include <dirent.h>
 #include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
@@ -43,16 +44,18 @@ typedef struct { char sym[64], desc[128]; int vis, ndp, ng; uint32_t *dp; Group 
 typedef struct { int id, type, vis, ndp; char sym[64], desc[128]; uint32_t *dp; } Cat;
 typedef struct { int val, res; char text[64]; } EnumItem;
 typedef struct {
-    uint32_t id, pid; int text, dec, ne; char sym[64], sdesc[64], ldesc[128], ue[24], um[24], txt[128];
-    double f, o, mn, mx, st, sp; EnumItem *e;
+    uint32_t id, pid; int text, dec, ne, rw, haspend, hasprev; char sym[64], sdesc[64], ldesc[128], ue[24], um[24], txt[128];
+    char pend[128], prev[128]; double f, o, mn, mx, st, sp; EnumItem *e;
 } Dp;
-typedef struct { int cmd, res; char text[512]; } App;
+typedef struct { int cmd, res, status; char text[512]; } App;
+/* A scripted step: trigger (command number, or ms after registering when at), input match, label, routes, kind, fields. */
+typedef struct { int cmd, at; char match[64], label[32], routes[256], kind[16], f[9][512]; } Step;
 typedef struct { int udi; uint32_t id; } UdiMap;
 typedef struct {
-    int id, ecu, proto, fam, parent, crit, vis, autoid, regst, regres, chan; unsigned bus;
+    int id, ecu, proto, fam, parent, crit, vis, autoid, regst, regres, chan, maxuse; unsigned bus;
     char app[64], lname[64], sname[32], make[16], model[64], serial[64], vsym[64], vdesc[128];
-    int nc, ncat, ndp, napp, nudi;
-    Comp *c; Cat *cat; Dp *dp; App *ap; UdiMap *u;
+    int nc, ncat, ndp, napp, nudi, nstep;
+    Comp *c; Cat *cat; Dp *dp; App *ap; UdiMap *u; Step *step;
 } Mod;
 
 static char vin[32], device[256];
@@ -174,14 +177,17 @@ static int parse_hex(const char *s, unsigned char *d, int cap)
     return n;
 }
 
+/* GUIAPI_VEHICLE chooses another vehicle: a file name beside the library, or a path. */
 static void data_path(char *p, int cap)
 {
     Dl_info di;
-    const char *env = getenv("GUIAPI_DATA");
+    const char *env = getenv("GUIAPI_DATA"), *veh = getenv("GUIAPI_VEHICLE");
     p[0] = 0;
+    if (!veh || !*veh) veh = "GUIAPI.vehicle.txt";
+    if (strchr(veh, '/')) { snprintf(p, cap, "%s", veh); return; }
     if (dladdr((void *)data_path, &di) && di.dli_fname) {
         const char *sl = strrchr(di.dli_fname, '/');
-        snprintf(p, cap, "%.*sGUIAPI.vehicle.txt", sl ? (int)(sl - di.dli_fname + 1) : 0, di.dli_fname);
+        snprintf(p, cap, "%.*s%s", sl ? (int)(sl - di.dli_fname + 1) : 0, di.dli_fname, veh);
         if (access(p, R_OK) == 0) return;
     }
     snprintf(p, cap, "%s", env ? env : "");
@@ -212,7 +218,7 @@ static int load(void)
             m->id = atoi(f[1]); m->ecu = atoi(f[2]); m->proto = atoi(f[3]); m->fam = atoi(f[4]);
             m->parent = atoi(f[5]); m->crit = atoi(f[6]); m->vis = atoi(f[7]); m->autoid = atoi(f[8]);
             m->regst = atoi(f[9]); m->regres = atoi(f[10]);
-            CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]);
+            CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]); m->maxuse = atoi(f[14]);
         } else if (!m) continue;
         else if (!strcmp(f[0], "ident")) {
             CPY(m->make, f[1]); CPY(m->model, f[2]); CPY(m->serial, f[3]);
@@ -220,7 +226,12 @@ static int load(void)
         } else if (!strcmp(f[0], "vehicle")) { CPY(m->vsym, f[1]); CPY(m->vdesc, f[2]); }
         else if (!strcmp(f[0], "app")) {
             App *a = PUSH(m->ap, m->napp);
-            a->cmd = atoi(f[1]); a->res = atoi(f[2]); CPY(a->text, f[3]);
+            a->cmd = atoi(f[1]); a->res = atoi(f[2]); CPY(a->text, f[3]); a->status = atoi(f[4]);
+        } else if (!strcmp(f[0], "msg")) {
+            Step *x = PUSH(m->step, m->nstep);
+            x->at = f[1][0] == '@'; x->cmd = atoi(f[1] + x->at);
+            CPY(x->match, f[2]); CPY(x->label, f[3]); CPY(x->routes, f[4]); CPY(x->kind, f[5]);
+            for (int i = 0; i < 9; i++) CPY(x->f[i], f[6 + i]);
         } else if (!strcmp(f[0], "udi")) {
             UdiMap *u = PUSH(m->u, m->nudi);
             u->udi = atoi(f[1]); u->id = (uint32_t)strtoul(f[2], NULL, 10);
@@ -260,6 +271,7 @@ static int load(void)
                 CPY(d->ue, f[6]); CPY(d->um, f[7]); d->f = atof(f[8]); d->o = atof(f[9]); d->dec = atoi(f[10]);
                 d->mn = atof(f[11]); d->mx = atof(f[12]); d->st = atof(f[13]); d->sp = atof(f[14]);
             }
+            d->rw = atoi(f[d->text ? 7 : 15]);
         } else if (!strcmp(f[0], "enum") && d) {
             EnumItem *e = PUSH(d->e, d->ne);
             e->val = atoi(f[1]); e->res = ++nres; CPY(e->text, f[2]);
@@ -359,11 +371,21 @@ static void fmt_num(char *o, int cap, Dp *d, double v)
 }
 
 /* unit: 0 metric, 1 English, 2 alternate (English units), 3 raw */
+/* A value given as text (English units, or an enumeration item's text) as a number. */
+static double num_of(Dp *d, const char *v)
+{
+    for (int i = 0; i < d->ne; i++)
+        if (!strcasecmp(d->e[i].text, v)) return d->e[i].val;
+    return atof(v);
+}
+
+/* A previewed file value, else a staged (not yet programmed) value, else the module's own. */
 static void dp_text(Dp *d, int unit, char *o, int cap)
 {
     double v;
-    if (d->text) { snprintf(o, cap, "%s", d->txt); return; }
-    v = dp_value(d);
+    const char *over = d->hasprev ? d->prev : d->haspend ? d->pend : NULL;
+    if (d->text) { snprintf(o, cap, "%s", over ? over : d->txt); return; }
+    v = over ? num_of(d, over) : dp_value(d);
     if (unit == 3) snprintf(o, cap, "%g", v);
     else fmt_num(o, cap, d, unit == 0 ? v * d->f + d->o : v);
 }
@@ -506,6 +528,11 @@ static int new_reg(int mod)
     return r->h;
 }
 
+static void start_timers(Mod *m, int h);
+static int usage_of(int id);
+static int usage_id(int id);
+#define E_TRIAL 17 /* the application refuses to start: its trial uses are spent */
+
 static short do_register(int *h, int id, int ecu, int useecu, const u16 *lang)
 {
     Mod *m = NULL;
@@ -517,8 +544,10 @@ static short do_register(int *h, int id, int ecu, int useecu, const u16 *lang)
     if (!m) m = modid(id);
     if (!m) return E_MODULEID;
     if (m->regres) return (short)m->regres;
+    if (m->regst == 3 && usage_of(m->id) >= m->maxuse) return E_TRIAL;
     *h = new_reg((int)(m - mods));
     w2u(reg(*h)->lang, sizeof(reg(*h)->lang), lang);
+    start_timers(m, *h);
     return OK;
 }
 
@@ -600,7 +629,6 @@ short WI_ChangeUnit(int h, int unit)
 }
 
 short WI_SetEnumType(int h, i16 t) { (void)t; LOCKED({ MOD(h); }); }
-short WI_SendUIMsgResp(int h, i16 sel, const u16 *data) { (void)sel; (void)data; LOCKED({ MOD(h); }); }
 short WI_SetAbort(int h, BOOL a) { (void)a; LOCKED({ MOD(h); }); }
 short WI_CategorySelectionNotify(int h, const u16 *name) { (void)name; LOCKED({ MOD(h); }); }
 short WI_GetFaultNotifySupport(int h, int s) { (void)s; LOCKED({ MOD(h); }); }
@@ -630,7 +658,7 @@ static void fill_item(AutoIdItem *it, Mod *m)
     memset(it, 0, sizeof(*it));
     u2w(it->applicationName, 256, m->app); u2w(it->associatedMake, 10, m->make);
     it->ecuAddress = (i16)m->ecu; it->protocol = (i16)m->proto; it->moduleId = (i16)m->id;
-    it->parentModuleId = (i16)m->parent; it->usageCountModuleId = (i16)m->id;
+    it->parentModuleId = (i16)m->parent; it->usageCountModuleId = (i16)usage_id(m->id);
     it->registrationStatus = (i16)m->regst; it->isVisible = (uint8_t)m->vis; it->isCritical = (uint8_t)m->crit;
     it->familyIndex = (i16)m->fam;
     u2w(it->ecuNameLongText, 256, m->lname); u2w(it->ecuNameShortText, 256, m->sname);
@@ -703,8 +731,46 @@ short WI_AutoIDGetVehicleVinInfo(u16 *d, i16 len, BOOL *valid)
 }
 
 /* ---- installed modules (no licences on this device) ---- */
+/* Trial uses are counted per module family (under the id of the family's first module) and kept on the device. */
+#define USAGE_FILE "\\Hard Disk\\Dorvodor\\xVDS\\UsageCounts.txt"
+static int usage_loaded;
+
+static void map_path(const char *in, char *out, int cap);
+
+static int usage_id(int id)
+{
+    Mod *m = modid(id);
+    for (int i = 0; m && i < nmod; i++)
+        if (mods[i].fam == m->fam) return mods[i].id;
+    return id;
+}
+
+static void usage_load(void)
+{
+    char p[1024];
+    FILE *fp;
+    if (usage_loaded) return;
+    usage_loaded = 1;
+    map_path(USAGE_FILE, p, sizeof(p));
+    if (!(fp = fopen(p, "r"))) return;
+    while (nusage < 64 && fscanf(fp, "%d=%d\n", &usage[nusage][0], &usage[nusage][1]) == 2) nusage++;
+    fclose(fp);
+}
+
+static void usage_save(void)
+{
+    char p[1024];
+    FILE *fp;
+    map_path(USAGE_FILE, p, sizeof(p));
+    if (!(fp = fopen(p, "w"))) return;
+    for (int i = 0; i < nusage; i++) fprintf(fp, "%d=%d\n", usage[i][0], usage[i][1]);
+    fclose(fp);
+}
+
 static int usage_of(int id)
 {
+    usage_load();
+    id = usage_id(id);
     for (int i = 0; i < nusage; i++)
         if (usage[i][0] == id) return usage[i][1];
     return 0;
@@ -717,7 +783,7 @@ short WI_GetModuleDefinitionByIndex(i16 i, i16 *app, int *id, u16 *d, i16 dl, ui
     LOCKED({
         if (i < 0 || i >= nmod) { _r = E_INDEX; break; }
         *app = (i16)mods[i].id; *id = mods[i].id; u2w(d, dl, mods[i].lname); *maj = 0; *min = 0;
-        *st = (i16)mods[i].regst; *uc = (i16)usage_of(mods[i].id); *max = 0;
+        *st = (i16)mods[i].regst; *uc = (i16)usage_of(mods[i].id); *max = (i16)mods[i].maxuse;
     });
 }
 
@@ -741,9 +807,12 @@ short WI_IncrementUsageCount(int id)
     LOCKED({
         int i;
         if (!modid(id)) { _r = E_MODULEID; break; }
+        usage_load();
+        id = usage_id(id);
         for (i = 0; i < nusage && usage[i][0] != id; i++) ;
         if (i == nusage && nusage < 64) { usage[nusage][0] = id; usage[nusage++][1] = 0; }
         if (i < 64) usage[i][1]++;
+        usage_save();
     });
 }
 
@@ -958,8 +1027,9 @@ short WI_GetDatapointAttribute(int h, uint32_t id, int hist, int attr, int rt, u
         case 1: CPY(s, dp_unit(p, u)); break;
         case 2: case 4: CPY(s, p->ue); break;
         case 3: CPY(s, p->um); break;
-        case 5: case 8: case 20: case 22: case 23: case 27: case 28: CPY(s, "0"); break;
-        case 19: CPY(s, "1"); break;
+        case 8: case 20: case 22: case 23: case 27: case 28: CPY(s, "0"); break;
+        case 5: CPY(s, p->rw ? "1" : "0"); break;
+        case 19: CPY(s, p->rw ? "0" : "1"); break;
         case 7: snprintf(s, sizeof(s), "%u", p->pid); break;
         case 9: dp_text(p, u, s, sizeof(s)); break;
         case 24: dp_text(p, 1, s, sizeof(s)); break;
@@ -1384,6 +1454,18 @@ short WI_SnapshotPlayback(int h, int num, int cmd, i16 *ret)
 }
 
 /* ---- vehicle-app commands ---- */
+#define E_CMDNOTFOUND 57 /* the module has no such command */
+typedef void (*GeneralCb)(int, const char *, const char *, i16, const char *, int);
+typedef void (*InputCb)(int, const char *, const char *, i16, const char *, const char *, const char *, int);
+typedef void (*GenericCb)(const char *, int, int, int *);
+typedef void (*GenericInputCb)(const char *, int, int, int *, u16 *, int, int);
+typedef void (*FaultInfoCb)(int, const char *, const char *, BOOL, int, const char *);
+typedef void (*ConnCb)(int, i16);
+
+/* The user's last answer (WI_SendUIMsgResp or a generic message's result), which a waiting step takes. */
+static pthread_cond_t anscv = PTHREAD_COND_INITIALIZER;
+static int ansseq, anssel; static char anstext[512];
+
 static int parse_ctx(const u16 *io, char **f, char *buf, int cap)
 {
     int n = 0;
@@ -1394,12 +1476,368 @@ static int parse_ctx(const u16 *io, char **f, char *buf, int cap)
     return n;
 }
 
-short WI_RunVehicleAppCommand(int h, i16 cmd, u16 *io, i16 *iosize, unsigned char *raw, i16 *rawsize, int *result)
+typedef struct {
+    Mod *m; int h, cmd, at, res, status, setres, sel, rawcap, seen; i16 *rawsize; unsigned char *raw;
+    char input[512], ans[512], text[512];
+} Run;
+
+static void field(const char *s, int n, char *o, int cap)
+{
+    const char *e;
+    while (n-- > 0 && s && (s = strstr(s, SECT))) s += 2;
+    if (!s) { o[0] = 0; return; }
+    e = strstr(s, SECT);
+    snprintf(o, cap, "%.*s", e ? (int)(e - s) : (int)strlen(s), s);
+}
+
+/* Fills in {input}, {input.N}, {answer}, {answer.N}, {sel}, {vin}, {time}, {dp:ID}, {pending} (staged
+ * values), {values:category id} ("id=value" lines of its datapoints) and \n. */
+static void expand(Run *r, const char *t, char *o, int cap)
+{
+    int n = 0;
+    char v[2048], k[64];
+    while (*t && n < cap - 1) {
+        const char *e = *t == '{' ? strchr(t, '}') : NULL;
+        if (t[0] == '\\' && t[1] == 'n') { o[n++] = '\n'; t += 2; continue; }
+        if (!e || e - t >= (int)sizeof(k)) { o[n++] = *t++; continue; }
+        snprintf(k, sizeof(k), "%.*s", (int)(e - t - 1), t + 1);
+        v[0] = 0;
+        if (!strcmp(k, "input")) CPY(v, r->input);
+        else if (!strncmp(k, "input.", 6)) field(r->input, atoi(k + 6), v, sizeof(v));
+        else if (!strcmp(k, "answer")) CPY(v, r->ans);
+        else if (!strncmp(k, "answer.", 7)) field(r->ans, atoi(k + 7), v, sizeof(v));
+        else if (!strcmp(k, "sel")) snprintf(v, sizeof(v), "%d", r->sel);
+        else if (!strcmp(k, "vin")) CPY(v, vin);
+        else if (!strcmp(k, "time")) { time_t now = time(NULL); strftime(v, sizeof(v), "%Y%m%d%H%M%S", localtime(&now)); }
+        else if (!strncmp(k, "dp:", 3)) {
+            pthread_mutex_lock(&mu);
+            Dp *d = dpid(r->m, (uint32_t)strtoul(k + 3, NULL, 10));
+            if (d) dp_text(d, 1, v, sizeof(v));
+            pthread_mutex_unlock(&mu);
+        } else if (!strcmp(k, "pending") || !strncmp(k, "values:", 7)) {
+            int c = 0, w = 0;
+            pthread_mutex_lock(&mu);
+            Cat *g = k[0] == 'v' ? catid(r->m, atoi(k + 7), NULL) : NULL;
+            for (int i = 0; i < r->m->ndp; i++) c += r->m->dp[i].haspend;
+            if (!g) snprintf(v, sizeof(v), "%d", c);
+            for (int i = 0; g && i < g->ndp && w < (int)sizeof(v) - 1; i++) {
+                Dp *d = dpid(r->m, g->dp[i]);
+                char x[128];
+                if (!d) continue;
+                dp_text(d, 1, x, sizeof(x));
+                w += snprintf(v + w, sizeof(v) - w, "%u=%s\n", d->id, x);
+            }
+            pthread_mutex_unlock(&mu);
+        } else { o[n++] = *t++; continue; }
+        n += snprintf(o + n, cap - n, "%s", v);
+        if (n > cap - 1) n = cap - 1;
+        t = e + 1;
+    }
+    o[n] = 0;
+}
+
+/* Maps a Windows path the way MONO_IOMAP does: backslashes become slashes and each existing part is
+ * matched without regard to case; "\Hard Disk\x" becomes "/Hard Disk/x". */
+static void map_path(const char *in, char *out, int cap)
+{
+    char buf[1024], *p, *save = NULL;
+    int n = 0;
+    CPY(buf, in);
+    for (p = buf; *p; p++) if (*p == '\\') *p = '/';
+    out[0] = 0;
+    if (buf[0] != '/') { snprintf(out, cap, "%.*s", cap - 1, buf); return; }
+    for (p = strtok_r(buf, "/", &save); p; p = strtok_r(NULL, "/", &save)) {
+        char name[256];
+        DIR *d = opendir(n ? out : "/");
+        struct dirent *de;
+        CPY(name, p);
+        while (d && (de = readdir(d)))
+            if (!strcasecmp(de->d_name, p)) { CPY(name, de->d_name); if (!strcmp(de->d_name, p)) break; }
+        if (d) closedir(d);
+        n += snprintf(out + n, cap > n ? cap - n : 0, "/%s", name);
+    }
+    if (!n) snprintf(out, cap, "/");
+}
+
+static void set_value(Dp *d, const char *v)
+{
+    if (d->text) { snprintf(d->txt, sizeof(d->txt), "%.127s", v); return; }
+    d->st = num_of(d, v); d->sp = 0;
+}
+
+/* Reads "datapoint id=value" lines of a calibration file into the module: staged, previewed or set. */
+static void load_values(Mod *m, const char *path, int how)
+{
+    char p[1024], line[512];
+    FILE *fp;
+    map_path(path, p, sizeof(p));
+    if (!(fp = fopen(p, "r"))) return;
+    while (fgets(line, sizeof(line), fp)) {
+        char *eq = strchr(line, '=');
+        line[strcspn(line, "\r\n")] = 0;
+        if (line[0] == '#' || !eq) continue;
+        *eq = 0;
+        Dp *d = dpid(m, (uint32_t)strtoul(line, NULL, 10));
+        if (!d) continue;
+        if (how == 0) { snprintf(d->pend, sizeof(d->pend), "%.127s", eq + 1); d->haspend = 1; }
+        else if (how == 1) { snprintf(d->prev, sizeof(d->prev), "%.127s", eq + 1); d->hasprev = 1; }
+        else set_value(d, eq + 1);
+    }
+    fclose(fp);
+}
+
+static int step_of(Run *r, int from, const char *label)
+{
+    for (int i = from; i < r->m->nstep; i++) {
+        Step *x = &r->m->step[i];
+        char in[64];
+        field(r->input, 0, in, sizeof(in));
+        if (x->cmd != r->cmd || x->at != r->at || (x->match[0] && strcmp(x->match, in))) continue;
+        if (!label || !strcmp(label, x->label)) return i;
+    }
+    return -1;
+}
+
+static int routed(const char *routes, const char *ans)
+{
+    char rt[256], *p, *save = NULL;
+    CPY(rt, routes);
+    for (p = strtok_r(rt, ";", &save); p; p = strtok_r(NULL, ";", &save)) {
+        char *eq = strchr(p, '=');
+        if (eq) *eq = 0;
+        if (eq && (!strcmp(p, "*") || !strncmp(ans, p, strlen(p)))) return 1;
+    }
+    return 0;
+}
+
+/* Takes the answer given since the script last took one, waiting up to wait seconds for one (with routes:
+ * for one they route). */
+static void take_answer(Run *r, int wait, const char *routes)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_REALTIME, &t);
+    t.tv_sec += wait;
+    pthread_mutex_lock(&mu);
+    for (;;) {
+        if (ansseq != r->seen) {
+            CPY(r->ans, anstext); r->sel = anssel; r->seen = ansseq;
+            if (!routes[0] || routed(routes, r->ans)) break;
+        }
+        if (wait <= 0 || pthread_cond_timedwait(&anscv, &mu, &t) != 0) break;
+    }
+    pthread_mutex_unlock(&mu);
+}
+
+static void answer(int id, int sel, const char *text)
+{
+    pthread_mutex_lock(&mu);
+    ansseq++; anssel = sel; CPY(anstext, text);
+    pthread_cond_broadcast(&anscv);
+    pthread_mutex_unlock(&mu);
+    fprintf(stderr, "GUIAPI: module %d answered %d \"%s\"\n", id, sel, text);
+}
+
+short WI_SendUIMsgResp(int h, i16 sel, const u16 *data)
+{
+    char s[512];
+    int id;
+    w2u(s, sizeof(s), data);
+    pthread_mutex_lock(&mu);
+    Mod *m = regmod(h);
+    id = m ? m->id : 0;
+    pthread_mutex_unlock(&mu);
+    if (!m) return E_HANDLE;
+    answer(id, sel, s);
+    return OK;
+}
+
+/* Runs one step of a module's script; the callbacks are called without the lock held. */
+static void run_step(Run *r, Step *x)
+{
+    char a[512], b[512], c[512], d[512], e[512];
+    int res = 0;
+    void *cb;
+    pthread_mutex_lock(&mu);
+    cb = !strcmp(x->kind, "general") ? cb_other[1] : !strcmp(x->kind, "input") ? cb_other[2] :
+        !strcmp(x->kind, "ginput") ? cb_other[5] : !strcmp(x->kind, "generic") ? cb_other[6] :
+        !strcmp(x->kind, "lost") ? cb_other[0] : NULL;
+    pthread_mutex_unlock(&mu);
+    expand(r, x->f[0], a, sizeof(a)); expand(r, x->f[1], b, sizeof(b));
+    if (!strcmp(x->kind, "general") && cb) {
+        expand(r, x->f[3], c, sizeof(c));
+        ((GeneralCb)cb)(r->h, a, b, (i16)atoi(x->f[2]), c, (int)strtol(x->f[4], NULL, 0));
+    } else if (!strcmp(x->kind, "input") && cb) {
+        expand(r, x->f[3], c, sizeof(c)); expand(r, x->f[4], d, sizeof(d)); expand(r, x->f[5], e, sizeof(e));
+        ((InputCb)cb)(r->h, a, b, (i16)atoi(x->f[2]), c, d, e, (int)strtol(x->f[6], NULL, 0));
+        if (atoi(x->f[7]) > 0) take_answer(r, atoi(x->f[7]), x->routes);
+    } else if (!strcmp(x->kind, "generic") && cb) {
+        ((GenericCb)cb)(a, atoi(x->f[1]), atoi(x->f[2]), &res);
+        snprintf(c, sizeof(c), "%d", res);
+        answer(r->m->id, res, c);
+        take_answer(r, 0, "");
+    } else if (!strcmp(x->kind, "ginput") && cb) {
+        u16 buf[256];
+        u2w(buf, 256, x->f[4]);
+        ((GenericInputCb)cb)(a, atoi(x->f[1]), atoi(x->f[2]), &res, buf, 255, x->f[3][0]);
+        buf[255] = 0;
+        w2u(c, sizeof(c), buf);
+        answer(r->m->id, res, c);
+        take_answer(r, 0, "");
+    } else if (!strcmp(x->kind, "lost") && cb) {
+        ((ConnCb)cb)(r->h, (i16)atoi(x->f[0]));
+    } else if (!strcmp(x->kind, "sleep")) {
+        usleep((useconds_t)atoi(a) * 1000);
+    } else if (!strcmp(x->kind, "wait")) {
+        take_answer(r, atoi(a), x->routes);
+    } else if (!strcmp(x->kind, "load") || !strcmp(x->kind, "preview")) {
+        pthread_mutex_lock(&mu);
+        load_values(r->m, a, x->kind[0] == 'p' ? 1 : !strcmp(b, "set") ? 2 : 0);
+        pthread_mutex_unlock(&mu);
+    } else if (!strcmp(x->kind, "discard") || !strcmp(x->kind, "restore")) {
+        pthread_mutex_lock(&mu);
+        for (int i = 0; i < r->m->ndp; i++)
+            if (x->kind[0] == 'd') r->m->dp[i].haspend = 0; else r->m->dp[i].hasprev = 0;
+        pthread_mutex_unlock(&mu);
+    } else if (!strcmp(x->kind, "clear")) {
+        pthread_mutex_lock(&mu);
+        for (int c = 0; c < r->m->nc; c++)
+            for (int g = 0; g < r->m->c[c].ng; g++)
+                for (int f = 0; f < r->m->c[c].g[g].nf; f++) clear_fault(r->m, &r->m->c[c].g[g].f[f]);
+        renotify(r->m);
+        pthread_mutex_unlock(&mu);
+    } else if (!strcmp(x->kind, "raw")) {
+        int v = atoi(a);
+        if (r->raw && r->rawsize && r->rawcap >= 4) { memcpy(r->raw, &v, 4); *r->rawsize = 4; }
+    } else if (!strcmp(x->kind, "stage") || !strcmp(x->kind, "set") || !strcmp(x->kind, "program")) {
+        pthread_mutex_lock(&mu);
+        Dp *p = x->kind[0] == 'p' ? NULL : dpid(r->m, (uint32_t)strtoul(a, NULL, 10));
+        if (p && x->kind[1] == 't') { snprintf(p->pend, sizeof(p->pend), "%.127s", b); p->haspend = 1; }
+        else if (p) set_value(p, b);
+        for (int i = 0; x->kind[0] == 'p' && i < r->m->ndp; i++)
+            if (r->m->dp[i].haspend) { set_value(&r->m->dp[i], r->m->dp[i].pend); r->m->dp[i].haspend = 0; }
+        pthread_mutex_unlock(&mu);
+    } else if (!strcmp(x->kind, "write")) {
+        /* Written beside the folder and moved in, so a watcher of the folder sees a whole new file. */
+        FILE *fp;
+        char *sl;
+        map_path(a, c, sizeof(c));
+        CPY(d, c);
+        if ((sl = strrchr(d, '/'))) *sl = 0;
+        if ((sl = strrchr(d, '/'))) sl[1] = 0; else CPY(d, "./");
+        snprintf(e, sizeof(e), "%.480s.guiapi-%d.tmp", d, (int)getpid());
+        if ((fp = fopen(e, "w"))) { fputs(b, fp); fclose(fp); if (rename(e, c)) unlink(e); }
+    } else if (!strcmp(x->kind, "result")) {
+        r->res = atoi(a); r->status = atoi(b); expand(r, x->f[2], r->text, sizeof(r->text)); r->setres = 1;
+    }
+}
+
+/* Runs the steps of a trigger in file order; a step's routes ("answer prefix=label;...", * for any,
+ * label end to stop) choose the next step by the user's answer. */
+static void run_script(Run *r)
+{
+    int i = step_of(r, 0, NULL), guard = 0;
+    pthread_mutex_lock(&mu);
+    r->seen = ansseq;
+    pthread_mutex_unlock(&mu);
+    while (i >= 0 && guard++ < 10000) {
+        Step *x = &r->m->step[i];
+        char routes[256], *p, *save = NULL;
+        int next = step_of(r, i + 1, NULL);
+        run_step(r, x);
+        CPY(routes, x->routes);
+        for (p = strtok_r(routes, ";", &save); p; p = strtok_r(NULL, ";", &save)) {
+            char *eq = strchr(p, '=');
+            if (!eq) continue;
+            *eq = 0;
+            if (strcmp(p, "*") && strncmp(r->ans, p, strlen(p))) continue;
+            next = !strcmp(eq + 1, "end") ? -1 : !strcmp(eq + 1, "next") ? step_of(r, i + 1, NULL) : step_of(r, 0, eq + 1);
+            break;
+        }
+        i = next;
+    }
+}
+
+typedef struct { int h, id; uint32_t at; } Timer;
+
+static void *timer_thread(void *arg)
+{
+    Timer t = *(Timer *)arg;
+    Run r;
+    free(arg);
+    usleep((useconds_t)t.at * 1000);
+    memset(&r, 0, sizeof(r));
+    pthread_mutex_lock(&mu);
+    r.m = regmod(t.h);
+    pthread_mutex_unlock(&mu);
+    if (!r.m || r.m->id != t.id) return NULL;
+    r.h = t.h; r.cmd = (int)t.at; r.at = 1;
+    run_script(&r);
+    return NULL;
+}
+
+/* Starts the timed scripts (msg|@ms) of a module once it is registered. */
+static void start_timers(Mod *m, int h)
+{
+    for (int i = 0; i < m->nstep; i++) {
+        int first = 1;
+        for (int j = 0; j < i; j++)
+            if (m->step[j].at && m->step[j].cmd == m->step[i].cmd) first = 0;
+        if (!m->step[i].at || !first) continue;
+        Timer *t = malloc(sizeof(Timer));
+        pthread_t th;
+        t->h = h; t->id = m->id; t->at = (uint32_t)m->step[i].cmd;
+        if (pthread_create(&th, NULL, timer_thread, t) == 0) pthread_detach(th); else free(t);
+    }
+}
+
+/* The fault information (command 1009) of "group§binary number§key": text, attributes, tips and freeze frame. */
+static void fault_info(Run *r)
+{
+    static char ffname[256];
+    char head[128] = "", text[4096], v[128];
+    int n = 0, ff = 0;
+    FaultInfoCb cb;
+    Fault *x;
+    pthread_mutex_lock(&mu);
+    field(r->input, 0, v, sizeof(v));
+    uint32_t gid = (uint32_t)strtoul(v, NULL, 10);
+    field(r->input, 1, v, sizeof(v));
+    x = fault_by(r->m, gid, strtoll(v, NULL, 10));
+    cb = (FaultInfoCb)cb_other[7];
+    if (!x || !cb) { pthread_mutex_unlock(&mu); return; }
+    for (int i = 0; i < x->nat; i++)
+        if (!strcasecmp(x->at[i].name, "ID_TYPE")) n += snprintf(head + n, sizeof(head) - n, "%s ", x->at[i].val);
+        else if (!strcasecmp(x->at[i].name, "ID")) n += snprintf(head + n, sizeof(head) - n, "%s ", x->at[i].val);
+        else if (!strcasecmp(x->at[i].name, "FMI")) n += snprintf(head + n, sizeof(head) - n, "FMI %s", x->at[i].val);
+    if (!head[0]) CPY(head, x->sym);
+    n = snprintf(text, sizeof(text), "%s\r\n", x->desc);
+    for (int i = 0; i < x->nat && n < (int)sizeof(text); i++)
+        n += snprintf(text + n, sizeof(text) - n, "%s: %s\r\n", attr_desc(x->at[i].name), x->at[i].val);
+    if (x->tips[0] && n < (int)sizeof(text)) n += snprintf(text + n, sizeof(text) - n, "\r\n%s\r\n", x->tips);
+    Cat *k = x->ffcat ? catid(r->m, x->ffcat, NULL) : NULL;
+    memset(ffname, 0, sizeof(ffname));
+    if (k) {
+        ff = 1; CPY(ffname, k->sym);
+        if (n < (int)sizeof(text)) n += snprintf(text + n, sizeof(text) - n, "\r\n%s\r\n", k->desc);
+        for (int i = 0; i < k->ndp && n < (int)sizeof(text); i++) {
+            Dp *d = dpid(r->m, k->dp[i]);
+            if (!d) continue;
+            dp_text(d, 1, v, sizeof(v));
+            n += snprintf(text + n, sizeof(text) - n, "%s: %s %s\r\n", d->ldesc, v, d->ue);
+        }
+    }
+    pthread_mutex_unlock(&mu);
+    cb(r->h, head, text, ff, x->ffcat, ffname);
+}
+
+static short app_command(int h, i16 cmd, u16 *io, i16 *iosize, unsigned char *raw, i16 *rawsize, int *result,
+    Run *run, int *script)
 {
     LOCKED({
         char buf[512], *f[8], text[64];
         int n, cap = iosize ? *iosize : 0, rcap = rawsize ? *rawsize : 0;
         MOD(h);
+        run->m = m;
         if (rawsize) *rawsize = 0;
         *result = 0;
         if (cmd == 1036 || cmd == 1041) {
@@ -1416,14 +1854,39 @@ short WI_RunVehicleAppCommand(int h, i16 cmd, u16 *io, i16 *iosize, unsigned cha
             *result = 1;
             break;
         }
+        if (cmd == 1009) { *script = 2; *result = 1; break; }
         if (io && cap > 0) io[0] = 0;
+        _r = E_CMDNOTFOUND;
         for (int i = 0; i < m->napp; i++)
             if (m->ap[i].cmd == cmd) {
-                *result = m->ap[i].res;
+                *result = m->ap[i].res; _r = (short)m->ap[i].status;
                 if (io && cap > 0) *iosize = (i16)u2w(io, cap, m->ap[i].text);
+                *script = step_of(run, 0, NULL) >= 0;
                 break;
             }
     });
+}
+
+/* A command answers as its app line says (no line: the module lacks the command), after the messages
+ * its msg lines script; a result step replaces the answer. */
+short WI_RunVehicleAppCommand(int h, i16 cmd, u16 *io, i16 *iosize, unsigned char *raw, i16 *rawsize, int *result)
+{
+    Run run;
+    int script = 0;
+    short r;
+    memset(&run, 0, sizeof(run));
+    run.h = h; run.cmd = cmd; run.raw = raw; run.rawsize = rawsize; run.rawcap = rawsize ? *rawsize : 0;
+    w2u(run.input, sizeof(run.input), io);
+    r = app_command(h, cmd, io, iosize, raw, rawsize, result, &run, &script);
+    if (script == 2) fault_info(&run);
+    else if (script) {
+        run_script(&run);
+        if (run.setres) {
+            *result = run.res; r = (short)run.status;
+            if (io && iosize && *iosize > 0) u2w(io, *iosize, run.text);
+        }
+    }
+    return r;
 }
 
 /* ---- callbacks ---- */
@@ -1757,11 +2220,13 @@ short WI_GetCurrentFileName(u16 *name, int *len)
 short WI_StartSingleFileLogging(const u16 *name, int max, int opts)
 {
     short r = OK;
+    char path[1024];
     (void)max;
     pthread_mutex_lock(&mu);
     if (logf) fclose(logf);
     w2u(logname, sizeof(logname), name);
-    if (!(logf = fopen(logname, (opts & 1) ? "w" : "a"))) r = E_FILE;
+    map_path(logname, path, sizeof(path));
+    if (!(logf = fopen(path, (opts & 1) ? "w" : "a"))) r = E_FILE;
     pthread_mutex_unlock(&mu);
     return r;
 }
