@@ -1677,6 +1677,7 @@ static void run_step(Run *r, Step *x)
         take_answer(r, 0, "");
     } else if (!strcmp(x->kind, "ginput") && cb) {
         u16 buf[256];
+        memset(buf, 0, sizeof(buf));
         u2w(buf, 256, x->f[4]);
         ((GenericInputCb)cb)(a, atoi(x->f[1]), atoi(x->f[2]), &res, buf, 255, x->f[3][0]);
         buf[255] = 0;
