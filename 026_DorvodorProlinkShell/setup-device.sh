@@ -30,3 +30,12 @@ for p in "usbhdprofile:USB Hard Disk" "sdmemory:Storage Card"; do
     mkdir -p "$d" "${DEVICE_ROOT:-}/${p#*:}"
     [ -e "$d/values.xml" ] || printf '<values>\n<value name="Folder"\ntype="string">%s</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
 done
+# The adapter's settings that bus diagnostics reads, as the tests lay them.
+mkdir -p "$disk/Dorvodor/xVDS/Ini"
+[ -e "$disk/Dorvodor/xVDS/xvds.ini" ] || printf '[RP1210a]\r\nDefault=DGDPA\r\nDGDPA=DGDPA5MA.dll\r\n' > "$disk/Dorvodor/xVDS/xvds.ini"
+[ -e "$disk/Dorvodor/xVDS/Ini/AppConfig.ini" ] || printf '[Device IDs]\r\nDGDPA_J1939=1\r\nDGDPA_J19392=2\r\nDGDPA_J19393=\r\nDGDPA_J1708=1\r\n' > "$disk/Dorvodor/xVDS/Ini/AppConfig.ini"
+# Where the vehicle applications keep calibration files and the health reports waiting for upload.
+mkdir -p "$disk/Dorvodor/xVDS/Calibrations" "$disk/Dorvodor/xVDS/VehicleHealthReportsToTransfer"
+# The troubleshooting tips of module 7 (the vehicle of GUIAPI.lost-module.txt).
+mkdir -p "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips"
+[ -e "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips/TroubleshooterTableOfContents.html" ] || cp "$here/device/TroubleshooterTableOfContents.html" "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips/"
