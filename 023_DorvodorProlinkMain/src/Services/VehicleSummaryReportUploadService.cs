@@ -59,13 +59,13 @@ namespace Dorvodor.Prolink.Main.Services
                 }
 
                 fileSystemWatcher.Filter = "*.xml";
-                // Only file name changes are watched, so the Changed handler fires on create or
-                // rename rather than on content writes.
+                // Only file name changes are watched, which raise Created (not Changed) for a new
+                // report, so the handler is joined to Created.
                 fileSystemWatcher.NotifyFilter = NotifyFilters.FileName;
                 fileSystemWatcher.Path = Paths.VehicleHealthReportsToTransfer;
                 // Raising events stays off until UploadAll has drained the existing files, so
                 // backlog files are not uploaded twice by the watcher.
-                fileSystemWatcher.Changed += new FileSystemEventHandler(fileSystemWatcher_Changed);
+                fileSystemWatcher.Created += new FileSystemEventHandler(fileSystemWatcher_Changed);
             }
         }
 

@@ -10,13 +10,15 @@ using OpenNETCF.IoC;
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// Shows the secure gateway's status and offers the choices the presenter allows: Continue or
-    /// Try Again as the first footer button, Cancel as the second.
+    /// Shows the secure gateway's status and offers the choices the presenter allows on its own
+    /// buttons: Continue or Try Again as the first, Cancel as the second.
     /// </summary>
-    public class SecureGatewayView : ProlinkView, ISecureGatewayView, IButtonSupport
+    public class SecureGatewayView : ProlinkView, ISecureGatewayView
     {
         private Label labelTitle;
         private Label labelMessage;
+        private ProlinkButton buttonFirst;
+        private ProlinkButton buttonCancel;
         private SecureGatewayChoices choices;
         private SecureGatewayStatusMessage status;
 
@@ -37,7 +39,9 @@ namespace Dorvodor.Prolink.Shell.Views
             set
             {
                 choices = value;
-                (Parent as IButtonSupporter)?.UpdateButtons();
+                buttonFirst.Visible = FirstChoice != SecureGatewayChoices.None;
+                buttonFirst.Text = FirstChoice == SecureGatewayChoices.TryAgain ? "Try Again" : "Continue";
+                buttonCancel.Visible = (choices & SecureGatewayChoices.Cancel) != 0;
             }
         }
 
@@ -64,14 +68,6 @@ namespace Dorvodor.Prolink.Shell.Views
             get { return (choices & SecureGatewayChoices.Continue) != 0 ? SecureGatewayChoices.Continue : choices & SecureGatewayChoices.TryAgain; }
         }
 
-        public Action Button1Action { get { return () => OnChoiceSelected(FirstChoice); } }
-        public bool Button1Enabled { get { return FirstChoice != SecureGatewayChoices.None; } }
-        public string Button1Text { get { return FirstChoice == SecureGatewayChoices.TryAgain ? "Try Again" : "Continue"; } }
-        public Action Button2Action { get { return () => OnChoiceSelected(SecureGatewayChoices.Cancel); } }
-        public bool Button2Enabled { get { return (choices & SecureGatewayChoices.Cancel) != 0; } }
-        public string Button2Text { get { return "Cancel"; } }
-        public bool BackButtonVisible { get { return false; } }
-
         private void OnChoiceSelected(SecureGatewayChoices choice)
         {
             ChoiceSelected?.Invoke(this, new GenericEventArgs<SecureGatewayChoices>(choice));
@@ -81,6 +77,8 @@ namespace Dorvodor.Prolink.Shell.Views
         {
             labelTitle = new Label();
             labelMessage = new Label();
+            buttonFirst = new ProlinkButton();
+            buttonCancel = new ProlinkButton();
             SuspendLayout();
             labelTitle.Font = new Font("Tahoma", 14F, FontStyle.Bold);
             labelTitle.Location = new Point(50, 60);
@@ -89,6 +87,20 @@ namespace Dorvodor.Prolink.Shell.Views
             labelMessage.Location = new Point(50, 110);
             labelMessage.Size = new Size(700, 200);
             labelMessage.TextAlign = ContentAlignment.TopCenter;
+            buttonFirst.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonFirst.Location = new Point(480, 380);
+            buttonFirst.Size = new Size(150, 40);
+            buttonFirst.Text = "Continue";
+            buttonFirst.Visible = false;
+            buttonFirst.Click += (sender, e) => OnChoiceSelected(FirstChoice);
+            buttonCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            buttonCancel.Location = new Point(640, 380);
+            buttonCancel.Size = new Size(150, 40);
+            buttonCancel.Text = "Cancel";
+            buttonCancel.Visible = false;
+            buttonCancel.Click += (sender, e) => OnChoiceSelected(SecureGatewayChoices.Cancel);
+            Controls.Add(buttonFirst);
+            Controls.Add(buttonCancel);
             Controls.Add(labelTitle);
             Controls.Add(labelMessage);
             Size = new Size(800, 430);
