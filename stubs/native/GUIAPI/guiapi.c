@@ -1873,7 +1873,7 @@ static short app_command(int h, i16 cmd, u16 *io, i16 *iosize, unsigned char *ra
 short WI_RunVehicleAppCommand(int h, i16 cmd, u16 *io, i16 *iosize, unsigned char *raw, i16 *rawsize, int *result)
 {
     Run run;
-    int script = 0;
+    int script = 0, cap = iosize ? *iosize : 0;
     short r;
     memset(&run, 0, sizeof(run));
     run.h = h; run.cmd = cmd; run.raw = raw; run.rawsize = rawsize; run.rawcap = rawsize ? *rawsize : 0;
@@ -1884,7 +1884,7 @@ short WI_RunVehicleAppCommand(int h, i16 cmd, u16 *io, i16 *iosize, unsigned cha
         run_script(&run);
         if (run.setres) {
             *result = run.res; r = (short)run.status;
-            if (io && iosize && *iosize > 0) u2w(io, *iosize, run.text);
+            if (io && cap > 0) *iosize = (i16)u2w(io, cap, run.text);
         }
     }
     return r;
