@@ -465,6 +465,9 @@ namespace Dorvodor.Prolink.Controls
 			}
 
 			base.Show();
+			// Showing gives the form the focus here; on the device the field keeps it.
+			if(this.destinationControl != null)
+				this.destinationControl.Focus();
 
 			if(this.Shown != null)
 				this.Shown(this, EventArgs.Empty);
@@ -1126,6 +1129,9 @@ namespace Dorvodor.Prolink.Controls
 			resources.ApplyResources(this, "$this");
 			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			// A device form opens full screen; OnResize then keeps the keyboard's height and places it.
+			this.Size = Screen.PrimaryScreen.Bounds.Size;
 			this.Name = "KeyboardForm";
 			this.TopMost = true;
 			this.ResumeLayout(false);

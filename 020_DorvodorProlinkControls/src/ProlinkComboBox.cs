@@ -95,6 +95,7 @@ namespace Dorvodor.Prolink.Controls
 
             this.prolinkListForm = new Form();
             this.prolinkListForm.ControlBox = false;
+            this.prolinkListForm.StartPosition = FormStartPosition.Manual;
             this.prolinkListForm.FormBorderStyle = FormBorderStyle.None;
             this.prolinkListForm.TopMost = true;
             this.prolinkListForm.Controls.Add(this.prolinkList);
@@ -533,7 +534,12 @@ namespace Dorvodor.Prolink.Controls
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
-            this.HideDropDown();
+            // Showing the list's form hands the focus to the list here, where the device keeps it
+            // on the face; the list stays open then.
+            if (!this.prolinkListForm.ContainsFocus)
+            {
+                this.HideDropDown();
+            }
             this.Invalidate();
         }
 
@@ -846,7 +852,7 @@ namespace Dorvodor.Prolink.Controls
                 this.HideDropDown();
                 this.Invalidate();
                 int index = this.prolinkList.GetItemAt(e.X, e.Y);
-                if (index != -1 && index != this.prolinkList.SelectedIndex)
+                if (index != -1 && index != this.SelectedIndex)
                 {
                     SelectedIndex = index;
                 }

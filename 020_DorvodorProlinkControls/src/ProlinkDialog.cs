@@ -469,6 +469,7 @@ namespace Dorvodor.Prolink.Controls
 			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.KeyPreview = true;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Name = "DialogBase";
 			this.ResumeLayout( false );
 		}

@@ -559,6 +559,7 @@ namespace Dorvodor.Prolink.Controls
             this.Controls.Add(this.buttonOK);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.KeyPreview = true;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Name = "ProlinkFileDialogForm";            
             this.ResumeLayout(false);
 

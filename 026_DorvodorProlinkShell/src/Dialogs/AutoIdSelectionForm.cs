@@ -95,6 +95,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
             Controls.Add(buttonOk);
             Controls.Add(labelHeader);
             FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
             Name = "AutoIdSelectionForm";
             ResumeLayout(false);
         }

@@ -98,6 +98,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
             this.Controls.Add(this.listModules);
             this.Controls.Add(this.listApplications);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Name = "ManualLoadForm";
             this.ResumeLayout(false);
         }

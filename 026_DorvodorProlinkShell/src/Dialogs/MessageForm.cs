@@ -333,6 +333,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
          this.Controls.Add(this.button1);
          this.Font = new global::System.Drawing.Font("Tahoma", 14F, global::System.Drawing.FontStyle.Regular);
          this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
+         this.StartPosition = global::System.Windows.Forms.FormStartPosition.Manual;
          this.Name = "MessageForm";
          this.Text = "MessageForm";
          this.TopMost = true;

@@ -112,6 +112,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
             Controls.Add(panel1);
             Controls.Add(label1);
             FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
             Name = "RegisteredApplicationsForm";
             Text = "RegisteredApplicationsForm";
             panel1.ResumeLayout(false);

@@ -130,8 +130,8 @@ namespace Dorvodor.Prolink.Shell.Views
 			InitializeComponent();
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
-				// The cloud images are loaded only on Windows CE; elsewhere they stay null, so
-				// drawing a row without a local path would fail on a null image.
+				// The cloud images are loaded on the device, not in the desktop designer; drawing
+				// a row without a local path needs them.
 				alphaImageCloudBlack = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.Cloud.png");
 				alphaImageCloudWhite = AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.Cloud White.png");
 			}

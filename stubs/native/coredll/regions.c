@@ -1,7 +1,7 @@
-/* Stand-in for the coredll.dll region, frame-control and keyboard calls of the PROLINK controls.
+/* Stand-in for the coredll.dll region and frame-control calls of the PROLINK controls.
  * Regions are rectangles kept in memory (a combined region keeps the bounding box of its parts);
  * SetWindowRgn accepts the region and the window keeps its rectangular shape; DrawFrameControl
- * draws nothing; PostKeybdMessage accepts the keystroke like a device with no focused text window. */
+ * draws nothing. PostKeybdMessage is in keybd.c. */
 #include <stdint.h>
 #include <stdlib.h>
 
@@ -40,8 +40,3 @@ int CombineRgn(void *dest, void *src1, void *src2, int mode)
 int SetWindowRgn(void *hWnd, void *hRgn, int bRedraw) { return hWnd != 0; }
 
 int DrawFrameControl(void *hdc, void *lprc, unsigned uType, unsigned uState) { return hdc != 0 && lprc != 0; }
-
-int PostKeybdMessage(void *hwnd, unsigned vKey, unsigned flags, unsigned cChars, const unsigned *shifts, const unsigned *chars)
-{
-    return 1;
-}
