@@ -912,7 +912,7 @@ namespace Dorvodor.IQ.Graph
 
                         // On Windows CE a managed Font built from the LOGFONT can draw rotated
                         // text. Other platforms fall through to the native GDI path below.
-                        if (System.Environment.OSVersion.Platform != PlatformID.Win32NT)
+                        if (System.Environment.OSVersion.Platform == PlatformID.WinCE)
                         {
                             Font font = Font.FromLogFont(logFont);
                             SizeF labelSize = graphics.MeasureString(axis.Label.Text, font);
