@@ -80,5 +80,13 @@ namespace Dorvodor.Tests.Common
                 manager.CultureChanged -= handler;
             }
         }
+
+        [Fact]
+        public void LaunchProcess_returns_at_once_when_not_waiting()
+        {
+            // The program launches the Auto-ID bypass this way as it exits.
+            Assert.Equal(0, ProcessHelper.LaunchProcess("sleep", "2", false));
+            Assert.Equal(3, ProcessHelper.LaunchProcess("sh", "-c \"exit 3\"", true));
+        }
     }
 }

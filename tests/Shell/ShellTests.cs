@@ -53,11 +53,56 @@ namespace Dorvodor.Tests.Shell
                 AppDomain.Unload(domain);
             }
         }
+
+        [Fact]
+        public void Session_header_is_disabled_only_while_connecting()
+        {
+            Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Internet Explorer").Close();
+            var setup = new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(ShellTests).Assembly.Location) };
+            AppDomain domain = AppDomain.CreateDomain("shell", null, setup);
+            try
+            {
+                var start = (ShellStart)domain.CreateInstanceAndUnwrap(typeof(ShellStart).Assembly.FullName, typeof(ShellStart).FullName);
+                Assert.Equal("Connecting: False, Disconnected: True, Connecting: False, Connected: True",
+                    start.SwitchConnection(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml"), "Connecting", "Disconnected", "Connecting", "Connected"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
     }
 
     public class ShellStart : MarshalByRefObject
     {
         public string BuildMainForm(string settingsPath)
+        {
+            using (var form = NewMainForm(settingsPath))
+            {
+                return form.GetType().Name + ": " + string.Join(", ", new[] { "workspace:Header", "workspace:Body" }.Where(id => RootWorkItem.Workspaces.Get(id) is DeckWorkspace));
+            }
+        }
+
+        /// <summary>
+        /// Sets the connection service's state in turn and reads whether the title bar takes taps.
+        /// </summary>
+        public string SwitchConnection(string settingsPath, params string[] states)
+        {
+            using (var form = NewMainForm(settingsPath))
+            {
+                Assert.NotEqual(IntPtr.Zero, form.Handle);
+                object connection = form.GetType().GetField("connectionService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                PropertyInfo state = connection.GetType().GetProperty("ConnectionType");
+                var header = (Control)RootWorkItem.Workspaces.Get("workspace:Header");
+                return string.Join(", ", states.Select(s =>
+                {
+                    state.SetValue(connection, Enum.Parse(state.PropertyType, s));
+                    return s + ": " + header.Enabled;
+                }));
+            }
+        }
+
+        private Form NewMainForm(string settingsPath)
         {
             Assembly shell = Assembly.Load("Dorvodor.Prolink.Shell");
             RootWorkItem.Services.Add<ISettings>((ISettings)Activator.CreateInstance(shell.GetType("Dorvodor.Prolink.Shell.Settings"), settingsPath));
@@ -66,10 +111,7 @@ namespace Dorvodor.Tests.Shell
             program.GetMethod("AddServices").Invoke(Activator.CreateInstance(program, true), null);
 
             MethodInfo addNew = typeof(ManagedObjectCollection<object>).GetMethod("AddNew").MakeGenericMethod(shell.GetType("Dorvodor.Prolink.Shell.MainForm"));
-            using (var form = (Form)addNew.Invoke(RootWorkItem.Items, new object[] { "shell" }))
-            {
-                return form.GetType().Name + ": " + string.Join(", ", new[] { "workspace:Header", "workspace:Body" }.Where(id => RootWorkItem.Workspaces.Get(id) is DeckWorkspace));
-            }
+            return (Form)addNew.Invoke(RootWorkItem.Items, new object[] { "shell" });
         }
     }
 }
