@@ -58,6 +58,7 @@ namespace Dorvodor.Prolink.Controls
             base.ControlBox = false;
             this.ForeColor = SystemColors.InfoText;
             base.FormBorderStyle = FormBorderStyle.None;
+            base.StartPosition = FormStartPosition.Manual;
             base.Name = "ToolTipForm";
             this.Text = "ToolTip";
             base.ResumeLayout(false);
