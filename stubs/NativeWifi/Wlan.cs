@@ -1,5 +1,5 @@
-// Stands in for NativeWifi.Wlan, the WLAN API's types: the enums, flags and records the code reads, with the
-// values of the Windows WLAN API.
+// Stands in for NativeWifi.Wlan, the WLAN API's types: the enums, flags and records the code and the connection
+// manager use, with the values of the Windows WLAN API.
 using System;
 
 namespace NativeWifi
@@ -31,6 +31,22 @@ namespace NativeWifi
         {
             Connected = 1,
             HasProfile = 2,
+        }
+
+        [Flags]
+        public enum WlanProfileFlags
+        {
+            AllUser = 0,
+        }
+
+        public enum WlanConnectionMode
+        {
+            Profile = 0,
+        }
+
+        public enum Dot11BssType
+        {
+            Infrastructure = 1,
         }
 
         public enum WlanInterfaceState

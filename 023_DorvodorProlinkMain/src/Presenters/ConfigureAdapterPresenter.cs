@@ -265,8 +265,8 @@ namespace Dorvodor.Prolink.Main.Presenters {
             adapterInfo.AdapterName = adapterName;
 
             // For example, for adapter "PCI\E1001" this builds the path
-            // \Comm\PCI\E1001\Parms\Tcpip under HKLM.
-            string keyPath = string.Format("\\Comm\\{0}\\Parms\\Tcpip", adapterName);
+            // Comm\PCI\E1001\Parms\Tcpip under HKLM.
+            string keyPath = string.Format("Comm\\{0}\\Parms\\Tcpip", adapterName);
 
             RegistryKey rkTcpip = null;
             try {
@@ -341,7 +341,7 @@ namespace Dorvodor.Prolink.Main.Presenters {
         }
 
         void SetAdapterIPProperties(NetworkAdapterInfo adapterInfo) {
-            string keyPath = string.Format("\\Comm\\{0}\\Parms\\Tcpip", adapterInfo.AdapterName);
+            string keyPath = string.Format("Comm\\{0}\\Parms\\Tcpip", adapterInfo.AdapterName);
             using (RegistryKey rkTcpip = Registry.LocalMachine.OpenSubKey(keyPath, true)) {
                 rkTcpip.SetValue("EnableDHCP", Convert.ToInt32(adapterInfo.DhcpEnabled));
                 rkTcpip.SetValue("IpAddress", new string[] { adapterInfo.IpAddress.ToString() });

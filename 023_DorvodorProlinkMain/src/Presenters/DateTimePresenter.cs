@@ -67,14 +67,14 @@ namespace Dorvodor.Prolink.Main.Presenters
             // The view lists the hours of a 12-hour clock with AM and PM.
             View.DisplayHours(Enumerable.Range(1, 12));
             View.DisplayMinutes(Enumerable.Range(0, 60));
-            View.DisplayTimeZones(TimeZoneInfo.GetSystemTimeZones().Select(z => z.DisplayName));
+            View.DisplayTimeZones(GetTimeZones().Select(z => z.Id));
 
             View.SelectedYear = now.Year;
             View.SelectedMonth = now.Month;
             View.SelectedDay = now.Day;
             View.SelectedHour = now.Hour;
             View.SelectedMinute = now.Minute;
-            View.SelectedTimeZone = TimeZoneInfo.Local.DisplayName;
+            View.SelectedTimeZone = TimeZoneInfo.Local.Id;
             View.DstEnabled = TimeZoneInfo.Local.SupportsDaylightSavingTime;
             View.AutoDst = View.DstEnabled;
         }
@@ -115,8 +115,18 @@ namespace Dorvodor.Prolink.Main.Presenters
 
         TimeZoneInfo GetSelectedTimeZone()
         {
-            string name = View.SelectedTimeZone;
-            return TimeZoneInfo.GetSystemTimeZones().FirstOrDefault(z => z.DisplayName == name);
+            string id = View.SelectedTimeZone;
+            return GetTimeZones().FirstOrDefault(z => z.Id == id);
+        }
+
+        /// <summary>
+        /// The zones are listed by id, since display names can repeat; the local zone is listed even
+        /// where the system's list leaves its id out (such as Etc/UTC).
+        /// </summary>
+        static System.Collections.Generic.IEnumerable<TimeZoneInfo> GetTimeZones()
+        {
+            return TimeZoneInfo.GetSystemTimeZones().Where(z => z.Id != TimeZoneInfo.Local.Id)
+                .Concat(new[] { TimeZoneInfo.Local }).OrderBy(z => z.BaseUtcOffset);
         }
 
         static SYSTEMTIME ToSystemTime(DateTime time)

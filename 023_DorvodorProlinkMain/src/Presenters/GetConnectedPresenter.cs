@@ -1,14 +1,15 @@
 using System;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main.Views;
+using MIMELOR.Activation;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 
 namespace Dorvodor.Prolink.Main.Presenters
 {
     /// <summary>
-    /// Shows the device's serial number and product key, which the technician enters in the
-    /// web accounts that connect the device.
+    /// Shows the device's serial number, product key and a new PIN, which the technician enters in
+    /// the web accounts that connect the device.
     /// </summary>
     public class GetConnectedPresenter
     {
@@ -29,6 +30,7 @@ namespace Dorvodor.Prolink.Main.Presenters
         {
             View.SerialNumber = ActivationCodeManagerService.SerialNumber.ToString();
             View.ActivationCode = ActivationCodeManagerService.DeviceProductKey;
+            View.PinCode = M1CodeGenerator.GeneratePin();
         }
 
         void View_Disposed(object sender, EventArgs e)

@@ -161,7 +161,7 @@ namespace Dorvodor.Prolink.Main.Services
         {
             // Major version must be 7 or above; on older systems wlanClient stays null and every
             // WLAN member acts as if no adapter is present.
-            if (Environment.OSVersion.Version.Major > 6) // Versions less than 7 don't support the WLAN API.
+            if ((Environment.OSVersion.Platform != PlatformID.Win32NT ? 7 : Environment.OSVersion.Version.Major) > 6) // Versions less than 7 don't support the WLAN API; this device is CE 7.
             {
                 try
                 {

@@ -41,7 +41,7 @@ namespace Dorvodor.Prolink.Main.Services
             // The WLAN client is only created on OS major versions above 6. The missing method and
             // Win32 errors are swallowed, leaving wlanClient or wlanInterface null, and every
             // wireless member then reports not connected.
-            if (System.Environment.OSVersion.Version.Major > 6)
+            if ((System.Environment.OSVersion.Platform != System.PlatformID.Win32NT ? 7 : System.Environment.OSVersion.Version.Major) > 6)
             {
                 try
                 {

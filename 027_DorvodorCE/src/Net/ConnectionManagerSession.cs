@@ -5,20 +5,23 @@ namespace Dorvodor.CE.Net
     using System.Linq;
     using System.Net.NetworkInformation;
     using System.Threading;
+    using System.Xml.Linq;
+    using NativeWifi;
     using static Dorvodor.CE.Net.CM;
 
     /// <summary>
     /// A session with the connection manager: the configured connections (kept for the whole
     /// process, shared by all sessions), their states, and notifications of state changes. The
     /// host's network interfaces are offered as connections too. A configured Wi-Fi connection
-    /// is only acquired through a wireless adapter the manager drives, and this machine has none,
-    /// so acquiring one ends in an acquire failure, reported as on the device.
+    /// keeps its profile on the wireless adapter it names and is acquired through that adapter;
+    /// when the adapter can't connect, the attempt ends in an acquire failure, as on the device.
     /// </summary>
     public class ConnectionManagerSession : IDisposable
     {
         private static readonly object sync = new object();
         private static readonly Dictionary<string, CM_CONNECTION_CONFIG> configurations = new Dictionary<string, CM_CONNECTION_CONFIG>();
         private static readonly List<ConnectionManagerSession> sessions = new List<ConnectionManagerSession>();
+        private static string connected;
 
         public ConnectionManagerSession()
         {
@@ -57,7 +60,7 @@ namespace Dorvodor.CE.Net
                 {
                     return null;
                 }
-                return Details(name, config.Type, CM_CONNECTION_STATE.DISCONNECTED);
+                return Details(name, config.Type, name == connected ? CM_CONNECTION_STATE.CONNECTED : CM_CONNECTION_STATE.DISCONNECTED);
             }
         }
 
@@ -69,7 +72,7 @@ namespace Dorvodor.CE.Net
             List<CM_CONNECTION_DETAILS> details;
             lock (sync)
             {
-                details = configurations.Select(c => Details(c.Key, c.Value.Type, CM_CONNECTION_STATE.DISCONNECTED)).ToList();
+                details = configurations.Select(c => Details(c.Key, c.Value.Type, c.Key == connected ? CM_CONNECTION_STATE.CONNECTED : CM_CONNECTION_STATE.DISCONNECTED)).ToList();
             }
             foreach (NetworkInterface networkInterface in NetworkInterface.GetAllNetworkInterfaces())
             {
@@ -100,6 +103,7 @@ namespace Dorvodor.CE.Net
                 {
                     throw new CmException("A connection named " + name + " already exists.");
                 }
+                Adapter(config)?.SetProfile(Wlan.WlanProfileFlags.AllUser, config.WiFiSpecificInfo.DevConfigXml, true);
                 configurations.Add(name, config);
             }
         }
@@ -112,16 +116,22 @@ namespace Dorvodor.CE.Net
             }
             lock (sync)
             {
+                Adapter(config)?.SetProfile(Wlan.WlanProfileFlags.AllUser, config.WiFiSpecificInfo.DevConfigXml, true);
                 configurations[Known(name)] = config;
             }
+            Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS));
         }
 
         public void DeleteConnectionConfiguration(string name)
         {
             lock (sync)
             {
-                configurations.Remove(Known(name));
+                CM_CONNECTION_CONFIG config = configurations[Known(name)];
+                Adapter(config)?.DeleteProfile(ProfileName(config));
+                configurations.Remove(name);
+                connected = name == connected ? null : connected;
             }
+            Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS));
         }
 
         /// <summary>
@@ -129,13 +139,21 @@ namespace Dorvodor.CE.Net
         /// </summary>
         public void AcquireConnection(string name)
         {
+            CM_CONNECTION_CONFIG config;
             lock (sync)
             {
-                Known(name);
+                config = configurations[Known(name)];
             }
             ThreadPool.QueueUserWorkItem(state =>
             {
                 Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CM_NOTIF_CONNSTATUS, name, CM_CONNECTION_STATE.CONNECTING, CM_RESULT.CMRE_SUCCESS));
+                WlanClient.WlanInterface adapter = Adapter(config);
+                if (adapter != null && adapter.ConnectSynchronously(Wlan.WlanConnectionMode.Profile, Wlan.Dot11BssType.Infrastructure, ProfileName(config), 10000))
+                {
+                    connected = name;
+                    Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONNECTION_COMPLETE, name, CM_CONNECTION_STATE.CONNECTED, CM_RESULT.CMRE_SUCCESS));
+                    return;
+                }
                 Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_CONNECTION_ACQUIRE_FAILED));
             });
         }
@@ -155,6 +173,20 @@ namespace Dorvodor.CE.Net
                 throw new CmException("No connection named " + name + ".");
             }
             return name;
+        }
+
+        /// <summary>
+        /// The wireless adapter a Wi-Fi configuration names, or null for other connections.
+        /// </summary>
+        private static WlanClient.WlanInterface Adapter(CM_CONNECTION_CONFIG config)
+        {
+            return config.Type != CM_CSP_WIFI_TYPE ? null
+                : new WlanClient().Interfaces.FirstOrDefault(i => i.InterfaceGuid == config.WiFiSpecificInfo.InterfaceGuid);
+        }
+
+        private static string ProfileName(CM_CONNECTION_CONFIG config)
+        {
+            return XElement.Parse(config.WiFiSpecificInfo.DevConfigXml).Elements().First(e => e.Name.LocalName == "name").Value;
         }
 
         private static CM_CONNECTION_DETAILS Details(string name, Guid type, CM_CONNECTION_STATE state)
