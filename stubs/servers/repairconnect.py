@@ -17,6 +17,7 @@ import uuid
 import xml.etree.ElementTree as ET
 import zlib
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import urlsplit
 from xml.sax.saxutils import escape, quoteattr
 
 SOAP = "http://schemas.xmlsoap.org/soap/envelope/"
@@ -300,6 +301,34 @@ class Handler(BaseHTTPRequestHandler):
             inner = "<%sResult xmlns:a=%s>%s</%sResult>" % (op, quoteattr(ns), "".join(
                 "<a:%s>%s</a:%s>" % (k, escape(str(v)), k) for k, v in fields.items()), op)
         self.reply(200, "<%sResponse xmlns=%s>%s</%sResponse>" % (op, quoteattr(OPS_NS), inner, op))
+
+    # Proxy-style GETs (the program's proxy set to this server) answer its internet checks and the
+    # captive portal's page: connected, every page is reached and .../generate_204 gives 204; started
+    # with CAPTIVE_PORTAL=1, every page is the portal's sign-in page until its sign-in link is followed.
+    captive = os.environ.get("CAPTIVE_PORTAL") == "1"
+
+    def do_GET(self):
+        url = urlsplit(self.path)
+        host = url.hostname or (self.headers.get("Host") or "").split(":")[0]
+        if url.path == "/portal-sign-in":
+            Handler.captive = False
+        if Handler.captive:
+            page = ("<html><head><title>Sign in</title></head><body><h1>Captive portal</h1><p>%s needs a sign-in"
+                    " before it reaches the internet.</p><p><a href=\"http://%s/portal-sign-in\">Sign in</a></p>"
+                    "</body></html>") % (escape(host), escape(host))
+        elif url.path.endswith("/generate_204"):
+            return self.page(204, b"")
+        else:
+            page = "<html><head><title>%s</title></head><body><p>Reached %s%s.</p></body></html>" % (
+                escape(host), escape(host), escape(url.path))
+        self.page(200, page.encode("utf-8"))
+
+    def page(self, code, data):
+        self.send_response(code)
+        self.send_header("Content-Type", "text/html; charset=utf-8")
+        self.send_header("Content-Length", str(len(data)))
+        self.end_headers()
+        self.wfile.write(data)
 
     def fault(self, message):
         # The detail element marks a fault in the body, not in a header.
