@@ -30,3 +30,13 @@ for p in "usbhdprofile:USB Hard Disk" "sdmemory:Storage Card"; do
     mkdir -p "$d" "${DEVICE_ROOT:-}/${p#*:}"
     [ -e "$d/values.xml" ] || printf '<values>\n<value name="Folder"\ntype="string">%s</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
 done
+# The network adapters' TCP/IP keys (Ethernet FEC1, the wireless adapter SDIO87871), on DHCP at first.
+for a in fec1 sdio87871; do
+    d="$reg/LocalMachine/comm/$a/parms/tcpip"
+    mkdir -p "$d"
+    [ -e "$d/values.xml" ] || printf '<values>\n<value name="EnableDHCP"\ntype="int">1</value>\n</values>\n' > "$d/values.xml"
+done
+[ -e "$reg/LocalMachine/comm/sdio87871/values.xml" ] || printf '<values>\n<value name="Wireless"\ntype="int">1</value>\n</values>\n' > "$reg/LocalMachine/comm/sdio87871/values.xml"
+# Advanced Tools' PDF Viewer starts the PDF viewer stand-in.
+mkdir -p "$disk/Dorvodor/xVDS/PDFViewer"
+[ -z "$out" ] || [ ! -e "$out/PdfViewer.exe" ] || link "$out/PdfViewer.exe" "$disk/Dorvodor/xVDS/PDFViewer/PdfViewer.exe"
