@@ -571,7 +571,7 @@ namespace Dorvodor.Prolink.Controls
                 // BackColor. A transparent BackColor paints nothing.
                 e.DrawBackground(ProlinkColors.Highlight);
             }
-            else if (this.Items[e.Index].Focused == true)
+            else if (item.Focused == true)
             {
                 e.DrawBackground(Color.Gainsboro);
             }

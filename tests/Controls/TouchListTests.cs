@@ -107,10 +107,11 @@ namespace Dorvodor.Tests.Controls
 
                 List<string> changes = new List<string>();
                 list.ItemSelectionChanged += (s, e) => changes.Add(e.Item.Text + e.IsSelected);
-                list.SelectedIndex = 0;
+                // Binding selected the first row, as a bound list control does.
+                Assert.Equal(0, list.SelectedIndex);
                 list.SelectedIndex = 4;
 
-                Assert.Equal(new[] { "aTrue", "aFalse", "eTrue" }, changes);
+                Assert.Equal(new[] { "aFalse", "eTrue" }, changes);
                 Assert.Equal(new[] { 4 }, list.SelectedIndices);
                 Assert.Equal(2, list.TopIndex);
                 Assert.Equal(new Rectangle(0, 70, 100, 30), list.GetItemRectangle(4));
