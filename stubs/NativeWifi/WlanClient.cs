@@ -88,11 +88,11 @@ namespace NativeWifi
             }
 
             /// <summary>
-            /// Starts a scan; its end is notified, as by the WLAN service, on another thread.
+            /// Starts a scan; its end is notified.
             /// </summary>
             public void Scan()
             {
-                ThreadPool.QueueUserWorkItem(state => Notify(Wlan.WlanNotificationSource.ACM, (int)Wlan.WlanNotificationCodeAcm.ScanComplete));
+                Notify(Wlan.WlanNotificationSource.ACM, (int)Wlan.WlanNotificationCodeAcm.ScanComplete);
             }
 
             public string[] GetProfiles()
@@ -182,9 +182,12 @@ namespace NativeWifi
                 }
             }
 
+            /// <summary>
+            /// Notifications come, as from the WLAN service, on another thread.
+            /// </summary>
             private void Notify(Wlan.WlanNotificationSource source, int code)
             {
-                WlanNotification?.Invoke(new Wlan.WlanNotificationData { notificationSource = source, notificationCode = code });
+                ThreadPool.QueueUserWorkItem(state => WlanNotification?.Invoke(new Wlan.WlanNotificationData { notificationSource = source, notificationCode = code }));
             }
 
             private static string ProfileSsid(string profileXml)

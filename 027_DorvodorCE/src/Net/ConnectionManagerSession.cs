@@ -119,7 +119,7 @@ namespace Dorvodor.CE.Net
                 Adapter(config)?.SetProfile(Wlan.WlanProfileFlags.AllUser, config.WiFiSpecificInfo.DevConfigXml, true);
                 configurations[Known(name)] = config;
             }
-            Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS));
+            ThreadPool.QueueUserWorkItem(state => Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS)));
         }
 
         public void DeleteConnectionConfiguration(string name)
@@ -131,7 +131,7 @@ namespace Dorvodor.CE.Net
                 configurations.Remove(name);
                 connected = name == connected ? null : connected;
             }
-            Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS));
+            ThreadPool.QueueUserWorkItem(state => Notify(new CM_NOTIFICATION(CM_NOTIFICATION_TYPE.CONFIG_UPDATE, name, CM_CONNECTION_STATE.DISCONNECTED, CM_RESULT.CMRE_SUCCESS)));
         }
 
         /// <summary>
