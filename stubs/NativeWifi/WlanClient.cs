@@ -123,7 +123,7 @@ namespace NativeWifi
                 {
                     foreach (string old in GetProfiles().Where(p => p != name && ProfileSsid(GetProfileXml(p)) == ssid))
                     {
-                        DeleteProfile(old);
+                        RemoveProfile(old);
                     }
                     using (RegistryKey key = Registry.LocalMachine.CreateSubKey(profilesKey + @"\Profiles\" + name))
                     {
@@ -141,8 +141,7 @@ namespace NativeWifi
                 string ssid = ProfileSsid(GetProfileXml(profileName));
                 lock (sync)
                 {
-                    WriteProfileList(GetProfiles().Where(p => p != profileName));
-                    Registry.LocalMachine.DeleteSubKeyTree(profilesKey + @"\Profiles\" + profileName, false);
+                    RemoveProfile(profileName);
                 }
                 if (ssid != null && ssid == connectedSsid)
                 {
@@ -172,6 +171,12 @@ namespace NativeWifi
                 connectedSsid = network.Ssid;
                 Notify(Wlan.WlanNotificationSource.MSM, (int)Wlan.WlanNotificationCodeMsm.Connected);
                 return true;
+            }
+
+            private void RemoveProfile(string profileName)
+            {
+                WriteProfileList(GetProfiles().Where(p => p != profileName));
+                Registry.LocalMachine.DeleteSubKeyTree(profilesKey + @"\Profiles\" + profileName, false);
             }
 
             private void WriteProfileList(IEnumerable<string> profiles)
