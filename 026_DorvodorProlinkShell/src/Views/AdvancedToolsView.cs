@@ -186,8 +186,8 @@ namespace Dorvodor.Prolink.Shell.Views
                     if (openFilesDialog.ShowDialog() == DialogResult.OK)
                     {
                         // Returns without waiting for the viewer to exit. A cancelled dialog
-                        // launches nothing.
-                        System.Diagnostics.Process.Start(PdfViewerFilename, openFilesDialog.FileName);
+                        // launches nothing. The path is quoted, as it holds spaces and backslashes.
+                        System.Diagnostics.Process.Start(PdfViewerFilename, "\"" + openFilesDialog.FileName + "\"");
                     }
                 }
             }
