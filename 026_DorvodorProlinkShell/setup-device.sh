@@ -39,3 +39,13 @@ mkdir -p "$disk/Dorvodor/xVDS/Calibrations" "$disk/Dorvodor/xVDS/VehicleHealthRe
 # The troubleshooting tips of module 7 (the vehicle of GUIAPI.lost-module.txt).
 mkdir -p "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips"
 [ -e "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips/TroubleshooterTableOfContents.html" ] || cp "$here/device/TroubleshooterTableOfContents.html" "$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips/"
+# The network adapters' TCP/IP keys (Ethernet FEC1, the wireless adapter SDIO87871), on DHCP at first.
+for a in fec1 sdio87871; do
+    d="$reg/LocalMachine/comm/$a/parms/tcpip"
+    mkdir -p "$d"
+    [ -e "$d/values.xml" ] || printf '<values>\n<value name="EnableDHCP"\ntype="int">1</value>\n</values>\n' > "$d/values.xml"
+done
+[ -e "$reg/LocalMachine/comm/sdio87871/values.xml" ] || printf '<values>\n<value name="Wireless"\ntype="int">1</value>\n</values>\n' > "$reg/LocalMachine/comm/sdio87871/values.xml"
+# Advanced Tools' PDF Viewer starts the PDF viewer stand-in.
+mkdir -p "$disk/Dorvodor/xVDS/PDFViewer"
+[ -z "$out" ] || [ ! -e "$out/PdfViewer.exe" ] || link "$out/PdfViewer.exe" "$disk/Dorvodor/xVDS/PDFViewer/PdfViewer.exe"
