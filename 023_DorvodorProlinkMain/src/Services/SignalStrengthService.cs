@@ -35,7 +35,7 @@ namespace Dorvodor.Prolink.Main.Services
             // The native WLAN client is only created when the OS major version is above 6.
             // Otherwise wlanClient and wlanInterface stay null, and the monitor only ever produces
             // the default quality.
-            if (System.Environment.OSVersion.Version.Major > 6)
+            if ((System.Environment.OSVersion.Platform != System.PlatformID.Win32NT ? 7 : System.Environment.OSVersion.Version.Major) > 6)
             {
                 // If the native API is missing or fails, the exception is swallowed and the
                 // service still starts. It then behaves as if no adapter were present.
