@@ -25,9 +25,10 @@ namespace Dorvodor.Tests.Main
     /// Saving a report to a file, managing saved reports and the storage cards they move to,
     /// through 023's presenters and services.
     /// </summary>
-    public class ReportJobsTests
+    public class ReportJobsTests : IDisposable
     {
         private readonly List<object[]> navigations = new List<object[]>();
+        private readonly List<object> services = new List<object>();
 
         public ReportJobsTests()
         {
@@ -144,11 +145,19 @@ namespace Dorvodor.Tests.Main
             Assert.False(File.Exists(path));
         }
 
-        private static void Use<T>(T service)
+        private void Use<T>(T service)
         {
             if (RootWorkItem.Services.Contains<T>())
                 RootWorkItem.Services.Remove(RootWorkItem.Services.Get<T>());
             RootWorkItem.Services.Add<T>(service);
+            services.Add(service);
+        }
+
+        public void Dispose()
+        {
+            // The root work item is shared by the tests of this run.
+            foreach (object service in services)
+                RootWorkItem.Services.Remove(service);
         }
     }
 }
