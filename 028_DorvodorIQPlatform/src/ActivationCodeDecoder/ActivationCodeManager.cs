@@ -9,7 +9,8 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
     /// <summary>
     /// Device identity, activation codes and installed-application records. This machine holds
     /// no activation data and no device key: it has no serial number, product or product key,
-    /// no application is installed or registered, and every activation code is refused.
+    /// no application is registered, and every activation code is refused. The installed vehicle
+    /// applications and their trial uses are the vehicle data server's.
     /// </summary>
     public static class ActivationCodeManager
     {
@@ -88,7 +89,7 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static IList<VehicleApplication> GetInstalledApplications()
         {
-            return Succeed(new List<VehicleApplication>());
+            return Succeed(ModuleDefinitions.Read());
         }
 
         public static VehicleApplication GetInstalledApplication(ApplicationId applicationId)
@@ -98,6 +99,14 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static VehicleApplication GetInstalledApplication(int applicationId)
         {
+            foreach (VehicleApplication application in ModuleDefinitions.Read())
+            {
+                if ((int)application.ApplicationId == applicationId)
+                {
+                    return Succeed(application);
+                }
+            }
+
             return Fail<VehicleApplication>(null);
         }
 
@@ -118,7 +127,8 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static int GetTrialsRemaining(int applicationId, byte major)
         {
-            return Fail(0);
+            VehicleApplication application = GetInstalledApplication(applicationId);
+            return application == null ? 0 : Math.Max(application.MaxUsageCount - application.UsageCount, 0);
         }
 
         /// <summary>
@@ -129,9 +139,12 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
             return Fail(false);
         }
 
+        /// <summary>
+        /// Counts a use of an unregistered module's family on the device.
+        /// </summary>
         public static bool IncrementUsageCount(int moduleId)
         {
-            return Fail(false);
+            return ModuleDefinitions.IncrementUsageCount(moduleId) ? Succeed(true) : Fail(false);
         }
 
         public static bool CreateModuleDefinition(VehicleApplication application)
