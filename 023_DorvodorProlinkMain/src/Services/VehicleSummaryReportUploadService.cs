@@ -173,9 +173,9 @@ namespace Dorvodor.Prolink.Main.Services
 
             try
             {
-                // A 1 ms wait means a busy mutex skips this event; that file is then left until
-                // the next UploadAll pass.
-                success = vehicleHealthReportUploadMutex.WaitOne(1);
+                // A new report appears while its creator still holds the mutex, so the upload
+                // waits for the creator to let go of it rather than skipping the file.
+                success = vehicleHealthReportUploadMutex.WaitOne(Timeout.Infinite);
 
                 if (success)
                     UploadAndDelete(Path.Combine(Paths.VehicleHealthReportsToTransfer, e.Name));
