@@ -52,6 +52,30 @@ namespace Dorvodor.Tests.Xvds
         }
 
         [Fact]
+        public void A_scan_is_logged_to_the_windows_path_the_program_names()
+        {
+            // As Advanced Tools names it: another case than the folders, backslashes.
+            string folder = @"\hard disk\dorvodor\xvds\ScanVehicleLogs";
+            string log = Path.Combine(folder, "AutoId_" + Guid.NewGuid().ToString("N") + ".log");
+            Directory.CreateDirectory(folder);
+            XvdsLogger.Start(log, 100000, new[] { LogAuthor.AutoId }, LogFileOptions.OverwriteExisting);
+            try
+            {
+                using (AutoId autoId = new AutoId(Client.Language))
+                {
+                    autoId.Register();
+                    Assert.True(autoId.Scan(AutoIdScanMode.ReadAll));
+                }
+            }
+            finally
+            {
+                XvdsLogger.Stop();
+            }
+
+            Assert.Contains("Found module", File.ReadAllText(log));
+        }
+
+        [Fact]
         public void A_calibration_screen_stages_the_typed_value_and_programming_keeps_it()
         {
             Module module = RegisterEngine();

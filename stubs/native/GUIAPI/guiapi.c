@@ -8,6 +8,7 @@
 #include <dirent.h>
 #include <dlfcn.h>
 #include <pthread.h>
+#include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -667,12 +668,20 @@ static void fill_item(AutoIdItem *it, Mod *m)
     u2w(it->receivedModel, 256, m->model); u2w(it->receivedSerialNumber, 256, m->serial);
 }
 
+static void log_autoid(const char *fmt, ...);
+
 short WI_RefreshAutoIDList(int mode)
 {
     LOCKED({
         scanmode = mode; nlist = 0;
+        log_autoid("Scan (mode %d) started, VIN %s", mode, vin);
         for (int i = 0; i < nmod; i++)
-            if (mods[i].autoid && !mods[i].parent) *PUSH(alist, nlist) = i;
+            if (mods[i].autoid && !mods[i].parent) {
+                *PUSH(alist, nlist) = i;
+                log_autoid("Found module %d (%s) at address %d, protocol %d, %u bit/s", mods[i].id, mods[i].lname,
+                    mods[i].ecu, mods[i].proto, mods[i].bus);
+            }
+        log_autoid("Scan finished: %d module(s)", nlist);
     });
 }
 
@@ -2191,6 +2200,21 @@ short WI_GetClientFnParamCount(int h, int id, int *n) { (void)id; LOCKED({ MOD(h
 short WI_GetClientFnParams(int h, int id, void *p, int *max) { (void)id; (void)p; LOCKED({ MOD(h); *max = 0; _r = E_NOTFOUND; }); }
 
 /* ---- logging ---- */
+/* The server's own entries for the AutoID author (its module id), when that author is logged. */
+static void log_autoid(const char *fmt, ...)
+{
+    va_list ap;
+    int on = 0;
+    for (int i = 0; i < nauthors; i++) on |= authors[i] == AUTOID_MODULE;
+    if (!logf || !on) return;
+    fprintf(logf, "%u 0 0 %d ", now_ms(), AUTOID_MODULE);
+    va_start(ap, fmt);
+    vfprintf(logf, fmt, ap);
+    va_end(ap);
+    fputc('\n', logf);
+    fflush(logf);
+}
+
 short WI_GetLoggedAuthors(int *a, int *n)
 {
     pthread_mutex_lock(&mu);
