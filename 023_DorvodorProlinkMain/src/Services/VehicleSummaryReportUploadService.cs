@@ -59,13 +59,13 @@ namespace Dorvodor.Prolink.Main.Services
                 }
 
                 fileSystemWatcher.Filter = "*.xml";
-                // Only file name changes are watched, so the Changed handler fires on create or
-                // rename rather than on content writes.
+                // Only file name changes are watched, which raise Created (not Changed) for a new
+                // report, so the handler is joined to Created.
                 fileSystemWatcher.NotifyFilter = NotifyFilters.FileName;
                 fileSystemWatcher.Path = Paths.VehicleHealthReportsToTransfer;
                 // Raising events stays off until UploadAll has drained the existing files, so
                 // backlog files are not uploaded twice by the watcher.
-                fileSystemWatcher.Changed += new FileSystemEventHandler(fileSystemWatcher_Changed);
+                fileSystemWatcher.Created += new FileSystemEventHandler(fileSystemWatcher_Changed);
             }
         }
 
@@ -173,9 +173,9 @@ namespace Dorvodor.Prolink.Main.Services
 
             try
             {
-                // A 1 ms wait means a busy mutex skips this event; that file is then left until
-                // the next UploadAll pass.
-                success = vehicleHealthReportUploadMutex.WaitOne(1);
+                // A new report appears while its creator still holds the mutex, so the upload
+                // waits for the creator to let go of it rather than skipping the file.
+                success = vehicleHealthReportUploadMutex.WaitOne(Timeout.Infinite);
 
                 if (success)
                     UploadAndDelete(Path.Combine(Paths.VehicleHealthReportsToTransfer, e.Name));
