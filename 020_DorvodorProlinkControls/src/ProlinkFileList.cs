@@ -236,10 +236,11 @@ namespace Dorvodor.Prolink.Controls
 			{
 				foreach(string directory in directories)
 				{
-					//needs to happen before we add it to the list
-					if( ((directory == this.usbDrive) || (directory == this.sdCard)) )
+					//needs to happen before we add it to the list (compared by name: under Mono the root's entries read "\/Name")
+					string drive = "\\" + Path.GetFileName(directory);
+					if( ((drive == this.usbDrive) || (drive == this.sdCard)) )
 					{
-						fileItems.Add(new FileItem(directory, true));
+						fileItems.Add(new FileItem(drive, true));
 					}
 				}
 
@@ -401,7 +402,7 @@ namespace Dorvodor.Prolink.Controls
 				// The parent is everything before the last separator. "\\USB\\Docs" gives "\\USB",
 				// and "\\USB" gives an empty string, which LoadFiles turns back into the root
 				// "\\".
-				int dirTopIndex = currentDirectory.LastIndexOf(Path.DirectorySeparatorChar);
+				int dirTopIndex = currentDirectory.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar });
 				string parentDirectory = currentDirectory;
 				if(dirTopIndex != -1)
 				{
