@@ -792,7 +792,8 @@ short WI_GetModuleDefinitionByIndex(i16 i, i16 *app, int *id, u16 *d, i16 dl, ui
     LOCKED({
         if (i < 0 || i >= nmod) { _r = E_INDEX; break; }
         *app = (i16)mods[i].id; *id = mods[i].id; u2w(d, dl, mods[i].lname); *maj = 0; *min = 0;
-        *st = (i16)mods[i].regst; *uc = (i16)usage_of(mods[i].id); *max = (i16)mods[i].maxuse;
+        /* An unregistered module's application runs as an evaluation, for its trial uses. */
+        *st = (i16)(mods[i].regst == 3 ? 0 : mods[i].regst); *uc = (i16)usage_of(mods[i].id); *max = (i16)mods[i].maxuse;
     });
 }
 
