@@ -20,6 +20,16 @@ link xVDS "$disk/Dorvodor/xvds"
 link OEM "$disk/Dorvodor/xVDS/oem"
 # The GUI extension tests start the plug-in finder from the xVDS folder.
 [ -z "$out" ] || [ ! -e "$out/PluginFinder.exe" ] || link "$out/PluginFinder.exe" "$disk/Dorvodor/xVDS/PluginFinder.exe"
+# Beside it the libraries it loads; in Tests the plug-in assemblies and the libraries they load; the shell
+# copies the plug-in to \Windows before it loads it.
+for f in Dorvodor.IQ.PluginSupport.dll Dorvodor.IQ.Xvds.dll Dorvodor.IQ.Xvds.dll.config; do
+    [ -z "$out" ] || [ ! -e "$out/$f" ] || link "$out/$f" "$disk/Dorvodor/xVDS/$f"
+done
+for f in "$out"/*.dll "$out"/*.dll.config; do
+    case "${f##*/}" in *Tests*|xunit*|Microsoft.TestPlatform*|Microsoft.VisualStudio*|testhost*) continue;; esac
+    [ -z "$out" ] || [ ! -e "$f" ] || link "$f" "$disk/Dorvodor/xVDS/Tests/${f##*/}"
+done
+mkdir -p "${DEVICE_ROOT:-}/Windows"
 [ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.

@@ -851,6 +851,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
 
 			// Get the availibilty status of "Save Calibration Manager" - cached for quick access in OnDeselecting.
 			canSaveCalibrations = false;
+			selectedModule.RunVehicleAppCommand(IXS.VehicleAppCommand.IsSavingCalibrationsSupported, ref canSaveCalibrations);
 
 			// Get if empty categories are displayed, if the need arises.
 			displayEmptyCategories = false;
