@@ -53,6 +53,14 @@ namespace Dorvodor.Tests.PluginFinder
         }
 
         [Fact]
+        public void PluginFinder_names_the_generic_plugin_for_the_generic_calibration_views()
+        {
+            string type;
+            Assert.Equal(0, Run(AppDomain.CurrentDomain.BaseDirectory, 0, out type));
+            Assert.StartsWith("Dorvodor.Prolink.Common.PluginRoot, Dorvodor.Prolink.Generic,", type);
+        }
+
+        [Fact]
         public void PluginFinder_fails_with_an_empty_type_on_a_folder_without_the_plugin()
         {
             string empty = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
