@@ -30,6 +30,11 @@ for f in "$out"/*.dll "$out"/*.dll.config; do
     [ -z "$out" ] || [ ! -e "$f" ] || link "$f" "$disk/Dorvodor/xVDS/Tests/${f##*/}"
 done
 mkdir -p "${DEVICE_ROOT:-}/Windows"
+# Mono's loader takes "\Hard Disk\..." and "\Windows\..." as relative to the current folder (out/, where the program
+# starts), so the plug-in finder's and the plug-in's libraries are found from there through these links.
+for d in "Hard Disk" Windows; do [ -z "$out" ] || link "/$d" "$out/$d"; done
+# The engine keeps its calibration files here (the folder it names to the calibrations manager).
+mkdir -p "$disk/Dorvodor/xVDS/Calibrations"
 [ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
