@@ -42,6 +42,7 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.Name = "GenericView";
+            this.Size = new System.Drawing.Size(800, 586);
             this.specialTestPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
