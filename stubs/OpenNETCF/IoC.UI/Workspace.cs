@@ -74,6 +74,8 @@ namespace OpenNETCF.IoC.UI
         {
             if (!smartParts.Contains(smartPart))
             {
+                // A part handed this workspace but never shown still leaves the container.
+                RootWorkItem.SmartParts.Remove(smartPart);
                 return;
             }
             if (smartPart == ActiveSmartPart)
