@@ -474,11 +474,12 @@ namespace Dorvodor.Prolink.Shell.TabPages
 		}
 
 		/// <summary>
-		/// Deselects the module and sets fields to null.
+		/// Deselects the module, empties the list of its categories and sets fields to null.
 		/// </summary>
 		private void DeselectModuleListItem()
 		{
 			moduleList1.SelectedIndex = -1;
+			calibrationList1.Items.Clear();
 			selectedCategory = null;
 			selectedModule = null;
 		}
