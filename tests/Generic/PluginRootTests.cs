@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
@@ -20,12 +21,16 @@ namespace Dorvodor.Tests.Generic
     {
         private static readonly XvdsClient Client = Xvds.XvdsClientTests.Client;
 
-        // The services the shell gives the plug-in's screens.
-        private static void AddService<T>() where T : class
+        private readonly List<object> services = new List<object>();
+
+        // The services the shell gives the plug-in's screens, removed again after the test.
+        private void AddService<T>() where T : class
         {
             if (RootWorkItem.Services.Get<T>() == null)
             {
-                RootWorkItem.Services.Add<T>(new Fake<T>().Object);
+                T service = new Fake<T>().Object;
+                RootWorkItem.Services.Add<T>(service);
+                services.Add(service);
             }
         }
 
@@ -54,6 +59,7 @@ namespace Dorvodor.Tests.Generic
                 Assert.True(view.StartButtonEnabled);
             }
             module.Unregister();
+            services.ForEach(RootWorkItem.Services.Remove);
         }
     }
 }
