@@ -13,7 +13,7 @@ namespace Dorvodor.Prolink.Controls
     /// </summary>
     public class HtmlMessageControl : Control
     {
-        private const int HeaderHeight = 40;
+        private const int HeaderHeight = 50;
         private const int FooterHeight = 60;
         private const int Margin = 8;
 
