@@ -474,11 +474,12 @@ namespace Dorvodor.Prolink.Shell.TabPages
 		}
 
 		/// <summary>
-		/// Deselects the module and sets fields to null.
+		/// Deselects the module, empties the list of its categories and sets fields to null.
 		/// </summary>
 		private void DeselectModuleListItem()
 		{
 			moduleList1.SelectedIndex = -1;
+			calibrationList1.Items.Clear();
 			selectedCategory = null;
 			selectedModule = null;
 		}
@@ -851,6 +852,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
 
 			// Get the availibilty status of "Save Calibration Manager" - cached for quick access in OnDeselecting.
 			canSaveCalibrations = false;
+			selectedModule.RunVehicleAppCommand(IXS.VehicleAppCommand.IsSavingCalibrationsSupported, ref canSaveCalibrations);
 
 			// Get if empty categories are displayed, if the need arises.
 			displayEmptyCategories = false;
