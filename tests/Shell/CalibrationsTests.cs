@@ -58,8 +58,8 @@ namespace Dorvodor.Tests.Shell
 
             limit.UpdateAttributes(DatapointAttributes.Value);
             Assert.Equal("41", limit.Value);
-            Assert.Equal(new[] { "The calibrations were saved.", "Calibrations loaded. Program the module to keep them." }, answered);
-            // Ending the calibration drops the loaded values.
+            Assert.Equal(new[] { "The calibrations were saved.", "Calibrations loaded." }, answered);
+            // Ends the calibration.
             module.RunVehicleAppCommand(VehicleAppCommand.USER_END);
             module.Unregister();
             File.Delete(file);
