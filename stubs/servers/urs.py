@@ -6,12 +6,16 @@ countries, regions, manifest and cloud items come from urs.json, uploaded health
 in a folder. A device registered here keeps its owner and nickname; devices listed in urs.json's
 lockedDevices ("ProductId/SerialNumber") are reported locked. Product-key, activation-code, loaner
 and application registration requests are always refused.
-Usage: python3 urs.py --port N [--data urs.json] [--reports DIR]
+It also serves the downloads that the manifest and cloud items link to (cabs, logos, guides, videos)
+from the folder urs-files: a folder named *.cab is packed into a stored cabinet when asked for. The
+links in urs.json are paths; they are answered with this server's own address (the request's Host).
+Usage: python3 urs.py --port N [--data urs.json] [--files DIR] [--reports DIR]
 """
 import argparse
 import datetime
 import json
 import os
+import struct
 import tempfile
 import threading
 import xml.etree.ElementTree as ET
@@ -36,12 +40,15 @@ REG_PRODUCT_KEY_INVALID, REG_SERIAL_INVALID, REG_USER_ORG_MISMATCH, REG_USER_NAM
 USER_FIELDS = ("Address", "Address2", "City", "CompanyName", "CountryCode", "Email", "FullName", "OrgReference",
                "PhoneNumber", "PostalCode", "Region", "Username")
 FILE_TYPES = ("AP", "AG", "AS", "OS", "PT", "SB")
+LINKS = ("AppLink", "LogoLink", "GuideLink", "DownloadUrl")
 
 
 class Store:
-    def __init__(self, data, reports):
+    def __init__(self, data, reports, files=None):
         self.data = data
         self.reports = reports
+        self.files = files
+        self.request = threading.local()
         self.lock = threading.Lock()
         self.users = {u["Username"].lower(): dict(u) for u in data.get("users", [])}
         self.devices = {}
@@ -159,7 +166,7 @@ class Store:
         since = r.get("LastUpdateDt") or "0001-01-01T00:00:00"
         if since[:4] != "0001" and not any(i["AppModifiedDt"] > since[:19] for i in items):
             return DEVICE_NOTHING_NEW, None
-        items = [{k: v for k, v in i.items() if k != "ZoneCode"} for i in items]
+        items = [{k: self.link(k, v) for k, v in i.items() if k != "ZoneCode"} for i in items]
         return SUCCESS, ("response", {"Manifest": ("ManifestItem", items)})
 
     def GetCloudItems(self, a):
@@ -167,7 +174,7 @@ class Store:
         if kind not in self.data["cloudItemTypes"]:
             return DEVICE_CLOUD_TYPE_INVALID, None
         fields = ("DownloadUrl", "ItemTitle", "ModifiedDt")
-        items = [{k: c[k] for k in fields} for c in self.data["cloudItems"] if c["ItemType"] == kind]
+        items = [{k: self.link(k, c[k]) for k in fields} for c in self.data["cloudItems"] if c["ItemType"] == kind]
         return SUCCESS, ("cloudItems", ("CloudItem", items))
 
     def LogSoftwareInstall(self, a):
@@ -177,6 +184,10 @@ class Store:
         with self.lock:
             self.installs.append(install)
         return SUCCESS, None
+
+    def link(self, key, value):
+        """A download path of urs.json as a link to this server."""
+        return self.request.base + value if key in LINKS and value and value.startswith("/") else value
 
     def GetServerTime(self, a):
         return SUCCESS, ("serverDateTime", datetime.datetime.utcnow().replace(microsecond=0))
@@ -264,8 +275,42 @@ def envelope(body):
             % (SOAP, body)).encode("utf-8")
 
 
+def cabinet(folder):
+    """Packs the files of a folder into a one-folder stored (uncompressed) cabinet."""
+    names = sorted(os.listdir(folder))
+    blobs = []
+    for name in names:
+        with open(os.path.join(folder, name), "rb") as f:
+            blobs.append(f.read())
+    entries, offset = b"", 0
+    for name, blob in zip(names, blobs):
+        entries += struct.pack("<IIH6x", len(blob), offset, 0) + name.encode("utf-8") + b"\0"
+        offset += len(blob)
+    data = b"".join(blobs)
+    blocks = [data[i:i + 32768] for i in range(0, len(data), 32768)] or [b""]
+    files_offset = 36 + 8
+    data_offset = files_offset + len(entries)
+    body = b"".join(struct.pack("<IHH", 0, len(b), len(b)) + b for b in blocks)
+    header = struct.pack("<I4xI4xI4xBBHHHHH", 0x4643534D, data_offset + len(body), files_offset, 3, 1, 1,
+                         len(names), 0, 0, 0)
+    return header + struct.pack("<IHH", data_offset, len(blocks), 0) + entries + body
+
+
 class Handler(BaseHTTPRequestHandler):
     store = None
+
+    def do_GET(self):
+        files = self.store.files
+        path = os.path.normpath(os.path.join(files, self.path.split("?")[0].lstrip("/"))) if files else None
+        if path is None or not path.startswith(os.path.join(files, "")) or not os.path.exists(path):
+            self.reply(404, b"Not found", "text/plain")
+        elif os.path.isdir(path) and path.endswith(".cab"):
+            self.reply(200, cabinet(path), "application/vnd.ms-cab-compressed")
+        elif os.path.isfile(path):
+            with open(path, "rb") as f:
+                self.reply(200, f.read(), "application/octet-stream")
+        else:
+            self.reply(404, b"Not found", "text/plain")
 
     def do_POST(self):
         ops = SERVICES.get(self.path.split("?")[0])
@@ -283,6 +328,7 @@ class Handler(BaseHTTPRequestHandler):
         if name not in ops:
             self.fault("s:Client", "The operation '%s' is not supported by this service." % name)
             return
+        self.store.request.base = "http://%s" % (self.headers.get("Host") or "127.0.0.1:%d" % self.server.server_port)
         code, out = getattr(self.store, name)(parse(op) or {})
         body = "<%sResult>%d</%sResult>" % (name, code, name)
         if out is not None:
@@ -308,13 +354,14 @@ def main():
     parser = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     parser.add_argument("--port", type=int, default=8090)
     parser.add_argument("--data", default=os.path.join(os.path.dirname(os.path.abspath(__file__)), "urs.json"))
+    parser.add_argument("--files", default=os.path.join(os.path.dirname(os.path.abspath(__file__)), "urs-files"))
     parser.add_argument("--reports", help="folder for uploaded health reports (default: a new temp folder)")
     args = parser.parse_args()
     with open(args.data, encoding="utf-8") as f:
         data = json.load(f)
     reports = args.reports or tempfile.mkdtemp(prefix="urs-reports-")
     os.makedirs(reports, exist_ok=True)
-    Handler.store = Store(data, reports)
+    Handler.store = Store(data, reports, args.files)
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     print("URS stand-in on http://127.0.0.1:%d/ (reports in %s)" % (args.port, reports), flush=True)
     server.serve_forever()
