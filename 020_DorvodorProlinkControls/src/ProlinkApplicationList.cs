@@ -155,7 +155,9 @@ namespace Dorvodor.Prolink.Controls
 
         protected override void OnDrawItem(Dorvodor.CE.Windows.Forms.DrawItemEventArgs e)
         {
-            if (this.DrawMode == CE.Windows.Forms.DrawMode.OwnerDraw)
+            // The list's own row layout applies in Normal mode; the owner-draw modes leave painting
+            // to the base class.
+            if (this.DrawMode == CE.Windows.Forms.DrawMode.Normal)
             {
                 DrawItemInternal(e);
             }

@@ -1,5 +1,6 @@
-// Stands in for OpenNETCF.Net.NetworkInformation: the network adapters of this machine, read through .NET's
-// System.Net.NetworkInformation, with the members the code calls.
+// Stands in for OpenNETCF.Net.NetworkInformation: the network adapters of this machine that are up, read through
+// .NET's System.Net.NetworkInformation, with the members the code calls. The connected adapter (up, with an IPv4
+// address that is neither loopback nor link-local) comes first and is reported as the device's Ethernet adapter.
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -51,17 +52,22 @@ namespace OpenNETCF.Net.NetworkInformation
     public class NetworkInterface : INetworkInterface
     {
         private readonly NI.NetworkInterface adapter;
+        private readonly bool connected;
 
-        private NetworkInterface(NI.NetworkInterface adapter)
+        private NetworkInterface(NI.NetworkInterface adapter, bool connected)
         {
             this.adapter = adapter;
+            this.connected = connected;
         }
 
         public string Id { get { return adapter.Id; } }
 
         public string Name { get { return adapter.Name; } }
 
-        public NetworkInterfaceType NetworkInterfaceType { get { return (NetworkInterfaceType)(int)adapter.NetworkInterfaceType; } }
+        public NetworkInterfaceType NetworkInterfaceType
+        {
+            get { return connected ? NetworkInterfaceType.Ethernet : (NetworkInterfaceType)(int)adapter.NetworkInterfaceType; }
+        }
 
         public OperationalStatus OperationalStatus { get { return (OperationalStatus)(int)adapter.OperationalStatus; } }
 
@@ -102,7 +108,15 @@ namespace OpenNETCF.Net.NetworkInformation
 
         public static INetworkInterface[] GetAllNetworkInterfaces()
         {
-            return NI.NetworkInterface.GetAllNetworkInterfaces().Select(a => (INetworkInterface)new NetworkInterface(a)).ToArray();
+            var up = NI.NetworkInterface.GetAllNetworkInterfaces().Where(a => a.OperationalStatus == NI.OperationalStatus.Up).ToList();
+            NI.NetworkInterface connected = up.FirstOrDefault(IsConnected);
+            return up.OrderBy(a => a != connected).Select(a => (INetworkInterface)new NetworkInterface(a, a == connected)).ToArray();
+        }
+
+        private static bool IsConnected(NI.NetworkInterface adapter)
+        {
+            return adapter.GetIPProperties().UnicastAddresses.Any(a => a.Address.AddressFamily == AddressFamily.InterNetwork
+                && !IPAddress.IsLoopback(a.Address) && a.Address.GetAddressBytes()[0] != 169);
         }
     }
 }
