@@ -30,3 +30,7 @@ for p in "usbhdprofile:USB Hard Disk" "sdmemory:Storage Card"; do
     mkdir -p "$d" "${DEVICE_ROOT:-}/${p#*:}"
     [ -e "$d/values.xml" ] || printf '<values>\n<value name="Folder"\ntype="string">%s</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
 done
+# Cabs are installed and removed by the stand-ins for the device's wceload.exe and unload.exe.
+mkdir -p "${DEVICE_ROOT:-}/Windows/AppMgr"
+link "$here/../stubs/wince/wceload.py" "${DEVICE_ROOT:-}/Windows/wceload.exe"
+link "$here/../stubs/wince/unload.py" "${DEVICE_ROOT:-}/Windows/unload.exe"

@@ -7,8 +7,9 @@ namespace Dorvodor.IQ.Platform.InstallHelper
 {
     /// <summary>
     /// Loads a cab's setup DLL and reads its answers. The DLL carries them as Name=Value text
-    /// (CabType, MinimumServicePack, MinimumSystemBundleVersion). Its hooks are Windows CE code,
-    /// which this machine cannot run.
+    /// (CabType, MinimumServicePack, MinimumSystemBundleVersion, and the result code of each hook
+    /// it has, e.g. BeforeInstall=0). Hooks that are Windows CE code, with no result given, this
+    /// machine cannot run.
     /// </summary>
     public static class InstallHelper
     {
@@ -77,6 +78,13 @@ namespace Dorvodor.IQ.Platform.InstallHelper
 
         public static bool RunSetupFunction(SetupFunction function)
         {
+            int result;
+            if (SetupDllLoaded && int.TryParse(Read(function.ToString()), out result))
+            {
+                LastError = result;
+                return result == 0;
+            }
+
             LastError = SetupDllLoaded ? ErrorNotSupported : ErrorInvalidHandle;
             return false;
         }
