@@ -10,13 +10,21 @@ using Dorvodor.Prolink.Shell.Interfaces;
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// One application's details. The footer offers what fits the kind of entry: Install for an
-    /// available or uninstalled one, Upgrade for an upgrade (or an installed one with an upgrade),
-    /// Register and Uninstall for an installed one.
+    /// One application's details, with its own buttons (the market workspace shows no footer
+    /// buttons) for what fits the kind of entry: Install for an available or uninstalled one,
+    /// Upgrade for an upgrade (or an installed one with an upgrade), Register and Uninstall for an
+    /// installed one, and Guide when the application has a guide, opened in the PDF viewer.
     /// </summary>
     public class ApplicationInfoView : ProlinkView, IApplicationInfoView, IButtonSupport
     {
+        private const string PdfViewerFilename = "\\Hard Disk\\DORVODOR\\xVDS\\PDFViewer\\PdfViewer.exe";
+
         private PictureBox pictureBoxLogo;
+        private ProlinkButton buttonInstall;
+        private ProlinkButton buttonUpgrade;
+        private ProlinkButton buttonUninstall;
+        private ProlinkButton buttonRegister;
+        private ProlinkButton buttonGuide;
         private Label labelHeader;
         private Label labelName;
         private Label labelDetails;
@@ -27,6 +35,7 @@ namespace Dorvodor.Prolink.Shell.Views
         private bool taskRunning;
         private int trialsRemaining;
         private Version applicationVersion;
+        private Uri applicationGuideUri;
 
         public ApplicationInfoView()
         {
@@ -44,7 +53,11 @@ namespace Dorvodor.Prolink.Shell.Views
             set { infoType = value; UpdateView(); }
         }
 
-        public Uri ApplicationGuideUri { get; set; }
+        public Uri ApplicationGuideUri
+        {
+            get { return applicationGuideUri; }
+            set { applicationGuideUri = value; UpdateView(); }
+        }
 
         public string ApplicationName
         {
@@ -172,7 +185,33 @@ namespace Dorvodor.Prolink.Shell.Views
         private void UpdateView()
         {
             labelDetails.Text = DetailsText();
+            buttonInstall.Visible = CanInstall;
+            buttonUpgrade.Visible = CanUpgrade;
+            buttonRegister.Visible = IsInstalled;
+            buttonUninstall.Visible = IsInstalled;
+            buttonGuide.Visible = applicationGuideUri != null;
+            buttonInstall.Enabled = buttonUpgrade.Enabled = buttonUninstall.Enabled = !taskRunning;
+            buttonRegister.Enabled = !taskRunning && !isRegistered;
             (Parent as IButtonSupporter)?.UpdateButtons();
+        }
+
+        private void ShowGuide()
+        {
+            string guide = applicationGuideUri.IsAbsoluteUri && applicationGuideUri.IsFile ? applicationGuideUri.LocalPath : applicationGuideUri.OriginalString;
+            System.Diagnostics.Process.Start(PdfViewerFilename, "\"" + guide + "\"");
+        }
+
+        private ProlinkButton AddButton(string text, int x, Action action)
+        {
+            ProlinkButton button = new ProlinkButton();
+            button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            button.Location = new Point(x, 380);
+            button.Size = new Size(140, 40);
+            button.Text = text;
+            button.Visible = false;
+            button.Click += (sender, e) => action();
+            Controls.Add(button);
+            return button;
         }
 
         private void InitializeComponent()
@@ -197,6 +236,11 @@ namespace Dorvodor.Prolink.Shell.Views
             Controls.Add(pictureBoxLogo);
             Controls.Add(labelName);
             Controls.Add(labelDetails);
+            buttonInstall = AddButton("Install", 20, () => InstallApplication?.Invoke(this, EventArgs.Empty));
+            buttonUpgrade = AddButton("Upgrade", 170, () => UpgradeApplication?.Invoke(this, EventArgs.Empty));
+            buttonRegister = AddButton("Register", 20, () => RegisterApplication?.Invoke(this, EventArgs.Empty));
+            buttonUninstall = AddButton("Uninstall", 320, () => UninstallApplication?.Invoke(this, EventArgs.Empty));
+            buttonGuide = AddButton("Guide", 470, ShowGuide);
             Size = new Size(800, 430);
             ResumeLayout(false);
         }
