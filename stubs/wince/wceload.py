@@ -4,8 +4,8 @@
 Reads a one-folder stored (uncompressed) cabinet, as 028 CabArchive does, and installs it as the
 application its cabinfo.txt names ("Provider Application"): its files go to \\Program Files\\<Application>,
 its setup DLL (*.999) to \\Windows\\AppMgr\\<name>.dll, the list of installed files to \\Windows\\AppMgr\\<name>.dat
-and \\Windows\\<name>.unload (read by unload.exe), and the application's key SOFTWARE\\Apps\\<name> to the
-registry (Mono's, under MONO_REGISTRY_PATH). "/delete 1" removes the cab afterwards.
+and \\Windows\\<name>.unload (read by unload.exe), and the application's key SOFTWARE\\Apps\\<name> (with its
+ApplicationId, ApplicationName and Version) to the registry (Mono's, under MONO_REGISTRY_PATH). "/delete 1" removes the cab afterwards.
 Usage: wceload.exe [/noui] [/noaskdest] [/delete 0|1] CAB     (exit 0 when installed, else an error code)
 """
 import os
@@ -84,8 +84,10 @@ def main(args):
     with open(os.path.join(key, "values.xml"), "w", encoding="utf-8") as f:
         f.write('<values>\n<value name="InstlDir"\ntype="string">%s</value>\n'
                 '<value name="CmdFile"\ntype="string">\\Windows\\AppMgr\\%s.dat</value>\n'
-                '<value name="IsvFile"\ntype="string">\\Windows\\AppMgr\\%s.dll</value>\n</values>\n'
-                % (folder, name, name))
+                '<value name="IsvFile"\ntype="string">\\Windows\\AppMgr\\%s.dll</value>\n'
+                '<value name="ApplicationId"\ntype="string">%s</value>\n<value name="ApplicationName"\ntype="string">%s</value>\n'
+                '<value name="Version"\ntype="string">%s</value>\n</values>\n'
+                % (folder, name, name, info["ApplicationId"].strip(), application, info["Version"].strip()))
     if delete:
         os.remove(cab)
     return 0

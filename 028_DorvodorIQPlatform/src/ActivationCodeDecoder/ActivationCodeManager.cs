@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Dorvodor.IQ.Xvds;
+using Microsoft.Win32;
 
 namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 {
     /// <summary>
     /// Device identity, activation codes and installed-application records. This machine holds
     /// no activation data and no device key: it has no serial number, product or product key,
-    /// no application is installed or registered, and every activation code is refused.
+    /// no application is registered, and every activation code is refused. The installed
+    /// applications are the ones the device's cab installer recorded (HKLM\SOFTWARE\Apps keys
+    /// with an ApplicationId, ApplicationName and Version).
     /// </summary>
     public static class ActivationCodeManager
     {
@@ -88,7 +91,26 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static IList<VehicleApplication> GetInstalledApplications()
         {
-            return Succeed(new List<VehicleApplication>());
+            var applications = new List<VehicleApplication>();
+            using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
+            {
+                foreach (string name in apps == null ? new string[0] : apps.GetSubKeyNames())
+                {
+                    using (RegistryKey app = apps.OpenSubKey(name))
+                    {
+                        int id;
+                        Version version;
+                        if (app != null && int.TryParse(app.GetValue("ApplicationId") as string, out id) &&
+                            Version.TryParse(app.GetValue("Version") as string, out version))
+                        {
+                            string applicationName = app.GetValue("ApplicationName") as string;
+                            applications.Add(new VehicleApplication { ApplicationId = (ApplicationId)id, Name = applicationName, Description = applicationName, Version = version });
+                        }
+                    }
+                }
+            }
+
+            return Succeed(applications);
         }
 
         public static VehicleApplication GetInstalledApplication(ApplicationId applicationId)
@@ -98,6 +120,14 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static VehicleApplication GetInstalledApplication(int applicationId)
         {
+            foreach (VehicleApplication application in GetInstalledApplications())
+            {
+                if ((int)application.ApplicationId == applicationId)
+                {
+                    return application;
+                }
+            }
+
             return Fail<VehicleApplication>(null);
         }
 
