@@ -31,6 +31,13 @@ namespace Dorvodor.Prolink.Shell.Views
         {
             InitializeComponent();
 
+            // Mono's LinkLabel draws no text that is aligned to the centre, so the link is sized
+            // to its text and placed at the centre of the designer's bounds.
+            int linkWidth = System.Windows.Forms.TextRenderer.MeasureText(linkLabelLogin.Text, linkLabelLogin.Font).Width + 4;
+            linkLabelLogin.TextAlign = System.Drawing.ContentAlignment.TopLeft;
+            linkLabelLogin.Anchor = AnchorStyles.Bottom;
+            linkLabelLogin.SetBounds(linkLabelLogin.Left + (linkLabelLogin.Width - linkWidth) / 2, linkLabelLogin.Top, linkWidth, linkLabelLogin.Height);
+
             toolTipPasswordRequirements = new Dorvodor.Prolink.Controls.ToolTip
                                               {
                                                   BackColor = Color.Cornsilk,

@@ -8,8 +8,9 @@ using Dorvodor.Prolink.Shell.Interfaces;
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// Remote access sign-in: username and password, a forgot-password link and Login in the
-    /// footer. Login stays off while the device is not registered for remote access.
+    /// Sign-in with an existing account: username (the registered owner's, when there is one) and
+    /// password, with its own Login, Forgot Password and Back buttons (the body workspace shows
+    /// no footer buttons).
     /// </summary>
     public class LoginView : ProlinkView, ILoginView, IButtonSupport
     {
@@ -18,6 +19,8 @@ namespace Dorvodor.Prolink.Shell.Views
         private Label labelPassword;
         private ProlinkTextBox textBoxPassword;
         private ProlinkButton buttonForgotPassword;
+        private ProlinkButton buttonLogin;
+        private ProlinkButton buttonBack;
         private Label labelError;
         private bool deviceIsRegistered;
 
@@ -36,11 +39,7 @@ namespace Dorvodor.Prolink.Shell.Views
                 return deviceIsRegistered;
             }
 
-            set
-            {
-                deviceIsRegistered = value;
-                labelError.Text = value ? string.Empty : "This device is not registered for remote access.";
-            }
+            set { deviceIsRegistered = value; }
         }
 
         public string Username
@@ -61,7 +60,7 @@ namespace Dorvodor.Prolink.Shell.Views
         }
 
         public Action Button1Action { get { return () => Login?.Invoke(this, EventArgs.Empty); } }
-        public bool Button1Enabled { get { return deviceIsRegistered; } }
+        public bool Button1Enabled { get { return true; } }
         public string Button1Text { get { return "Login"; } }
         public Action Button2Action { get { return null; } }
         public bool Button2Enabled { get { return false; } }
@@ -76,6 +75,8 @@ namespace Dorvodor.Prolink.Shell.Views
             textBoxPassword = new ProlinkTextBox();
             buttonForgotPassword = new ProlinkButton();
             labelError = new Label();
+            buttonLogin = new ProlinkButton();
+            buttonBack = new ProlinkButton();
             SuspendLayout();
             labelUsername.Location = new Point(150, 80);
             labelUsername.Size = new Size(500, 24);
@@ -100,7 +101,18 @@ namespace Dorvodor.Prolink.Shell.Views
             Controls.Add(labelPassword);
             Controls.Add(textBoxPassword);
             Controls.Add(buttonForgotPassword);
+            buttonLogin.Location = new Point(450, 226);
+            buttonLogin.Size = new Size(200, 40);
+            buttonLogin.Text = Button1Text;
+            buttonLogin.Click += (sender, e) => Button1Action();
+            buttonBack.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            buttonBack.Location = new Point(10, 380);
+            buttonBack.Size = new Size(150, 40);
+            buttonBack.Text = "Back";
+            buttonBack.Click += (sender, e) => RaiseNavigateBack();
             Controls.Add(labelError);
+            Controls.Add(buttonLogin);
+            Controls.Add(buttonBack);
             Size = new Size(800, 430);
             ResumeLayout(false);
         }
