@@ -8,13 +8,16 @@ using Dorvodor.Prolink.Shell.Interfaces;
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// Takes an activation code for the named application; Register in the footer hands it on.
+    /// Takes an activation code for the named application, with its own Register and Back buttons
+    /// (the body workspace shows no footer buttons).
     /// </summary>
     public class EnterActivationCodeView : ProlinkView, IEnterActivationCodeView, IButtonSupport
     {
         private Label labelApplicationName;
         private Label labelActivationCode;
         private ProlinkTextBox textBoxActivationCode;
+        private ProlinkButton buttonRegister;
+        private ProlinkButton buttonBack;
 
         public EnterActivationCodeView()
         {
@@ -47,6 +50,8 @@ namespace Dorvodor.Prolink.Shell.Views
             labelApplicationName = new Label();
             labelActivationCode = new Label();
             textBoxActivationCode = new ProlinkTextBox();
+            buttonRegister = new ProlinkButton();
+            buttonBack = new ProlinkButton();
             SuspendLayout();
             labelApplicationName.Font = new Font("Tahoma", 14F, FontStyle.Bold);
             labelApplicationName.Location = new Point(150, 70);
@@ -58,7 +63,18 @@ namespace Dorvodor.Prolink.Shell.Views
             textBoxActivationCode.Size = new Size(500, 32);
             Controls.Add(labelApplicationName);
             Controls.Add(labelActivationCode);
+            buttonRegister.Location = new Point(450, 196);
+            buttonRegister.Size = new Size(200, 40);
+            buttonRegister.Text = Button1Text;
+            buttonRegister.Click += (sender, e) => Button1Action();
+            buttonBack.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            buttonBack.Location = new Point(10, 380);
+            buttonBack.Size = new Size(150, 40);
+            buttonBack.Text = "Back";
+            buttonBack.Click += (sender, e) => RaiseNavigateBack();
             Controls.Add(textBoxActivationCode);
+            Controls.Add(buttonRegister);
+            Controls.Add(buttonBack);
             Size = new Size(800, 430);
             ResumeLayout(false);
         }
