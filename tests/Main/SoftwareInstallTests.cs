@@ -1,0 +1,162 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using Dorvodor.IQ.CabSupport;
+using Dorvodor.IQ.Platform.ActivationCodeDecoder;
+using Dorvodor.IQ.Urs;
+using Dorvodor.Prolink.Common;
+using Dorvodor.Prolink.Infrastructure.Entities;
+using Dorvodor.Prolink.Infrastructure.Services;
+using Dorvodor.Prolink.Main.Entities;
+using Dorvodor.Prolink.Main.Presenters;
+using Dorvodor.Prolink.Main.Services;
+using Dorvodor.Prolink.Main.Views;
+using Dorvodor.Tests.Urs;
+using Microsoft.Win32;
+using OpenNETCF.IoC;
+using Xunit;
+using CabType = Dorvodor.IQ.Platform.InstallHelper.CabType;
+
+namespace Dorvodor.Tests.Main
+{
+    /// <summary>
+    /// Installing a cab downloaded from the URS stand-in, removing it, registering it offline, and
+    /// the network adapter the internet services wait for, through 023's services. The device's
+    /// cab installer is the stand-in the device set-up lays in \Windows.
+    /// </summary>
+    public class SoftwareInstallTests : IClassFixture<UrsServerFixture>
+    {
+        private const string Application = "Heavy Duty Engine";
+
+        private readonly UrsServerFixture server;
+
+        public SoftwareInstallTests(UrsServerFixture server)
+        {
+            this.server = server;
+            // As the program's start does, downloads go through the Rebex HTTP stand-in.
+            Assembly.Load("Dorvodor.Prolink.Shell").GetType("Dorvodor.Prolink.Shell.RebexHttps").GetMethod("Register").Invoke(null, null);
+            string stubs = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(stubs, "stubs")))
+                stubs = Path.GetDirectoryName(stubs);
+            foreach (string tool in new[] { "wceload", "unload" })
+                Process.Start(new ProcessStartInfo("ln", string.Format("-s \"{0}/stubs/wince/{1}.py\" /Windows/{1}.exe", stubs, tool)) { UseShellExecute = false, RedirectStandardError = true }).WaitForExit();
+        }
+
+        [Fact]
+        public void Application_is_downloaded_from_the_stand_in_and_installed()
+        {
+            CabItem cab = Install();
+            try
+            {
+                Assert.Equal(CabStatus.InstallComplete, cab.Status);
+                Assert.False(File.Exists(cab.LocalPath));
+                Assert.True(File.Exists(@"\Program Files\Heavy Duty Engine\engine.txt"));
+                Assert.Equal(Application, cab.VehicleApplication.Name);
+                Assert.False(cab.VehicleApplication.IsRegistered);
+            }
+            finally
+            {
+                Uninstall.UninstallApplication(Application);
+            }
+        }
+
+        [Fact]
+        public void Installed_application_is_uninstalled()
+        {
+            CabItem cab = Install();
+            var uninstaller = new UninstallerService();
+            var done = new ManualResetEvent(false);
+            uninstaller.UninstallComplete += (s, e) => done.Set();
+
+            uninstaller.BeginUninstallApplications(new[] { cab });
+
+            Assert.True(done.WaitOne(30000));
+            Assert.Equal(CabStatus.Uninstalled, cab.Status);
+            Assert.Null(ActivationCodeManager.GetInstalledApplication(12));
+            Assert.False(Directory.Exists(@"\Program Files\Heavy Duty Engine"));
+        }
+
+        [Fact]
+        public void Activation_code_file_on_a_storage_card_is_read_and_refused()
+        {
+            CabItem cab = Install();
+            using (RegistryKey profile = Registry.LocalMachine.CreateSubKey(@"System\StorageManager\Profiles\SDMemory"))
+                profile.SetValue("Folder", "Storage Card");
+            string codes = @"\Storage Card\engine.act";
+            Directory.CreateDirectory(Path.GetDirectoryName(codes));
+            File.WriteAllText(codes, "0123-4567-89AB-CDEF\n");
+            var activation = new Fake<IActivationCodeManagerService>();
+            var dialogs = new Fake<IMessageDialogService>();
+            var asked = new ManualResetEvent(false);
+            dialogs.Called += (name, args) => asked.Set();
+            Use<ISoftwareRegistrationService>(new SoftwareRegistrationService(activation.Object, new Fake<IDeviceServiceWrapper>().Object));
+            Use<IMessageDialogService>(dialogs.Object);
+            Use<ITaskDialogService>(new Fake<ITaskDialogService>().Object);
+            var view = new Fake<IUnregisteredSoftwareView>();
+            try
+            {
+                RootWorkItem.Items.Add(new UnregisteredSoftwarePresenter(view.Object), "presenter:UnregisteredSoftware");
+
+                view.Raise("RegisterApplication", new GenericEventArgs<VehicleApplication>(cab.VehicleApplication));
+
+                Assert.True(asked.WaitOne(10000));
+                Assert.Contains("RegisterApplication", activation.Calls);
+                Assert.Equal(new[] { "ShowDialog" }, dialogs.Calls);
+                Assert.False(ActivationCodeManager.GetInstalledApplication(12).IsRegistered);
+            }
+            finally
+            {
+                File.Delete(codes);
+                Uninstall.UninstallApplication(Application);
+            }
+        }
+
+        [Fact]
+        public void Connected_adapter_is_reported_as_the_connected_ethernet_adapter()
+        {
+            var adapters = new NetworkAdapterService(new SignalStrengthService());
+            var connected = new ManualResetEvent(false);
+            adapters.EthernetAdapterConnected += (s, e) => connected.Set();
+            adapters.Start();
+            try
+            {
+                Assert.True(connected.WaitOne(0));
+                Assert.True(adapters.EthernetConnected);
+                Assert.NotEqual(IPAddress.Any, adapters.EthernetAdapter.CurrentIpAddress);
+            }
+            finally
+            {
+                adapters.Stop();
+            }
+        }
+
+        private CabItem Install()
+        {
+            var manifestItem = new ManifestItem
+            {
+                ApplicationId = 12, CabType = CabType.Application, Description = Application, Major = 2, Minor = 5,
+                Link = server.BaseUrl + "updates/app12_2_5.cab"
+            };
+            var cab = new CabItem(manifestItem, CabStatus.Pending);
+            var installer = new InstallerService(new Fake<ISettings>().Object);
+            var done = new ManualResetEvent(false);
+            installer.InstallComplete += (s, e) => done.Set();
+
+            installer.BeginInstallCabs(new[] { cab });
+
+            Assert.True(done.WaitOne(30000));
+            return cab;
+        }
+
+        private static T Use<T>(T service)
+        {
+            if (RootWorkItem.Services.Contains<T>())
+                RootWorkItem.Services.Remove(RootWorkItem.Services.Get<T>());
+            RootWorkItem.Services.Add<T>(service);
+            return service;
+        }
+    }
+}
