@@ -7,18 +7,21 @@ in a folder. A device registered here keeps its owner and nickname; devices list
 lockedDevices ("ProductId/SerialNumber") are reported locked. Product-key, activation-code, loaner
 and application registration requests are always refused.
 It also serves the downloads that the manifest and cloud items link to (cabs, logos, guides, videos)
-from the folder urs-files: a folder named *.cab is packed into a stored cabinet when asked for. The
+from the folder urs-files: a folder named *.cab is packed into a stored cabinet, one named *.zip (logos)
+into a zip archive, when asked for. The
 links in urs.json are paths; they are answered with this server's own address (the request's Host).
 Usage: python3 urs.py --port N [--data urs.json] [--files DIR] [--reports DIR]
 """
 import argparse
 import datetime
+import io
 import json
 import os
 import struct
 import tempfile
 import threading
 import xml.etree.ElementTree as ET
+import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from xml.sax.saxutils import escape
 
@@ -306,6 +309,12 @@ class Handler(BaseHTTPRequestHandler):
             self.reply(404, b"Not found", "text/plain")
         elif os.path.isdir(path) and path.endswith(".cab"):
             self.reply(200, cabinet(path), "application/vnd.ms-cab-compressed")
+        elif os.path.isdir(path) and path.endswith(".zip"):
+            archive = io.BytesIO()
+            with zipfile.ZipFile(archive, "w") as z:
+                for name in sorted(os.listdir(path)):
+                    z.write(os.path.join(path, name), name)
+            self.reply(200, archive.getvalue(), "application/zip")
         elif os.path.isfile(path):
             with open(path, "rb") as f:
                 self.reply(200, f.read(), "application/octet-stream")
