@@ -92,9 +92,12 @@ namespace Dorvodor.Tests.Main
             var dialogs = new Fake<IMessageDialogService>();
             var asked = new ManualResetEvent(false);
             dialogs.Called += (name, args) => asked.Set();
-            Use<ISoftwareRegistrationService>(new SoftwareRegistrationService(activation.Object, new Fake<IDeviceServiceWrapper>().Object));
-            Use<IMessageDialogService>(dialogs.Object);
-            Use<ITaskDialogService>(new Fake<ITaskDialogService>().Object);
+            var services = new object[]
+            {
+                Use<ISoftwareRegistrationService>(new SoftwareRegistrationService(activation.Object, new Fake<IDeviceServiceWrapper>().Object)),
+                Use<IMessageDialogService>(dialogs.Object),
+                Use<ITaskDialogService>(new Fake<ITaskDialogService>().Object)
+            };
             var view = new Fake<IUnregisteredSoftwareView>();
             try
             {
@@ -109,6 +112,9 @@ namespace Dorvodor.Tests.Main
             }
             finally
             {
+                // The root work item is shared by the tests of this run.
+                foreach (object service in services)
+                    RootWorkItem.Services.Remove(service);
                 File.Delete(codes);
                 Uninstall.UninstallApplication(Application);
             }
