@@ -31,7 +31,7 @@ for p in "usbhdprofile:USB Hard Disk" "sdmemory:Storage Card"; do
     [ -e "$d/values.xml" ] || printf '<values>\n<value name="Folder"\ntype="string">%s</value>\n</values>\n' "${p#*:}" > "$d/values.xml"
 done
 # Cabs are installed and removed by the stand-ins for the device's wceload.exe and unload.exe; downloaded
-# logo archives and the cabs' setup files go to the device's \Temp.
+# logo archives go to the device's \Temp.
 mkdir -p "${DEVICE_ROOT:-}/Windows/AppMgr" "${DEVICE_ROOT:-}/Temp"
 link "$here/../stubs/wince/wceload.py" "${DEVICE_ROOT:-}/Windows/wceload.exe"
 link "$here/../stubs/wince/unload.py" "${DEVICE_ROOT:-}/Windows/unload.exe"
