@@ -186,6 +186,7 @@ class Store:
             return DEVICE_FILE_TYPE_INVALID, None
         with self.lock:
             self.installs.append(install)
+        print("install logged: %s" % ", ".join("%s=%s" % i for i in sorted(install.items())), flush=True)
         return SUCCESS, None
 
     def link(self, key, value):
