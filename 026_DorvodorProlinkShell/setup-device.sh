@@ -64,3 +64,8 @@ done
 # Advanced Tools' PDF Viewer starts the PDF viewer stand-in.
 mkdir -p "$disk/Dorvodor/xVDS/PDFViewer"
 [ -z "$out" ] || [ ! -e "$out/PdfViewer.exe" ] || link "$out/PdfViewer.exe" "$disk/Dorvodor/xVDS/PDFViewer/PdfViewer.exe"
+# Cabs are installed and removed by the stand-ins for the device's wceload.exe and unload.exe; downloaded
+# logo archives go to the device's \Temp.
+mkdir -p "${DEVICE_ROOT:-}/Windows/AppMgr" "${DEVICE_ROOT:-}/Temp"
+link "$here/../stubs/wince/wceload.py" "${DEVICE_ROOT:-}/Windows/wceload.exe"
+link "$here/../stubs/wince/unload.py" "${DEVICE_ROOT:-}/Windows/unload.exe"

@@ -3,14 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Dorvodor.IQ.Xvds;
+using Microsoft.Win32;
 
 namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 {
     /// <summary>
     /// Device identity, activation codes and installed-application records. This machine holds
     /// no activation data and no device key: it has no serial number, product or product key,
-    /// no application is registered, and every activation code is refused. The installed vehicle
-    /// applications and their trial uses are the vehicle data server's.
+    /// no application is registered, and every activation code is refused. The installed
+    /// applications are the vehicle data server's, with their trial uses, and the ones the device's
+    /// cab installer recorded (HKLM\SOFTWARE\Apps keys with an ApplicationId, ApplicationName and Version).
     /// </summary>
     public static class ActivationCodeManager
     {
@@ -89,7 +91,27 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static IList<VehicleApplication> GetInstalledApplications()
         {
-            return Succeed(ModuleDefinitions.Read());
+            List<VehicleApplication> applications = ModuleDefinitions.Read();
+            using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
+            {
+                foreach (string name in apps == null ? new string[0] : apps.GetSubKeyNames())
+                {
+                    using (RegistryKey app = apps.OpenSubKey(name))
+                    {
+                        int id;
+                        Version version;
+                        if (app != null && int.TryParse(app.GetValue("ApplicationId") as string, out id) &&
+                            Version.TryParse(app.GetValue("Version") as string, out version) &&
+                            !applications.Exists(a => (int)a.ApplicationId == id))
+                        {
+                            string applicationName = app.GetValue("ApplicationName") as string;
+                            applications.Add(new VehicleApplication { ApplicationId = (ApplicationId)id, Name = applicationName, Description = applicationName, Version = version });
+                        }
+                    }
+                }
+            }
+
+            return Succeed(applications);
         }
 
         public static VehicleApplication GetInstalledApplication(ApplicationId applicationId)
@@ -99,7 +121,7 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         public static VehicleApplication GetInstalledApplication(int applicationId)
         {
-            foreach (VehicleApplication application in ModuleDefinitions.Read())
+            foreach (VehicleApplication application in GetInstalledApplications())
             {
                 if ((int)application.ApplicationId == applicationId)
                 {
