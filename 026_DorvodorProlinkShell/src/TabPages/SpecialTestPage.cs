@@ -382,6 +382,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
         private void DeselectModuleListItem()
         {
             this.moduleList1.SelectedIndex = -1;
+            this.calibrationList1.Items.Clear();
             this.selectedCategory = null;
             this.selectedModule = null;
         }
