@@ -1,18 +1,27 @@
 namespace Dorvodor.Prolink.Shell
 {
+    using System;
     using System.IO;
     using Dorvodor.IQ.Common;
     using Dorvodor.Prolink.Common;
+    using Dorvodor.Prolink.Infrastructure.Services;
+    using OpenNETCF.IoC;
 
     /// <summary>
-    /// The device owner shown on reports, kept in Owner.xml in the application folder.
+    /// The device owner shown on reports, kept in Owner.xml in the application folder. The owner
+    /// the device status service reads from the account the device is registered to is kept, so
+    /// it stays known while the device is not registered.
     /// </summary>
     public class OwnerSettings : IOwnerSettings
     {
         private readonly PersistSettings<Owner> settings = new PersistSettings<Owner>(Paths.ApplicationDirectory, "Owner.xml");
+        private readonly IDeviceStatusService deviceStatusService;
 
-        public OwnerSettings()
+        [InjectionConstructor]
+        public OwnerSettings([ServiceDependency] IDeviceStatusService deviceStatusService)
         {
+            this.deviceStatusService = deviceStatusService;
+            deviceStatusService.DeviceStatusRefreshed += DeviceStatusService_DeviceStatusRefreshed;
             Load();
         }
 
@@ -29,6 +38,15 @@ namespace Dorvodor.Prolink.Shell
         public void Save()
         {
             settings.Save(Owner ?? new Owner());
+        }
+
+        private void DeviceStatusService_DeviceStatusRefreshed(object sender, EventArgs e)
+        {
+            if (deviceStatusService.Owner != null)
+            {
+                Owner = deviceStatusService.Owner;
+                Save();
+            }
         }
     }
 }

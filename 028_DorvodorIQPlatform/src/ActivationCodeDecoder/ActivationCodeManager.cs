@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
+using Dorvodor.IQ.Platform.InstallHelper;
 using Dorvodor.IQ.Xvds;
 using Microsoft.Win32;
 
@@ -12,7 +14,9 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
     /// no activation data and no device key: it has no serial number, product or product key,
     /// no application is registered, and every activation code is refused. The installed
     /// applications are the vehicle data server's, with their trial uses, and the ones the device's
-    /// cab installer recorded (HKLM\SOFTWARE\Apps keys with an ApplicationId, ApplicationName and Version).
+    /// cab installer recorded (HKLM\SOFTWARE\Apps keys with an ApplicationId, ApplicationName and Version);
+    /// a recorded version replaces the vehicle data server's, and the record whose setup DLL (IsvFile)
+    /// names a system bundle cab is the system bundle.
     /// </summary>
     public static class ActivationCodeManager
     {
@@ -72,11 +76,16 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
         }
 
         /// <summary>
-        /// No system bundle is recorded, so its version is 0.0.0.
+        /// The installed system bundle's version; 0.0.0 when none is recorded.
         /// </summary>
         public static SystemBundleInformation SystemBundleInformation
         {
-            get { return Succeed(new SystemBundleInformation(new Version(0, 0, 0))); }
+            get
+            {
+                Version version = new Version(0, 0, 0);
+                ForEachInstalledCab((app, id, recorded, isSystemBundle) => version = isSystemBundle ? recorded : version);
+                return Succeed(new SystemBundleInformation(version));
+            }
         }
 
         public static UserInformation UserInformation
@@ -92,6 +101,28 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
         public static IList<VehicleApplication> GetInstalledApplications()
         {
             List<VehicleApplication> applications = ModuleDefinitions.Read();
+            ForEachInstalledCab((app, id, version, isSystemBundle) =>
+            {
+                VehicleApplication installed = applications.Find(a => (int)a.ApplicationId == id);
+                if (installed != null && !isSystemBundle)
+                {
+                    installed.Version = version;
+                }
+                else if (!isSystemBundle)
+                {
+                    string applicationName = app.GetValue("ApplicationName") as string;
+                    applications.Add(new VehicleApplication { ApplicationId = (ApplicationId)id, Name = applicationName, Description = applicationName, Version = version });
+                }
+            });
+
+            return Succeed(applications);
+        }
+
+        /// <summary>
+        /// Calls back with each HKLM\SOFTWARE\Apps record that has an ApplicationId and a Version.
+        /// </summary>
+        private static void ForEachInstalledCab(Action<RegistryKey, int, Version, bool> action)
+        {
             using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
             {
                 foreach (string name in apps == null ? new string[0] : apps.GetSubKeyNames())
@@ -101,17 +132,27 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
                         int id;
                         Version version;
                         if (app != null && int.TryParse(app.GetValue("ApplicationId") as string, out id) &&
-                            Version.TryParse(app.GetValue("Version") as string, out version) &&
-                            !applications.Exists(a => (int)a.ApplicationId == id))
+                            Version.TryParse(app.GetValue("Version") as string, out version))
                         {
-                            string applicationName = app.GetValue("ApplicationName") as string;
-                            applications.Add(new VehicleApplication { ApplicationId = (ApplicationId)id, Name = applicationName, Description = applicationName, Version = version });
+                            action(app, id, version, IsSystemBundle(app.GetValue("IsvFile") as string));
                         }
                     }
                 }
             }
+        }
 
-            return Succeed(applications);
+        private static bool IsSystemBundle(string setupDll)
+        {
+            CabType type;
+            try
+            {
+                Match match = Regex.Match(File.ReadAllText(setupDll), "CabType=([^\0\r\n]*)");
+                return match.Success && Enum.TryParse(match.Groups[1].Value.Trim(), true, out type) && type == CabType.SystemBundle;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException)
+            {
+                return false;
+            }
         }
 
         public static VehicleApplication GetInstalledApplication(ApplicationId applicationId)
