@@ -3,8 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
 using Dorvodor.IQ.CabSupport;
+using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform.ActivationCodeDecoder;
 using Dorvodor.IQ.Urs;
 using Dorvodor.Prolink.Common;
@@ -14,6 +16,7 @@ using Dorvodor.Prolink.Main.Entities;
 using Dorvodor.Prolink.Main.Presenters;
 using Dorvodor.Prolink.Main.Services;
 using Dorvodor.Prolink.Main.Views;
+using Dorvodor.Prolink.Shell;
 using Dorvodor.Tests.Urs;
 using Microsoft.Win32;
 using OpenNETCF.IoC;
@@ -139,12 +142,66 @@ namespace Dorvodor.Tests.Main
             }
         }
 
-        private CabItem Install()
+        [Fact]
+        public void Upgrade_to_a_new_major_version_replaces_the_installed_version()
+        {
+            CabItem cab = Install(1101, "app1101_1_0.cab", CabType.Application);
+            try
+            {
+                Assert.Equal(CabStatus.InstallComplete, cab.Status);
+                Assert.Equal(new Version(1, 0, 0, 0), ActivationCodeManager.GetInstalledApplication(1101).Version);
+            }
+            finally
+            {
+                Uninstall.UninstallApplication("Engine");
+            }
+        }
+
+        [Fact]
+        public void Installed_system_bundle_is_the_bundle_version_and_no_application()
+        {
+            CabItem cab = Install(1, "sb_3_2.cab", CabType.SystemBundle);
+            try
+            {
+                Assert.Equal(CabStatus.InstallComplete, cab.Status);
+                Assert.Equal(new Version(3, 2, 0, 0), ActivationCodeManager.SystemBundleInformation.Version);
+                Assert.Null(ActivationCodeManager.GetInstalledApplication(1));
+            }
+            finally
+            {
+                // A system bundle keeps no backup to uninstall with: the device's unload.exe removes it.
+                Process.Start("/Windows/unload.exe", "\"Sample Vendor System Bundle\"").WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void Owner_kept_from_the_account_is_asked_to_migrate_once_the_device_is_not_registered()
+        {
+            var registered = new Fake<IDeviceStatusService>().With("Owner", new Owner { FullName = "Demo User" });
+            new OwnerSettings(registered.Object);
+            registered.Raise("DeviceStatusRefreshed", EventArgs.Empty);
+            Type type = Assembly.Load("Dorvodor.Prolink.Shell").GetType("Dorvodor.Prolink.Shell.MainForm");
+            object form = FormatterServices.GetUninitializedObject(type);
+            type.GetField("settings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new Fake<ISettings>().Object);
+            type.GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new OwnerSettings(new Fake<IDeviceStatusService>().Object).Owner);
+            object status = Use<IDeviceStatusService>(new Fake<IDeviceStatusService>().Object);
+            try
+            {
+                Assert.True((bool)type.GetMethod("MigrationToUrsRequired", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null));
+            }
+            finally
+            {
+                RootWorkItem.Services.Remove(status);
+                File.Delete(Path.Combine(Paths.ApplicationDirectory, "Owner.xml"));
+            }
+        }
+
+        private CabItem Install(int id = 12, string file = "app12_2_5.cab", CabType type = CabType.Application)
         {
             var manifestItem = new ManifestItem
             {
-                ApplicationId = 12, CabType = CabType.Application, Description = Application, Major = 2, Minor = 5,
-                Link = server.BaseUrl + "updates/app12_2_5.cab"
+                ApplicationId = id, CabType = type, Description = Application, Major = 2, Minor = 5,
+                Link = server.BaseUrl + "updates/" + file
             };
             var cab = new CabItem(manifestItem, CabStatus.Pending);
             var installer = new InstallerService(new Fake<ISettings>().Object);
