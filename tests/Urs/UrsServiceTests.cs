@@ -82,7 +82,7 @@ namespace Dorvodor.Tests.Urs
                 };
                 SO_ManifestResp response;
                 Assert.Equal(DeviceResponseCode.Success, device.GetManifest(request, out response));
-                Assert.Equal(new[] { "SB", "AP" }, response.Manifest.Select(m => m.FileType));
+                Assert.Equal(new[] { "SB", "AP", "AP" }, response.Manifest.Select(m => m.FileType));
                 Dorvodor.IQ.Urs.DeviceService.ManifestItem app = response.Manifest[1];
                 Assert.Equal(12, app.AppId);
                 Assert.Equal(5, app.Minor);
