@@ -1,11 +1,10 @@
 using System;
 using System.Drawing;
-using System.Globalization;
-using System.Text;
 using System.Windows.Forms;
 using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Controls;
+using Dorvodor.Prolink.Main;
 using Strings = Dorvodor.Prolink.Common.Strings;
 using OpenNETCF.IoC;
 
@@ -174,14 +173,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
         private void FaultItem_Click(object sender, EventArgs e)
         {
-            var faultItem = (FaultItem)sender;
-            if (faultItem.CanDisplayExtendedInfo)
-            {
-                // As on the event page: the module's extended information command for this fault.
-                var faultCode = (FaultCode)faultItem.Tag;
-                string groupId = string.Format(CultureInfo.InvariantCulture, "{0}§{1}§{2}", faultItem.GroupId, faultItem.FaultId, faultItem.Key);
-                faultCode.Module.RunVehicleAppCommand((VehicleAppCommand)1009, new StringBuilder(groupId), faultCode.FaultData);
-            }
+            ApplicationController.NavigateTo("Fault", ((FaultItem)sender).Tag);
         }
 
         private void XvdsClient_FaultCodeReceived(object sender, FaultCodeReceivedEventArgs e)
