@@ -444,9 +444,10 @@ namespace Dorvodor.Prolink.Shell.Views
         /// <summary>
         /// Maps a value onto 0..1 within the datapoint's minimum and maximum for the module's unit
         /// type. For example, min 0, max 8000 and value 2000 give 0.25. Values outside the range
-        /// give results below 0 or above 1.
+        /// give results below 0 or above 1. While a recording holds the subscriptions, the sample
+        /// is the recorder's instance of the datapoint, which has no minimum and maximum read.
         /// </summary>
-        private static double GetNormalizedValue(Datapoint datapoint)
+        private static double GetNormalizedValue(Datapoint datapoint, Datapoint sample)
         {
             double min = 0;
             double max = 0;
@@ -459,7 +460,7 @@ namespace Dorvodor.Prolink.Shell.Views
                     ParseHelper.TryParse(datapoint.MetricValueMinimum, out min);
                     ParseHelper.TryParse(datapoint.MetricValueMaximum, out max);
                     // An unparseable current value is treated as the minimum, so it plots at 0.
-                    if (!ParseHelper.TryParse(datapoint.MetricValue, out value))
+                    if (!ParseHelper.TryParse(sample.MetricValue, out value))
                     {
                         value = min;
                     }
@@ -467,7 +468,7 @@ namespace Dorvodor.Prolink.Shell.Views
                 case UnitType.English:
                     ParseHelper.TryParse(datapoint.EnglishValueMinimum, out min);
                     ParseHelper.TryParse(datapoint.EnglishValueMaximum, out max);
-                    if (!ParseHelper.TryParse(datapoint.EnglishValue, out value))
+                    if (!ParseHelper.TryParse(sample.EnglishValue, out value))
                     {
                         value = min;
                     }
@@ -518,7 +519,7 @@ namespace Dorvodor.Prolink.Shell.Views
                     }
                     else
                     {
-                        yValues[i] = GraphLiveDataView.GetNormalizedValue(datapoint);
+                        yValues[i] = GraphLiveDataView.GetNormalizedValue(datapoint, datapoint);
                     }
                 }
             }
@@ -810,7 +811,7 @@ namespace Dorvodor.Prolink.Shell.Views
                                     // The Tag is checked again inside the UI action, because the
                                     // list may have been repopulated between queuing the action
                                     // and running it.
-                                    if (itemDatapoint == e.Datapoint)
+                                    if (itemDatapoint.Equals(e.Datapoint))
                                     {
                                         item.SubItems[0].Text = e.Datapoint.ValueWithUnit;
                                     }
@@ -831,7 +832,7 @@ namespace Dorvodor.Prolink.Shell.Views
                                     }
                                     else
                                     {
-                                        yValues[index] = GraphLiveDataView.GetNormalizedValue(e.Datapoint);
+                                        yValues[index] = GraphLiveDataView.GetNormalizedValue(datapoints[index], e.Datapoint);
                                     }
                                     // Each sample gets its own arrival time, unlike the shared
                                     // timestamp used by UpdateXValues.

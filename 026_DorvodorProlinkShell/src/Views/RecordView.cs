@@ -218,7 +218,7 @@ namespace Dorvodor.Prolink.Shell.Views
                         List<SnapshotCategory> snapshotCategories = new List<SnapshotCategory>();
 
                         foreach (Category category in categories)
-                            if (symbolicCategories.Contains(category))
+                            if (symbolicCategories.Any(c => c.CategoryId == category.CategoryId))
                             {
                                 SnapshotCategory snapshotCategory = new SnapshotCategory(snapshotModule,
                                     category.CategoryId, category.Description);
