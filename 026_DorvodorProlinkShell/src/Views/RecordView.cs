@@ -218,7 +218,7 @@ namespace Dorvodor.Prolink.Shell.Views
                         List<SnapshotCategory> snapshotCategories = new List<SnapshotCategory>();
 
                         foreach (Category category in categories)
-                            if (symbolicCategories.Any(c => c.CategoryId == category.CategoryId))
+                            if (symbolicCategories.Any(c => c.SymbolicName == category.SymbolicName))
                             {
                                 SnapshotCategory snapshotCategory = new SnapshotCategory(snapshotModule,
                                     category.CategoryId, category.Description);
