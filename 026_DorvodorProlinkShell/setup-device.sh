@@ -21,6 +21,10 @@ link OEM "$disk/Dorvodor/xVDS/oem"
 # The GUI extension tests start the plug-in finder from the xVDS folder.
 [ -z "$out" ] || [ ! -e "$out/PluginFinder.exe" ] || link "$out/PluginFinder.exe" "$disk/Dorvodor/xVDS/PluginFinder.exe"
 [ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
+# The troubleshooting tips of module 7 (offered for a session with that one module).
+tips="$disk/Dorvodor/xVDS/OEM/cc000007/Code Tips"
+mkdir -p "$tips"
+[ -e "$tips/TroubleshooterTableOfContents.html" ] || cp "$here/device/TroubleshooterTableOfContents.html" "$tips/"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
 mkdir -p "$reg/LocalMachine/software/microsoft/internet explorer"

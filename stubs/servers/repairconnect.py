@@ -62,9 +62,9 @@ class RepairConnect:
         return None
 
     def UpdateUserNamePassword(self, req):
+        # The old user name and password authenticate the change; no session is needed (the login
+        # page offers it before signing in).
         status = "RepositoryUpdateLogin"
-        if req.get("SessionTicket") not in self.sessions:
-            return {"RepositoryStatus": status + "InvalidResponse"}
         old_name, new_name = req.get("OldUserName"), req.get("NewUserName") or ""
         old_password, new_password = req.get("OldPassword"), req.get("NewPassword") or ""
         user = next((u for u in self.data["users"] if u["username"] == old_name), None)

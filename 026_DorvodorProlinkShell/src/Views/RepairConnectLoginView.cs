@@ -2,13 +2,15 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Controls;
+using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Shell.Interfaces;
 
 namespace Dorvodor.Prolink.Shell.Views
 {
     /// <summary>
-    /// RepairConnect sign-in: username and password, Login in the footer once both are filled.
+    /// RepairConnect sign-in: username and password, Login in the footer once both are filled;
+    /// Change Login opens the page that sets a new username and password.
     /// </summary>
     public class RepairConnectLoginView : ProlinkView, IRepairConnectLoginView, IButtonSupport
     {
@@ -45,9 +47,9 @@ namespace Dorvodor.Prolink.Shell.Views
         public Action Button1Action { get { return () => Login?.Invoke(this, EventArgs.Empty); } }
         public bool Button1Enabled { get { return textBoxUsername.TextLength > 0 && textBoxPassword.TextLength > 0; } }
         public string Button1Text { get { return "Login"; } }
-        public Action Button2Action { get { return null; } }
-        public bool Button2Enabled { get { return false; } }
-        public string Button2Text { get { return null; } }
+        public Action Button2Action { get { return () => ApplicationController.NavigateTo("RepairConnectUsername"); } }
+        public bool Button2Enabled { get { return true; } }
+        public string Button2Text { get { return "Change Login"; } }
         public bool BackButtonVisible { get { return true; } }
 
         private void textBox_TextChanged(object sender, EventArgs e)
