@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Dorvodor.IQ.SimpleHtml;
 using Dorvodor.IQ.Snapshot;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
@@ -12,6 +14,7 @@ using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main;
+using Dorvodor.Prolink.Main.Services;
 using Dorvodor.Prolink.Shell.Views;
 using Dorvodor.Tests.Main;
 using OpenNETCF.IoC;
@@ -136,6 +139,42 @@ namespace Dorvodor.Tests.Shell
                 double value = double.Parse(sample.Datapoint.EnglishValue);
                 double min = double.Parse(shown[0].EnglishValueMinimum), max = double.Parse(shown[0].EnglishValueMaximum);
                 Assert.Equal((value - min) / (max - min), Field<double[]>(view, "yValues")[0], 6);
+            }
+        }
+    }
+    public class TroubleshootingTipsTests
+    {
+        [Fact]
+        public void Tips_view_shows_the_page_of_module_7_and_nothing_for_another_module()
+        {
+            // The page as the device set-up lays it.
+            var service = new TroubleshootingTipsService();
+            string path = service.GetTroubleshootingTipsPath(7);
+            if (!File.Exists(path))
+            {
+                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(dir.FullName, "Dorvodor.sln")))
+                    dir = dir.Parent;
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.Copy(Path.Combine(dir.FullName, "026_DorvodorProlinkShell", "device", "TroubleshooterTableOfContents.html"), path);
+            }
+            RootWorkItem.Services.Add<ITroubleshootingTipsService>(service);
+            try
+            {
+                using (var view = RootWorkItem.SmartParts.AddNew<TroubleshootingTipsView>("test:TroubleshootingTips"))
+                {
+                    SimpleBrowser browser = view.Controls.OfType<SimpleBrowser>().Single();
+                    view.ModuleId = 7;
+                    view.OnActivated();
+                    Assert.Equal(File.ReadAllText(path), browser.Html);
+                    view.ModuleId = 1101;
+                    view.OnActivated();
+                    Assert.Equal(string.Empty, browser.Html);
+                }
+            }
+            finally
+            {
+                RootWorkItem.Services.Remove(service);
             }
         }
     }
