@@ -21,6 +21,8 @@ link OEM "$disk/Dorvodor/xVDS/oem"
 # The GUI extension tests start the plug-in finder from the xVDS folder.
 [ -z "$out" ] || [ ! -e "$out/PluginFinder.exe" ] || link "$out/PluginFinder.exe" "$disk/Dorvodor/xVDS/PluginFinder.exe"
 [ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
+# The fault view writes the Repair-Connect pages it shows into the device's \Windows folder.
+mkdir -p "${DEVICE_ROOT:-}/Windows"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
 mkdir -p "$reg/LocalMachine/software/microsoft/internet explorer"

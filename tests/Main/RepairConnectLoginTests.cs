@@ -1,14 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading;
+using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
+using Dorvodor.Prolink.Infrastructure.Interfaces;
+using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main.Presenters;
 using Dorvodor.Prolink.Main.Services;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Tests.RepairConnect;
 using OpenNETCF.IoC;
+using OpenNETCF.IoC.UI;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.AuthenticationServiceReference;
 using Xunit;
 
@@ -111,6 +116,92 @@ namespace Dorvodor.Tests.Main
             Assert.Equal(CreateSessionResponseStatus.InvalidUsernamePassword, service.CreateSession("workshop1", "first-login").ResponseStatus);
             Assert.Equal(CreateSessionResponseStatus.StatusSuccess, service.CreateSession("workshop2", "second-login").ResponseStatus);
             RootWorkItem.Items.Remove(presenter);
+        }
+    }
+    /// <summary>
+    /// A fault of the simulated engine opened in the fault view: its Repair-Connect pages come
+    /// from the stand-in once the session is open and the vehicle is identified by its VIN.
+    /// </summary>
+    public class RepairConnectFaultTests : IClassFixture<RepairConnectServer>, IDisposable
+    {
+        private readonly IWebProxy previous = WebRequest.DefaultWebProxy;
+        private readonly List<object> services = new List<object>();
+        private readonly Module module;
+
+        public RepairConnectFaultTests(RepairConnectServer server)
+        {
+            WebRequest.DefaultWebProxy = new WebProxy(server.BaseUrl);
+            // The engine as the scan finds it, with its protocol and address.
+            using (var autoId = new AutoId(Xvds.XvdsClientTests.Client.Language))
+            {
+                autoId.Register();
+                Assert.True(autoId.Scan(AutoIdScanMode.ReadAll));
+                module = Xvds.XvdsClientTests.Client.CreateModule(autoId.AutoIdItems.First(i => i.ModuleId == 1101));
+            }
+            Assert.True(module.Register());
+            module.UpdateModuleInformation();
+            if (RootWorkItem.Services.Contains<IRepairConnectService>())
+                RootWorkItem.Services.Remove(RootWorkItem.Services.Get<IRepairConnectService>());
+            RootWorkItem.Services.AddOnDemand<RepairConnectService, IRepairConnectService>();
+            Use(Xvds.XvdsClientTests.Client);
+            Use(new Fake<IModuleService>().Object);
+            Use(new Fake<IRepairConnectSettings>().Object);
+            Use(new Fake<ITaskDialogService>().Object);
+            Use(new Fake<IMessageDialogService>().Object);
+            Use(new Fake<IOwnerSettings>().Object);
+            Use(new Fake<IPrintReportService>().Object);
+            // The folder the pages are written to, as the device set-up lays it.
+            System.IO.Directory.CreateDirectory(@"\Windows");
+        }
+
+        public void Dispose()
+        {
+            WebRequest.DefaultWebProxy = previous;
+            module.Unregister();
+            foreach (object service in services)
+                RootWorkItem.Services.Remove(service);
+            RootWorkItem.Services.Remove(RootWorkItem.Services.Get<IRepairConnectService>());
+        }
+
+        private void Use<T>(T service)
+        {
+            if (RootWorkItem.Services.Contains<T>())
+                RootWorkItem.Services.Remove(RootWorkItem.Services.Get<T>());
+            RootWorkItem.Services.Add<T>(service);
+            services.Add(service);
+        }
+
+        [Fact]
+        public void Fault_view_loads_testing_specs_images_and_remove_install_of_the_fault()
+        {
+            var navigation = new Fake<INavigationWorkflow>();
+            var pages = new List<string>();
+            navigation.Called += (name, args) => { if (name == "NavigateTo") lock (pages) pages.Add((string)args[0]); };
+            ApplicationController.Register(navigation.Object);
+            var service = RootWorkItem.Services.Get<IRepairConnectService>();
+            Assert.Equal(CreateSessionResponseStatus.StatusSuccess, service.CreateSession("technician", "repair-connect").ResponseStatus);
+            Assert.Equal(0, service.DecodeVin("1XKYD49X2PJ401234").StatusCode);
+
+            module.SubscribeFaultCodeGroups();
+            for (int i = 0; i < 100 && module.FaultCodes.Length == 0; i++)
+                Thread.Sleep(50);
+            var view = new Fake<IFaultView>();
+            var loaded = new ManualResetEvent(false);
+            view.Called += (name, args) => { if (name == "set_OnlineDataLoaded" && (bool)args[0]) loaded.Set(); };
+            var presenter = new FaultPresenter(view.Object) { FaultCode = module.FaultCodes.First(f => f.Id.Value == "110") };
+            RootWorkItem.Items.Add(presenter, "test:Fault");
+            try
+            {
+                view.Raise("Activated", new GenericEventArgs<ISmartPart>(null));
+                Assert.True(loaded.WaitOne(30000));
+                Assert.Contains("ShowSpecificationData", view.Calls);
+                Assert.Subset(new HashSet<string>(pages), new HashSet<string> { "RepairConnectLookup", "RepairConnectTestingMenu", "RepairConnectImageMenu", "RepairConnectRemoveInstallMenu" });
+            }
+            finally
+            {
+                RootWorkItem.Items.Remove(presenter);
+                service.CloseSession();
+            }
         }
     }
 }

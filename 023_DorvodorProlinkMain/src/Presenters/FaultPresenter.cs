@@ -817,7 +817,7 @@ namespace Dorvodor.Prolink.Main.Presenters
             }
 
             var html = RepairConnectService.ApplyCss(builder.ToString());
-            var uri = new Uri(SpecificationsPath);
+            var uri = new Uri(Path.GetFullPath(SpecificationsPath));
             // The file is overwritten on every load, and the view is given its Uri rather than the
             // html.
             using (var writer = new StreamWriter(uri.AbsolutePath, false, Encoding.Default))
@@ -1187,7 +1187,7 @@ namespace Dorvodor.Prolink.Main.Presenters
                                         }
                                         else
                                         {
-                                            var uri = new Uri(TroubleCodeTestingStepsPath);
+                                            var uri = new Uri(Path.GetFullPath(TroubleCodeTestingStepsPath));
                                             using (var writer = new StreamWriter(uri.AbsolutePath, false, Encoding.Default))
                                                 writer.WriteLine(data);
                                             // The view is given the Uri of the file just written.
@@ -1230,7 +1230,7 @@ namespace Dorvodor.Prolink.Main.Presenters
                                         }
                                         else
                                         {
-                                            var uri = new Uri(ComponentTestingStepsPath);
+                                            var uri = new Uri(Path.GetFullPath(ComponentTestingStepsPath));
                                             // The same path is overwritten for each selected
                                             // component.
                                             using (var writer = new StreamWriter(uri.AbsolutePath, false, Encoding.Default))

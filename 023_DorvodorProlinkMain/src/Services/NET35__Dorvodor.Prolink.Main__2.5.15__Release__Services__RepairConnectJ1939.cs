@@ -129,9 +129,9 @@ namespace Dorvodor.Prolink.Main.Services
             // empty list, never null, for bad input, a failed call or an exception.
             List<FaultCodeDetail> faultCodeDetails = new List<FaultCodeDetail>();
 
-            // sa may be 0, but spn and fmi must be at least 1. With fmi 0, for example sa=0,
-            // spn=100, fmi=0, no request is made and the result is an empty list.
-            if ((ecm != null) && (ecm.Id > 0) && sa>-1 && spn>0 && fmi>0)
+            // sa and fmi may be 0 (as for J1708, an FMI runs from 0), but spn must be at least 1;
+            // otherwise no request is made and the result is an empty list.
+            if ((ecm != null) && (ecm.Id > 0) && sa>-1 && spn>0 && fmi>-1)
             {
                 using (MtJ1939Service service = new MtJ1939Service())
                 {
