@@ -308,7 +308,7 @@ namespace Dorvodor.Prolink.Shell
                 case "Fault":
                     {
                         
-                        var faultView = RootWorkItem.SmartParts.GetOrCreate<FaultView>("view:Fault");
+                        var faultView = RootWorkItem.SmartParts.GetOrCreate<FaultView>("view:Faults");
 
                         var faultPresenter = RootWorkItem.Items.Get<FaultPresenter>("presenter:Fault");
                         if (faultPresenter == null)

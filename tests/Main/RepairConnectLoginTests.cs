@@ -7,6 +7,7 @@ using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Interfaces;
 using Dorvodor.Prolink.Main;
+using Dorvodor.Prolink.Main.Entities;
 using Dorvodor.Prolink.Infrastructure.Services;
 using Dorvodor.Prolink.Main.Presenters;
 using Dorvodor.Prolink.Main.Services;
@@ -172,11 +173,12 @@ namespace Dorvodor.Tests.Main
         }
 
         [Fact]
-        public void Fault_view_loads_testing_specs_images_and_remove_install_of_the_fault()
+        public void Fault_view_loads_testing_specs_images_and_remove_install_and_an_image_opens_full_screen()
         {
             var navigation = new Fake<INavigationWorkflow>();
             var pages = new List<string>();
-            navigation.Called += (name, args) => { if (name == "NavigateTo") lock (pages) pages.Add((string)args[0]); };
+            var arguments = new Dictionary<string, object>();
+            navigation.Called += (name, args) => { if (name == "NavigateTo") lock (pages) { pages.Add((string)args[0]); arguments[(string)args[0]] = args[1]; } };
             ApplicationController.Register(navigation.Object);
             var service = RootWorkItem.Services.Get<IRepairConnectService>();
             Assert.Equal(CreateSessionResponseStatus.StatusSuccess, service.CreateSession("technician", "repair-connect").ResponseStatus);
@@ -196,6 +198,20 @@ namespace Dorvodor.Tests.Main
                 Assert.True(loaded.WaitOne(30000));
                 Assert.Contains("ShowSpecificationData", view.Calls);
                 Assert.Subset(new HashSet<string>(pages), new HashSet<string> { "RepairConnectLookup", "RepairConnectTestingMenu", "RepairConnectImageMenu", "RepairConnectRemoveInstallMenu" });
+
+                // The first wiring or locator image, shown and then opened full screen.
+                var images = (RepairConnectMenuOptions)arguments["RepairConnectImageMenu"];
+                images.OnItemSelected(images.Items[0]);
+                var imageView = new Fake<IRepairConnectImageView>();
+                var shown = new ManualResetEvent(false);
+                imageView.Called += (name, args) => { if (name == "ShowSvg" || name == "ShowImage") shown.Set(); };
+                var imagePresenter = new RepairConnectImagePresenter(imageView.Object) { ImageSet = (RepairConnectImageSet)arguments["RepairConnectImage"] };
+                RootWorkItem.Items.Add(imagePresenter, "test:RepairConnectImage");
+                imageView.Raise("Activated", new GenericEventArgs<ISmartPart>(null));
+                Assert.True(shown.WaitOne(30000));
+                imageView.Raise("ViewFullScreen", EventArgs.Empty);
+                Assert.NotNull(arguments["FullScreenImage"]);
+                RootWorkItem.Items.Remove(imagePresenter);
             }
             finally
             {
