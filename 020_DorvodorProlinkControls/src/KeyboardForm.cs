@@ -68,7 +68,7 @@ namespace Dorvodor.Prolink.Controls
 		{
 			InitializeComponent();
 
-			if(Environment.OSVersion.Platform == PlatformID.WinCE)
+			if(Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				// Image loading must come after InitializeComponent call to initialize Win32Window...
 				alphaImageBackspace = AlphaImage.CreateFromResource("Dorvodor.Prolink.Controls.Resources.Backspace.png");
@@ -465,6 +465,9 @@ namespace Dorvodor.Prolink.Controls
 			}
 
 			base.Show();
+			// Showing gives the form the focus here; on the device the field keeps it.
+			if(this.destinationControl != null)
+				this.destinationControl.Focus();
 
 			if(this.Shown != null)
 				this.Shown(this, EventArgs.Empty);
@@ -659,7 +662,7 @@ namespace Dorvodor.Prolink.Controls
 		protected override void Dispose(bool disposing)
 		{
 			// The images exist only on Windows CE, so they are disposed under the same test.
-			if(disposing && Environment.OSVersion.Platform == PlatformID.WinCE)
+			if(disposing && Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
 				this.alphaImageBackspace.Dispose();
 				this.alphaImageEnter.Dispose();
@@ -1126,6 +1129,9 @@ namespace Dorvodor.Prolink.Controls
 			resources.ApplyResources(this, "$this");
 			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			// A device form opens full screen; OnResize then keeps the keyboard's height and places it.
+			this.Size = Screen.PrimaryScreen.Bounds.Size;
 			this.Name = "KeyboardForm";
 			this.TopMost = true;
 			this.ResumeLayout(false);
