@@ -54,7 +54,15 @@ namespace Dorvodor.Prolink.Shell.Views
 
         private void textBox_TextChanged(object sender, EventArgs e)
         {
-            (Parent as IButtonSupporter)?.UpdateButtons();
+            // The view sits in a workspace inside the fault view, which shows the footer buttons.
+            for (Control control = Parent; control != null; control = control.Parent)
+            {
+                if (control is IButtonSupporter)
+                {
+                    ((IButtonSupporter)control).UpdateButtons();
+                    break;
+                }
+            }
         }
 
         private void InitializeComponent()
