@@ -11,7 +11,7 @@ namespace Microsoft.WindowsCE.Forms
         public MessageWindow()
         {
             receiver = new Receiver(this);
-            receiver.CreateHandle(new CreateParams());
+            receiver.CreateHandle(new CreateParams { Caption = string.Empty });
         }
 
         public IntPtr Hwnd
