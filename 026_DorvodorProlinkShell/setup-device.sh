@@ -36,6 +36,8 @@ for d in "Hard Disk" Windows; do [ -z "$out" ] || link "/$d" "$out/$d"; done
 # The engine keeps its calibration files here (the folder it names to the calibrations manager).
 mkdir -p "$disk/Dorvodor/xVDS/Calibrations"
 [ -e "$disk/Dorvodor/xVDS/eula.rtf" ] || cp "$here/device/eula.rtf" "$disk/Dorvodor/xVDS/eula.rtf"
+# The fault view writes the Repair-Connect pages it shows into the device's \Windows folder.
+mkdir -p "${DEVICE_ROOT:-}/Windows"
 
 # The start marks the system proxy settings as kept under HKLM\Software\Microsoft\Internet Explorer.
 mkdir -p "$reg/LocalMachine/software/microsoft/internet explorer"
