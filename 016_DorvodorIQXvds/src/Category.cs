@@ -67,9 +67,13 @@ namespace Dorvodor.IQ.Xvds
             return GetDatapoints(DatapointAttributes.None, false, false);
         }
 
+        /// <summary>
+        /// Lists the category's datapoints with their values and units. The attributes are a filter:
+        /// Hidden leaves out the datapoints the server hides.
+        /// </summary>
         public IList<Datapoint> GetDatapoints(DatapointAttributes attributes)
         {
-            return GetDatapoints(attributes, true, false);
+            return GetDatapoints(DatapointAttributes.ValueWithUnits, true, (attributes & DatapointAttributes.Hidden) != 0);
         }
 
         /// <summary>

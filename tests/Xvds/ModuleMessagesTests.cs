@@ -5,6 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Dorvodor.IQ.Xvds;
+using Dorvodor.Prolink.Common;
+using Dorvodor.Prolink.Main.Presenters;
 using Xunit;
 
 namespace Dorvodor.Tests.Xvds
@@ -124,7 +126,38 @@ namespace Dorvodor.Tests.Xvds
             Assert.NotNull(info);
             Assert.Contains(fault.Id.Value, info.HeaderText);
             Assert.Contains(fault.Description, info.FaultText);
-            Assert.Contains(fault.GetCodeTips(), info.FaultText);
+            Assert.Contains(fault.GetCodeTips().Replace("<html><body>", "").Replace("</body></html>", ""), info.FaultText);
+        }
+
+        [Fact]
+        public void A_fault_the_module_turns_active_reaches_the_client_active()
+        {
+            Module module = RegisterEngine();
+            var active = new ManualResetEvent(false);
+            FaultCodeReceivedEventHandler handler = (s, e) => { if (e.FaultCode.FaultId == 3201 && e.FaultCode.IsActive) active.Set(); };
+            Client.FaultCodeReceived += handler;
+            try
+            {
+                module.SubscribeFaultCodeGroups();
+                Assert.True(active.WaitOne(30000));
+            }
+            finally
+            {
+                Client.FaultCodeReceived -= handler;
+            }
+            Assert.True(module.FaultCodes.Single(f => f.FaultId == 3201).IsActive);
+        }
+
+        [Fact]
+        public void A_faults_freeze_frame_lists_its_values_and_units()
+        {
+            Module module = RegisterEngine();
+            module.SubscribeFaultCodeGroups();
+            for (int i = 0; i < 100 && !module.FaultCodes.Any(f => f.FaultId == 3520); i++) Thread.Sleep(50);
+
+            FreezeFrame frame = Assert.Single(FaultPresenter.GetFreezeFrameData(module.FaultCodes.First(f => f.FaultId == 3520)));
+            Assert.Equal(new[] { "1450", "226", "52.5" }, frame.Datapoints.Select(d => d.Value));
+            Assert.Equal("rpm", frame.Datapoints[0].Units);
         }
 
         [Fact]

@@ -34,10 +34,10 @@ enum {
 #define AUTOID_MODULE 1049
 
 /* ---- data model, filled from the data file ---- */
-typedef struct { char name[48], val[128]; } Attr;
+typedef struct { char name[48], val[128], orig[128]; } Attr;
 typedef struct { char name[48], desc[96]; } AttrDef;
 typedef struct {
-    long long bin; int key, ffcat, nrel, ndata, nat, cleared; uint32_t ts;
+    long long bin; int key, ffcat, nrel, ndata, nat, nat0, cleared; uint32_t ts;
     char sym[64], desc[192], tips[512]; uint32_t *rel; unsigned char data[32]; Attr *at;
 } Fault;
 typedef struct { uint32_t id; char sym[64], desc[128]; int nf; Fault *f; } Group;
@@ -255,10 +255,11 @@ static int load(void)
                 q = strchr(p, ';');
                 if (q) *q = 0;
                 eq = strchr(p, '=');
-                if (eq) { *eq = 0; CPY(a->val, eq + 1); }
+                if (eq) { *eq = 0; CPY(a->val, eq + 1); CPY(a->orig, a->val); }
                 CPY(a->name, p);
                 p = q ? q + 1 : NULL;
             }
+            x->nat0 = x->nat;
         } else if (!strcmp(f[0], "cat")) {
             Cat *k = PUSH(m->cat, m->ncat);
             k->id = atoi(f[1]); k->type = atoi(f[2]); k->vis = atoi(f[3]);
@@ -1661,6 +1662,43 @@ short WI_SendUIMsgResp(int h, i16 sel, const u16 *data)
     return OK;
 }
 
+/* A fault's change of state: its attributes "NAME=value;..." are set (a missing one added), a cleared fault comes back,
+ * and the fault is sent to each registration of the module that watches its group, as the device reports a change. */
+static void set_fault(Mod *m, long long bin, const char *attrs)
+{
+    char buf[512], *p, *q, *eq;
+    int hs[16], nh = 0, gid = 0;
+    Fault *x;
+    FaultCb fc;
+    pthread_mutex_lock(&mu);
+    x = fault_by(m, 0, bin);
+    CPY(buf, attrs);
+    for (p = buf; x && p && *p; p = q ? q + 1 : NULL) {
+        Attr *a = NULL;
+        if ((q = strchr(p, ';'))) *q = 0;
+        if (!(eq = strchr(p, '='))) continue;
+        *eq = 0;
+        for (int i = 0; i < x->nat; i++)
+            if (!strcasecmp(x->at[i].name, p)) a = &x->at[i];
+        if (!a) { a = PUSH(x->at, x->nat); CPY(a->name, p); }
+        CPY(a->val, eq + 1);
+    }
+    for (int i = 0; x && i < nreg; i++)
+        for (int j = 0; regs[i].mod == (int)(m - mods) && j < regs[i].nfs && nh < 16; j++) {
+            FSub *s = &regs[i].fs[j];
+            Group *g = &m->c[s->c].g[s->g];
+            if (x < g->f || x >= g->f + g->nf) continue;
+            Recv *rv = PUSH(regs[i].rv, regs[i].nrv);
+            rv->c = s->c; rv->g = s->g; rv->f = (int)(x - g->f); rv->ts = x->ts;
+            hs[nh++] = regs[i].h; gid = (int)g->id;
+            break;
+        }
+    if (x) x->cleared = 0;
+    fc = cb_fault;
+    pthread_mutex_unlock(&mu);
+    for (int i = 0; fc && i < nh; i++) fc(hs[i], gid, x->ts, x->bin, x->data, (uint32_t)x->ndata, x->key);
+}
+
 /* Runs one step of a module's script; the callbacks are called without the lock held. */
 static void run_step(Run *r, Step *x)
 {
@@ -1716,6 +1754,8 @@ static void run_step(Run *r, Step *x)
                 for (int f = 0; f < r->m->c[c].g[g].nf; f++) clear_fault(r->m, &r->m->c[c].g[g].f[f]);
         renotify(r->m);
         pthread_mutex_unlock(&mu);
+    } else if (!strcmp(x->kind, "fault")) {
+        set_fault(r->m, strtoll(a, NULL, 10), b);
     } else if (!strcmp(x->kind, "raw")) {
         int v = atoi(a);
         if (r->raw && r->rawsize && r->rawcap >= 4) { memcpy(r->raw, &v, 4); *r->rawsize = 4; }
@@ -1752,6 +1792,10 @@ static void run_script(Run *r)
     pthread_mutex_unlock(&mu);
     while (i >= 0 && guard++ < 10000) {
         Step *x = &r->m->step[i];
+        pthread_mutex_lock(&mu);
+        if (r->at && regmod(r->h) != r->m) x = NULL; /* a timed script ends with its module's registration */
+        pthread_mutex_unlock(&mu);
+        if (!x) break;
         char routes[256], *p, *save = NULL;
         int next = step_of(r, i + 1, NULL);
         run_step(r, x);
@@ -1786,9 +1830,16 @@ static void *timer_thread(void *arg)
     return NULL;
 }
 
-/* Starts the timed scripts (msg|@ms) of a module once it is registered. */
+/* Starts the timed scripts (msg|@ms) of a module once it is registered; the faults they change start as the file has them. */
 static void start_timers(Mod *m, int h)
 {
+    for (int c = 0; c < m->nc; c++)
+        for (int g = 0; g < m->c[c].ng; g++)
+            for (int f = 0; f < m->c[c].g[g].nf; f++) {
+                Fault *x = &m->c[c].g[g].f[f];
+                x->nat = x->nat0;
+                for (int i = 0; i < x->nat; i++) CPY(x->at[i].val, x->at[i].orig);
+            }
     for (int i = 0; i < m->nstep; i++) {
         int first = 1;
         for (int j = 0; j < i; j++)
@@ -1824,7 +1875,10 @@ static void fault_info(Run *r)
     n = snprintf(text, sizeof(text), "%s\r\n", x->desc);
     for (int i = 0; i < x->nat && n < (int)sizeof(text); i++)
         n += snprintf(text + n, sizeof(text) - n, "%s: %s\r\n", attr_desc(x->at[i].name), x->at[i].val);
-    if (x->tips[0] && n < (int)sizeof(text)) n += snprintf(text + n, sizeof(text) - n, "\r\n%s\r\n", x->tips);
+    /* the tips page's body, as text */
+    const char *tb = strstr(x->tips, "<body>") ? strstr(x->tips, "<body>") + 6 : x->tips, *te = strstr(tb, "</body>");
+    if (tb[0] && n < (int)sizeof(text))
+        n += snprintf(text + n, sizeof(text) - n, "\r\n%.*s\r\n", te ? (int)(te - tb) : (int)strlen(tb), tb);
     Cat *k = x->ffcat ? catid(r->m, x->ffcat, NULL) : NULL;
     memset(ffname, 0, sizeof(ffname));
     if (k) {
