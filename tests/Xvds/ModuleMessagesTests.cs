@@ -126,7 +126,7 @@ namespace Dorvodor.Tests.Xvds
             Assert.NotNull(info);
             Assert.Contains(fault.Id.Value, info.HeaderText);
             Assert.Contains(fault.Description, info.FaultText);
-            Assert.Contains(fault.GetCodeTips().Replace("<html><body>", "").Replace("</body></html>", ""), info.FaultText);
+            Assert.Contains(fault.GetCodeTips().Replace("<body>", "").Replace("</body>", ""), info.FaultText);
         }
 
         [Fact]

@@ -1875,7 +1875,7 @@ static void fault_info(Run *r)
     n = snprintf(text, sizeof(text), "%s\r\n", x->desc);
     for (int i = 0; i < x->nat && n < (int)sizeof(text); i++)
         n += snprintf(text + n, sizeof(text) - n, "%s: %s\r\n", attr_desc(x->at[i].name), x->at[i].val);
-    /* the tips page's body, as text */
+    /* the tips (a page body), as text */
     const char *tb = strstr(x->tips, "<body>") ? strstr(x->tips, "<body>") + 6 : x->tips, *te = strstr(tb, "</body>");
     if (tb[0] && n < (int)sizeof(text))
         n += snprintf(text + n, sizeof(text) - n, "\r\n%.*s\r\n", te ? (int)(te - tb) : (int)strlen(tb), tb);
