@@ -385,13 +385,19 @@ namespace Dorvodor.Prolink.Main.Services
                             // completion check are reached from several threads at once. The
                             // completion check must follow the Add so that the last module to
                             // finish sees the full set.
-                            initializedModules.Add(m);
+                            lock (initializedModules)
+                            {
+                                initializedModules.Add(m);
+                            }
                             OnModuleInitialized(m);
 
                             // Completion is judged against the modules xvdsClient currently holds,
                             // not the list passed in. With no modules at all, All is true, but the
                             // loop also queues nothing, so no completion is ever raised.
-                            AllModulesAreInitialized = xvdsClient.Modules.All(o => initializedModules.Contains(o));
+                            lock (initializedModules)
+                            {
+                                AllModulesAreInitialized = xvdsClient.Modules.All(o => initializedModules.Contains(o));
+                            }
                             if (AllModulesAreInitialized)
                             {
                                  logService.WriteLine(GetType().Name + ".StartQueryThreads all modules initialized");
