@@ -11,11 +11,11 @@ import argparse
 import json
 import os
 import xml.etree.ElementTree as ET
-from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from http.server import ThreadingHTTPServer
 from xml.sax.saxutils import escape
 
-SOAP = "http://schemas.xmlsoap.org/soap/envelope/"
-OPS_NS = "http://tempuri.org/"
+from urs import OPS_NS, SOAP, Handler as SoapHandler, envelope, local
+
 MODELS_NS = "http://schemas.datacontract.org/2004/07/AppCode.Models"
 PATH = "/iqws/Service.svc"
 
@@ -44,17 +44,11 @@ class Store:
         return SUCCESS, '<user xmlns:a="%s">%s</user>' % (MODELS_NS, fields)
 
 
-def local(tag):
-    return tag.rsplit("}", 1)[-1]
-
-
-def envelope(body):
-    return ('<?xml version="1.0" encoding="utf-8"?><s:Envelope xmlns:s="%s"><s:Body>%s</s:Body></s:Envelope>'
-            % (SOAP, body)).encode("utf-8")
-
-
-class Handler(BaseHTTPRequestHandler):
+class Handler(SoapHandler):
     store = None
+
+    def do_GET(self):
+        self.reply(404, b"Not found", "text/plain")
 
     def do_POST(self):
         if self.path.split("?")[0].lower() != PATH.lower():
@@ -76,20 +70,6 @@ class Handler(BaseHTTPRequestHandler):
             return
         body = "<%sResult>%d</%sResult>%s" % (name, code, name, out)
         self.reply(200, envelope('<%sResponse xmlns="%s">%s</%sResponse>' % (name, OPS_NS, body, name)))
-
-    def fault(self, code, message):
-        self.reply(500, envelope("<s:Fault><faultcode>%s</faultcode><faultstring>%s</faultstring><detail/></s:Fault>"
-                                 % (code, escape(message))))
-
-    def reply(self, status, payload, kind="text/xml; charset=utf-8"):
-        self.send_response(status)
-        self.send_header("Content-Type", kind)
-        self.send_header("Content-Length", str(len(payload)))
-        self.end_headers()
-        self.wfile.write(payload)
-
-    def log_message(self, fmt, *args):
-        pass
 
 
 def main():
