@@ -70,7 +70,7 @@ namespace Dorvodor.IQ.Xvds
         Id                  = None,
         Current             = Value,
         CurrentValue        = Value,
-        DatapointValue      = Value,
+        DatapointValue      = ValueWithUnits,
         ValueOnly           = Value,
         ValueForDisplay     = Value,
         DecodedValue        = Value,
