@@ -64,7 +64,7 @@ namespace Dorvodor.IQ.Xvds
         GroupAttributes     = (1L << 39),
         TranslatedText      = (1L << 40),
         UnitsComment        = (1L << 41),
-        DatapointAttributeMathTag = (1L << 42),
+        DatapointAttributeMathTag = Value,
         DatapointAttributeTimeTag = (1L << 43),
 
         Id                  = None,
