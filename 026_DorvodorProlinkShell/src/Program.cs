@@ -161,11 +161,33 @@ namespace Dorvodor.Prolink.Shell
                 }
                 else if (string.Compare(s, "-lmt", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    ScanMode = AutoIdScanMode.ListScan;
+                    // As for the Select from List button: without the LMT application, the OBDII
+                    // application alone scans OBDII or, once expired, is refused; with neither,
+                    // nothing is scanned.
+                    VehicleApplication lmtApplication = ActivationCodeManager.GetInstalledApplicationByMake("LMT");
+                    VehicleApplication obd2Application = ActivationCodeManager.GetInstalledApplicationByMake("OBDII");
+                    if (lmtApplication != null)
+                    {
+                        ScanMode = AutoIdScanMode.ListScan;
+                    }
+                    else if (obd2Application == null)
+                    {
+                        ScanMode = AutoIdScanMode.NoScan;
+                    }
+                    else if (obd2Application.IsExpired)
+                    {
+                        MessageBoxEx.Show(Strings.NoLmtInstalledOBD2Expired, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        ScanMode = AutoIdScanMode.NoScan;
+                    }
+                    else
+                    {
+                        ScanMode = AutoIdScanMode.Obd2WorkflowOnly;
+                    }
                 }
                 else if (string.Compare(s, "-hmmwv", StringComparison.OrdinalIgnoreCase) == 0)
                 {
-                    ScanMode = AutoIdScanMode.HmmwvManualList;
+                    // As for the HMMWV button, which shows only on a military kit.
+                    ScanMode = ProductBitsHelper.IsMilitaryKit ? AutoIdScanMode.HmmwvManualList : AutoIdScanMode.NoScan;
                 }
             }
         }
