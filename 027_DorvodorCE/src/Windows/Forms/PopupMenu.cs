@@ -8,11 +8,15 @@ namespace Dorvodor.CE.Windows.Forms
 
     /// <summary>
     /// A menu that pops up at a screen point, with owner-drawn items and submenus. Choosing an
-    /// item closes the menu and raises the item's Click; clicking elsewhere closes it.
+    /// item closes the menu and raises the item's Click; a tap elsewhere (Menu again too) closes it
+    /// and goes no further, as on the device.
     /// </summary>
-    public class PopupMenu : Component
+    public class PopupMenu : Component, IMessageFilter
     {
+        private const int WM_LBUTTONDOWN = 0x0201;
+        private const int WM_LBUTTONUP = 0x0202;
         private readonly List<MenuForm> open = new List<MenuForm>();
+        private bool swallowUp;
 
         public PopupMenu()
         {
@@ -25,7 +29,29 @@ namespace Dorvodor.CE.Windows.Forms
         public void Show(Point location)
         {
             Close();
+            Application.AddMessageFilter(this);
             Open(PopupMenuItems, location);
+        }
+
+        /// <summary>
+        /// Sees the taps of the application while the menu is open: a tap outside its forms closes
+        /// it, and that tap's press and release reach no other window.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (m.Msg == WM_LBUTTONDOWN && open.Count > 0 && !open.Contains(Control.FromHandle(m.HWnd) as MenuForm))
+            {
+                swallowUp = true;
+                Close();
+                return true;
+            }
+            if (m.Msg == WM_LBUTTONUP && swallowUp)
+            {
+                swallowUp = false;
+                Application.RemoveMessageFilter(this);
+                return true;
+            }
+            return false;
         }
 
         private void Open(IList<PopupMenuItem> items, Point location)
@@ -46,6 +72,10 @@ namespace Dorvodor.CE.Windows.Forms
                 form.Close();
             }
             open.Clear();
+            if (!swallowUp)
+            {
+                Application.RemoveMessageFilter(this);
+            }
         }
 
         private sealed class MenuForm : Form
