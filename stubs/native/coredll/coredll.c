@@ -1,10 +1,13 @@
 /* Stand-in for coredll.dll, the Windows CE core OS library: the window, GDI, shell, SIP, power and
  * waveOut calls the managed code imports. Answers as a CE device would, keeping what is set (window
- * longs, SIP auto-deploy state, device power states, wave-out volume) in memory. Strings arrive as
- * Mono marshals them: char* (UTF-8) by default, UTF-16 where the import says CharSet.Unicode. */
+ * longs, SIP auto-deploy state, device power states, wave-out volume) in memory; a reset request
+ * ends the process, as the device's reboot would. Strings arrive as Mono marshals them: char*
+ * (UTF-8) by default, UTF-16 where the import says CharSet.Unicode. */
 #include <dlfcn.h>
 #include <stdint.h>
+#include <stdio.h>
 #include <string.h>
+#include <unistd.h>
 #include <pthread.h>
 
 typedef uint32_t DWORD;
@@ -220,8 +223,17 @@ static int ndevices;
 
 void SetCleanRebootFlag(void) {}
 
-/* A reset or suspend request is accepted; this stand-in keeps running. */
-DWORD SetSystemPowerState(const uint16_t *psState, DWORD StateFlags, DWORD Options) { return 0; }
+/* A reset request ends the process as the device's reboot does, after flushing its output; a
+ * suspend request is accepted and this stand-in keeps running. */
+#define POWER_STATE_RESET 0x00800000
+DWORD SetSystemPowerState(const uint16_t *psState, DWORD StateFlags, DWORD Options)
+{
+    if (StateFlags & POWER_STATE_RESET) {
+        fflush(NULL);
+        _exit(0);
+    }
+    return 0;
+}
 
 void SystemIdleTimerReset(void) {}
 
