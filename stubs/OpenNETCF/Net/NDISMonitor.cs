@@ -1,9 +1,10 @@
 // Stands in for OpenNETCF.Net's NDIS adapter notifications (Windows CE only): the monitor watches .NET's
 // network change events and reports each adapter that came up, went down, appeared or disappeared since the
-// last look.
+// last look, and the binds and unbinds of the NDIS driver stand-in (OpenNETCF.IO.StreamInterfaceDriver).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using NI = System.Net.NetworkInformation;
 
 namespace OpenNETCF.Net
@@ -64,6 +65,16 @@ namespace OpenNETCF.Net.AdapterStatusMonitor
                 NI.NetworkChange.NetworkAddressChanged -= NetworkChanged;
                 NI.NetworkChange.NetworkAvailabilityChanged -= NetworkChanged;
                 adapters = null;
+            }
+        }
+
+        // While monitoring, a bind or unbind is reported on a thread of its own, as the device's NDIS notifications
+        // come through the monitor's queue.
+        internal static void Notify(string adapterName, NdisNotificationType notificationType)
+        {
+            if (Active)
+            {
+                ThreadPool.QueueUserWorkItem(state => AdapterNotification?.Invoke(null, new AdapterNotificationArgs(adapterName, notificationType)));
             }
         }
 
