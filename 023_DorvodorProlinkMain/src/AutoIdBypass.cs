@@ -1,7 +1,9 @@
 namespace Dorvodor.Prolink.Main
 {
     using System.IO;
+    using System.Linq;
     using System.Xml.Serialization;
+    using Dorvodor.IQ.Platform.ActivationCodeDecoder;
     using Dorvodor.IQ.Xvds;
 
     /// <summary>
@@ -23,10 +25,13 @@ namespace Dorvodor.Prolink.Main
                 items = (AutoIdItem[])new XmlSerializer(typeof(AutoIdItem[])).Deserialize(stream);
             }
 
-            // Registration is only ever learned from the vehicle data server, never from the file.
+            // Registration is only ever learned from the vehicle data server, never from the file: the status of the
+            // installed application of the item's module (not installed: not registered).
+            var applications = ActivationCodeManager.GetInstalledApplications();
             for (int i = 0; i < items.Length; i++)
             {
-                items[i].RegistrationStatus = RegistrationStatus.Evaluation;
+                VehicleApplication application = applications.FirstOrDefault(a => a.ModuleId == items[i].ModuleId);
+                items[i].RegistrationStatus = application != null ? application.RegistrationStatus : RegistrationStatus.NotRegistered;
             }
 
             return items;

@@ -53,7 +53,7 @@ typedef struct { int cmd, res, status; char text[512]; } App;
 typedef struct { int cmd, at; char match[64], label[32], routes[256], kind[16], f[9][512]; } Step;
 typedef struct { int udi; uint32_t id; } UdiMap;
 typedef struct {
-    int id, ecu, proto, fam, parent, crit, vis, autoid, regst, regres, chan, maxuse; unsigned bus;
+    int id, ecu, proto, fam, parent, crit, vis, autoid, regst, regres, chan, maxuse, appid; unsigned bus;
     char app[64], lname[64], sname[32], make[16], model[64], serial[64], vsym[64], vdesc[128];
     int nc, ncat, ndp, napp, nudi, nstep;
     Comp *c; Cat *cat; Dp *dp; App *ap; UdiMap *u; Step *step;
@@ -78,6 +78,7 @@ typedef struct {
 } Sess;
 
 static pthread_mutex_t mu = PTHREAD_RECURSIVE_MUTEX_INITIALIZER_NP;
+static pthread_cond_t stopcv = PTHREAD_COND_INITIALIZER; /* a registration ended: timed scripts stop waiting */
 static int initcount, nextid = 1, nreg, nsess, nlist, *alist, thread_on;
 static Reg *regs; static Sess *sess;
 static struct { char k[128], v[256]; } *dict; static int ndict;
@@ -219,7 +220,7 @@ static int load(void)
             m->id = atoi(f[1]); m->ecu = atoi(f[2]); m->proto = atoi(f[3]); m->fam = atoi(f[4]);
             m->parent = atoi(f[5]); m->crit = atoi(f[6]); m->vis = atoi(f[7]); m->autoid = atoi(f[8]);
             m->regst = atoi(f[9]); m->regres = atoi(f[10]);
-            CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]); m->maxuse = atoi(f[14]);
+            CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]); m->maxuse = atoi(f[14]); m->appid = atoi(f[15]);
         } else if (!m) continue;
         else if (!strcmp(f[0], "ident")) {
             CPY(m->make, f[1]); CPY(m->model, f[2]); CPY(m->serial, f[3]);
@@ -473,6 +474,8 @@ static void collect(Ev **ev, int *n)
     }
 }
 
+/* Runs while the program has a client: it ends once the last client is destroyed (WI_Destroy), so that no thread
+ * that has called into the program is left running when the program exits (Mono waits for such threads). */
 static void *pusher(void *arg)
 {
     (void)arg;
@@ -481,7 +484,8 @@ static void *pusher(void *arg)
         int n = 0;
         usleep((useconds_t)tickms * 1000);
         pthread_mutex_lock(&mu);
-        if (initcount > 0) collect(&ev, &n);
+        if (initcount <= 0) { thread_on = 0; pthread_mutex_unlock(&mu); break; }
+        collect(&ev, &n);
         pthread_mutex_unlock(&mu);
         emit(ev, n);
         free(ev);
@@ -517,6 +521,7 @@ short WI_Destroy(void)
         if (initcount > 0 && --initcount == 0) {
             for (int i = 0; i < nreg; i++) { free(regs[i].s); free(regs[i].fs); free(regs[i].rv); }
             nreg = 0;
+            pthread_cond_broadcast(&stopcv);
         }
     });
 }
@@ -579,6 +584,7 @@ short WI_UnregisterModule(int h)
         if (!r) { _r = E_HANDLE; break; }
         free(r->s); free(r->fs); free(r->rv);
         *r = regs[--nreg];
+        pthread_cond_broadcast(&stopcv);
     });
 }
 
@@ -587,6 +593,7 @@ short WI_UnregisterModules(void)
     LOCKED({
         for (int i = nreg - 1; i >= 0; i--)
             if (regs[i].mod >= 0) { free(regs[i].s); free(regs[i].fs); free(regs[i].rv); regs[i] = regs[--nreg]; }
+        pthread_cond_broadcast(&stopcv);
     });
 }
 
@@ -792,9 +799,10 @@ short WI_GetModuleDefinitionByIndex(i16 i, i16 *app, int *id, u16 *d, i16 dl, ui
 {
     LOCKED({
         if (i < 0 || i >= nmod) { _r = E_INDEX; break; }
-        *app = (i16)mods[i].id; *id = mods[i].id; u2w(d, dl, mods[i].lname); *maj = 0; *min = 0;
-        /* An unregistered module's application runs as an evaluation, for its trial uses. */
-        *st = (i16)(mods[i].regst == 3 ? 0 : mods[i].regst); *uc = (i16)usage_of(mods[i].id); *max = (i16)mods[i].maxuse;
+        *app = (i16)(mods[i].appid ? mods[i].appid : mods[i].id); *id = mods[i].id; u2w(d, dl, mods[i].lname); *maj = 0; *min = 0;
+        /* The module's status as the scan reports it (an unregistered one runs for its family's trial uses), so that
+         * each way into a session (scan, Manual Select, bypass) counts a use and a spent family is refused (17). */
+        *st = (i16)mods[i].regst; *uc = (i16)usage_of(mods[i].id); *max = (i16)mods[i].maxuse;
     });
 }
 
@@ -1699,6 +1707,19 @@ static void set_fault(Mod *m, long long bin, const char *attrs)
     for (int i = 0; fc && i < nh; i++) fc(hs[i], gid, x->ts, x->bin, x->data, (uint32_t)x->ndata, x->key);
 }
 
+/* Waits ms, or less once the registration h no longer serves m (a timed script's thread ends with its module's
+ * registration, so none is left waiting when the program exits). */
+static void nap(int h, Mod *m, int ms)
+{
+    struct timespec t;
+    clock_gettime(CLOCK_REALTIME, &t);
+    t.tv_sec += ms / 1000; t.tv_nsec += (long)(ms % 1000) * 1000000L;
+    if (t.tv_nsec >= 1000000000L) { t.tv_sec++; t.tv_nsec -= 1000000000L; }
+    pthread_mutex_lock(&mu);
+    while (regmod(h) == m && pthread_cond_timedwait(&stopcv, &mu, &t) == 0) ;
+    pthread_mutex_unlock(&mu);
+}
+
 /* Runs one step of a module's script; the callbacks are called without the lock held. */
 static void run_step(Run *r, Step *x)
 {
@@ -1735,7 +1756,7 @@ static void run_step(Run *r, Step *x)
     } else if (!strcmp(x->kind, "lost") && cb) {
         ((ConnCb)cb)(r->h, (i16)atoi(x->f[0]));
     } else if (!strcmp(x->kind, "sleep")) {
-        usleep((useconds_t)atoi(a) * 1000);
+        if (r->at) nap(r->h, r->m, atoi(a)); else usleep((useconds_t)atoi(a) * 1000);
     } else if (!strcmp(x->kind, "wait")) {
         take_answer(r, atoi(a), x->routes);
     } else if (!strcmp(x->kind, "load") || !strcmp(x->kind, "preview")) {
@@ -1819,8 +1840,11 @@ static void *timer_thread(void *arg)
     Timer t = *(Timer *)arg;
     Run r;
     free(arg);
-    usleep((useconds_t)t.at * 1000);
     memset(&r, 0, sizeof(r));
+    pthread_mutex_lock(&mu);
+    r.m = regmod(t.h);
+    pthread_mutex_unlock(&mu);
+    nap(t.h, r.m, (int)t.at);
     pthread_mutex_lock(&mu);
     r.m = regmod(t.h);
     pthread_mutex_unlock(&mu);
