@@ -1777,6 +1777,13 @@ static void run_step(Run *r, Step *x)
         pthread_mutex_unlock(&mu);
     } else if (!strcmp(x->kind, "fault")) {
         set_fault(r->m, strtoll(a, NULL, 10), b);
+    } else if (!strcmp(x->kind, "notify")) {
+        /* the datapoint's value goes to those watching it at the next tick, changed or not */
+        pthread_mutex_lock(&mu);
+        for (int i = 0; i < nreg; i++)
+            for (int j = 0; regs[i].mod == (int)(r->m - mods) && j < regs[i].ns; j++)
+                if (regs[i].s[j].id == (uint32_t)strtoul(a, NULL, 10)) regs[i].s[j].pending = 1;
+        pthread_mutex_unlock(&mu);
     } else if (!strcmp(x->kind, "raw")) {
         int v = atoi(a);
         if (r->raw && r->rawsize && r->rawcap >= 4) { memcpy(r->raw, &v, 4); *r->rawsize = 4; }
