@@ -1778,12 +1778,19 @@ static void run_step(Run *r, Step *x)
     } else if (!strcmp(x->kind, "fault")) {
         set_fault(r->m, strtoll(a, NULL, 10), b);
     } else if (!strcmp(x->kind, "notify")) {
-        /* the datapoint's value goes to those watching it at the next tick, changed or not */
+        /* Sends the datapoints' current values again, at the next push, to each registration that watches them. */
+        uint32_t *ids = NULL;
+        int n = idlist(a, &ids);
         pthread_mutex_lock(&mu);
         for (int i = 0; i < nreg; i++)
             for (int j = 0; regs[i].mod == (int)(r->m - mods) && j < regs[i].ns; j++)
-                if (regs[i].s[j].id == (uint32_t)strtoul(a, NULL, 10)) regs[i].s[j].pending = 1;
+                for (int k = 0; k < n; k++)
+                    if (regs[i].s[j].id == ids[k]) regs[i].s[j].pending = 1;
         pthread_mutex_unlock(&mu);
+        free(ids);
+    } else if (!strcmp(x->kind, "has")) {
+        /* The module's check of a typed value: routes on 1 when the text holds the part, else 0. */
+        snprintf(r->ans, sizeof(r->ans), "%d", strstr(a, b) != NULL);
     } else if (!strcmp(x->kind, "raw")) {
         int v = atoi(a);
         if (r->raw && r->rawsize && r->rawcap >= 4) { memcpy(r->raw, &v, 4); *r->rawsize = 4; }
