@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Main;
 using Dorvodor.Prolink.Main.Views;
 using Dorvodor.Prolink.Shell.Interfaces;
+using OpenNETCF.IoC;
 
 namespace Dorvodor.Prolink.Shell.Views
 {
@@ -27,6 +29,9 @@ namespace Dorvodor.Prolink.Shell.Views
 
         public event EventHandler Login;
 
+        [ServiceDependency]
+        private IRepairConnectSettings RepairConnectSettings { get; set; }
+
         public string Username
         {
             get { return textBoxUsername.Text; }
@@ -47,10 +52,24 @@ namespace Dorvodor.Prolink.Shell.Views
         public Action Button1Action { get { return () => Login?.Invoke(this, EventArgs.Empty); } }
         public bool Button1Enabled { get { return textBoxUsername.TextLength > 0 && textBoxPassword.TextLength > 0; } }
         public string Button1Text { get { return "Login"; } }
-        public Action Button2Action { get { return () => ApplicationController.NavigateTo("RepairConnectUsername"); } }
+        public Action Button2Action { get { return () => ApplicationController.NavigateTo("RepairConnectUsername", new Action(OnUsernamePasswordUpdated)); } }
         public bool Button2Enabled { get { return true; } }
         public string Button2Text { get { return "Change Login"; } }
         public bool BackButtonVisible { get { return true; } }
+
+        /// <summary>
+        /// The Change Login page's success step: that page closes and this one signs in with the
+        /// login it saved, as Login does, so a failure shows here and a success goes on through
+        /// the sign-in's own success step.
+        /// </summary>
+        private void OnUsernamePasswordUpdated()
+        {
+            Workspace.Close(Workspace.ActiveSmartPart);
+            Workspace.Show(this);
+            Username = RepairConnectSettings.Username;
+            Password = RepairConnectSettings.Password;
+            Login?.Invoke(this, EventArgs.Empty);
+        }
 
         private void textBox_TextChanged(object sender, EventArgs e)
         {
