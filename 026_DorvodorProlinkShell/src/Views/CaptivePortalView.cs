@@ -121,6 +121,7 @@ namespace Dorvodor.Prolink.Shell.Views
             this.Controls.Add(this.buttonBack);
             this.Controls.Add(this.labelTitle);
             this.Name = "CaptivePortalView";
+            this.Size = new System.Drawing.Size(800, 600);
             this.ResumeLayout(false);
         } 
 
