@@ -28,7 +28,8 @@ namespace Dorvodor.Prolink.Main.Presenters
 
         void View_CreateNewAccount(object sender, EventArgs e)
         {
-            RootWorkItem.Services.GetOrCreate<RegisterDeviceWorkflow>().Start();
+            // The workflow's screens close first; its on-success step then closes this view.
+            RootWorkItem.Services.GetOrCreate<RegisterDeviceWorkflow>().Start(ApplicationController.NavigateBack);
         }
 
         void View_Disposed(object sender, EventArgs e)
