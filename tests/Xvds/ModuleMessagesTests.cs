@@ -165,7 +165,7 @@ namespace Dorvodor.Tests.Xvds
         {
             Module module = RegisterEngine();
             Category tests = module.GetCategories(CategoryType.HasTests).Single();
-            Datapoint selfTest = tests.GetDatapoints(DatapointAttributes.ReadOnly, true, true).Last();
+            Datapoint selfTest = tests.GetDatapoints(DatapointAttributes.ReadOnly, true, true).Single(d => d.Id == 2603);
 
             var general = new List<int>();
             GeneralMessageReceivedEventHandler onGeneral = (s, e) => general.Add(e.Reason);
