@@ -31,13 +31,6 @@ namespace Dorvodor.Tests.Generic
                 RootWorkItem.Services.Add<T>(new Fake<T>().Object);
         }
 
-        private static string Value(Module module, uint id)
-        {
-            Datapoint datapoint = module.CreateDatapoint(id);
-            datapoint.UpdateAttributes(DatapointAttributes.Value);
-            return datapoint.Value;
-        }
-
         [Fact]
         public void Enum_calibration_is_chosen_from_its_list_programmed_and_read_back()
         {
@@ -47,7 +40,7 @@ namespace Dorvodor.Tests.Generic
             Use<IOwnerSettings>();
             Module module = Xvds.XvdsClientTests.Client.CreateModule(1101, 0);
             Assert.True(module.Register());
-            string before = Value(module, 2502);
+            string before = Xvds.ModuleMessagesTests.Value(module, 2502);
             var messages = new BlockingCollection<string>();
             module.DataInputMessageReceived += (s, e) => messages.Add(e.Message);
             using (var workspace = new DeckWorkspace())
@@ -70,7 +63,7 @@ namespace Dorvodor.Tests.Generic
 
             bool programmed = false;
             Assert.Equal(XvdsResult.Success, module.RunVehicleAppCommand(VehicleAppCommand.ProgramCalibrations, ref programmed));
-            Assert.NotEqual(before, Value(module, 2502));
+            Assert.NotEqual(before, Xvds.ModuleMessagesTests.Value(module, 2502));
             module.Unregister();
         }
     }

@@ -46,7 +46,7 @@ namespace Dorvodor.Tests.Xvds
             return module;
         }
 
-        private static string Value(Module module, uint id)
+        internal static string Value(Module module, uint id)
         {
             Datapoint datapoint = module.CreateDatapoint(id);
             datapoint.UpdateAttributes(DatapointAttributes.Value);
