@@ -163,12 +163,31 @@ namespace Dorvodor.Prolink.Shell
                 {
                     // As for the Select from List button: without the LMT application, the OBDII
                     // application alone scans OBDII or, once expired, is refused; with neither,
-                    // nothing is scanned.
+                    // nothing is scanned. With it, the list needs application 21 to be valid;
+                    // else only a valid OBDII application after an expired LMT scans.
                     VehicleApplication lmtApplication = ActivationCodeManager.GetInstalledApplicationByMake("LMT");
                     VehicleApplication obd2Application = ActivationCodeManager.GetInstalledApplicationByMake("OBDII");
                     if (lmtApplication != null)
                     {
-                        ScanMode = AutoIdScanMode.ListScan;
+                        bool listValid;
+                        using (AutoId autoId = new AutoId())
+                        {
+                            autoId.Register();
+                            listValid = autoId.IsApplicationValid((short)21);
+                            autoId.Unregister();
+                        }
+                        if (listValid)
+                        {
+                            ScanMode = AutoIdScanMode.ListScan;
+                        }
+                        else if (lmtApplication.IsExpired && obd2Application != null && !obd2Application.IsExpired)
+                        {
+                            ScanMode = AutoIdScanMode.Obd2WorkflowOnly;
+                        }
+                        else
+                        {
+                            ScanMode = AutoIdScanMode.NoScan;
+                        }
                     }
                     else if (obd2Application == null)
                     {
