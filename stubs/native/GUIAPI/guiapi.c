@@ -6,6 +6,7 @@
  * default delegate marshalling under Mono. Modules are reported as the file says (no licences). */
 #define _GNU_SOURCE
 #include <dirent.h>
+#include <errno.h>
 #include <dlfcn.h>
 #include <pthread.h>
 #include <stdarg.h>
@@ -1720,6 +1721,13 @@ static void nap(int h, Mod *m, int ms)
     pthread_mutex_unlock(&mu);
 }
 
+/* Waits the whole ms: a signal (Mono's garbage collector sends them) cuts a sleep short, which resumes with the rest. */
+static void doze(int ms)
+{
+    struct timespec t = { ms / 1000, (long)(ms % 1000) * 1000000L };
+    while (nanosleep(&t, &t) == -1 && errno == EINTR) ;
+}
+
 /* Runs one step of a module's script; the callbacks are called without the lock held. */
 static void run_step(Run *r, Step *x)
 {
@@ -1756,7 +1764,7 @@ static void run_step(Run *r, Step *x)
     } else if (!strcmp(x->kind, "lost") && cb) {
         ((ConnCb)cb)(r->h, (i16)atoi(x->f[0]));
     } else if (!strcmp(x->kind, "sleep")) {
-        if (r->at) nap(r->h, r->m, atoi(a)); else usleep((useconds_t)atoi(a) * 1000);
+        if (r->at) nap(r->h, r->m, atoi(a)); else doze(atoi(a));
     } else if (!strcmp(x->kind, "wait")) {
         take_answer(r, atoi(a), x->routes);
     } else if (!strcmp(x->kind, "load") || !strcmp(x->kind, "preview")) {
