@@ -132,5 +132,39 @@ namespace Dorvodor.IQ.Xvds
             XvdsApi.WI_CategorySelectionNotify(module.Handle, symbolicName);
             module.SelectedCategory = this;
         }
+
+        /// <summary>
+        /// Categories are equal when they belong to the same module and have the same symbolic
+        /// name, however they were looked up: each lookup makes a new instance.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return this == obj as Category;
+        }
+
+        public override int GetHashCode()
+        {
+            return module.GetHashCode() ^ (symbolicName == null ? 0 : symbolicName.GetHashCode());
+        }
+
+        public static bool operator ==(Category category1, Category category2)
+        {
+            if (object.ReferenceEquals(category1, category2))
+            {
+                return true;
+            }
+
+            if ((object)category1 == null || (object)category2 == null)
+            {
+                return false;
+            }
+
+            return category1.module == category2.module && category1.symbolicName == category2.symbolicName;
+        }
+
+        public static bool operator !=(Category category1, Category category2)
+        {
+            return !(category1 == category2);
+        }
     }
 }

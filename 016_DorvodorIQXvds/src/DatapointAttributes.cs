@@ -73,7 +73,7 @@ namespace Dorvodor.IQ.Xvds
         DatapointValue      = ValueWithUnits,
         ValueOnly           = Value,
         ValueForDisplay     = Value,
-        DecodedValue        = Value,
+        DecodedValue        = ValueWithUnits,
         Immediate           = Value,
         IsValidValue        = Value,
         Unit                = Units,
