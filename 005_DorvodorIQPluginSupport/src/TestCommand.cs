@@ -64,6 +64,9 @@ namespace Dorvodor.IQ.PluginSupport
 		SetInstructionTextNoOverride = 208,
 		AllowingHardwareUninitialization = 209,
 		SetDoNotDisplayNoExit = 210,
+		// A progress-bar test's instructions shown on Start: a code of its own, as its view sets its
+		// label on 103.
+		AdditionalInstructions = 219,
 		OpenRequest = StartTest,
 		Data = EndTest,
 		OpenDynamicResponse = LoadPlugin,
@@ -125,7 +128,6 @@ namespace Dorvodor.IQ.PluginSupport
 		UserDenied = AbortTest,
 		TestCancelledByUser = AbortTest,
 		DisplayMessageOnExit = ShowExitMessage,
-		AdditionalInstructions = SetInstructionText,
 		CommitConfiguration = SaveResult,
 		CalibrationDatapointSelectItem = SaveResult,
 		CalibrationDatapointSelectItemResponse = SaveResult,
