@@ -9,11 +9,12 @@ namespace Dorvodor.IQ.Xvds
         Registered = 1,
         Dormant = 2
         ,
-        // Names the callers use. Evalualtion is the spelling 026 uses for Evaluation; the code gives
-        // no values for the others.
+        // Names the callers use. Evalualtion, NotRegistered and Unregistered all name Evaluation, the
+        // state of a module that is not registered and runs for its trial uses; the code gives no
+        // values for the others.
         Evalualtion = Evaluation,
-        NotRegistered = 3,
-        Unregistered = NotRegistered,
+        NotRegistered = Evaluation,
+        Unregistered = Evaluation,
         SingleBuyUse = 4,
         Unknown = 5,
     }

@@ -26,12 +26,14 @@ namespace Dorvodor.Prolink.Main
             }
 
             // Registration is only ever learned from the vehicle data server, never from the file: the status of the
-            // installed application of the item's module (not installed: not registered).
+            // installed application of the item's module (not installed: not registered). Its uses are counted under
+            // the module's id, as Manual Select counts them under its application's.
             var applications = ActivationCodeManager.GetInstalledApplications();
             for (int i = 0; i < items.Length; i++)
             {
                 VehicleApplication application = applications.FirstOrDefault(a => a.ModuleId == items[i].ModuleId);
                 items[i].RegistrationStatus = application != null ? application.RegistrationStatus : RegistrationStatus.NotRegistered;
+                items[i].UsageCountModuleId = items[i].ModuleId;
             }
 
             return items;

@@ -3,7 +3,8 @@
  * GUIAPI_DATA): auto-id items, modules, fault codes, categories and datapoints whose values change over
  * time and are pushed through the registered callbacks by a background thread while subscribed.
  * Strings in the imports are UTF-16 (CharSet.Unicode); strings handed to the callbacks are UTF-8, the
- * default delegate marshalling under Mono. Modules are reported as the file says (no licences). */
+ * default delegate marshalling under Mono. Modules are reported as the file says (no licences; an unregistered
+ * one, 3 in the file, as the server's Evaluation, 0: it runs for its family's trial uses). */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <errno.h>
@@ -33,6 +34,7 @@ enum {
 #define CPY(d, s) snprintf(d, sizeof(d), "%s", s)
 #define SECT "\xc2\xa7" /* the message separator, U+00A7 */
 #define AUTOID_MODULE 1049
+#define EVALUATION 0 /* registration status: not registered, running for its family's trial uses */
 
 /* ---- data model, filled from the data file ---- */
 typedef struct { char name[48], val[128], orig[128]; } Attr;
@@ -220,7 +222,7 @@ static int load(void)
             m = PUSH(mods, nmod); c = NULL; g = NULL; d = NULL;
             m->id = atoi(f[1]); m->ecu = atoi(f[2]); m->proto = atoi(f[3]); m->fam = atoi(f[4]);
             m->parent = atoi(f[5]); m->crit = atoi(f[6]); m->vis = atoi(f[7]); m->autoid = atoi(f[8]);
-            m->regst = atoi(f[9]); m->regres = atoi(f[10]);
+            m->regst = atoi(f[9]) == 3 ? EVALUATION : atoi(f[9]); m->regres = atoi(f[10]);
             CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]); m->maxuse = atoi(f[14]); m->appid = atoi(f[15]);
         } else if (!m) continue;
         else if (!strcmp(f[0], "ident")) {
@@ -552,7 +554,7 @@ static short do_register(int *h, int id, int ecu, int useecu, const u16 *lang)
     if (!m) m = modid(id);
     if (!m) return E_MODULEID;
     if (m->regres) return (short)m->regres;
-    if (m->regst == 3 && usage_of(m->id) >= m->maxuse) return E_TRIAL;
+    if (m->regst == EVALUATION && usage_of(m->id) >= m->maxuse) return E_TRIAL;
     *h = new_reg((int)(m - mods));
     w2u(reg(*h)->lang, sizeof(reg(*h)->lang), lang);
     start_timers(m, *h);
