@@ -4,7 +4,7 @@
  * time and are pushed through the registered callbacks by a background thread while subscribed.
  * Strings in the imports are UTF-16 (CharSet.Unicode); strings handed to the callbacks are UTF-8, the
  * default delegate marshalling under Mono. Modules are reported as the file says (no licences; an unregistered
- * one, 3 in the file, as the server's Evaluation, 0: it runs for its family's trial uses). */
+ * one is in Evaluation, 0: it runs for its family's trial uses). */
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <errno.h>
@@ -222,7 +222,7 @@ static int load(void)
             m = PUSH(mods, nmod); c = NULL; g = NULL; d = NULL;
             m->id = atoi(f[1]); m->ecu = atoi(f[2]); m->proto = atoi(f[3]); m->fam = atoi(f[4]);
             m->parent = atoi(f[5]); m->crit = atoi(f[6]); m->vis = atoi(f[7]); m->autoid = atoi(f[8]);
-            m->regst = atoi(f[9]) == 3 ? EVALUATION : atoi(f[9]); m->regres = atoi(f[10]);
+            m->regst = atoi(f[9]); m->regres = atoi(f[10]);
             CPY(m->app, f[11]); CPY(m->lname, f[12]); CPY(m->sname, f[13]); m->maxuse = atoi(f[14]); m->appid = atoi(f[15]);
         } else if (!m) continue;
         else if (!strcmp(f[0], "ident")) {
