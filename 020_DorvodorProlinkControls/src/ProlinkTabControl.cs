@@ -1417,7 +1417,7 @@ namespace Dorvodor.Prolink.Controls
 						}
 						else
 						{
-							owner.SelectedIndex = -1;
+							owner.selectedIndex = -1;
 						}
 					}
 					else if (index < owner.selectedIndex)

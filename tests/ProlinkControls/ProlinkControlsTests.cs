@@ -86,6 +86,21 @@ namespace Dorvodor.Tests.ProlinkControls
         }
 
         [Fact]
+        public void Tab_control_whose_last_selected_page_is_removed_selects_nothing()
+        {
+            using (ProlinkTabControl tabs = new ProlinkTabControl { Size = new Size(300, 200) })
+            {
+                ProlinkTabPage page = new ProlinkTabPage { Text = "Events" };
+                tabs.TabPages.Add(page);
+                tabs.SelectedIndex = 0;
+
+                page.Dispose();
+                Assert.Equal(-1, tabs.SelectedIndex);
+                Assert.Null(tabs.SelectedTab);
+            }
+        }
+
+        [Fact]
         public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
         {
             List<string> texts = new List<string>();
