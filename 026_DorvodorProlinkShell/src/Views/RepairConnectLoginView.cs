@@ -71,7 +71,22 @@ namespace Dorvodor.Prolink.Shell.Views
             Login?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Sets the footer to this page's buttons each time it is shown, also on coming back from
+        /// Change Login, whose buttons the footer still holds.
+        /// </summary>
+        public override void OnActivated()
+        {
+            UpdateFooter();
+            base.OnActivated();
+        }
+
         private void textBox_TextChanged(object sender, EventArgs e)
+        {
+            UpdateFooter();
+        }
+
+        private void UpdateFooter()
         {
             // The view sits in a workspace inside the fault view, which shows the footer buttons.
             for (Control control = Parent; control != null; control = control.Parent)
