@@ -20,6 +20,9 @@ namespace Dorvodor.Prolink.Main.Services
         private readonly ILocalManifestDiscoveryService localManifestDiscoveryService;
         private readonly IRemoteManifestDiscoveryService remoteManifestDiscoveryService;
         private List<ManifestItem> updates;
+        private readonly object refreshLock = new object();
+        private bool localRefreshPending;
+        private bool remoteRefreshPending;
 
         public event EventHandler UpdatesRefreshed;
 
@@ -81,11 +84,16 @@ namespace Dorvodor.Prolink.Main.Services
         }
 
         /// <summary>
-        /// Searches both sources again; UpdatesRefreshed follows each source's answer.
+        /// Searches both sources again; UpdatesRefreshed follows once both sources have answered.
         /// </summary>
         public void Refresh()
         {
             Start();
+            lock (refreshLock)
+            {
+                localRefreshPending = true;
+                remoteRefreshPending = true;
+            }
             localManifestDiscoveryService.Refresh();
             remoteManifestDiscoveryService.Refresh();
         }
@@ -100,6 +108,22 @@ namespace Dorvodor.Prolink.Main.Services
 
         private void ManifestDiscoveryService_ManifestItemsRefreshed(object sender, EventArgs e)
         {
+            // During a refresh, the first source's answer waits for the other's.
+            lock (refreshLock)
+            {
+                if (sender == remoteManifestDiscoveryService)
+                {
+                    remoteRefreshPending = false;
+                }
+                else
+                {
+                    localRefreshPending = false;
+                }
+                if (localRefreshPending || remoteRefreshPending)
+                {
+                    return;
+                }
+            }
             UpdateList();
         }
 
