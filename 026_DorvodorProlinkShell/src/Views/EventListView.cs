@@ -491,9 +491,14 @@ namespace Dorvodor.Prolink.Shell.Views
 			}
 
             // Fault codes arrive from the client's events, so list changes are marshalled onto the
-            // UI thread with a blocking Invoke.
-            Invoke(new Action(() =>
+            // UI thread with a blocking Invoke, through the shell: ending the session destroys this
+            // view's window before its Dispose removes this handler, so a late code is dropped there.
+            RootWorkItem.Invoke(new Action(() =>
             {
+                if (IsDisposed)
+                {
+                    return;
+                }
                 FaultItem faultItem = GetFaultItem(e.FaultCode);
 
                 if (faultItem == null)

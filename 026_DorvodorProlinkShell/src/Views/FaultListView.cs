@@ -182,8 +182,14 @@ namespace Dorvodor.Prolink.Shell.Views
             {
                 return;
             }
-            Invoke(new Action(() =>
+            // Through the shell, as on the event page: ending the session destroys this view's
+            // window before its Dispose removes this handler.
+            RootWorkItem.Invoke(new Action(() =>
             {
+                if (IsDisposed)
+                {
+                    return;
+                }
                 FaultItem faultItem = GetFaultItem(e.FaultCode);
                 if (faultItem != null)
                 {
