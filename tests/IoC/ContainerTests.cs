@@ -100,12 +100,15 @@ namespace Dorvodor.Tests.IoC
 
                 workspace.Show(first);
                 workspace.Show(second);
+                Assert.Same(first, workspace.PreviousActiveSmartPart);
+                // Showing the active part again deactivates and activates it again.
                 workspace.Show(second);
                 Assert.Same(second, workspace.ActiveSmartPart);
-                Assert.Same(first, workspace.PreviousActiveSmartPart);
+                Assert.Same(second, workspace.PreviousActiveSmartPart);
                 Assert.False(first.Visible);
                 Assert.Equal(new ISmartPart[] { first, second }, workspace.SmartParts);
-                Assert.Equal(1, second.Activations);
+                Assert.Equal(2, second.Activations);
+                Assert.Equal(1, second.Deactivations);
                 Assert.Equal(1, first.Deactivations);
 
                 workspace.Close(second);

@@ -1,5 +1,6 @@
 // Stands in for OpenNETCF.IoC.UI's workspaces: a control that holds smart parts in the order they were first
-// shown, one of them active. Show adds and activates a part, Hide deactivates it and keeps it, Close
+// shown, one of them active. Show adds and activates a part (the active part, even the same one, is
+// deactivated first, so showing it again activates it again), Hide deactivates it and keeps it, Close
 // deactivates, removes and disposes it (and drops it from RootWorkItem.SmartParts). The part that lost
 // activation last is PreviousActiveSmartPart; while Show switches parts, the one coming is
 // PendingActiveSmartPart. DeckWorkspace shows only the active part, filling the workspace.
@@ -48,17 +49,14 @@ namespace OpenNETCF.IoC.UI
                 smartPart.Workspace = this;
                 Controls.Add((Control)smartPart);
             }
-            if (smartPart != ActiveSmartPart)
-            {
-                PendingActiveSmartPart = smartPart;
-                Deactivate();
-                (smartPart as SmartPart)?.OnActivating(new GenericCancelEventArgs<ISmartPart>(smartPart));
-                ShowSmartPart((Control)smartPart);
-                ActiveSmartPart = smartPart;
-                PendingActiveSmartPart = null;
-                (smartPart as SmartPart)?.OnActivated();
-                SmartPartActivated?.Invoke(this, new DataEventArgs<ISmartPart>(smartPart));
-            }
+            PendingActiveSmartPart = smartPart;
+            Deactivate();
+            (smartPart as SmartPart)?.OnActivating(new GenericCancelEventArgs<ISmartPart>(smartPart));
+            ShowSmartPart((Control)smartPart);
+            ActiveSmartPart = smartPart;
+            PendingActiveSmartPart = null;
+            (smartPart as SmartPart)?.OnActivated();
+            SmartPartActivated?.Invoke(this, new DataEventArgs<ISmartPart>(smartPart));
         }
 
         public void Hide(ISmartPart smartPart)
