@@ -43,7 +43,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
             // Opens the fault list when no view was remembered, when the remembered view was the
             // list, or when the tab control itself is the caller; otherwise no navigation happens
             // here.
-            if ((this.activeSmartPart == null) || (this.activeSmartPart is FaultList) || (caller is SideTabControl))
+            if ((this.activeSmartPart == null) || (this.activeSmartPart is Views.FaultListView) || (caller is SideTabControl))
             {
                 ApplicationController.NavigateTo("FaultList");
             }
