@@ -57,8 +57,9 @@ namespace Dorvodor.Prolink.Shell.TabPages
 
         protected override void OnSelecting(object caller, SideTabControlCancelEventArgs e)
         {
-            // Only selections coming from the owning tab control reopen the list.
-            if (caller == Parent)
+            // Selections coming from the owning tab control reopen the list; so does coming back to the
+            // session with the list showing, whose listeners were removed on leaving.
+            if ((caller == Parent) || (deckWorkspace1.ActiveSmartPart is EventListView))
             {
                 ApplicationController.NavigateTo("EventList");
             }

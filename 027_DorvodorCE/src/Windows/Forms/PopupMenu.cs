@@ -69,7 +69,7 @@ namespace Dorvodor.CE.Windows.Forms
         {
             foreach (MenuForm form in open.ToArray())
             {
-                form.Close();
+                form.Dispose();
             }
             open.Clear();
             if (!swallowUp)
@@ -158,7 +158,7 @@ namespace Dorvodor.CE.Windows.Forms
                 // Any submenu opened from this level or deeper is replaced.
                 foreach (MenuForm child in menu.open.GetRange(menu.open.IndexOf(this) + 1, menu.open.Count - menu.open.IndexOf(this) - 1))
                 {
-                    child.Close();
+                    child.Dispose();
                     menu.open.Remove(child);
                 }
                 if (item.PopupMenuItems.Count > 0)
