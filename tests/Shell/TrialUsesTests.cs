@@ -33,8 +33,7 @@ namespace Dorvodor.Tests.Shell
                 RootWorkItem.Services.Add<ISettings>(new Fake<ISettings>().Object);
             // Counted on a module the server refuses anyway, so that the count kept on the device spends no trial the
             // other tests use.
-            string[] record = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GUIAPI.vehicle.txt"))
-                .Select(l => l.Split('|')).First(r => r[0] == "module" && r[10] != "0" && int.Parse(r[14]) > 0);
+            string[] record = VehicleModules().First(r => r[10] != "0" && int.Parse(r[14]) > 0);
             VehicleApplication application = ActivationCodeManager.GetInstalledApplication(int.Parse(record[1]));
             AutoIdItem detected;
             using (var autoId = new AutoId(XvdsClientTests.Client.Language))
