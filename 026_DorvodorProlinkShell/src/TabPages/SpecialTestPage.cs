@@ -385,6 +385,9 @@ namespace Dorvodor.Prolink.Shell.TabPages
             this.calibrationList1.Items.Clear();
             this.selectedCategory = null;
             this.selectedModule = null;
+
+            // The emptied list hides its pager and category label too.
+            this.UpdateListControls();
         }
 
         private void DisplaySpecialTestCategories(Module module)
