@@ -41,11 +41,15 @@ namespace Dorvodor.Prolink.Shell.TabPages
         protected override void OnSelecting(object caller, SideTabControlCancelEventArgs e)
         {
             // Opens the fault list when no view was remembered, when the remembered view was the
-            // list, or when the tab control itself is the caller; otherwise no navigation happens
-            // here.
+            // list, or when the tab control itself is the caller; otherwise the remembered view,
+            // hidden on leaving, is shown again.
             if ((this.activeSmartPart == null) || (this.activeSmartPart is Views.FaultListView) || (caller is SideTabControl))
             {
                 ApplicationController.NavigateTo("FaultList");
+            }
+            else
+            {
+                this.deckWorkspace1.Show(this.activeSmartPart);
             }
             
             base.OnSelecting(caller, e);
