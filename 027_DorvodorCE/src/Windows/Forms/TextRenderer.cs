@@ -9,6 +9,11 @@ namespace Dorvodor.CE.Windows.Forms
     {
         public static void DrawText(Graphics graphics, string text, Font font, Rectangle bounds, Color foreColor, TextFormatFlags flags)
         {
+            // The device's GDI ignores alpha, so a colour with alpha 0 (e.g. Color.Empty) draws opaque.
+            if (foreColor.A == 0)
+            {
+                foreColor = Color.FromArgb(255, foreColor);
+            }
             System.Windows.Forms.TextRenderer.DrawText(graphics, text, font, bounds, foreColor, (System.Windows.Forms.TextFormatFlags)flags);
         }
 
