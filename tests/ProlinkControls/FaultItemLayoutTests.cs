@@ -25,5 +25,23 @@ namespace Dorvodor.Tests.ProlinkControls
                 Assert.NotEqual(Color.White.ToArgb(), item.ForeColor.ToArgb());
             }
         }
+
+        [Fact]
+        public void Item_that_cannot_self_clear_shows_no_clear_button()
+        {
+            using (Form form = new Form())
+            {
+                FaultItem item = new FaultItem { CanSelfClear = false };
+                form.Controls.Add(item);
+                form.Show();
+                Application.DoEvents();
+
+                // Control.Visible can read false while Mono's window for the button is shown;
+                // the window's own state is what is drawn.
+                object window = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd")
+                    .GetMethod("ObjectFromHandle").Invoke(null, new object[] { item.Controls[0].Handle });
+                Assert.False((bool)window.GetType().GetProperty("Visible").GetValue(window));
+            }
+        }
     }
 }
