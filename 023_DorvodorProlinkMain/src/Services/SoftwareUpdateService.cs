@@ -21,6 +21,7 @@ namespace Dorvodor.Prolink.Main.Services
         private readonly IRemoteManifestDiscoveryService remoteManifestDiscoveryService;
         private List<ManifestItem> updates;
         private readonly object refreshLock = new object();
+        private readonly object updateLock = new object();
         private bool localRefreshPending;
         private bool remoteRefreshPending;
 
@@ -129,47 +130,52 @@ namespace Dorvodor.Prolink.Main.Services
 
         private void UpdateList()
         {
-            List<ManifestItem> manifestItems = new List<ManifestItem>();
-            manifestItems.AddRange(localManifestDiscoveryService.ManifestItems.Where(i => i != null));
-            manifestItems.AddRange(remoteManifestDiscoveryService.ManifestItems.Where(i => i != null));
-
-            Version systemBundle = activationCodeManagerService.SystemBundleInformation.Version;
-            IList<VehicleApplication> installed = activationCodeManagerService.GetInstalledApplications();
-            List<ManifestItem> newUpdates = new List<ManifestItem>();
-            foreach (ManifestItem item in manifestItems)
+            // Both sources can answer at once, each on its own thread: one pass at a time. The event
+            // is raised outside the lock, as its handlers wait for the UI thread.
+            lock (updateLock)
             {
-                if (item.IsUpcoming || string.IsNullOrEmpty(item.Link))
-                {
-                    continue;
-                }
+                List<ManifestItem> manifestItems = new List<ManifestItem>();
+                manifestItems.AddRange(localManifestDiscoveryService.ManifestItems.Where(i => i != null));
+                manifestItems.AddRange(remoteManifestDiscoveryService.ManifestItems.Where(i => i != null));
 
-                bool isUpdate = false;
-                if (item.CabType == CabType.SystemBundle)
+                Version systemBundle = activationCodeManagerService.SystemBundleInformation.Version;
+                IList<VehicleApplication> installed = activationCodeManagerService.GetInstalledApplications();
+                List<ManifestItem> newUpdates = new List<ManifestItem>();
+                foreach (ManifestItem item in manifestItems)
                 {
-                    isUpdate = item.Version > systemBundle;
-                }
-                else if (item.CabType == CabType.Application)
-                {
-                    VehicleApplication application = installed.FirstOrDefault(a => (int)a.ApplicationId == item.ApplicationId);
-                    isUpdate = application != null && application.Version.Major == item.Major && item.Version > application.Version;
-                }
+                    if (item.IsUpcoming || string.IsNullOrEmpty(item.Link))
+                    {
+                        continue;
+                    }
 
-                if (isUpdate)
-                {
-                    // One update per package: the newest, and of equal versions the first found,
-                    // which is the storage card's copy.
-                    ManifestItem other = newUpdates.FirstOrDefault(u => u.CabType == item.CabType && u.ApplicationId == item.ApplicationId);
-                    if (other == null)
+                    bool isUpdate = false;
+                    if (item.CabType == CabType.SystemBundle)
                     {
-                        newUpdates.Add(item);
+                        isUpdate = item.Version > systemBundle;
                     }
-                    else if (item.Version > other.Version)
+                    else if (item.CabType == CabType.Application)
                     {
-                        newUpdates[newUpdates.IndexOf(other)] = item;
+                        VehicleApplication application = installed.FirstOrDefault(a => (int)a.ApplicationId == item.ApplicationId);
+                        isUpdate = application != null && application.Version.Major == item.Major && item.Version > application.Version;
+                    }
+
+                    if (isUpdate)
+                    {
+                        // One update per package: the newest, and of equal versions the first found,
+                        // which is the storage card's copy.
+                        ManifestItem other = newUpdates.FirstOrDefault(u => u.CabType == item.CabType && u.ApplicationId == item.ApplicationId);
+                        if (other == null)
+                        {
+                            newUpdates.Add(item);
+                        }
+                        else if (item.Version > other.Version)
+                        {
+                            newUpdates[newUpdates.IndexOf(other)] = item;
+                        }
                     }
                 }
+                updates = newUpdates;
             }
-            updates = newUpdates;
 
             EventHandler handler = UpdatesRefreshed;
             if (handler != null)

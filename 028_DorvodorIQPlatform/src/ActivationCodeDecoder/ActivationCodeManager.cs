@@ -23,6 +23,7 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
         private const int NoActivationData = 1;
 
         private static int lastResult;
+        private static readonly object installedCabsLock = new object();
 
         /// <summary>
         /// Result of the last call: ActivationCodeManagerResult.NoError or a failure code.
@@ -120,21 +121,26 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         /// <summary>
         /// Calls back with each HKLM\SOFTWARE\Apps record that has an ApplicationId and a Version.
+        /// One caller at a time: Mono's registry misses keys (or throws) when several threads open
+        /// the same keys at once.
         /// </summary>
         private static void ForEachInstalledCab(Action<RegistryKey, int, Version, bool> action)
         {
-            using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
+            lock (installedCabsLock)
             {
-                foreach (string name in apps == null ? new string[0] : apps.GetSubKeyNames())
+                using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
                 {
-                    using (RegistryKey app = apps.OpenSubKey(name))
+                    foreach (string name in apps == null ? new string[0] : apps.GetSubKeyNames())
                     {
-                        int id;
-                        Version version;
-                        if (app != null && int.TryParse(app.GetValue("ApplicationId") as string, out id) &&
-                            Version.TryParse(app.GetValue("Version") as string, out version))
+                        using (RegistryKey app = apps.OpenSubKey(name))
                         {
-                            action(app, id, version, IsSystemBundle(app.GetValue("IsvFile") as string));
+                            int id;
+                            Version version;
+                            if (app != null && int.TryParse(app.GetValue("ApplicationId") as string, out id) &&
+                                Version.TryParse(app.GetValue("Version") as string, out version))
+                            {
+                                action(app, id, version, IsSystemBundle(app.GetValue("IsvFile") as string));
+                            }
                         }
                     }
                 }
