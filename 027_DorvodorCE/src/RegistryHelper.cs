@@ -18,6 +18,12 @@ namespace Dorvodor.IQ.Common
     public static class RegistryHelper
     {
         /// <summary>
+        /// Taken by each registry read that several threads reach at once: Mono's registry misses
+        /// keys (or throws) when one thread closes a key that another thread has open.
+        /// </summary>
+        public static readonly object SyncRoot = new object();
+
+        /// <summary>
         /// Writes the changes made under a root key to the store, so they survive a power loss.
         /// </summary>
         public static void Flush(RegistryHandle handle)

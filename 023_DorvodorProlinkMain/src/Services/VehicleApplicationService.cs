@@ -93,44 +93,46 @@ namespace Dorvodor.Prolink.Main.Services
                 return;
             }
 
-            List<ManifestItem> manifestItems = new List<ManifestItem>();
-            manifestItems.AddRange(localManifestDiscoveryService.ManifestItems.Where(i => i != null));
-            manifestItems.AddRange(remoteManifestDiscoveryService.ManifestItems.Where(i => i != null));
-            manifestItems.RemoveAll(i => i.CabType != CabType.Application || i.IsUpcoming || string.IsNullOrEmpty(i.Link));
-
-            List<ICabItem> installed = GetInstalledCabItems();
-            List<ICabItem> upgrades = new List<ICabItem>();
-            foreach (ICabItem cabItem in installed)
-            {
-                // Only a newer major version is an upgrade; a newer build of the same major is an
-                // update, which the software update service offers.
-                ManifestItem newest = Newest(manifestItems.Where(i => i.ApplicationId == cabItem.ManifestItem.ApplicationId
-                                                                      && i.Major > cabItem.ManifestItem.Major));
-                if (newest != null)
-                {
-                    upgrades.Add(new CabItem(newest, CabStatus.Initialized) { VehicleApplication = cabItem.VehicleApplication });
-                }
-            }
-
-            List<ICabItem> available = new List<ICabItem>();
-            foreach (var group in manifestItems.GroupBy(i => i.ApplicationId))
-            {
-                if (!installed.Any(c => c.ManifestItem.ApplicationId == group.Key))
-                {
-                    available.Add(new CabItem(Newest(group), CabStatus.Initialized));
-                }
-            }
-
-            installed.Sort(new CabItemComparer());
-            upgrades.Sort(new CabItemComparer());
-            available.Sort(new CabItemComparer());
+            // Both sources can answer at once, each on its own thread: one pass at a time. The event
+            // is raised outside the lock, as its handlers wait for the UI thread.
             lock (listLock)
             {
+                List<ManifestItem> manifestItems = new List<ManifestItem>();
+                manifestItems.AddRange(localManifestDiscoveryService.ManifestItems.Where(i => i != null));
+                manifestItems.AddRange(remoteManifestDiscoveryService.ManifestItems.Where(i => i != null));
+                manifestItems.RemoveAll(i => i.CabType != CabType.Application || i.IsUpcoming || string.IsNullOrEmpty(i.Link));
+
+                List<ICabItem> installed = GetInstalledCabItems();
+                List<ICabItem> upgrades = new List<ICabItem>();
+                foreach (ICabItem cabItem in installed)
+                {
+                    // Only a newer major version is an upgrade; a newer build of the same major is an
+                    // update, which the software update service offers.
+                    ManifestItem newest = Newest(manifestItems.Where(i => i.ApplicationId == cabItem.ManifestItem.ApplicationId
+                                                                          && i.Major > cabItem.ManifestItem.Major));
+                    if (newest != null)
+                    {
+                        upgrades.Add(new CabItem(newest, CabStatus.Initialized) { VehicleApplication = cabItem.VehicleApplication });
+                    }
+                }
+
+                List<ICabItem> available = new List<ICabItem>();
+                foreach (var group in manifestItems.GroupBy(i => i.ApplicationId))
+                {
+                    if (!installed.Any(c => c.ManifestItem.ApplicationId == group.Key))
+                    {
+                        available.Add(new CabItem(Newest(group), CabStatus.Initialized));
+                    }
+                }
+
+                installed.Sort(new CabItemComparer());
+                upgrades.Sort(new CabItemComparer());
+                available.Sort(new CabItemComparer());
                 InstalledApplications = installed;
                 AvailableUpgrades = upgrades;
                 AvailableApplications = available;
+                RefreshState = RefreshState.Loaded;
             }
-            RefreshState = RefreshState.Loaded;
 
             EventHandler handler = ApplicationsRefreshed;
             if (handler != null)

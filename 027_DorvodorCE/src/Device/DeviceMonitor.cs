@@ -5,6 +5,7 @@ namespace Dorvodor.CE.Device
     using System.IO;
     using System.Linq;
     using System.Threading;
+    using Dorvodor.IQ.Common;
     using Microsoft.Win32;
 
     public class DeviceNotificationArgs : EventArgs
@@ -106,16 +107,19 @@ namespace Dorvodor.CE.Device
                     devices.Add(drive.Name);
                 }
             }
-            using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
+            lock (RegistryHelper.SyncRoot)
             {
-                foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
+                using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
                 {
-                    using (RegistryKey profile = profiles.OpenSubKey(name))
+                    foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
                     {
-                        string folder = profile == null ? null : profile.GetValue("Folder") as string;
-                        if (!string.IsNullOrEmpty(folder) && Directory.Exists("\\" + folder))
+                        using (RegistryKey profile = profiles.OpenSubKey(name))
                         {
-                            devices.Add("\\" + folder);
+                            string folder = profile == null ? null : profile.GetValue("Folder") as string;
+                            if (!string.IsNullOrEmpty(folder) && Directory.Exists("\\" + folder))
+                            {
+                                devices.Add("\\" + folder);
+                            }
                         }
                     }
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using Dorvodor.IQ.Common;
 using Dorvodor.IQ.Platform.InstallHelper;
 using Dorvodor.IQ.Xvds;
 using Microsoft.Win32;
@@ -23,7 +24,6 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
         private const int NoActivationData = 1;
 
         private static int lastResult;
-        private static readonly object installedCabsLock = new object();
 
         /// <summary>
         /// Result of the last call: ActivationCodeManagerResult.NoError or a failure code.
@@ -121,12 +121,11 @@ namespace Dorvodor.IQ.Platform.ActivationCodeDecoder
 
         /// <summary>
         /// Calls back with each HKLM\SOFTWARE\Apps record that has an ApplicationId and a Version.
-        /// One caller at a time: Mono's registry misses keys (or throws) when several threads open
-        /// the same keys at once.
+        /// One caller at a time, under RegistryHelper.SyncRoot.
         /// </summary>
         private static void ForEachInstalledCab(Action<RegistryKey, int, Version, bool> action)
         {
-            lock (installedCabsLock)
+            lock (RegistryHelper.SyncRoot)
             {
                 using (RegistryKey apps = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Apps"))
                 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Dorvodor.IQ.Common;
 using Microsoft.Win32;
 
 namespace Dorvodor.IQ.Platform.InstallHelper
@@ -7,7 +8,7 @@ namespace Dorvodor.IQ.Platform.InstallHelper
     /// <summary>
     /// A storage card or USB disk, mounted as a folder at the root ("\USB Hard Disk",
     /// "\Storage Card", ...): the Folder of each storage manager profile
-    /// (HKLM\System\StorageManager\Profiles) whose folder exists.
+    /// (HKLM\System\StorageManager\Profiles) whose folder exists, read under RegistryHelper.SyncRoot.
     /// </summary>
     public class StorageCard
     {
@@ -21,17 +22,20 @@ namespace Dorvodor.IQ.Platform.InstallHelper
         public static StorageCard[] GetStorageCards()
         {
             var cards = new List<StorageCard>();
-            using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
+            lock (RegistryHelper.SyncRoot)
             {
-                foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
+                using (RegistryKey profiles = Registry.LocalMachine.OpenSubKey(@"System\StorageManager\Profiles"))
                 {
-                    using (RegistryKey profile = profiles.OpenSubKey(name))
+                    foreach (string name in profiles == null ? new string[0] : profiles.GetSubKeyNames())
                     {
-                        string folder = profile == null ? null : profile.GetValue("Folder") as string;
-                        string path = Path.DirectorySeparatorChar + folder;
-                        if (!string.IsNullOrEmpty(folder) && Directory.Exists(path))
+                        using (RegistryKey profile = profiles.OpenSubKey(name))
                         {
-                            cards.Add(new StorageCard(new DirectoryInfo(path)));
+                            string folder = profile == null ? null : profile.GetValue("Folder") as string;
+                            string path = Path.DirectorySeparatorChar + folder;
+                            if (!string.IsNullOrEmpty(folder) && Directory.Exists(path))
+                            {
+                                cards.Add(new StorageCard(new DirectoryInfo(path)));
+                            }
                         }
                     }
                 }
