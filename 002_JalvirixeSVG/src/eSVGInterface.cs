@@ -766,8 +766,8 @@ namespace Jalvirix.eSVG
         /// Reads a zero-terminated single-byte string from native memory, one byte at a time, and
         /// stops at the first zero. The zero is not copied, so bytes 0x41 0x42 0x00 read three
         /// bytes and give "AB". A zero first byte gives an empty string. The pointer is only read
-        /// here, never freed. Decoding goes through Encoding.ASCII, so any byte above 127 comes
-        /// back as '?' and cannot be recovered.
+        /// here, never freed. Decoding goes through Encoding.UTF8, matching the bytes that
+        /// ConvertAutoToAnsi produces.
         /// </summary>
         internal static String GetMarshString(System.IntPtr ptr)
         {
@@ -792,9 +792,9 @@ namespace Jalvirix.eSVG
             // included.
             byte[] asciiBytes = new byte[array.Count];
             array.CopyTo(asciiBytes);
-            // The ASCII-to-UTF-16 round trip yields the same characters that decoding asciiBytes
-            // with ASCII directly would give.
-            byte[] unicodeBytes = System.Text.Encoding.Convert(ASCIIEncoding, unicode, asciiBytes);
+            // The UTF-8-to-UTF-16 round trip yields the same characters that decoding asciiBytes
+            // with UTF-8 directly would give.
+            byte[] unicodeBytes = System.Text.Encoding.Convert(Encoding.UTF8, unicode, asciiBytes);
 
             String strVal = unicode.GetString(unicodeBytes, 0, unicodeBytes.Length);
 
