@@ -27,7 +27,7 @@ namespace Dorvodor.IQ.Graph
 		public Axis this[int index]
 		{
 			get { return (Axis)this.InnerList[index]; }
-			set { this.InnerList[index] = value; }
+			set { this.List[index] = value; }
 		}
 
 		/// <include file='doc\AxisCollection.uex' path='docs/doc[@for="AxisCollection.Add"]/*' />
