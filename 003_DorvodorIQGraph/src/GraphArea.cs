@@ -1162,8 +1162,8 @@ namespace Dorvodor.IQ.Graph
                         float yFactor = this.PlotBounds.Height / (float)(axisY.Maximum - axisY.Minimum);
 
                         point.X = this.PlotBounds.X + (int)(xFactor * (x - axisX.Minimum));
-                        // Unlike the plot drawing, this Y offset is added downward from Top.
-                        point.Y = this.PlotBounds.Top + (int)(yFactor * (y - axisY.Minimum));
+                        // As in the plot drawing, this Y offset is measured up from the last pixel row.
+                        point.Y = this.PlotBounds.Bottom - 1 - (int)(yFactor * (y - axisY.Minimum));
                     }
                     break;
 
@@ -1183,8 +1183,8 @@ namespace Dorvodor.IQ.Graph
         public void ReverseTransform(Point point, out double x, out double y)
         {
             // Points outside the plot area give NaN for both values. Inside it, the values are
-            // read linearly from the first X axis and the first Y axis, with Y measured from the
-            // top.
+            // read linearly from the first X axis and the first Y axis, with Y measured up from
+            // the bottom.
             Point clientPoint = this.lineGraph.PointToClient(point);
 
             if (!PlotBounds.Contains(clientPoint))
@@ -1198,7 +1198,7 @@ namespace Dorvodor.IQ.Graph
             Axis axisY = this.AxesY[0];
 
             float xFactor = (clientPoint.X - this.PlotBounds.X) / (float)this.PlotBounds.Width;
-            float yFactor = (clientPoint.Y - this.PlotBounds.Y) / (float)this.PlotBounds.Height;
+            float yFactor = (this.PlotBounds.Bottom - 1 - clientPoint.Y) / (float)this.PlotBounds.Height;
 
             x = axisX.Minimum + (xFactor * (axisX.Maximum - axisX.Minimum));
             y = axisY.Minimum + (yFactor * (axisY.Maximum - axisY.Minimum));
@@ -1495,6 +1495,8 @@ namespace Dorvodor.IQ.Graph
                 {
                     double min = this.GetMinimumYValue(axis);
                     double max = this.GetMaximumYValue(axis);
+                    if (min > max)
+                        continue;
                     // The top gets 10% headroom above the data range, but only if that is above
                     // the current Maximum. Minimum is set exactly to the data minimum, so it can
                     // also grow.

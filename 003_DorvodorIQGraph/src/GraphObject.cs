@@ -129,7 +129,8 @@ namespace Dorvodor.IQ.Graph
 			//
 			Point point2 = this.graphArea.GeneralTransform(this.location.X + this.location.Width, this.location.Y + this.location.Height, this.location.CoordinateType);
 
-			Rectangle result = new Rectangle(point1.X, point1.Y, Math.Abs(point2.X - point1.X), Math.Abs(point2.Y - point1.Y));
+			// In AxisXYScale a positive Height runs up the screen, so the top edge is the smaller Y.
+			Rectangle result = new Rectangle(point1.X, Math.Min(point1.Y, point2.Y), Math.Abs(point2.X - point1.X), Math.Abs(point2.Y - point1.Y));
 			result = this.graphArea.lineGraph.RectangleToClient(result);
 			return result;
 		}

@@ -41,7 +41,11 @@ namespace Dorvodor.IQ.Graph
             {
                 // Draws corner to corner of the bounds, which maps the stored start and end points
                 // onto the screen.
-                graphics.DrawLine(pen, bounds.X, bounds.Y, bounds.Right, bounds.Bottom);
+                // In AxisXYScale Y grows upward, so a positive Height rises from the lower-left corner.
+                if ((Location.CoordinateType == CoordinateType.AxisXYScale) == (Location.Height > 0))
+                    graphics.DrawLine(pen, bounds.X, bounds.Bottom, bounds.Right, bounds.Y);
+                else
+                    graphics.DrawLine(pen, bounds.X, bounds.Y, bounds.Right, bounds.Bottom);
             }
             finally
             {
