@@ -24,7 +24,7 @@ namespace Dorvodor.IQ.Graph
 		public GraphArea this[int index]
 		{
 			get { return (GraphArea)this.InnerList[index]; }
-			set { this.InnerList[index] = value; }
+			set { this.List[index] = value; }
 		}
 
 		/// <summary>
