@@ -23,7 +23,7 @@ namespace Dorvodor.IQ.Graph
 		public GraphObject this[int index]
 		{
 			get { return (GraphObject)this.InnerList[index]; }
-			set { this.InnerList[index] = value; }
+			set { this.List[index] = value; }
 		}
 
 		/// <summary>
