@@ -393,7 +393,7 @@ namespace Dorvodor.IQ.Graph
 				this.bitmapBuffer.Dispose();
 			}
 
-			this.bitmapBuffer = new Bitmap(this.Width, this.Height);
+			this.bitmapBuffer = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
 
 			this.UpdateGraphAreaLayout();
 			this.Invalidate();
