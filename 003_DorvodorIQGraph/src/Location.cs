@@ -62,7 +62,7 @@ namespace Dorvodor.IQ.Graph
 
 		public RectangleF Bounds
 		{
-			get { return new RectangleF((float)x, (float)y, (float)x + (float)width, (float)y + (float)height); }
+			get { return new RectangleF((float)x, (float)y, (float)width, (float)height); }
 		}
 	}
 }
