@@ -71,7 +71,7 @@ namespace Dorvodor.IQ.Common
 		/// Russian culture kept in the shared library
 		/// to be consistant between applications.
 		/// </summary>
-		private const string RussianCultureName = "en-AU";
+		private const string RussianCultureName = "ru-RU";
 
 		private Assembly assembly;
 		private CultureInfo culture;
