@@ -122,8 +122,8 @@ namespace Dorvodor.IQ.CabSupport
 
             internal static Version ConvertTo3DigitVersion(Version version)
             {
-                // Null passes through unchanged.
-                if (version == null)
+                // Null and a version of three parts pass through unchanged.
+                if (version == null || version.Revision < 0)
                 {
                     return version;
                 }
