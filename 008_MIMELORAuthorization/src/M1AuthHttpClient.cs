@@ -41,8 +41,8 @@ namespace MIMELOR.Authorization
                 query += String.Format("endpoints={0}&", str);
             }
 
-            // If uri ends with '/', the format produces a double slash before api/.
-            Uri newUri = new Uri(String.Format("{0}/{1}?{2}", uri,"api/service/v1/discovery",query));
+            // A trailing '/' on uri is dropped before api/ is appended.
+            Uri newUri = new Uri(String.Format("{0}/{1}?{2}", uri.ToString().TrimEnd('/'),"api/service/v1/discovery",query));
 
             var response = new M1Response<M1DiscoveryResponseData>();
             response.Request = CreateHttpWebRequest(newUri);
@@ -69,7 +69,7 @@ namespace MIMELOR.Authorization
                 query += String.Format("endpoints={0}&", str);
             }
 
-            Uri newUri = new Uri(String.Format("{0}/{1}?{2}", uri, "api/service/v1/discovery", query));
+            Uri newUri = new Uri(String.Format("{0}/{1}?{2}", uri.ToString().TrimEnd('/'), "api/service/v1/discovery", query));
 
             var state = new M1HttpRequestState<M1Response<M1DiscoveryResponseData>>
             {
