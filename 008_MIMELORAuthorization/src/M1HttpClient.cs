@@ -166,7 +166,10 @@ namespace MIMELOR.Authorization
             var state = (M1HttpRequestState<M1Response<T>>)asyncResult.AsyncState;
             try
             {
-                state.RequestStream.EndWrite(asyncResult);
+                using (state.RequestStream)
+                {
+                    state.RequestStream.EndWrite(asyncResult);
+                }
                 state.Request.BeginGetResponse(OnGetResponse<T>, state);
             }
             catch (Exception ex)
