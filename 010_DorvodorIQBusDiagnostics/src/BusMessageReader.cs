@@ -283,8 +283,12 @@ namespace Dorvodor.IQ.BusDiagnostics
                     // enable echo on Tx stream
                     byte[] enableBiteBuffer = { 0x01 };
                     errCode = connection.SendCommand(Command.RP1210_Echo_Transmitted_Messages, enableBiteBuffer);
-                    // A non-zero echo result skips the filter and speed steps without throwing and
-                    // leaves ConnectionSpeed at its earlier value.
+                    // A non-zero echo result throws; the client stays connected and Disconnect
+                    // releases it.
+                    if (errCode != 0x00)
+                    {
+                        throw new RP1210Exception(errCode);
+                    }
                     if (errCode == 0x00)
                     {
                         // enable all bits to pass for the xvdsBusDiagnostics firmware (used further downstream to filter)
