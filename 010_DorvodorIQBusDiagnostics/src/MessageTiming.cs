@@ -100,10 +100,9 @@ namespace Dorvodor.IQ.BusDiagnostics
                     return 0;
                 }
 
-                // Dequeue both reads the oldest time stamp and removes it from the window. Each
-                // rate query therefore shrinks the queue by one. For example, 10 stamps spanning
-                // 900 ms give 1000*10/900 ≈ 11.1 messages per second.
-                double messagesPerSecond = CalculateRate(count, timingQueue.Dequeue(), lastTimeStamp);
+                // Peek reads the oldest time stamp without removing it from the window. For
+                // example, 10 stamps spanning 900 ms give 1000*9/900 = 10 messages per second.
+                double messagesPerSecond = CalculateRate(count, timingQueue.Peek(), lastTimeStamp);
                 return messagesPerSecond;
             }
         }
@@ -247,8 +246,7 @@ namespace Dorvodor.IQ.BusDiagnostics
             lock (threadLock)
             {
                 // Existing entries in moduleList are overwritten or added, but modules missing
-                // from this object are never removed from it. Each call also removes one time
-                // stamp from every module's window.
+                // from this object are never removed from it.
                 foreach (var kvp in moduleMessageTimings)
                 {
                     moduleList[kvp.Key] = kvp.Value.GetMessagesPerSecond();
@@ -302,8 +300,8 @@ namespace Dorvodor.IQ.BusDiagnostics
                 return 0;
             }
 
-            // Time stamps are in milliseconds, so count divided by duration is scaled by 1000 to
-            // give messages per second.
+            // Time stamps are in milliseconds, so the count of intervals (count minus one) divided
+            // by duration is scaled by 1000 to give messages per second.
             int duration = lastTimeStamp - startTimeStamp; // in mS
             // Equal stamps, such as a window holding a single message, would divide by zero.
             if (duration == 0)
@@ -311,7 +309,7 @@ namespace Dorvodor.IQ.BusDiagnostics
                 return 0;
             }
 
-            return ((1000.0 * count) / duration);
+            return ((1000.0 * (count - 1)) / duration);
         }
         #endregion
     }

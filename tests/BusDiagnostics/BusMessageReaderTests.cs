@@ -77,9 +77,9 @@ namespace Dorvodor.Tests.BusDiagnostics
             Dictionary<byte, int> perAddress = messages.GroupBy(m => m[9]).ToDictionary(g => g.Key, g => g.Count());
             Assert.Equal(new Dictionary<byte, int> { { 0x00, 20 }, { 0x03, 10 }, { 0x0B, 2 } }, perAddress);
             Assert.Equal(new[] { "Brakes - System Controller", "Engine #1", "Transmission #1" }, rates.Keys);
-            Assert.Equal(1000.0 * 10 / 90, rates["Engine #1"], 3);
-            Assert.Equal(1000.0 * 10 / 180, rates["Transmission #1"], 3);
-            Assert.Equal(1000.0 * 2 / 100, rates["Brakes - System Controller"], 3);
+            Assert.Equal(1000.0 * 9 / 90, rates["Engine #1"], 3);
+            Assert.Equal(1000.0 * 9 / 180, rates["Transmission #1"], 3);
+            Assert.Equal(1000.0 * 1 / 100, rates["Brakes - System Controller"], 3);
         }
 
         [Fact]
