@@ -159,10 +159,10 @@ namespace Dorvodor.IQ.BusDiagnostics
                 for (; i != maxMessages; i = IncrementQueuePosition(i))
                 {
                     short messageLen;
-                    // Stops at the first slot with nothing new. Reading marks a slot as read, so
+                    // Skips slots with nothing new. Reading marks a slot as read, so
                     // each message is returned only once.
                     if (!busMessageList[i].GetMessage(messageTransferBuffer, out messageLen))
-                        break;
+                        continue;
                     // messageList must already hold messageListSize inner lists. They are cleared
                     // and refilled, not added.
                     messageList[messageCount].Clear();
