@@ -280,19 +280,19 @@ namespace Dorvodor.IQ.Reporting
                         fontStyle = FontStyle.Bold | FontStyle.Italic;
                         break;
                     case "Courier":
-                        fontName = "Courier";
+                        fontName = "Courier New";
                         fontStyle = FontStyle.Regular;
                         break;
                     case "Courier-Bold":
-                        fontName = "Courier";
+                        fontName = "Courier New";
                         fontStyle = FontStyle.Bold;
                         break;
                     case "Courier-Oblique":
-                        fontName = "Courier";
+                        fontName = "Courier New";
                         fontStyle = FontStyle.Italic;
                         break;
                     case "Courier-BoldOblique":
-                        fontName = "Courier";
+                        fontName = "Courier New";
                         fontStyle = FontStyle.Bold | FontStyle.Italic;
                         break;
                     case "Helvetica":
@@ -406,7 +406,10 @@ namespace Dorvodor.IQ.Reporting
 
                     // The raw stream bytes go straight to GDI+, so only data in an image file
                     // format it can decode loads. Anything else throws.
-                    mainContainer.pageList[pageIndex].pageImages[i].Object = new Bitmap(ms);
+                    using (Bitmap decoded = new Bitmap(ms))
+                    {
+                        mainContainer.pageList[pageIndex].pageImages[i].Object = new Bitmap(decoded);
+                    }
 
                     ms.Close();
                     ms = null;
