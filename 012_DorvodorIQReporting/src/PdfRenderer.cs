@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using Dorvodor.IQ.Reporting;
 
 namespace Dorvodor.IQ.Reporting
@@ -142,7 +143,7 @@ namespace Dorvodor.IQ.Reporting
                     break;
                   }
                 }
-                size = Convert.ToDouble(fontParams[1]);
+                size = Convert.ToDouble(fontParams[1], CultureInfo.InvariantCulture);
               }
               continue;
             }
@@ -152,8 +153,8 @@ namespace Dorvodor.IQ.Reporting
               var txtPrms = currentBTLine.Substring((int)index).Trim().Split(' ');
               if (txtPrms.Length >= 3)
               {
-                tm_x = UnitsConverter.ConvertValue(Convert.ToDouble(txtPrms[0]), Units.Points, controller.Units);
-                tm_y = UnitsConverter.ConvertValue(Convert.ToDouble(txtPrms[1]), Units.Points, controller.Units);
+                tm_x = UnitsConverter.ConvertValue(Convert.ToDouble(txtPrms[0], CultureInfo.InvariantCulture), Units.Points, controller.Units);
+                tm_y = UnitsConverter.ConvertValue(Convert.ToDouble(txtPrms[1], CultureInfo.InvariantCulture), Units.Points, controller.Units);
               }
               continue;
             }
@@ -162,9 +163,9 @@ namespace Dorvodor.IQ.Reporting
               if (string.IsNullOrEmpty(text))
               {
                 var colorParams = currentBTLine.Split(' ');
-                double r = Convert.ToDouble(colorParams[0]) * 255;
-                double g = Convert.ToDouble(colorParams[1]) * 255;
-                double b = Convert.ToDouble(colorParams[2]) * 255;
+                double r = Convert.ToDouble(colorParams[0], CultureInfo.InvariantCulture) * 255;
+                double g = Convert.ToDouble(colorParams[1], CultureInfo.InvariantCulture) * 255;
+                double b = Convert.ToDouble(colorParams[2], CultureInfo.InvariantCulture) * 255;
                 color = Color.FromArgb((int)r, (int)g, (int)b);
               }
               continue;
@@ -256,17 +257,17 @@ namespace Dorvodor.IQ.Reporting
                 if (imgCoords.Length >= 7)
                 {
                   int fieldsPos = 0;
-                  CTM_w = UnitsConverter.ConvertValue(Convert.ToInt32(imgCoords[fieldsPos++]), Units.Points, controller.Units);
+                  CTM_w = UnitsConverter.ConvertValue(Convert.ToDouble(imgCoords[fieldsPos++], CultureInfo.InvariantCulture), Units.Points, controller.Units);
                   fieldsPos++;
                   fieldsPos++;
-                  CTM_y = UnitsConverter.ConvertValue(Convert.ToInt32(imgCoords[fieldsPos++]), Units.Points, controller.Units);
-                  CTM_x = UnitsConverter.ConvertValue(Convert.ToInt32(imgCoords[fieldsPos++]), Units.Points, controller.Units);
-                  CTM_h = UnitsConverter.ConvertValue(Convert.ToInt32(imgCoords[fieldsPos++]), Units.Points, controller.Units);
+                  CTM_y = UnitsConverter.ConvertValue(Convert.ToDouble(imgCoords[fieldsPos++], CultureInfo.InvariantCulture), Units.Points, controller.Units);
+                  CTM_x = UnitsConverter.ConvertValue(Convert.ToDouble(imgCoords[fieldsPos++], CultureInfo.InvariantCulture), Units.Points, controller.Units);
+                  CTM_h = UnitsConverter.ConvertValue(Convert.ToDouble(imgCoords[fieldsPos++], CultureInfo.InvariantCulture), Units.Points, controller.Units);
                 }
-                do
+                while (lines[i + line_pos + 1].IndexOf("cm") >= 0)
                 {
                   line_pos++;
-                } while (lines[i + line_pos + 1].IndexOf("cm") >= 0);
+                }
               }
               else if (lines[i + line_pos].IndexOf("Do") >= 0)
               {
@@ -313,9 +314,9 @@ namespace Dorvodor.IQ.Reporting
 
           if (pos != -1)
           {
-            clr_r = Convert.ToDouble(prms[pos - 3]);
-            clr_g = Convert.ToDouble(prms[pos - 2]);
-            clr_b = Convert.ToDouble(prms[pos - 1]);
+            clr_r = Convert.ToDouble(prms[pos - 3], CultureInfo.InvariantCulture);
+            clr_g = Convert.ToDouble(prms[pos - 2], CultureInfo.InvariantCulture);
+            clr_b = Convert.ToDouble(prms[pos - 1], CultureInfo.InvariantCulture);
 
             clr_r = clr_r * 255;
             clr_g = clr_g * 255;
@@ -326,7 +327,7 @@ namespace Dorvodor.IQ.Reporting
           pos = Array.IndexOf(prms, "w");
           if (pos != -1)
           {
-            linewidh = Convert.ToDouble(prms[pos - 1]);
+            linewidh = Convert.ToDouble(prms[pos - 1], CultureInfo.InvariantCulture);
             linewidh = UnitsConverter.ConvertValue(linewidh, Units.Points, controller.Units);
           }
 
@@ -337,11 +338,11 @@ namespace Dorvodor.IQ.Reporting
           if (currentLine.IndexOf(" l", StringComparison.Ordinal) != -1)
           {
             int pos_move = Array.IndexOf(prms, "m");
-            double m_x = Convert.ToDouble(prms[pos_move - 2]);
-            double m_y = Convert.ToDouble(prms[pos_move - 1]);
+            double m_x = Convert.ToDouble(prms[pos_move - 2], CultureInfo.InvariantCulture);
+            double m_y = Convert.ToDouble(prms[pos_move - 1], CultureInfo.InvariantCulture);
             int pos_line = Array.IndexOf(prms, "l");
-            double l_x = Convert.ToDouble(prms[pos_line - 2]);
-            double l_y = Convert.ToDouble(prms[pos_line - 1]);
+            double l_x = Convert.ToDouble(prms[pos_line - 2], CultureInfo.InvariantCulture);
+            double l_y = Convert.ToDouble(prms[pos_line - 1], CultureInfo.InvariantCulture);
             double x1 = UnitsConverter.ConvertValue(m_x, Units.Points, controller.Units);
             double y1 = d2 - UnitsConverter.ConvertValue(m_y, Units.Points, controller.Units);
             double x2 = UnitsConverter.ConvertValue(l_x, Units.Points, controller.Units);
@@ -352,10 +353,10 @@ namespace Dorvodor.IQ.Reporting
           else if (currentLine.IndexOf(" re", StringComparison.Ordinal) != -1)
           {
             int pos_re = Array.IndexOf(prms, "re");
-            double re_x = Convert.ToDouble(prms[pos_re - 4]);
-            double re_y = Convert.ToDouble(prms[pos_re - 3]);
-            double re_w = Convert.ToDouble(prms[pos_re - 2]);
-            double re_h = Convert.ToDouble(prms[pos_re - 1]);
+            double re_x = Convert.ToDouble(prms[pos_re - 4], CultureInfo.InvariantCulture);
+            double re_y = Convert.ToDouble(prms[pos_re - 3], CultureInfo.InvariantCulture);
+            double re_w = Convert.ToDouble(prms[pos_re - 2], CultureInfo.InvariantCulture);
+            double re_h = Convert.ToDouble(prms[pos_re - 1], CultureInfo.InvariantCulture);
 
             re_w = UnitsConverter.ConvertValue(re_w, Units.Points, controller.Units);
             re_h = UnitsConverter.ConvertValue(re_h, Units.Points, controller.Units);
@@ -371,22 +372,22 @@ namespace Dorvodor.IQ.Reporting
           else if (currentLine.IndexOf(" m", StringComparison.Ordinal) != -1)
           {
             int pos1 = Array.IndexOf(prms, "m");
-            if (pos1 == -1) return;
+            if (pos1 == -1) continue;
             int pos2 = Array.IndexOf(prms, "m", pos1 + 1);
-            if (pos2 == -1) return;
+            if (pos2 == -1) continue;
 
-            double m1_x = Convert.ToDouble(prms[pos1 - 2]);
-            double m1_y = Convert.ToDouble(prms[pos1 - 1]);
-            double m2_x = Convert.ToDouble(prms[pos2 - 2]);
-            double m2_y = Convert.ToDouble(prms[pos2 - 1]);
+            double m1_x = Convert.ToDouble(prms[pos1 - 2], CultureInfo.InvariantCulture);
+            double m1_y = Convert.ToDouble(prms[pos1 - 1], CultureInfo.InvariantCulture);
+            double m2_x = Convert.ToDouble(prms[pos2 - 2], CultureInfo.InvariantCulture);
+            double m2_y = Convert.ToDouble(prms[pos2 - 1], CultureInfo.InvariantCulture);
 
             if (m1_x == m2_x && m1_y == m2_y)
             {
               var pos3 = Array.IndexOf(prms, "J");
-              if (pos3 == -1) return;
+              if (pos3 == -1) continue;
               var cnt = Convert.ToInt32(prms[pos3 - 1]);
 
-              if (cnt != 1) return;
+              if (cnt != 1) continue;
 
               var newX = UnitsConverter.ConvertValue(m1_x, Units.Points, controller.Units);
               var newY = d2 - UnitsConverter.ConvertValue(m1_y, Units.Points, controller.Units);
