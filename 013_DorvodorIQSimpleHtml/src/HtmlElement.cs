@@ -531,8 +531,8 @@ namespace Dorvodor.IQ.SimpleHtml
 
 					if (keyValues.Length == 2)
 					{
-						// A property given twice in one style attribute makes Add throw.
-						keyValuePairs.Add(keyValues[0].Trim(), keyValues[1].Trim());
+						// A property given twice in one style attribute keeps its last value.
+						keyValuePairs[keyValues[0].Trim()] = keyValues[1].Trim();
 					}
 				}
 			}
@@ -630,12 +630,12 @@ namespace Dorvodor.IQ.SimpleHtml
 			{
 				fontSize = fontSize.Replace("em", null);
 				// For example, 1.5em with a 10-point parent gives 15.
-				size = float.Parse(fontSize) * size;
+				return float.Parse(fontSize) * size;
 			}
 			else if (fontSize.Contains("%"))
 			{
 				fontSize = fontSize.Replace("%", null);
-				size = (float.Parse(fontSize) / 100.0f) * size;
+				return (float.Parse(fontSize) / 100.0f) * size;
 			}
 			else
 			{
@@ -644,8 +644,8 @@ namespace Dorvodor.IQ.SimpleHtml
 				size = float.Parse(fontSize);
 			}
 
-			// Every size is multiplied by the document scale, including the em and % cases, whose
-			// base was already scaled.
+			// Absolute sizes are multiplied by the document scale; the em and % cases return
+			// earlier, since their base was already scaled.
 			return size * this.Document.Scale;
 		}
 
