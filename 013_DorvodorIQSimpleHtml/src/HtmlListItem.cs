@@ -212,8 +212,8 @@ namespace Dorvodor.IQ.SimpleHtml
 	        // item that only partly overflows stays on the current page.
 	        if (bottom > print.Controller.PrintableArea.Height)
 	        {
-                // Elements[0] throws if the item has no child elements.
-                var firstChild = Elements[0] as HtmlDrawableElement;
+                // An item with no child elements has no first child to check.
+                var firstChild = Elements.Count > 0 ? Elements[0] as HtmlDrawableElement : null;
                 if (firstChild != null)
                 {
                     var childBottom = UnitsConverter.ConvertValue(firstChild.Bounds.Bottom + print.Y,
