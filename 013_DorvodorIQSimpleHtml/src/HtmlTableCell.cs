@@ -34,7 +34,9 @@ namespace Dorvodor.IQ.SimpleHtml
 						continue;
 
 					case "width":
-						this.Width = Convert.ToInt32(attribute.Value);
+						int width;
+						if (int.TryParse(attribute.Value, out width))
+							this.Width = width;
 						continue;
 
 					case "valign":
