@@ -216,7 +216,11 @@ namespace Dorvodor.IQ.Snapshot {
 		public void Pause() {
 			if (this.PlaybackState == SnapshotPlayerState.Playing) {
 				this.PlaybackState = SnapshotPlayerState.Paused;
-				this.timer.Change(Timeout.Infinite, Timeout.Infinite);
+				// The lock keeps a running tick from re-arming the timer after this disarm; it is
+				// not held while PlaybackStateChanged handlers run.
+				lock (this.timer) {
+					this.timer.Change(Timeout.Infinite, Timeout.Infinite);
+				}
 			}
 		}
 
@@ -262,7 +266,9 @@ namespace Dorvodor.IQ.Snapshot {
 		public void Stop() {
 			if (this.PlaybackState != SnapshotPlayerState.Stopped) {
 				this.PlaybackState = SnapshotPlayerState.Stopped;
-				this.timer.Change(Timeout.Infinite, Timeout.Infinite);
+				lock (this.timer) {
+					this.timer.Change(Timeout.Infinite, Timeout.Infinite);
+				}
 			}
 		}
 
@@ -373,6 +379,7 @@ namespace Dorvodor.IQ.Snapshot {
 			int duration = nextTimestamp - this.currentTimestamp;
 			// Position moves to the next element before the wait, so Pause keeps the element that
 			// is due next.
+			this.previousTimestamp = this.currentTimestamp;
 			this.currentTimestamp = nextTimestamp;
 			
 			// subtract time spent in timerCallback()
@@ -382,7 +389,11 @@ namespace Dorvodor.IQ.Snapshot {
 			// disarm the timer instead.
 			duration = Math.Max(duration - timerExecutionTime, 0);
 			
-			this.timer.Change(duration, Timeout.Infinite);
+			lock (this.timer) {
+				if (this.state == SnapshotPlayerState.Playing) {
+					this.timer.Change(duration, Timeout.Infinite);
+				}
+			}
 		}
 
 		/// <summary>
