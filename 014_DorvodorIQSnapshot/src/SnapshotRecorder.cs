@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Dorvodor.IQ.Snapshot {
@@ -16,6 +17,7 @@ namespace Dorvodor.IQ.Snapshot {
     private Timer timer;
     private SnapshotWriter writer;
     private List<SnapshotParameter> preTriggerParameters;
+    private Boolean stopping;
 
     /// <summary>
     /// Occurs when the recording of the snapshot has started.
@@ -101,6 +103,7 @@ namespace Dorvodor.IQ.Snapshot {
       using (SnapshotWriter writer = new SnapshotWriter(path)) {
         writer.WriteHeader(this.Header);
         writer.WriteModules(this.Modules.ToArray());
+        writer.WriteCategories(this.Modules);
         writer.WriteParameterDetails(this.Modules.ToArray());
         writer.WriteStartOfData();
         foreach (SnapshotParameter parameter in this.preTriggerParameters) {
@@ -194,27 +197,39 @@ namespace Dorvodor.IQ.Snapshot {
     /// Stops the recording with the specified reason. 
     /// </summary>
     public void Stop(SnapshotRecordingStoppedReason reason) {
-      // Stop does nothing when idle, which lets Dispose call it unconditionally.
-      if (!this.Recording && !this.RecordingPreTrigger) {
-        return;
+      // Stop does nothing when idle, which lets Dispose call it unconditionally. Of calls from
+      // several threads (timer, caller) only the first stops; the lock is not held while the
+      // events run, as handlers may record or wait on other threads.
+      lock (this) {
+        if (this.stopping || (!this.Recording && !this.RecordingPreTrigger)) {
+          return;
+        }
+        this.stopping = true;
       }
 
-      // Raised before the writer is closed, so handlers still see Recording as true.
-      this.OnRecordingStopping(new SnapshotRecordingStoppedEventArgs(reason));
+      try {
+        // Raised before the writer is closed, so handlers still see Recording as true.
+        this.OnRecordingStopping(new SnapshotRecordingStoppedEventArgs(reason));
 
-      // Stopping a pre-trigger run only clears the flag; the buffered readings are kept so Save
-      // can still write them.
-      if (this.RecordingPreTrigger) {
-        this.RecordingPreTrigger = false;
-        this.endTicks = Environment.TickCount;
-      } else if (this.Recording) {
-        this.timer.Dispose();
-        
-        this.endTicks = Environment.TickCount;
+        // Taken as the Record methods take it, so the writer is not closed during a write.
+        lock (this) {
+          // Stopping a pre-trigger run only clears the flag; the buffered readings are kept so Save
+          // can still write them.
+          if (this.RecordingPreTrigger) {
+            this.RecordingPreTrigger = false;
+            this.endTicks = Environment.TickCount;
+          } else if (this.Recording) {
+            this.timer.Dispose();
+            
+            this.endTicks = Environment.TickCount;
 
-        this.writer.Dispose();
+            this.writer.Dispose();
 
-        this.Recording = false;
+            this.Recording = false;
+          }
+        }
+      } finally {
+        this.stopping = false;
       }
 
       this.OnRecordingStopped(new SnapshotRecordingStoppedEventArgs(reason));
@@ -223,6 +238,7 @@ namespace Dorvodor.IQ.Snapshot {
     /// <summary>
     /// Records the specified bookmark immediatly.
     /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void RecordBookmark(SnapshotBookmark bookmark) {
       if (!this.Recording) {
         throw new SnapshotException("The recording has not been started.");
@@ -244,6 +260,7 @@ namespace Dorvodor.IQ.Snapshot {
     /// <summary>
     /// Records the specified fault immediatly.
     /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void RecordFault(SnapshotFault fault) {
       if (!this.Recording) {
         throw new SnapshotException("The recording has not been started.");
@@ -273,6 +290,7 @@ namespace Dorvodor.IQ.Snapshot {
     /// <summary>
     /// Records the specified parameter immediatly.
     /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public void RecordParameter(SnapshotParameter parameter) {
       if (!this.Recording && !this.RecordingPreTrigger) {
         throw new SnapshotException("The recording has not been started.");
@@ -355,7 +373,7 @@ namespace Dorvodor.IQ.Snapshot {
 
       // Both sides are milliseconds; the Stop below raises the stopping and stopped events on the
       // timer thread.
-      if (Environment.TickCount - this.startTicks > this.MaxRecordingLength) {
+      if (this.Recording && Environment.TickCount - this.startTicks > this.MaxRecordingLength) {
         this.timer.Dispose();
         this.Stop(SnapshotRecordingStoppedReason.ReachedMaximumRecordingLength);
       }
