@@ -129,7 +129,8 @@ namespace Dorvodor.IQ.Xvds
                 {
                     // The cap counts characters, not bytes.
                     int len = Math.Min( value.Length, 48);
-                    val = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    byte[] text = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    Array.Copy(text, val, Math.Min(text.Length, val.Length));
                 }
                 val.CopyTo(data, 20);
             }
@@ -150,7 +151,8 @@ namespace Dorvodor.IQ.Xvds
                 if (value != null)
                 {
                     int len = Math.Min(value.Length, 16);
-                    val = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    byte[] text = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    Array.Copy(text, val, Math.Min(text.Length, val.Length));
                 }
                 val.CopyTo(data, 68);
             }
@@ -170,7 +172,8 @@ namespace Dorvodor.IQ.Xvds
                 if (value != null)
                 {
                     int len = Math.Min(value.Length, 256);
-                    val = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    byte[] text = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    Array.Copy(text, val, Math.Min(text.Length, val.Length));
                 }
                 val.CopyTo(data, 84);
             }
@@ -190,7 +193,8 @@ namespace Dorvodor.IQ.Xvds
                 if (value != null)
                 {
                     int len = Math.Min(value.Length, 256);
-                    val = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    byte[] text = Encoding.UTF8.GetBytes(value.ToCharArray(), 0, len);
+                    Array.Copy(text, val, Math.Min(text.Length, val.Length));
                 }
                 val.CopyTo(data, 340);
             }
