@@ -17,7 +17,7 @@ namespace Dorvodor.IQ.Xvds
         /// These delegates are handed to native code as function pointers, so they are kept in
         /// static fields to stay reachable for as long as native code may call them. Being static,
         /// they are shared by every client: each constructed client adds its own handler, so one
-        /// native call reaches every client created so far.
+        /// native call reaches every client created so far and not yet disposed.
         /// </summary>
         private static XvdsApi.ConnectionStatusCallback callbackConnectionStatus;
         private static XvdsApi.DataInputMsgCallback callbackDataInputMessage;
@@ -796,6 +796,17 @@ namespace Dorvodor.IQ.Xvds
                 // engine down. Modules are unregistered before callbacks are cleared.
                 this.UnsubscribePowerNotifications();
                 this.ClearCallbacks();
+
+                callbackConnectionStatus -= CallbackConnectionStatusReceived;
+                callbackDatapoint -= CallbackDatapointReceived;
+                callbackDataInputMessage -= CallbackDataInputMessageReceived;
+                callbackFaultCode -= CallbackFaultCodeReceived;
+                callbackFaultInformation -= CallbackFaultInformationReceived;
+                callbackGaugeMessage -= CallbackGaugeMessageReceived;
+                callbackGeneralMessage -= CallbackGeneralMessageReceived;
+                callbackGenericDataInputMessage -= CallbackGenericDataInputMessageReceived;
+                callbackGenericMessage -= CallbackGenericMessageReceived;
+                callbackPowerNotification -= CallbackPowerNotificationReceived;
             }
 
             // Call the appropriate methods to clean up 
