@@ -76,7 +76,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         {
             // This uses the datapoint created by the start special test message, so the message
             // must arrive before info can show a test name.
-            InfoTextModel info = new InfoTextModel() { Html = infoText, TestId = testID, TestName = datapoint.LongDescription };
+            InfoTextModel info = new InfoTextModel() { Html = infoText, TestId = testID, TestName = datapoint != null ? datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", info);
         }
 
