@@ -109,10 +109,10 @@ namespace Dorvodor.Presenter.Generic.Presenters
             Dorvodor.Presenter.Plugin.Base.Model.InfoTextModel model =
                 new Dorvodor.Presenter.Plugin.Base.Model.InfoTextModel();
             model.Html = this.infoText;
-            // The test id and name come from HandleStartTest, so this expects NotifyStartTest to
-            // have been processed first.
+            // The test id and name come from HandleStartTest; before NotifyStartTest has been
+            // processed they keep their default values.
             model.TestId = (int)this.testId;
-            model.TestName = this.datapointTest.LongDescription;
+            model.TestName = this.datapointTest != null ? this.datapointTest.LongDescription : string.Empty;
             Dorvodor.Presenter.Plugin.Base.ApplicationController.NavigateTo("view:infoscreenview", model);
         }
 
