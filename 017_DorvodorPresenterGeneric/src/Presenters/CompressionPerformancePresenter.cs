@@ -115,10 +115,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// <param name="e">The event arguments.</param>
         private void view_ShowInfoText(object sender, EventArgs e)
         {
-            // testDatapoint is only set by a 201 message. Before that, this line throws
-            // NullReferenceException.
+            // testDatapoint is only set by a 201 message. Before that, the test name is left empty.
             var model = new InfoTextModel { Html = this.infoText, TestId = 0, 
-                TestName = testDatapoint.LongDescription };
+                TestName = testDatapoint != null ? testDatapoint.LongDescription : string.Empty };
 
             ApplicationController.NavigateTo("view:infoscreenview", model);
         }
@@ -278,9 +277,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         private void HandleUpdateFailure(string[] fields, ref int fieldIndex)
         {
             string testFailedMessage = "Test failed.";
-            // The module's text is used only if at least one more field follows it. Otherwise the
+            // The module's text is used if a field is present. Otherwise the
             // default text stays and the index is not moved.
-            if (fieldIndex < fields.Length - 1)
+            if (fieldIndex < fields.Length)
             {
                 testFailedMessage = fields[fieldIndex++];
             }
@@ -539,6 +538,17 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         public void Dispose()
         {
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
+
+            this.view.StartTestButtonClicked -= view_StartTestButtonClicked;
+            this.view.QuitTestButtonClicked -= view_QuitTestButtonClicked;
+            this.view.ShowInfoText -= view_ShowInfoText;
+            this.view.NavigateBack -= view_NavigateBack;
+
             RootWorkItem.Invoke((() =>
                 {
                     Utility.CloseView(view);
