@@ -65,6 +65,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         void NewGearSelected(object sender, GenericEventArgs<int> e)
         {
             System.Threading.Thread processGears;
+            DeviceControlError = false;
 
             RootWorkItem.Invoke(delegate { iGearCommandView.CurrentGear = m_nGearCurrent;} );            
             gearSelect = e.Value;            
