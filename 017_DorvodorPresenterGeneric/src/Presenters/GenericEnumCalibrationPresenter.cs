@@ -258,8 +258,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 confirmationMessage = fields[++fieldIndex];
             }
 
-            // The trailing flag is read only when at least two fields follow the current one.
-            if (fields.Length > (fieldIndex + 2))
+            // The trailing flag is read only when at least one field follows the current one.
+            if (fields.Length > (fieldIndex + 1))
             {
                 disableCurrentValue = Convert.ToBoolean(Convert.ToInt32(fields[++fieldIndex], CultureInfo.InvariantCulture));
             }
