@@ -69,13 +69,12 @@ namespace Dorvodor.Presenter.Generic.Presenters
         #region private Methods
 
         /// <summary>
-        /// An unparsable entry leaves newDouble at 0 and is then checked as 0, so it passes
-        /// whenever 0 lies within the limits.
+        /// An unparsable entry is rejected whenever limits are enforced.
         /// </summary>
         private bool CheckBounds(string newValue)
         {
             double newDouble = 0;
-            ParseHelper.TryParse(newValue, out newDouble);
+            bool parsed = ParseHelper.TryParse(newValue, out newDouble);
             // Empty or "N/A" limits mean there is no range to enforce, so every value is accepted.
             if (string.IsNullOrEmpty(minimumValue) || string.IsNullOrEmpty(maximumValue))
             {
@@ -93,7 +92,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 double min = double.Parse(minimumValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
                 double max = double.Parse(maximumValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
 
-                return newDouble >= min && newDouble <= max;
+                return parsed && newDouble >= min && newDouble <= max;
             }
             catch (FormatException)
             {
@@ -114,7 +113,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         }
 
         /// <summary>
-        /// Both buttons are disabled before validation; on a range failure only Quit is re-enabled,
+        /// Both buttons are disabled before validation; on a range failure both are re-enabled,
         /// and after a send both stay disabled until a ProgramHeadCalibration reply re-enables
         /// them.
         /// </summary>
@@ -126,6 +125,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             if (!CheckBounds(e.Value))
             {
                 view.ShowMessage("Value is out of range.", "Parameter Details", MessageButtonsOk, MessageIconInformation);
+                view.StartButtonEnabled = true;
                 view.QuitButtonEnabled = true;
                 return;
             }
@@ -167,7 +167,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             {
                 // The tested datapoint goes to the current-value display; every other id is
                 // treated as an associated live parameter.
-                if (e.Datapoint.Id == datapoint.Id)
+                if (datapoint != null && e.Datapoint.Id == datapoint.Id)
                 {
                     view.UpdateCurrentValue(e.Datapoint);
                 }
@@ -314,7 +314,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             if (subString.Length > 5)
             {
                 minimumValue = subString[index++];
-                maximumValue = subString[index++];
+                maximumValue = subString.Length > index ? subString[index++] : string.Empty;
             }
             else
             {
