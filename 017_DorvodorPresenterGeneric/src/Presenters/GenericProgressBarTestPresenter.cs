@@ -141,13 +141,13 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// <param name="e">e</param>
         private void view_ShowInfoText(object sender, EventArgs e)
         {
-            // The test name comes from the datapoint created on NotifyStartTest, so this handler
-            // expects that message to have arrived before the info button is pressed.
+            // The test name comes from the datapoint created on NotifyStartTest; before that
+            // message arrives the test name is left empty.
             Dorvodor.Presenter.Plugin.Base.Model.InfoTextModel model =
                 new Dorvodor.Presenter.Plugin.Base.Model.InfoTextModel();
             model.Html = this.infoText;
             model.TestId = (int)0;
-            model.TestName = this.datapoint.LongDescription;
+            model.TestName = this.datapoint != null ? this.datapoint.LongDescription : string.Empty;
             Dorvodor.Presenter.Plugin.Base.ApplicationController.NavigateTo("view:infoscreenview", model);
         }
 
