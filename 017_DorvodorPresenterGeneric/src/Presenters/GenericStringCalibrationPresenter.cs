@@ -80,6 +80,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             // Attached only after the test datapoint is set, so incoming values can be routed to
             // the current-value display.
+            module.DatapointReceived -= module_DatapointReceived;
             module.DatapointReceived += module_DatapointReceived;
         }
 
@@ -113,9 +114,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         private void ShowInfoText(object sender, EventArgs e)
         {
-            // datapoint is only set once a start response has arrived, so this needs that message
-            // to have been handled first.
-            InfoTextModel model = new InfoTextModel() { Html = infoText, TestId = this.testID,TestName = datapoint.LongDescription };
+            // datapoint is only set once a start response has arrived, so the test name is left
+            // empty until then.
+            InfoTextModel model = new InfoTextModel() { Html = infoText, TestId = this.testID,TestName = datapoint != null ? datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", model);
         }
 
