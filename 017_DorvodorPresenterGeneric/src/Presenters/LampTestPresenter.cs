@@ -451,6 +451,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             {
                 return;
             }
+            int totalLamps = numberOfLamp;
             //There are max of 10 lamps to display
             if (numberOfLamp > 10)
             {
@@ -506,6 +507,13 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     view.SetLampDescription(i, datapointECU.LongDescription);
                     view.SetLampStatusAndLampImage(i, datapointStatus.ValueWithUnit);
                 }));
+            }
+            // Fields of lamps beyond the displayed maximum are read past without being shown.
+            for (i = numberOfLamp; i < totalLamps; i++)
+            {
+                fieldIndex += 2;
+                numEnum = Int32.Parse(fields[++fieldIndex]);
+                fieldIndex += 2 * numEnum;
             }
             //Subscribe to all datapoints...
             module.SubscribeDatapoints(statusDatapoints);
@@ -672,6 +680,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     case (int)TestCommand.SendMessageError:
                         {
                             HandleSendMessageError(fields);
+                            // The handler reads fields 2 to 5; move past them.
+                            iField += 5;
                             break;
                         }
 
