@@ -90,9 +90,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         void view_ShowInfoText(object sender, EventArgs e)
         {
-            // This uses the datapoint created by the wheel sequence message, so info needs that
-            // message first.
-            InfoTextModel info = new InfoTextModel() { Html = infoText, TestId = testID, TestName = datapoint.LongDescription };
+            // This uses the datapoint created by the wheel sequence message; before that message
+            // the test name is left empty.
+            InfoTextModel info = new InfoTextModel() { Html = infoText, TestId = testID, TestName = datapoint != null ? datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", info);
         }
 
