@@ -50,7 +50,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             // Uses the datapoint created by the last NewTest; before one arrives datapoint is
             // null.
             var model = new InfoTextModel
-                            { Html = this.infoText, TestId = this.testID, TestName = this.datapoint.LongDescription };
+                            { Html = this.infoText, TestId = this.testID, TestName = this.datapoint != null ? this.datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", model);
         }
 
@@ -225,8 +225,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
                             Action doFinalCtrlLyoutChanges = () => this.view.DoFinalControlChanges();
                             RootWorkItem.Invoke(doFinalCtrlLyoutChanges);
                         }
-                        // Attached on every NewTest; a second NewTest adds a second handler, while
-                        // Dispose removes one.
+                        // Detached first so repeated NewTest messages leave a single handler,
+                        // which Dispose removes.
+                        this.module.DatapointReceived -= new DatapointReceivedEventHandler(module_DatapointReceived);
                         this.module.DatapointReceived += new DatapointReceivedEventHandler(module_DatapointReceived);
                         itemsRead++;
                         break;
@@ -235,9 +236,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                         // field is present.
                         var skipRows = 1;
                         itemsRead++;
-                        // This checks the whole message length, not the fields left after the
-                        // current position.
-                        if (messageSplit.Length > 1)
+                        // This checks whether a field remains after the current position.
+                        if (itemsRead < messageSplit.Length)
                         {
                             int testResult;
                             var testCode = messageSplit[itemsRead];
@@ -251,7 +251,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                             action = () => this.view.SetLabelTestStatus("Test Completed");
                             RootWorkItem.Invoke(action);
                         }
-                        // The fixed string is shown when the message holds only the code, yet a
+                        // The fixed string is shown when no status field follows, yet a
                         // field is still skipped; itemsRead then passes Length and the loop ends.
                         lineControlStartPos = skipRows;
                         itemsRead += lineControlStartPos;
