@@ -124,7 +124,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             // The test datapoint goes to the current-value display; every other datapoint updates
             // the associated parameter list.
-            if (e.Datapoint.Id == datapoint.Id)
+            if (datapoint != null && e.Datapoint.Id == datapoint.Id)
             {
                 RootWorkItem.Invoke(new Action(() => view.UpdateCurrentValue(e.Datapoint)));
             }
@@ -139,8 +139,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         private void SubscribeAssociatedDPs(object sender, EventArgs e)
         {
-            // The list is read on the view's thread and replaces subscribedDps, so a later
-            // unsubscribe acts on this list.
+            // The list is read on the view's thread; subscribedDps then keeps only the datapoints
+            // subscribed here, so a later unsubscribe acts on those.
             view.Invoke(new Action(() => { subscribedDps = view.GetDatapointsToSubscribe(); }));
 
             if (subscribedDps.Count > 0)
@@ -158,6 +158,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     }
                 }
                 module.SubscribeDatapoints(dpsToSubscribe);
+                subscribedDps = dpsToSubscribe;
             }
         }
 
