@@ -119,15 +119,18 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         private void StartTestBtnClicked(object sender, GenericEventArgs<string> e)
         {
+            double dEntered;
+            if (double.TryParse(e.Value, out dEntered) == false)
+                return;
             enteredValue = e.Value;
             
             // Selects the highest tick that is not greater than the typed value. Example: with
             // ticks 0, 10, 20 and an entry of 15, index 2 is the first one above 15, so
             // selectedTick becomes 1. If no tick is above the entry, selectedTick is left as it
-            // was. A non-numeric entry throws in double.Parse.
+            // was. A non-numeric entry is ignored above.
             for (int index = 1; index < ticks.Count; index++)
             {
-                if (double.Parse(ticks[index]) > double.Parse(enteredValue))
+                if (double.Parse(ticks[index]) > dEntered)
                 {
                     selectedTick = index - 1;
                     break;
