@@ -412,6 +412,12 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 case CompressionTestType.PaccarCylinderContribution:
                     if (!contributionTestStarted)
                     {
+                        if (compressionTestThread != null)
+                        {
+                            stopSignal.Set();
+                            compressionTestThread.Join();
+                            stopSignal.Reset();
+                        }
                         compressionTestThread = new Thread(Thread_UpdateChart);
                         compressionTestThread.Start();
                         contributionTestStarted = true;
@@ -670,6 +676,12 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         public void Dispose()
         {
+            if (compressionTestThread != null)
+            {
+                stopSignal.Set();
+                compressionTestThread.Join();
+            }
+
             var dpSubscribed = cylinderDatapoints.Where(dp => dp.Subscribed).ToList();
             if (injectorStatusDatapoint != null && injectorStatusDatapoint.Subscribed)
             {
@@ -683,6 +695,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             Module.DatapointReceived -= Module_DatapointReceived;
             RootWorkItem.Invoke(new Action(() => Utility.CloseView(view)));
+            stopSignal.Close();
         }
         #endregion
     }
