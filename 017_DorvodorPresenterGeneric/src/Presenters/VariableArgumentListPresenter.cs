@@ -240,7 +240,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 				case Entities.VariableArgumentTestId.GasThrottleControl:
 					return statusDatapoint.Value == "Inactive" || statusDatapoint.Value == "Test Successful" || statusDatapoint.Value == "Test Failed";
 				case Entities.VariableArgumentTestId.DtnaDefCoolantControlValve:
-					return statusDatapoint != null && (statusDatapoint.Value.ToUpper() != Resources.OnUpperCase || statusDatapoint.Value.ToUpper() == Resources.ClosedUpperCase);
+					return statusDatapoint != null && ((statusDatapoint.Value.ToUpper() != Resources.OnUpperCase && statusDatapoint.Value.ToUpper() != Resources.OpenUpperCase) || statusDatapoint.Value.ToUpper() == Resources.ClosedUpperCase);
 				case Entities.VariableArgumentTestId.ScrSystemOutputComponent:
 					// Substring match: any status containing the failed or inactive text counts.
 					return statusDatapoint.Value.Trim().ToLower().Contains(Resources.FailedToLower) || statusDatapoint.Value.Trim().ToLower().Contains(Resources.InactiveToLower);
@@ -612,6 +612,11 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             if (diff >= delayedStartTimeSpan)
             {
+                // Only the callback that takes the timer sends the start request.
+                System.Threading.Timer timer = Interlocked.Exchange(ref timerDelayStartTest, null);
+                if (timer == null)
+                    return;
+
                 // The start request is about to go out, so Stop must now send a real stop request.
                 delayStartCanBeStopped = false;
 
@@ -630,8 +635,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     thd.Start();
                 }
 
-                timerDelayStartTest.Dispose();
-                timerDelayStartTest = null;
+                timer.Dispose();
             }
         }
 
@@ -1732,8 +1736,6 @@ namespace Dorvodor.Presenter.Generic.Presenters
 					}
 					else if (this.testId == Entities.VariableArgumentTestId.IntakeAirHeaterOverrideTest)
 					{
-						this.intakeAirTestIsActive = !this.intakeAirTestIsActive;
-
 						Invoke(() =>
 						{
 							view.ProgressLabel = string.Format("{0} {1}", this.testDp.LongDescription, Resources.TestFailed);
