@@ -186,14 +186,14 @@ namespace Dorvodor.Presenter.Plugin.Base.Model
                     return false;
                 }
                 // A trigger that does not parse is compared as text with culture rules, and here
-                // Maximum needs the value to sort after the trigger. That is the reverse of the
+                // Maximum needs the value to sort before the trigger. That matches the
                 // numeric direction.
                 int compareResult = string.Compare(Datapoint.Value.ToString().ToUpper(), TriggerValue.ToUpper());
-                if (TriggerType == TriggerType.Maximum && compareResult > 0)
+                if (TriggerType == TriggerType.Maximum && compareResult < 0)
                 {
                     return true;
                 }
-                if (TriggerType == TriggerType.Minimum && compareResult < 0)
+                if (TriggerType == TriggerType.Minimum && compareResult > 0)
                 {
                     return true;
                 }
