@@ -67,8 +67,8 @@ namespace Dorvodor.Presenter.Plugin.Base.Model
 			string result = string.Empty;
 			foreach (object o in args)
 			{
-				// Null and empty strings both print as "empty"; any other null entry throws.
-				if (o is string && string.IsNullOrEmpty((string) o))
+				// Null entries and empty strings both print as "empty".
+				if (o == null || (o is string && string.IsNullOrEmpty((string) o)))
 				{
 					result += "empty ";
 				}
