@@ -14,6 +14,7 @@ namespace Dorvodor.Presenter.Plugin.Base.Services
 	public class PreconditionService : IDisposable
 	{
 		private readonly List<ConditionalValue> listPreconditions = new List<ConditionalValue>();
+		private readonly List<ConditionalValue> ownSubscriptions = new List<ConditionalValue>();
 		private bool running;
 		private Module module;
 		/// <summary>
@@ -89,6 +90,7 @@ namespace Dorvodor.Presenter.Plugin.Base.Services
 					if (this.module != null && newSubscriptions.Count > 0)
 					{
 						this.module.SubscribeDatapoints(newSubscriptions);
+						this.ownSubscriptions.AddRange(this.listPreconditions.Where(cv => newSubscriptions.Contains(cv.Datapoint)));
 					}
 
 					// starting to monitor datapoints
@@ -107,11 +109,12 @@ namespace Dorvodor.Presenter.Plugin.Base.Services
 				if (this.running)
 				{
 					this.running = false;
-					// Stop unsubscribes every precondition datapoint, including ones this service
-					// did not subscribe in Start, and clears the list, so a later Start monitors
+					// Stop unsubscribes only the datapoints this service subscribed in Start,
+					// and clears the list, so a later Start monitors
 					// nothing until preconditions are reset.
 					this.module.DatapointReceived -= this.module_DatapointReceived;
-					this.module.UnsubscribeDatapoints(this.listPreconditions.Select(cv => cv.Datapoint).ToList());
+					this.module.UnsubscribeDatapoints(this.ownSubscriptions.Select(cv => cv.Datapoint).Distinct().ToList());
+					this.ownSubscriptions.Clear();
 					this.listPreconditions.Clear();
 				}
 			}
