@@ -87,9 +87,8 @@ namespace Dorvodor.Prolink.Common
                 long total = 0;
                 using (Stream stream = this.response.GetResponseStream())
                 {
-                    // OpenWrite does not truncate, so an existing longer file keeps its trailing
-                    // bytes beyond what is written.
-                    using (FileStream fs = File.OpenWrite(localPath))
+                    // Create truncates any existing file before writing.
+                    using (FileStream fs = File.Create(localPath))
                     {
                         // Reads until the byte count reaches the declared length; a read that
                         // returns 0 bytes earlier ends the download with an error.
