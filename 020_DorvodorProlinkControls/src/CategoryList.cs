@@ -225,6 +225,8 @@ namespace Dorvodor.Prolink.Controls
                 Dorvodor.CE.Windows.Forms.TextRenderer.DrawText(e.Graphics, textStrings[1], subTextFont, subTextRect, 
                     textColor, Dorvodor.CE.Windows.Forms.TextFormatFlags.HorizontalCenter| 
                     Dorvodor.CE.Windows.Forms.TextFormatFlags.WordBreak | Dorvodor.CE.Windows.Forms.TextFormatFlags.NoPrefix);
+
+                subTextFont.Dispose();
             }
             else if (textStrings.Length > 0)
             {
