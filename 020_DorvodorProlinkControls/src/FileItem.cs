@@ -151,6 +151,7 @@ namespace Dorvodor.Prolink.Controls
             NativeMethods.SHFILEINFO shinfo = new NativeMethods.SHFILEINFO();
 
             IntPtr result = NativeMethods.SHGetFileInfo(this.fullName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), (uint)NativeMethods.SHGFI.SmallIcon | (uint)NativeMethods.SHGFI.Icon);
+            if (result == IntPtr.Zero || shinfo.hIcon == IntPtr.Zero) return null;
 
             // The clone is what gets returned, because the handle the shell supplied is destroyed
             // before this method returns.
@@ -171,6 +172,7 @@ namespace Dorvodor.Prolink.Controls
             NativeMethods.SHFILEINFO shinfo = new NativeMethods.SHFILEINFO();
 
             IntPtr result = NativeMethods.SHGetFileInfo(this.fullName, 0, ref shinfo, (uint)Marshal.SizeOf(shinfo), (uint)NativeMethods.SHGFI.LargeIcon | (uint)NativeMethods.SHGFI.Icon);
+            if (result == IntPtr.Zero || shinfo.hIcon == IntPtr.Zero) return null;
 
             Icon icon = (Icon)Icon.FromHandle(shinfo.hIcon).Clone();
 

@@ -659,7 +659,8 @@ namespace Dorvodor.Prolink.Controls
                 if (item.ImageIndex != -1)
                 {
                     Icon icon = this.IconList.Icons[item.ImageIndex];
-                    e.Graphics.DrawIcon(icon, bounds.X + Padding, bounds.Y + ((bounds.Height - this.IconList.IconSize.Height) / 2));
+                    if (icon != null)
+                        e.Graphics.DrawIcon(icon, bounds.X + Padding, bounds.Y + ((bounds.Height - this.IconList.IconSize.Height) / 2));
                 }
 
                 bounds.X += this.IconList.IconSize.Width;
