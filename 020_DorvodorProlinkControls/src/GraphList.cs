@@ -45,6 +45,7 @@ namespace Dorvodor.Prolink.Controls
                 // Assigning the current value again does nothing and raises no activation.
                 if (activeItem != value)
                 {
+                    ListItem previousItem = activeItem;
                     activeItem = value;
 
                     // Only an item still in the list moves the selection.
@@ -55,6 +56,7 @@ namespace Dorvodor.Prolink.Controls
                     
                     // OnItemActivate replaces activeItem with SelectedItem, so afterwards the
                     // active item is whatever is selected.
+                    activeItem = previousItem;
                     this.OnItemActivate(EventArgs.Empty);
                 }
             }
