@@ -32,7 +32,7 @@ namespace Dorvodor.Prolink.Controls
                 // The bar image is read from an embedded resource on every paint, stretched into
                 // the bottom 84 px, and then disposed.
                 Bitmap grayBar = new Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("Dorvodor.Prolink.Controls.Resources.GrayBar.png"));
-                Rectangle destRect = new Rectangle(0, Bottom - 84, Width - 1, 84);
+                Rectangle destRect = new Rectangle(0, Height - 84, Width - 1, 84);
                 Rectangle srcRect = new Rectangle(0, 0, grayBar.Width, grayBar.Height);
 
                 g.DrawImage(grayBar, destRect, srcRect, GraphicsUnit.Pixel);
@@ -50,8 +50,8 @@ namespace Dorvodor.Prolink.Controls
         }
 
         /// <summary>
-        /// Bottom and Right are in parent coordinates, so these bounds match the client area only
-        /// when the view sits at the parent origin. The panel stops 86 px from the bottom, 2 px
+        /// These bounds are computed from Width and Height, so they stay within the view wherever
+        /// it sits in its parent. The panel stops 86 px from the bottom, 2 px
         /// above the bar. Each 140 x 48 button is 10 px from its side edge and 64 px up from the
         /// bottom.
         /// </summary>
@@ -63,11 +63,11 @@ namespace Dorvodor.Prolink.Controls
             }
             if (buttonQuitTest != null)
             {
-                buttonQuitTest.Bounds = new Rectangle(10, (Bottom - 64), 140, 48);
+                buttonQuitTest.Bounds = new Rectangle(10, (Height - 64), 140, 48);
             }
             if (buttonStartTest != null)
             {
-                buttonStartTest.Bounds = new Rectangle((Right - 150), (Bottom - 64), 140, 48);
+                buttonStartTest.Bounds = new Rectangle((Width - 150), (Height - 64), 140, 48);
             }
 
             base.OnResize(e);
