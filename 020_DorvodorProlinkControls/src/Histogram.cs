@@ -450,7 +450,16 @@ namespace Dorvodor.Prolink.Controls
                         throw new ArgumentOutOfRangeException("index", index.ToString());
                     }
 
+                    Bar old = (Bar)this.InnerList[index];
+                    if (old != null)
+                        old.owner = null;
+
                     this.InnerList[index] = value;
+
+                    if (value != null)
+                        value.owner = this.owner;
+
+                    this.owner.FindHighPercentage();
                     this.owner.Invalidate();
                 }
             }
