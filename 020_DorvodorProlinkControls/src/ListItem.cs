@@ -266,7 +266,7 @@ namespace Dorvodor.Prolink.Controls
         {
             get
             {
-                if (list.ImageList != null)
+                if (list != null && list.ImageList != null)
                 {
                     return list.ImageList;
                 }
@@ -758,6 +758,7 @@ namespace Dorvodor.Prolink.Controls
                     {
                         throw new ArgumentOutOfRangeException("index", index.ToString());
                     }
+                    value.owner = owner;
                     InnerList[index] = value;
                     owner.UpdateSubItems(index);
                 }
