@@ -88,7 +88,7 @@ namespace Dorvodor.Prolink.Controls
       if ( DisplayMember != null && DisplayMember != string.Empty )
       {
         var pd = properties[DisplayMember];
-        text = pd.GetValue( row ).ToString();
+        text = Convert.ToString( pd.GetValue( row ) );
       }
       else
       {
