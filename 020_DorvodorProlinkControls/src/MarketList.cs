@@ -77,7 +77,7 @@ namespace Dorvodor.Prolink.Controls
             string displayText = string.Empty;
             if (DisplayMember != null && DisplayMember != string.Empty)
 			{
-                displayText = properties[DisplayMember].GetValue(row).ToString();
+                displayText = System.Convert.ToString(properties[DisplayMember].GetValue(row));
 			}
 			else
 			{
