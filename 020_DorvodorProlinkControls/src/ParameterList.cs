@@ -160,8 +160,10 @@ namespace Dorvodor.Prolink.Controls
                 // column can get different font sizes.
                 fontSize = GraphicsEx.GetTextSizeToFit(graphics, itemText, this.Font, itemBounds, contentAlign, 6);
 
-                Font sizedFont = new Font(this.Font.Name, fontSize, this.Font.Style);
-                GraphicsEx.DrawString(graphics, itemText, sizedFont, foreColorDrawing, itemBounds, contentAlign);
+                using (Font sizedFont = new Font(this.Font.Name, fontSize, this.Font.Style))
+                {
+                    GraphicsEx.DrawString(graphics, itemText, sizedFont, foreColorDrawing, itemBounds, contentAlign);
+                }
             }
             else
             {
@@ -254,20 +256,23 @@ namespace Dorvodor.Prolink.Controls
             }
 
             // Base font.
-            Font font = new Font(this.Font.Name, this.Font.Size, FontStyle.Bold);
+            float fontSize;
+            using (Font font = new Font(this.Font.Name, this.Font.Size, FontStyle.Bold))
+            {
+                // Give one space on each side of text.
+                int spaceWidth = (int)g.MeasureString(" ", font).Width;
+                rc.Inflate(-spaceWidth, 0);
 
-            // Give one space on each side of text.
-            int spaceWidth = (int)g.MeasureString(" ", font).Width;
-            rc.Inflate(-spaceWidth, 0);
-
-            // Set the font size to the maximum possible.
-            float fontSize = GraphicsEx.GetTextSizeToFit(g, e.Header.Text, font, rc, contentAlign, 8);
+                // Set the font size to the maximum possible.
+                fontSize = GraphicsEx.GetTextSizeToFit(g, e.Header.Text, font, rc, contentAlign, 8);
+            }
             // The enlarged font keeps the bold style of the font used for the fit.
-            Font fontUpdated = new Font(this.Font.Name, fontSize, FontStyle.Bold);
-
-            // Draw column header.
-            Color colColor = this.Enabled ? this.ForeColor : SystemColors.GrayText;
-            GraphicsEx.DrawString(g, e.Header.Text, fontUpdated, colColor, rc, contentAlign);
+            using (Font fontUpdated = new Font(this.Font.Name, fontSize, FontStyle.Bold))
+            {
+                // Draw column header.
+                Color colColor = this.Enabled ? this.ForeColor : SystemColors.GrayText;
+                GraphicsEx.DrawString(g, e.Header.Text, fontUpdated, colColor, rc, contentAlign);
+            }
         }
 
 
