@@ -351,7 +351,10 @@ namespace Dorvodor.Prolink.Controls
                     ProlinkProgressBarRenderer.DrawProgressBar(e.Graphics, rcTask, item.ProgressPercent, 0, ProgressWidth, Color.LimeGreen, e.BackColor);
                     break;
                 case ProlinkApplicationListItemTaskType.Indeterminate:
-                    this.waitingImages[this.intermediateTaskStep].Draw(e.Graphics, rcTask);
+                    if (this.waitingImages.Count > 0)
+                    {
+                        this.waitingImages[this.intermediateTaskStep].Draw(e.Graphics, rcTask);
+                    }
                     break;
                 case ProlinkApplicationListItemTaskType.Failure:
                     this.alphaImageRedX.Draw(e.Graphics, rcTask);
@@ -444,7 +447,7 @@ namespace Dorvodor.Prolink.Controls
                 case ProlinkApplicationListItemTaskType.Indeterminate:
                     // Every spinner frame is sized from the first frame, so all eight frames are
                     // assumed to be the same size.
-                    Size size = new Size(this.waitingImages[0].Width, this.waitingImages[0].Height);
+                    Size size = this.waitingImages.Count > 0 ? new Size(this.waitingImages[0].Width, this.waitingImages[0].Height) : Size.Empty;
                     taskBounds = new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - size.Width) / 2), rc.Y + (rc.Height - size.Height) / 2, size.Width, size.Height);
                     break;
                 case ProlinkApplicationListItemTaskType.Failure:
@@ -464,10 +467,22 @@ namespace Dorvodor.Prolink.Controls
         {
             if (disposing)
             {
-                this.alphaImageGreenCheck.Dispose();
-                this.alphaImageRedX.Dispose();  
-                this.alphaImageCheckBoxChecked.Dispose();
-                this.alphaImageCheckBoxUnchecked.Dispose();
+                if (this.alphaImageGreenCheck != null)
+                {
+                    this.alphaImageGreenCheck.Dispose();
+                }
+                if (this.alphaImageRedX != null)
+                {
+                    this.alphaImageRedX.Dispose();
+                }
+                if (this.alphaImageCheckBoxChecked != null)
+                {
+                    this.alphaImageCheckBoxChecked.Dispose();
+                }
+                if (this.alphaImageCheckBoxUnchecked != null)
+                {
+                    this.alphaImageCheckBoxUnchecked.Dispose();
+                }
 
                 foreach (AlphaImage image in this.waitingImages)
                 {
