@@ -150,8 +150,8 @@ namespace Dorvodor.Prolink.Controls
                 int pad = (bounds.Height - image.Height) / 2;
                 imageRect = new Rectangle(bounds.X + pad, bounds.Y + pad, image.Width, image.Height);
                 // Content starts to the right of the icon, with a ShadingWidth gap between them.
+                bounds.Width -= imageRect.Right + ShadingWidth - bounds.X;
                 bounds.X = imageRect.Right + ShadingWidth;
-                bounds.Width -= imageRect.Right + ShadingWidth;
             }
 
             // Offset the content text if pressed.
