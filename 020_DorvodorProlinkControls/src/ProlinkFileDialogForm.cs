@@ -248,7 +248,7 @@ namespace Dorvodor.Prolink.Controls
         {
             string tempFileName = fileName;
 
-            if (addExtension == true)
+            if (addExtension == true && prolinkComboBoxTypes.SelectedItem != null)
             {
                 FilterItem item = prolinkComboBoxTypes.SelectedItem.Tag as FilterItem;
                 if (item != null)
