@@ -304,7 +304,7 @@ namespace Dorvodor.Prolink.Controls
         private void LoadFiles(string path, string searchPattern)
 		{
             // associate system image index with image list index
-            Dictionary<int, int> imageIndexMap = new Dictionary<int, int>();
+            Dictionary<string, int> imageIndexMap = new Dictionary<string, int>();
 
 			//temporary List
 			List<FileItem> fileItemList = new List<FileItem>();
@@ -319,6 +319,10 @@ namespace Dorvodor.Prolink.Controls
 				fileItemList.AddRange(fileItems);	
 			}
 			catch (IOException)
+			{
+				// permission exception on some folders, we'll ignore for now
+			}
+			catch (UnauthorizedAccessException)
 			{
 				// permission exception on some folders, we'll ignore for now
 			}
@@ -341,9 +345,11 @@ namespace Dorvodor.Prolink.Controls
             {
                 // load icon
                 Icon icon;
-                // Icons are cached per system image index, so every item sharing an index reuses
-                // the icon picked for the first such item in this load.
-                if ( false == imageIndexMap.ContainsKey(fileItem.SystemImageIndex))
+                // Icons are cached per system image index and, for files, extension, so items
+                // sharing both reuse the icon picked for the first such item in this load.
+                string iconKey = fileItem.IsDirectory ? fileItem.SystemImageIndex.ToString()
+                    : fileItem.SystemImageIndex.ToString() + "|" + Path.GetExtension(fileItem.FullName);
+                if ( false == imageIndexMap.ContainsKey(iconKey))
                 {
                     icon = this.GetFileTypeIcon(fileItem);
                     if(icon == null)
@@ -352,12 +358,12 @@ namespace Dorvodor.Prolink.Controls
                     this.IconList.Icons.Add(icon);
 
                      // map system image index to custom image index
-                    imageIndexMap.Add(fileItem.SystemImageIndex, this.IconList.Icons.Count - 1);
+                    imageIndexMap.Add(iconKey, this.IconList.Icons.Count - 1);
                 }
 
                 // assort ListViewItem
                 ProlinkListItem item = new ProlinkListItem(fileItem.DisplayName);
-                item.ImageIndex = imageIndexMap[fileItem.SystemImageIndex];
+                item.ImageIndex = imageIndexMap[iconKey];
                 // The ".." entry carries no Tag. OnItemActivate and OnSelectedIndexChanged rely on
                 // that null to tell it apart from real entries.
                 item.Tag = fileItem;
