@@ -167,7 +167,7 @@ namespace Dorvodor.Prolink.Controls
                     return;
                 }
                 IPAddress ipAddress = IPAddress.None;
-                if ((this.Site == null) || this.Site.DesignMode)
+                if ((this.Site != null) && this.Site.DesignMode)
                 {
                     try
                     {
@@ -292,6 +292,7 @@ namespace Dorvodor.Prolink.Controls
             this.sections[3].Location = new System.Drawing.Point(this.dots[2].Right + 1, 2);
 
             // Set the control to just fit the subordinate controls.
+            this.adjustedSize = System.Drawing.Size.Empty;
             this.Width = this.sections[3].Right + 3;
             this.Height = this.sections[0].Height + 7;
             this.adjustedSize = new System.Drawing.Size(this.Width, this.Height);
