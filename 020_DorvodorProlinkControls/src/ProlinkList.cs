@@ -898,7 +898,9 @@ namespace Dorvodor.Prolink.Controls
                 // fit.
                 while ((measured.Width > bounds.Width || measured.Height > bounds.Height) && font.Size > 7F)
                 {
-                    font = new Font(font.Name, font.Size - 1, font.Style);
+                    Font smallerFont = new Font(font.Name, font.Size - 1, font.Style);
+                    font.Dispose();
+                    font = smallerFont;
                     measured = TextRenderer.MeasureText(e.Graphics, subItem.Text, font, availableSpace, textFlags);
                 }
             }
@@ -909,6 +911,7 @@ namespace Dorvodor.Prolink.Controls
             textFlags |= TextFormatFlags.VerticalCenter;
             
             TextRenderer.DrawText(e.Graphics, subItem.Text, font, bounds, subColor, textFlags);
+            font.Dispose();
         }
 
         /// <summary>
