@@ -36,6 +36,7 @@ namespace Dorvodor.Prolink.Controls {
             : base(text) {
 
             ItemHeight = DefaultItemHeight;
+            SubColor = DefaultSubColor;
             SubFont = DefaultSubFont;
         }
 
