@@ -63,7 +63,10 @@ namespace Dorvodor.Prolink.Controls
 				// The frames exist only on Windows CE (see the constructor), as in ProlinkPinWheelWithText.
 				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
+					if (waitingImages[waitingStep] != null)
+				{
 					waitingImages[waitingStep].Draw(g, ClientRectangle);
+				}
 				}
 
 				e.Graphics.DrawImage(buffer, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
