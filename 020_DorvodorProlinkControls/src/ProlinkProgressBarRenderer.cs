@@ -36,7 +36,7 @@ namespace Dorvodor.Prolink.Controls
             // For example, value 50 with range 0..100 gives 0.5, which is 48 of 96 pixels. If
             // maximum equals minimum, the double division gives infinity or NaN instead of
             // throwing.
-            double percent = ((double)value / (double)(maximum - minimum));
+            double percent = ((double)(value - minimum) / (double)(maximum - minimum));
             int width = (int)(percent * rect.Width);
 
             var progressRect = new Rectangle(rect.X, rect.Y, width, rect.Height);
