@@ -184,6 +184,10 @@ namespace Dorvodor.Prolink.Controls
                                 oldTab.PerformDeselected(this, de);
                             }
                         }
+                        else
+                        {
+                            return;
+                        }
                     }
 
 					int newIndex = value;
@@ -226,6 +230,12 @@ namespace Dorvodor.Prolink.Controls
 							// Raised last, after both Selected notifications.
 							OnSelectedIndexChanged(EventArgs.Empty);
 						}
+					}
+					else
+					{
+						selectedIndex = -1;
+						UpdateTabSelection();
+						OnSelectedIndexChanged(EventArgs.Empty);
 					}
 				}
 			}
