@@ -136,7 +136,10 @@ namespace Dorvodor.Prolink.Controls
                     if (index < 0 || index > this.Count)
                         throw new ArgumentOutOfRangeException("index", index.ToString(System.Globalization.CultureInfo.CurrentCulture));
 
-                    ((IList) this.owner.Controls).Insert(index, value);
+                    if (index < this.Count)
+                        this.owner.Controls.Remove(this[index]);
+
+                    Insert(index, value);
                 }
             }
 
@@ -762,6 +765,11 @@ namespace Dorvodor.Prolink.Controls
                                 this.scrollButtonPressed = true;
                                 DrawScrollButtonDoubleBuffered(ScrollButtonBounds);
                             }
+                            else
+                            {
+                                // A click outside the button selects no tab.
+                                tabClicked = this.tabPages.Count;
+                            }
                         }
 
                         // Determine if a tab was clicked
@@ -1283,9 +1291,9 @@ namespace Dorvodor.Prolink.Controls
                 // collection during this loop skips reselection in Remove.
                 Disposing = true;
 
-                foreach (SideTabPage sideTabPage in this.tabPages)
+                for (int i = this.tabPages.Count - 1; i >= 0; i--)
                 {
-                    sideTabPage.Dispose();
+                    this.tabPages[i].Dispose();
                 }
 
                 Disposing = false;
