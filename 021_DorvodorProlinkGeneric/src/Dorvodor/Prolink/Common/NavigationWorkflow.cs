@@ -346,6 +346,7 @@ namespace Dorvodor.Prolink.Common
                 case "view:genericSequenceTest":
                 {
                     GenericWheelSequenceTestView previousView = RootWorkItem.SmartParts.GetOrCreate<GenericWheelSequenceTestView>("view:genericSequenceTest");
+                    previousView.StartTestButtonClicked -= new EventHandler(PluginRoot.view_StartTestButtonClicked);
                     previousView.StartTestButtonClicked += new EventHandler(PluginRoot.view_StartTestButtonClicked);
 
                     // The presenter key keeps the "genericSequenceTest" suffix, even though the
