@@ -239,10 +239,10 @@ namespace Dorvodor.Prolink.Common
                     case "VehicleSpeedLess5mph":
                         double value5Mph = 0;
                         Datapoint vehicleSpeed = Module.GetDatapoint(Udi.VehicleSpeed);
-                        // A missing vehicle speed datapoint returns from the whole method, so
-                        // tokens after this one in the list add no preconditions.
+                        // A missing vehicle speed datapoint skips only this token; tokens after
+                        // this one in the list are still processed.
                         if (vehicleSpeed == null)
-                            return;
+                            break;
                         vehicleSpeed.UpdateAttributes(DatapointAttributes.Units);
                         // Only RPM, KPH and MPH units set a threshold. Any other unit leaves it at
                         // 0, so the two Less preconditions below compare against 0.
