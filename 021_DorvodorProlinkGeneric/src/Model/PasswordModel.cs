@@ -31,6 +31,7 @@ namespace Dorvodor.Prolink.Generic.Model
             ValueControl.Click += new EventHandler(ClickHandler);
             ValueControl.KeyPress += new KeyPressEventHandler(KeyPress);
             ValueControl.TextChanged += new EventHandler(TextChanged);
+            ValueControl.Disposed += new EventHandler(ValueControlDisposed);
 
             DescriptionControl = descriptionControl;
             DescriptionControl.Tag = this;
@@ -148,6 +149,14 @@ namespace Dorvodor.Prolink.Generic.Model
         private void StateChanged(object sender, EventArgs e)
         {
             UpdateLayoutBasedOnState();
+        }
+
+        private void ValueControlDisposed(object sender, EventArgs e)
+        {
+            if (passwordEntry != null)
+            {
+                passwordEntry.StateChanged -= new EventHandler(StateChanged);
+            }
         }
 
         private void UpdateLayoutBasedOnState()
