@@ -136,7 +136,10 @@ namespace Dorvodor.Prolink.Generic.Views
                     }
                 }
 
-                this.MaintenanceLog.Items[maintenanceIndexFound].SubItems[descriptionIndexFound].Text = dp.Value;
+                if (maintenances > 0)
+                {
+                    this.MaintenanceLog.Items[maintenanceIndexFound].SubItems[descriptionIndexFound].Text = dp.Value;
+                }
             }
 
             this.MaintenanceLog.EndUpdate();
