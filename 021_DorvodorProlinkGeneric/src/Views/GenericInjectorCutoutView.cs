@@ -560,6 +560,20 @@ namespace Dorvodor.Prolink.Generic.Views
                 return;
             }
 
+            // Rows already built for this cylinder count are kept as they are.
+            if (CylinderRows.Count == numCylinders)
+            {
+                return;
+            }
+
+            foreach (CylinderRow oldRow in CylinderRows)
+            {
+                oldRow.Click -= new System.EventHandler(this.buttonStartTest_Click);
+                panelCylinders.Controls.Remove(oldRow);
+                oldRow.Dispose();
+            }
+            CylinderRows.Clear();
+
             // We don't want to do anything with the layout if the number of 
             // labels provided are different than the expected number of labels
             // for the number of injectors.
