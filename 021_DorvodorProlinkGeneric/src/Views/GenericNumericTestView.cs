@@ -195,6 +195,7 @@ namespace Dorvodor.Prolink.Generic.Views
 
         private void prolinkTextBox1_KeyUp(object sender, KeyEventArgs e)
         {
+            strNewValue = string.Empty;
             if (newTxtValueBox.TextLength > 0)
             {
                 // A lone minus sign is the start of a negative number, so it is not reported as
