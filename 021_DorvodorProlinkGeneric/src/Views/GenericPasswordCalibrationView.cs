@@ -385,7 +385,7 @@ namespace Dorvodor.Prolink.Generic.Views
                 // Every row with a matching Id is updated, not just the first.
                 if (targetDatapoint != null && targetDatapoint.Id == datapoint.Id)
                 {
-                    rowitem.SubItems[0].Text = datapoint.ValueWithUnit;
+                    rowitem.SubItems[1].Text = datapoint.ValueWithUnit;
                 }
             }
             AssociatedParameters.EndUpdate();
