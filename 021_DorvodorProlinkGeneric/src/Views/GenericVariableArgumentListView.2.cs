@@ -288,7 +288,7 @@ size=new SizeF(1,1);
         }
 
         /// <summary>
-        /// Only the change handlers recompute this value; SetArguments does not.
+        /// The change handlers, SetArguments and DrawRows recompute this value.
         /// </summary>
         public bool ArgumentsPopulated() 
         {
@@ -368,6 +368,7 @@ size=new SizeF(1,1);
             {
                 this.prolinkPanel1.Controls.Add(ctrl);
             }
+            argsPopulated = Rows.All((row) => row.ValidateArgument());
             // Raises the handler for each combo box so listeners get the initial selections and
             // argsPopulated is refreshed.
             foreach (Control ctrl in result.Where(cc => cc != null && cc.GetType() == typeof(ProlinkComboBox)))
@@ -392,6 +393,7 @@ size=new SizeF(1,1);
         public void SetArguments(List<TestArgument> Arguments) 
         {
             Rows.Clear();
+            argsPopulated = Rows.All((row) => row.ValidateArgument());
             int count = Arguments.Count;
             if (!Arguments.Any())
             {
