@@ -211,9 +211,8 @@ namespace Dorvodor.Prolink.Main.Presenters
                else
                {
                   // SD card copies win over USB copies, and USB copies win over online ones.
-                  // SingleOrDefault throws if two SD card entries share the same triple, while the
-                  // USB and online branches just take the first match.
-                  var item = matchingInstalls.SingleOrDefault(i => i.ManifestItem.Link.StartsWith(@"\SDMemory"));
+                  // Each branch takes the first match when several entries share the same triple.
+                  var item = matchingInstalls.FirstOrDefault(i => i.ManifestItem.Link.StartsWith(@"\SDMemory"));
 
                   if(item != null)
                   {
@@ -534,12 +533,9 @@ namespace Dorvodor.Prolink.Main.Presenters
          {
             foreach(var application in e.Value)
             {
-               // Each registered application is matched to at most one available item.
-               // SingleOrDefault throws if two items share a VehicleApplication ApplicationId,
-               // which can happen when an online and a local same-major copy differ in version.
-               var cabItem = listAvailableCabItems.SingleOrDefault(c => c.VehicleApplication != null && c.VehicleApplication.ApplicationId == application.ApplicationId);
-
-               if(cabItem != null)
+               // Each registered application can match several available items, for example an
+               // online and a local same-major copy that differ in version.
+               foreach(var cabItem in listAvailableCabItems.Where(c => c.VehicleApplication != null && c.VehicleApplication.ApplicationId == application.ApplicationId).ToList())
                {
                   cabItem.VehicleApplication = application;
                   // The view must be updated on the UI thread. Each match triggers its own Invoke
