@@ -305,8 +305,14 @@ namespace Dorvodor.Prolink.Main.Presenters
             catch (Exception ex)
             {
                 // Any exception ends the reader thread. The message is reported on the UI thread,
-                // but no disconnect is started from here.
+                // and a disconnect is started so the view no longer shows connected.
                 message = GetExceptionMessage(ex);
+                if (string.IsNullOrEmpty(message))
+                {
+                    message = ex.Message;
+                }
+
+                BeginDisconnect();
             }
 
             RootWorkItem.Invoke((Action)(() => BusMessageComplete(message)));
