@@ -211,7 +211,18 @@ namespace Dorvodor.Prolink.Main.Presenters {
             // The registry write and adapter restart run on a pool thread so the UI stays
             // responsive; the dialog is hidden later on the UI thread.
             this.TaskDialogService.Show(Strings.ConfiguringNetworkAdapter);
-            ThreadPool.QueueUserWorkItem(this.UpdateAdapterInformationThread, adapterInfo);
+            ThreadPool.QueueUserWorkItem(state => {
+                try {
+                    this.UpdateAdapterInformationThread(state);
+                }
+                catch (Exception ex) {
+                    // A failure leaves the user on this page with the dialog closed and the reason shown.
+                    RootWorkItem.Invoke(new Action(() => {
+                        this.TaskDialogService.Hide();
+                        this.IConfigureAdapterView.ShowErrorMessage(ex.Message);
+                    }));
+                }
+            }, adapterInfo);
         }
 
         /// <summary>
