@@ -111,7 +111,15 @@ namespace Dorvodor.Prolink.Main.Presenters
                     return;
                 }
 
-                proxy.Address = new Uri(string.Format("{0}:{1}", server, port));
+                try
+                {
+                    proxy.Address = new Uri(string.Format("{0}:{1}", server, port));
+                }
+                catch (UriFormatException)
+                {
+                    IConfigureProxyView.ShowErrorMessage(Strings.ServerNotValid);
+                    return;
+                }
 
                 if (IConfigureProxyView.RequiresAuthentication)
                 {
