@@ -108,10 +108,17 @@ namespace Dorvodor.Prolink.Main.Presenters
 
         void GetRegionsThread(object state)
         {
-            List<SO_Region> regions;
-            var country = (SO_Country)state;
-            var userResponseCode = AccountServiceWrapper.GetRegions(country.CountryCode, out regions);
-            RootWorkItem.Invoke(new Action(() => GetRegionsComplete(userResponseCode, regions)));
+            try
+            {
+                List<SO_Region> regions;
+                var country = (SO_Country)state;
+                var userResponseCode = AccountServiceWrapper.GetRegions(country.CountryCode, out regions);
+                RootWorkItem.Invoke(new Action(() => GetRegionsComplete(userResponseCode, regions)));
+            }
+            catch (ObjectDisposedException)
+            {
+                // the view was disposed before the thread completed
+            }
         }
 
         void GetRegionsComplete(UserResponseCode userResponseCode, List<SO_Region> regions)
