@@ -187,14 +187,23 @@ namespace Dorvodor.Prolink.Main.Presenters
         /// <param name="state"></param>
         private void DeleteReportsThread(object state)
         {
-            // Any exception from File.Delete is not caught here. It ends the loop before the
-            // Invoke below, so the task dialog is not hidden by this method in that case.
-            foreach (ReportItem reportElem in selectedReportItems)
+            // A file that cannot be deleted ends the loop, but the Invoke below still runs, so
+            // the task dialog is hidden in that case too.
+            try
             {
-                File.Delete(reportElem.Path);
-                // Keeps the in-memory list matching the disk, so no directory rescan is needed
-                // after deleting.
-                reportItems.Remove(reportElem);
+                foreach (ReportItem reportElem in selectedReportItems)
+                {
+                    File.Delete(reportElem.Path);
+                    // Keeps the in-memory list matching the disk, so no directory rescan is needed
+                    // after deleting.
+                    reportItems.Remove(reportElem);
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
             }
 
             // DeleteReportsCompleted touches the view and hides the task dialog, so it must run on
