@@ -76,13 +76,16 @@ namespace Dorvodor.Prolink.Main.Presenters
         }
 
         /// <summary>
-        /// Polling starts before the adapters are read. Each activation queues another loop, so two
-        /// loops can run if the flag was never cleared in between.
+        /// Polling starts before the adapters are read. A loop is queued only when the flag was
+        /// cleared, so an activation while polling is still on reuses the running loop.
         /// </summary>
         private void INetworkAdapterStatusView_Activated(object sender, GenericEventArgs<OpenNETCF.IoC.UI.ISmartPart> e)
         {
-            checkInternet = true;
-            ThreadPool.QueueUserWorkItem(ConnectedToInternetThread);
+            if (!checkInternet)
+            {
+                checkInternet = true;
+                ThreadPool.QueueUserWorkItem(ConnectedToInternetThread);
+            }
 
             // get adapter status
             var ethernet = NetworkAdapterService.EthernetAdapter;
@@ -132,11 +135,12 @@ namespace Dorvodor.Prolink.Main.Presenters
         }
 
         /// <summary>
-        /// Only NavigateBack clears the flag. Disposal alone leaves the polling loop running.
+        /// Disposal and NavigateBack both clear the flag, which ends the polling loop.
         /// </summary>
         private void INetworkAdapterStatusView_Disposed(object sender,
                                                         EventArgs e)
         {
+            checkInternet = false;
             RootWorkItem.Items.Remove(
                 this);
         }
