@@ -163,8 +163,8 @@ namespace Dorvodor.Prolink.Main.Presenters {
         }
 
         /// <summary>
-        /// Raster types fill image and wiring types fill data. The previous field is never cleared,
-        /// so a fetch that returns null keeps the old value.
+        /// Raster types fill image and wiring types fill data. The other field is cleared first,
+        /// so a fetch that returns null leaves both empty.
         /// </summary>
         void GetImageThread(object state) {
             var imageItem = (ImageItem)state;
@@ -173,10 +173,12 @@ namespace Dorvodor.Prolink.Main.Presenters {
                 switch (this.ImageSet.ImageType) {
                 case RepairConnectImageType.Connector:
                 case RepairConnectImageType.Locator:
+                    this.data = null;
                     this.image = this.RepairConnectService.GetImage(imageItem);
                     break;
                 case RepairConnectImageType.SystemDiagram:
                 case RepairConnectImageType.ComponentDiagram:
+                    this.image = null;
                     this.data = this.RepairConnectService.GetWiringImage(imageItem);
                     break;
                 default:
