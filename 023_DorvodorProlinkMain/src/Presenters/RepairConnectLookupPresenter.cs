@@ -185,8 +185,8 @@ namespace Dorvodor.Prolink.Main.Presenters
         }
 
         /// <summary>
-        /// No try/catch here or in the other Get*Thread methods. A service failure escapes on the
-        /// pool thread and the task dialog is never hidden.
+        /// No try/catch here. A service failure escapes on the pool thread and the task dialog is
+        /// never hidden.
         /// </summary>
         private void GetEnginesThread(object state)
         {
@@ -222,46 +222,78 @@ namespace Dorvodor.Prolink.Main.Presenters
 
         private void GetMakesThread(object state)
         {
-            // The year is read from the view on a pool thread, so it is the selection current when
-            // the worker runs, not when it was queued.
-            var makes = RepairConnectService.GetMakes(IRepairConnectLookupView.Year);
-            // Inserts into the list the service returned, so that list now carries the placeholder
-            // too.
-            makes.Insert(0, new Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Make() {Id = 0, Name = Strings.RepairConnectSelectMake});
+            try
+            {
+                // The year is passed in as the state object, so it is the selection current when
+                // the worker was queued.
+                var makes = RepairConnectService.GetMakes((Year)state);
+                // Inserts into the list the service returned, so that list now carries the placeholder
+                // too.
+                makes.Insert(0, new Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Make() {Id = 0, Name = Strings.RepairConnectSelectMake});
 
-            RootWorkItem.Invoke(new Action(() =>
-                                               {
-                                                   IRepairConnectLookupView.DisplayMakes(makes);
-                                                   TaskDialogService.Hide();
-                                               }));
+                RootWorkItem.Invoke(new Action(() =>
+                                                   {
+                                                       IRepairConnectLookupView.DisplayMakes(makes);
+                                                       TaskDialogService.Hide();
+                                                   }));
+            }
+            catch (Exception ex)
+            {
+                RootWorkItem.Invoke(new Action(() => ShowLookupError(ex)));
+            }
         }
 
         private void GetModelsThread(object state)
         {
-            var models = RepairConnectService.GetModels(IRepairConnectLookupView.Year, IRepairConnectLookupView.Make);
-            models.Insert(0, new Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Model()
-                                 {
-                                     Id = 0,
-                                     Name = Strings.RepairConnectSelectModel
-                                 });
+            try
+            {
+                var selection = (object[])state;
+                var models = RepairConnectService.GetModels((Year)selection[0],
+                    (Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Make)selection[1]);
+                models.Insert(0, new Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Model()
+                                     {
+                                         Id = 0,
+                                         Name = Strings.RepairConnectSelectModel
+                                     });
 
-            RootWorkItem.Invoke(new Action(() =>
-                                               {
-                                                   IRepairConnectLookupView.DisplayModels(models);
-                                                   TaskDialogService.Hide();
-                                               }));
+                RootWorkItem.Invoke(new Action(() =>
+                                                   {
+                                                       IRepairConnectLookupView.DisplayModels(models);
+                                                       TaskDialogService.Hide();
+                                                   }));
+            }
+            catch (Exception ex)
+            {
+                RootWorkItem.Invoke(new Action(() => ShowLookupError(ex)));
+            }
         }
 
         private void GetYearsThread(object state)
         {
-            var years = RepairConnectService.GetYears();
-            years.Insert(0, new Year() {Id = 0, Name = Strings.RepairConnectSelectYear});
+            try
+            {
+                var years = RepairConnectService.GetYears();
+                years.Insert(0, new Year() {Id = 0, Name = Strings.RepairConnectSelectYear});
 
-            RootWorkItem.Invoke(new Action(() =>
-                                               {
-                                                   IRepairConnectLookupView.DisplayYears(years);
-                                                   TaskDialogService.Hide();
-                                               }));
+                RootWorkItem.Invoke(new Action(() =>
+                                                   {
+                                                       IRepairConnectLookupView.DisplayYears(years);
+                                                       TaskDialogService.Hide();
+                                                   }));
+            }
+            catch (Exception ex)
+            {
+                RootWorkItem.Invoke(new Action(() => ShowLookupError(ex)));
+            }
+        }
+
+        private void ShowLookupError(Exception exception)
+        {
+            if (exception is System.Net.WebException)
+                IRepairConnectLookupView.ErrorMessage = Strings.RepairConnectCouldNotConnect;
+            else
+                IRepairConnectLookupView.ErrorMessage = exception.Message;
+            TaskDialogService.Hide();
         }
 
         private void IRepairConnectLookupView_Activated(object sender, GenericEventArgs<ISmartPart> e)
@@ -363,7 +395,8 @@ namespace Dorvodor.Prolink.Main.Presenters
         {
             IRepairConnectLookupView.DisplayEcms(null);
             TaskDialogService.Show(Strings.RepairConnectGettingModels);
-            ThreadPool.QueueUserWorkItem(GetModelsThread);
+            ThreadPool.QueueUserWorkItem(GetModelsThread,
+                new object[] { IRepairConnectLookupView.Year, IRepairConnectLookupView.Make });
         }
 
         private void IRepairConnectLookupView_ModelSelected(object sender, EventArgs e)
@@ -385,7 +418,7 @@ namespace Dorvodor.Prolink.Main.Presenters
             IRepairConnectLookupView.DisplayModels(null);
             IRepairConnectLookupView.DisplayEcms(null);
             TaskDialogService.Show(Strings.RepairConnectGettingMakes);
-            ThreadPool.QueueUserWorkItem(GetMakesThread);
+            ThreadPool.QueueUserWorkItem(GetMakesThread, IRepairConnectLookupView.Year);
         }
     }
 }
