@@ -297,8 +297,11 @@ namespace Dorvodor.Prolink.Main.Presenters
                                         (
                                             () =>
                                             {
-                                                if (Options.Callback != null)
+                                                if (!callbackInvoked && Options.Callback != null)
+                                                {
+                                                    callbackInvoked = true;
                                                     Options.Callback();
+                                                }
                                             }
                                         )
                                     );
@@ -362,6 +365,7 @@ namespace Dorvodor.Prolink.Main.Presenters
             if (string.Equals("FCA", configuration.OemId, StringComparison.OrdinalIgnoreCase))
             {
                 // Only Cancel is offered while the request chain is running.
+                callbackInvoked = false;
                 View.Choices = SecureGatewayChoices.Cancel;
                 View.Status = new SecureGatewayStatusMessage(Strings.FcaGatewayStartingSession);
 
@@ -400,8 +404,11 @@ namespace Dorvodor.Prolink.Main.Presenters
                     break;
 
                 case SecureGatewayChoices.Okay:
-                    if (Options.Callback != null)
+                    if (!callbackInvoked && Options.Callback != null)
+                    {
+                        callbackInvoked = true;
                         Options.Callback();
+                    }
                     break;
 
                 case SecureGatewayChoices.Retry:
@@ -433,6 +440,7 @@ namespace Dorvodor.Prolink.Main.Presenters
         const int DelayAfterSuccessfulUnlock = 2000;
         
         bool cancel;
+        bool callbackInvoked;
         M1Response<IssInitiateResponseData> issInitiateResponse;
 
         #endregion Fields
