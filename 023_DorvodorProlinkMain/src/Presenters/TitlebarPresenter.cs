@@ -200,6 +200,10 @@ namespace Dorvodor.Prolink.Main.Presenters
 			View.WirelessConnected = NetworkAdapterService.WirelessConnected;
 			View.WirelessSignalQuality = SignalStrengthService.SignalQuality;
 			View.UnitOfMeasure = Settings.Units;
+			View.ConnectionType = ConnectionService.ConnectionType;
+			View.TroubleshootingTipsAvailable = (ConnectionService.ConnectionType == ConnectionType.VehicleDiagnostics) && XvdsClient.Modules.Length == 1 && TroubleshootingTipsService.TroubleshootingTipsExist(XvdsClient.Modules[0].ModuleId);
+			View.InternetConnected = CheckInternetService.InternetConnected;
+			View.RemoteAccessEnabled = NetSupportService.RemoteAccessEnabled;
 			
 			DevicePowerService.PowerNotification += DevicePowerService_PowerNotification;
 			NetworkAdapterService.EthernetAdapterConnected += NetworkAdapterService_EthernetAdapterConnected;
