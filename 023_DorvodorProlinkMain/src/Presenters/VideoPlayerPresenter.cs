@@ -41,9 +41,9 @@ namespace Dorvodor.Prolink.Main.Presenters
             if (String.IsNullOrEmpty(Path))
                 throw new InvalidOperationException("The path of the video file wasn't specified");
 
-            // This sets the device wave-out level to 0xffff; the saved volume is then applied
+            // This sets the device wave-out level to 0xffff on both channels; the saved volume is then applied
             // through the view, and the value itself is not read back from here.
-            waveOutSetVolume(IntPtr.Zero, 0xffff);
+            waveOutSetVolume(IntPtr.Zero, unchecked((int)0xffffffff));
 
             View.LoadVideo(Path);
             View.SetMediaVolume(Settings.MediaVolume);
