@@ -324,7 +324,7 @@ namespace Dorvodor.Prolink.Main.Presenters
                 var connectionDetails = AccessPointService.GetConnectionDetails(pendingNetwork);
 
                 // Connects only when the stored details are a Wi-Fi entry whose name matches
-                // exactly; otherwise nothing is done and the progress dialog stays open.
+                // exactly; otherwise the progress dialog closes and an error is shown.
                 if (connectionDetails != null && connectionDetails.Type == CM.CM_CSP_WIFI_TYPE && connectionDetails.szName == pendingNetwork)
                 {
                     var success = AccessPointService.AcquireNetwork(pendingNetwork);
@@ -346,6 +346,16 @@ namespace Dorvodor.Prolink.Main.Presenters
 
                         RootWorkItem.Invoke(action);
                     }
+                }
+                else
+                {
+                    pendingNetwork = null;
+
+                    RootWorkItem.Invoke(new Action(() =>
+                        {
+                            TaskDialogService.Hide();
+                            MessageDialogService.ShowDialog(Strings.ErrorConnectingNetwork);
+                        }));
                 }
             }
         }
