@@ -539,17 +539,19 @@ namespace Dorvodor.Prolink.Main.Services
         {
             if (this.running)
             {
+                Thread scanThread;
                 lock (this.lockObject)
                 {
                     this.running = false;
                     // Wakes the thread from its wait so Join returns without waiting up to the
                     // 5-second interval.
                     this.scanNetworksEvent.Set();
-                    // Join runs while the lock is held, and the scan loop takes the same lock, so
-                    // the thread finishes only if it is already past that point or waiting.
-                    this.thread.Join();
-                    this.thread = null;
+                    scanThread = this.thread;
                 }
+                // Join runs after the lock is released, so the scan loop can take the lock and
+                // finish its pass.
+                scanThread.Join();
+                this.thread = null;
             }
         }
 
