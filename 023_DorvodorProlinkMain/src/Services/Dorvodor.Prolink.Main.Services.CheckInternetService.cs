@@ -195,7 +195,7 @@ namespace Dorvodor.Prolink.Main.Services
 			catch (Exception)
 			{
 				// do nothing and try again
-				return false;
+				return true;
 			}
 			finally
 			{
