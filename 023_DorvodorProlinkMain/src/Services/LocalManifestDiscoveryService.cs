@@ -177,7 +177,7 @@ namespace Dorvodor.Prolink.Main.Services
                     CabType = result.CabType,
                     IsManditory = false,
                     Link = path,
-                    LogoLink = result.CabInfo.LogoPath,
+                    LogoLink = result.CabInfo != null ? result.CabInfo.LogoPath : null,
                 };
                 try
                 {
