@@ -186,7 +186,7 @@ namespace Dorvodor.Prolink.Main.Services
                 remoteAccessProcess.StartInfo.FileName = NetSupportClient;
                 remoteAccessProcess.Start();
 
-                ThreadPool.QueueUserWorkItem(RemoteAccessProcessWaitThread);
+                ThreadPool.QueueUserWorkItem(RemoteAccessProcessWaitThread, remoteAccessProcess);
             }
         }
 
@@ -195,10 +195,18 @@ namespace Dorvodor.Prolink.Main.Services
             // Set on the pool thread, so the status event is raised off the caller's thread.
             RemoteAccessEnabled = true;
 
-            remoteAccessProcess.WaitForExit();
+            var process = (Process)state;
+            try
+            {
+                process.WaitForExit();
+            }
+            catch (InvalidOperationException)
+            {
+                // The handle was closed by Stop while waiting.
+            }
             // Cleared before the status drops, so a handler reacting to the change can start a new
             // client.
-            remoteAccessProcess = null;
+            Interlocked.CompareExchange(ref remoteAccessProcess, null, process);
             RemoteAccessEnabled = false;
         }
 
@@ -218,7 +226,7 @@ namespace Dorvodor.Prolink.Main.Services
             if (remoteAccessProcess != null)
             {
                 // Close releases only this object's handle. The client keeps running, and the pool
-                // thread still waiting on it will later throw or report the change.
+                // thread still waiting on it will later report the change.
                 remoteAccessProcess.Close();
                 remoteAccessProcess = null;
             }
