@@ -298,8 +298,8 @@ namespace Dorvodor.Prolink.Main.Services
                             // keep only the supported manifest item types
                             foreach (ManifestItem manifestItem in webManifestItems)
                             {
-                                // Stop is honoured between items, so a stop mid-pass replaces the
-                                // list with only the items handled so far.
+                                // Stop is honoured between items, and a stop mid-pass leaves the
+                                // list and the stored data as they were.
                                 if (Running == false)
                                 {
                                     break;
@@ -313,6 +313,10 @@ namespace Dorvodor.Prolink.Main.Services
                                     DownloadApplicationGuideAndLogo(manifestItem);
                                     availableManifestItems.Add(manifestItem);
                                 }
+                            }
+                            if (Running == false)
+                            {
+                                break;
                             }
 
                             lock (manifestItems)
