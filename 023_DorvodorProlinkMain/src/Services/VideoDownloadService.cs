@@ -129,7 +129,7 @@ namespace Dorvodor.Prolink.Main.Services
             {
                 TutorialVideo v = video;
                 TutorialVideo existing =
-                    existingVideos.SingleOrDefault(o => Path.GetFileName(o.Url) == Path.GetFileName(v.Url));
+                    existingVideos.FirstOrDefault(o => Path.GetFileName(o.Url) == Path.GetFileName(v.Url));
 
                 if (existing != null)
                 {
@@ -180,7 +180,7 @@ namespace Dorvodor.Prolink.Main.Services
             foreach (TutorialVideo video in tutorialVideoData.TutorialVideos)
             {
                 TutorialVideo v = video;
-                TutorialVideo available = availableVideos.SingleOrDefault
+                TutorialVideo available = availableVideos.FirstOrDefault
                     (o => Path.GetFileName(o.Url) == Path.GetFileName(v.Url));
 
                 if (available == null)
