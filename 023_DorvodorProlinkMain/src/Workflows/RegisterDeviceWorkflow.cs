@@ -107,11 +107,11 @@ namespace Dorvodor.Prolink.Main.Workflows
                 ? string.Format(Strings.DeviceRegisteredSuccessfully, username)
                 : RegistrationResponseCodeLookup.GetMessage(registrationResponseCode));
             
-            // Exit runs on success and on failure, so the success callback fires even when the
-            // response code is not Success.
+            // Exit runs on success and on failure; the success callback fires only when the
+            // response code is Success.
             Exit();
 
-            if (OnSuccessAction != null)
+            if (registrationResponseCode == RegistrationResponseCode.Success && OnSuccessAction != null)
             {
                 OnSuccessAction();
             }
