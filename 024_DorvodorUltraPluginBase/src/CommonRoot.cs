@@ -301,7 +301,10 @@ namespace Dorvodor.Ultra.Plugin.Base
             }
             else
             {
-                htmlText = sr.ReadToEnd();
+                using (sr)
+                {
+                    htmlText = sr.ReadToEnd();
+                }
             }
             return htmlText;
         }
