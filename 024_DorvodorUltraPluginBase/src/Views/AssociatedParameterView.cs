@@ -203,6 +203,13 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
         {
             Action act = () =>
             {
+                // Datapoints yields only visible rows, so updates for rows scrolled out of view are
+                // ignored.
+                if (!this.Datapoints.Contains(e.Datapoint))
+                {
+                    return;
+                }
+
                 foreach (ProlinkListItem item in listDatapoints.Items)
                 {
                     Datapoint dp = item.Tag as Datapoint;
@@ -214,12 +221,7 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
                 }
             };
 
-            // Datapoints yields only visible rows, so updates for rows scrolled out of view are
-            // ignored.
-            if (this.Datapoints.Contains(e.Datapoint))
-            {
-                RootWorkItem.Invoke(act);
-            }
+            RootWorkItem.Invoke(act);
         }
 
         public string ProgressLabel
