@@ -317,6 +317,7 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
             };
 
 
+            simpleBrowser = browserControl;
             PrintReportService.Start(GetReport, options);
         }
 
@@ -326,7 +327,10 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
             printInProgress = true;
 
             // Invoke the PrintBegun event
-            PrintBegun(this, null);
+            if (PrintBegun != null)
+            {
+                PrintBegun(this, null);
+            }
 
             PrintReportOptions options = new PrintReportOptions()
             {
@@ -422,7 +426,10 @@ namespace Dorvodor.Ultra.Plugin.Base.Views
             {
                 printInProgress = false;
                 // Invoke the PrintComplete event
-                PrintComplete(this, new EventArgs());
+                if (PrintComplete != null)
+                {
+                    PrintComplete(this, new EventArgs());
+                }
 
             }
         }
