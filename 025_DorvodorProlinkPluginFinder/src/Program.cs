@@ -100,7 +100,16 @@ namespace Dorvodor.Prolink.PluginFinder
             if (matched)
             {
               // See if the types in the assembly implement IGuiExtension
-              Type[] types = asm.GetTypes();
+              Type[] types;
+
+              try
+              {
+                types = asm.GetTypes();
+              }
+              catch (ReflectionTypeLoadException)
+              {
+                continue;
+              }
 
               foreach (Type type in types)
               {
