@@ -264,7 +264,11 @@ namespace Dorvodor.Prolink.Shell.Dialogs
 
                         // Add family modules
                         List<AutoIdItem> familyAutoIdItems = GetFamilyAutoIdItems(DisplayedAutoIdItems, autoIdItem);
-                        selectedAutoIdItems.AddRange(familyAutoIdItems);
+                        foreach (AutoIdItem familyAutoIdItem in familyAutoIdItems)
+                        {
+                            if (!selectedAutoIdItems.Contains(familyAutoIdItem))
+                                selectedAutoIdItems.Add(familyAutoIdItem);
+                        }
                     }
                 }
                 else
