@@ -254,7 +254,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
                     {
                         if (suiteApplication.ApplicationId != ApplicationId.PlasticCardHardware)
                         {
-                            listItem = this.BuildListItem(suiteApplication);
+                            this.listApplications.Items.Add(this.BuildListItem(suiteApplication));
                         }
                     }
                 }
@@ -327,6 +327,11 @@ namespace Dorvodor.Prolink.Shell.Dialogs
 
         private void UpdateModuleListItems(Protocol protocol, short[] addresses)
         {
+            if (addresses != null && Array.IndexOf(addresses, (short)-50) >= 0)
+            {
+                this.useGhostModule = true;
+            }
+
             foreach (Controls.ListItem item in this.listModules.Items)
             {
                 AutoIdItem autoIdItem = (AutoIdItem)item.Tag;
@@ -549,6 +554,10 @@ namespace Dorvodor.Prolink.Shell.Dialogs
                 // selection implies an application row is selected.
                 VehicleApplication vehicleApplication = this.listApplications.SelectedItem.Tag as VehicleApplication;
                 this.PopulateManualIdItems(autoIdItem, vehicleApplication);
+            }
+            else if (this.useGhostModule && this.listApplications.SelectedItem != null)
+            {
+                this.PopulateManualIdItems(new AutoIdItem { IsCritical = true, IsVisible = true }, this.listApplications.SelectedItem.Tag as VehicleApplication);
             }
             
             this.UpdateView();
