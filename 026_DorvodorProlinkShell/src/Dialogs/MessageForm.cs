@@ -43,7 +43,7 @@ namespace Dorvodor.Prolink.Shell.Dialogs
       public MessageForm()
       {
          InitializeComponent();
-         _buttons = MessageDialogButtons.Ok;
+         this.Buttons = MessageDialogButtons.Ok;
          _simpleBrowser = new SimpleBrowser();
          _simpleBrowser.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
          // Fills the whole client area. The anchors keep it sized with the form, and the buttons
