@@ -18,6 +18,7 @@ namespace Dorvodor.Prolink.Shell.Entities
             // Set to match [DefaultValue(6)]; XmlSerializer leaves out attributes equal to their
             // default, so a missing attribute must read back as 6.
             ModuleId = 6;
+            CanChannel = 1;
         }
         #endregion
 
@@ -38,8 +39,8 @@ namespace Dorvodor.Prolink.Shell.Entities
         public string EcuId { get; set; }
 
         /// <summary>
-        /// No constructor sets this, so a new instance holds 0 and gets written out, while an
-        /// omitted attribute deserializes as 0 rather than 1.
+        /// The constructor sets this to match [DefaultValue(1)], so an omitted attribute
+        /// deserializes as 1.
         /// </summary>
         [XmlAttribute()]
         [DefaultValue(1)]
