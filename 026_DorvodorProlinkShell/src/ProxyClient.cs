@@ -97,8 +97,8 @@ namespace Dorvodor.Prolink.Shell
                 {
                     var name = Marshal.PtrToStringUni(memory);
                     names.Add(name);
-                    // Pointer arithmetic goes through ToInt32, matching 32-bit addresses.
-                    memory = new IntPtr(memory.ToInt32() + PS_CONNNAME_LEN);
+                    // Pointer arithmetic goes through ToInt64, covering 32-bit and 64-bit addresses.
+                    memory = new IntPtr(memory.ToInt64() + PS_CONNNAME_LEN);
                 }
                 // Names are copied to managed strings before the native list is freed. Freeing
                 // happens only on success.
@@ -140,7 +140,7 @@ namespace Dorvodor.Prolink.Shell
                     proxies.Add(proxy);
                     // Elements are read contiguously with a stride of the marshaled ProxyElement
                     // size.
-                    memory = new IntPtr(memory.ToInt32() + Marshal.SizeOf(proxy));
+                    memory = new IntPtr(memory.ToInt64() + Marshal.SizeOf(proxy));
                 }
                 PsFreeGetProxyList(ref list);
             }
