@@ -65,7 +65,7 @@ namespace Dorvodor.Prolink.Shell
 			// Ignore revocation errors for Dorvodor certificates, because they don't expire anymore...
 			if (string.Compare(commonName, "*.dorvodor.example", StringComparison.OrdinalIgnoreCase) == 0 || string.Compare(commonName, "download.dorvodor.example", StringComparison.OrdinalIgnoreCase) == 0)
 			{
-				if (e.CertificateChain.Validate(e.ServerName, ValidationOptions.SkipRevocationCheck).Valid)
+				if ((result.Status & ValidationStatus.Revoked) == 0 && e.CertificateChain.Validate(e.ServerName, ValidationOptions.SkipRevocationCheck).Valid)
 				{
 					trustedThumbprints.Add(thumbprint);
 					e.Accept();
@@ -76,7 +76,7 @@ namespace Dorvodor.Prolink.Shell
 			// Also ignore revocation errors for Renrizo certificate, because otherwise they block the whole functionality...
 			if (string.Compare(commonName, "*.renrizo.com", StringComparison.OrdinalIgnoreCase) == 0)
 			{
-				if (e.CertificateChain.Validate(e.ServerName, ValidationOptions.SkipRevocationCheck).Valid)
+				if ((result.Status & ValidationStatus.Revoked) == 0 && e.CertificateChain.Validate(e.ServerName, ValidationOptions.SkipRevocationCheck).Valid)
 				{
 					trustedThumbprints.Add(thumbprint);
 					e.Accept();

@@ -41,14 +41,24 @@ namespace Rebex.Security.Certificates
         SkipRevocationCheck = 1
     }
 
+    [Flags]
+    public enum ValidationStatus
+    {
+        Revoked = 4
+    }
+
     public class ValidationResult
     {
-        internal ValidationResult(bool valid)
+        internal ValidationResult(bool valid, ValidationStatus status)
         {
             Valid = valid;
+            Status = status;
         }
 
         public bool Valid { get; private set; }
+
+        /// <summary>The problems found while building the chain (none when the chain built).</summary>
+        public ValidationStatus Status { get; private set; }
     }
 
     public class Certificate
@@ -89,14 +99,22 @@ namespace Rebex.Security.Certificates
                     ? X509RevocationMode.NoCheck : X509RevocationMode.Online;
                 if (!chain.Build(LeafCertificate.X509))
                 {
-                    return new ValidationResult(false);
+                    ValidationStatus status = 0;
+                    foreach (X509ChainStatus chainStatus in chain.ChainStatus)
+                    {
+                        if ((chainStatus.Status & X509ChainStatusFlags.Revoked) != 0)
+                        {
+                            status |= ValidationStatus.Revoked;
+                        }
+                    }
+                    return new ValidationResult(false, status);
                 }
             }
             string name = LeafCertificate.X509.GetNameInfo(X509NameType.DnsName, false) ?? string.Empty;
             bool matches = string.Equals(name, serverName, StringComparison.OrdinalIgnoreCase)
                 || (name.StartsWith("*.") && serverName != null && serverName.IndexOf('.') > 0
                     && string.Equals(name.Substring(1), serverName.Substring(serverName.IndexOf('.')), StringComparison.OrdinalIgnoreCase));
-            return new ValidationResult(matches);
+            return new ValidationResult(matches, 0);
         }
     }
 }
