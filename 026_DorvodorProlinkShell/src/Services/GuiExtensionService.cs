@@ -255,6 +255,7 @@ namespace Dorvodor.Prolink.Shell.Services
 
 				this.datapoint = null;
 				this.workspace = null;
+				this.DestroyPlugin();
 
 				ApplicationController.NavigateTo("Main");
 
@@ -603,7 +604,15 @@ namespace Dorvodor.Prolink.Shell.Services
 			int[] pluginArguments = (int[])state;
 			int pluginModuleId = pluginArguments[0];
 			int sourceModuleId = pluginArguments[1];
-			IGuiExtension guiExtension = GuiExtensionPluginProvider.FindAndLoadPlugin(pluginModuleId);
+			IGuiExtension guiExtension = null;
+			try
+			{
+				guiExtension = GuiExtensionPluginProvider.FindAndLoadPlugin(pluginModuleId);
+			}
+			catch (Exception ex)
+			{
+				this.logService.WriteLine(this.GetType().Name + ".SearchForPluginThread plugin search failed: " + ex.Message);
+			}
 			if (guiExtension != null)
 			{
 				// The plugin is assigned on the pool thread before the event is set, so StartTest
