@@ -430,6 +430,8 @@ namespace Dorvodor.Prolink.Shell.Services
             // Report creation is serialized with uploads of vehicle health reports.
             vehicleHealthReportUploadMutex.WaitOne();
 
+            HealthReport = null;
+
             // Process all engine modules.
             CreateEngineHealthReports(healthReportFilename);
 
