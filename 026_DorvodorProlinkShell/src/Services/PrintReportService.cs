@@ -111,15 +111,16 @@ namespace Dorvodor.Prolink.Shell.Services
 
         void PrintReportThread(object state)
         {
-            IPrintController printController = BuildPrintController(printer, destination);
+            IPrintController printController = null;
             PrintException exception = null;
 
             try
             {
-                // Only IOException and PrintException are turned into a user message; any other
-                // exception escapes the worker thread and PrintReportComplete is never called.
+                // IOException and PrintException get their own user message; any other exception
+                // is reported as a general print failure so PrintReportComplete is still called.
                 try
                 {
+                    printController = BuildPrintController(printer, destination);
                     IReport report = getReportCallback();
 
                     // A null report is not an error: nothing is printed and the run still reports
@@ -144,6 +145,10 @@ namespace Dorvodor.Prolink.Shell.Services
                 {
                     exception = ex;
                 }
+                catch (Exception ex)
+                {
+                    exception = new PrintException("Report could not be printed.", ex);
+                }
             }
             finally
             {
@@ -151,7 +156,8 @@ namespace Dorvodor.Prolink.Shell.Services
                 // or skip the completion call.
                 try
                 {
-                    printController.Dispose();
+                    if (printController != null)
+                        printController.Dispose();
                 }
                 catch
                 {
