@@ -428,6 +428,7 @@ namespace Dorvodor.Prolink.Shell.TabPages
                 }
 
                 PopulateParameterList(parameters, ListConfig.QuickList);
+                this.displayedParameters = GetDisplayedParameters();
                 RefreshDisplayedListItemValues();
                 UpdateView();
             }
