@@ -102,7 +102,7 @@ namespace Dorvodor.Prolink.Shell.Views
                 item.Enabled = cabItem.Status != CabStatus.Corrupted;
                 item.Selectable = cabItem.Status != CabStatus.Corrupted;
                 item.TaskText = CabItemStatusHelper.GetStatusDescription(cabItem);
-                item.Text = cabItem.ManifestItem.Description;
+                item.Text = cabItem.ManifestItem != null ? cabItem.ManifestItem.Description : item.Text;
                 if (cabItem.VehicleApplication != null)
                 {
                     item.MaxUsageCount = cabItem.VehicleApplication.MaxUsageCount;
