@@ -201,7 +201,7 @@ namespace Dorvodor.Prolink.Shell.Views
 			VideoItem videoItem = ((TouchListItem)prolinkListItem).Tag as VideoItem;
 			// A null or empty Path means the video is not on the device, so the cloud marks it as
 			// remote. A Tag that is not a VideoItem fails here.
-			if (string.IsNullOrEmpty(videoItem.Path))
+			if (e.ColumnIndex == 1 && string.IsNullOrEmpty(videoItem.Path))
 			{
 				Rectangle bounds = e.Bounds;
 				// Centres the cloud icon in the cell: a 200-wide, 40-high cell with a 32x32 icon
