@@ -56,6 +56,7 @@ namespace Dorvodor.Prolink.Shell.Views
         public override void OnActivated()
         {
             UpdateView();
+            timerUpdateMessages.Enabled = connected;
             base.OnActivated();
         }
 
