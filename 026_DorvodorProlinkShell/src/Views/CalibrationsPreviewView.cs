@@ -120,6 +120,13 @@ namespace Dorvodor.Prolink.Shell.Views
             // The native command may write back into both buffers, so the path builder and the id
             // buffer each get MaxParameterLength of room.
             module.RunVehicleAppCommand(VehicleAppCommand.PrepareCalibrations, path, catId, ref error);
+            // The command's result is true when the file was prepared (as for the other
+            // calibration commands), so false is the failure.
+            if (!error)
+            {
+                this.Invoke(new Action(() => TaskDialogService.Hide()));
+                return;
+            }
             // Only the first four bytes of the returned buffer carry the prepared category id,
             // read in the machine's byte order.
             int intValue = BitConverter.ToInt32(catId, 0);
