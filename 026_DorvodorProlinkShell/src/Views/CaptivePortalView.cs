@@ -145,6 +145,7 @@ namespace Dorvodor.Prolink.Shell.Views
             }
 
             SetInputPanelMethod();
+            this.primed = false;
             prolinkWebBrowser1.Url = new Uri(Url);
             base.OnActivated();
         }
