@@ -212,7 +212,7 @@ namespace Dorvodor.Prolink.Shell.Views
             {
                 BackColor = Color.White,
                 CanDisplayExtendedInfo = faultCode.CanDisplayExtendedInfo,
-                CanSelfClear = !faultCode.IsActive,
+                CanSelfClear = faultCode.CanSelfClear && !faultCode.IsActive,
                 ControllerName = moduleName,
                 DividerColor = Color.Black,
                 FaultDescription = faultCode.Description,
