@@ -215,7 +215,10 @@ namespace Dorvodor.Prolink.Shell.Views
         item.Selectable = false;
         item.Tag = cabItem;
         item.TaskText = statusText;
-        item.Text = cabItem.ManifestItem.Description;
+        if (cabItem.ManifestItem != null)
+        {
+          item.Text = cabItem.ManifestItem.Description;
+        }
 
         if (cabItem.VehicleApplication != null)
         {
