@@ -259,7 +259,10 @@ namespace Dorvodor.Prolink.Shell.Views
             if (hasRecordableDatapoints)
                 Recorder.Start();
             else
+            {
+                RemoveEventHandlers();
                 MessageBoxEx.Show(Strings.Record_NoRecordableDatapoints, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private void StopRecording()
@@ -444,7 +447,10 @@ namespace Dorvodor.Prolink.Shell.Views
                             MetricValue = datapoint.MetricValue
                         };
 
-                        Recorder.RecordParameter(parameter);
+                        // Held for the write only, as in the live-sample handler, not across the
+                        // native reads above.
+                        lock (recorderAccess)
+                            Recorder.RecordParameter(parameter);
                     }
 
                     // Live updates for this module begin only after its initial values have been
@@ -548,7 +554,8 @@ namespace Dorvodor.Prolink.Shell.Views
                 if (snapshotModule == null)
                     return;
 
-                SnapshotParameterDetail parameterDetail = snapshotModule.ParameterDetails[(int)e.Datapoint.Id];
+                SnapshotParameterDetail parameterDetail;
+                snapshotModule.ParameterDetails.TryGetValue((int)e.Datapoint.Id, out parameterDetail);
 
                 if (parameterDetail == null)
                     return;
