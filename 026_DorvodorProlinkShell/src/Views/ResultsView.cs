@@ -376,7 +376,7 @@ namespace Dorvodor.Prolink.Shell.Views
                 snapshotPlayer = new SnapshotPlayer(snapshotReader);
 
                 // An empty recording is still added as a service, but recordingLoaded stays false,
-                // so the completion step only shows the error and navigates back.
+                // so the completion step removes it, shows the error and navigates back.
                 if(snapshotReader.Parameters.Count == 0 || snapshotReader.RecordingLength == 0)
                     errorMessage = Strings.RecordingContainsNoData;
 
@@ -410,6 +410,8 @@ namespace Dorvodor.Prolink.Shell.Views
                 List<SnapshotParameterDetail> listOfParameterDetails = new List<SnapshotParameterDetail>(category.ParameterDetails.Values);
                 int count = Math.Min(category.ParameterDetails.Count, graphList1.ViewableItemCount);
 
+                listDisplayedParameters = new List<SnapshotParameterDetail>();
+
                 for(int i = 0; i < count; i++)
                     listDisplayedParameters.Add(listOfParameterDetails[i]);
 
@@ -428,6 +430,12 @@ namespace Dorvodor.Prolink.Shell.Views
 
             if(!string.IsNullOrEmpty(errorMessage))
             {
+                if(RootWorkItem.Services.Contains<SnapshotPlayer>())
+                    RootWorkItem.Services.Remove(snapshotPlayer);
+
+                if(RootWorkItem.Services.Contains<SnapshotReader>())
+                    RootWorkItem.Services.Remove(snapshotReader);
+
                 MessageBoxEx.Show(errorMessage, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ApplicationController.NavigateBack();
             }
@@ -770,19 +778,19 @@ namespace Dorvodor.Prolink.Shell.Views
             if(startIndex == endIndex)
                 return startIndex;
 
-            if(parameters[endIndex].Timestamp < x)
+            if(parameters[endIndex].Timestamp <= x)
                 return endIndex;
 
             int middleIndex = startIndex + (endIndex - startIndex) / 2;
 
             // middleIndex + 1 is always within range here, because startIndex < endIndex makes
             // middleIndex < endIndex.
-            if(parameters[middleIndex].Timestamp <= x && parameters[middleIndex + 1].Timestamp >= x)
+            if(parameters[middleIndex].Timestamp <= x && parameters[middleIndex + 1].Timestamp > x)
                 return middleIndex;
 
             // Recursing with middleIndex rather than middleIndex + 1 keeps the candidate inside
             // the range. It still ends because the range shrinks each time the middle check fails.
-            if(parameters[middleIndex].Timestamp < x)
+            if(parameters[middleIndex].Timestamp <= x)
                 return FindForwardStepIndex(parameters, middleIndex, endIndex, x);
 
             return FindForwardStepIndex(parameters, startIndex, middleIndex, x);
@@ -1015,6 +1023,9 @@ namespace Dorvodor.Prolink.Shell.Views
             {
                 double maximum = lineGraph1.GraphAreas[0].AxesX[0].Maximum;
                 var parameterDetail = listDisplayedParameters[e.Index];
+
+                if(parameterDetail.Parameters.Count == 0)
+                    return;
 
                 // Determine x index of step value for maximum.
                 int xIndex = FindForwardStepIndex(parameterDetail.Parameters, 0, parameterDetail.Parameters.Count - 1, maximum);
