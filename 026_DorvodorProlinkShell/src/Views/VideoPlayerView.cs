@@ -227,7 +227,9 @@ namespace Dorvodor.Prolink.Shell.Views {
 		private void buttonPausePlay_Click(object sender, EventArgs e) {
 			switch (videoPlayerControl.State) {
 				case VideoPlayerState.Null:
-					LoadVideo(videoFile);
+					string file = videoFile;
+					videoFile = null;
+					LoadVideo(file);
 					break;
 				case VideoPlayerState.Stopped:
 					videoPlayerControl.Play();
@@ -246,7 +248,7 @@ namespace Dorvodor.Prolink.Shell.Views {
 		private void playbackBar_ValueChangedByUser(object sender, EventArgs e) {
 			// This reverses the scaling on line 273, so bar value 375,000,000 seeks to
 			// 6,000,000,000 ticks.
-			long value = playbackBar.Value * DurationScale;
+			long value = (long) playbackBar.Value * DurationScale;
 			videoPlayerControl.Seek(new TimeSpan(value));
 		}
 		#endregion
