@@ -22,9 +22,8 @@ namespace MIMELOR.Authorization
 			{
 				endpointsQuery += string.Format("endpoints={0}&", endpointName);
 			}
-			// The base uri is formatted with its own text, so a trailing slash in it yields "//"
-			// before the path.
-			var endpoint = new Uri(string.Format("{0}/{1}?{2}", uri, "api/service/v1/discovery", endpointsQuery));
+			// A trailing '/' on uri is dropped before api/ is appended.
+			var endpoint = new Uri(string.Format("{0}/{1}?{2}", uri.ToString().TrimEnd('/'), "api/service/v1/discovery", endpointsQuery));
 			var response = new M1Response<M1LinkDiscoveryResponseData>();
 			response.Request = CreateHttpWebRequest(endpoint);
 			response.Request.Accept = "application/json";
@@ -47,7 +46,7 @@ namespace MIMELOR.Authorization
 			{
 				endpointsQuery += string.Format("endpoints={0}&", endpointName);
 			}
-			var endpoint = new Uri(string.Format("{0}/{1}?{2}", uri, "api/service/v1/discovery", endpointsQuery));
+			var endpoint = new Uri(string.Format("{0}/{1}?{2}", uri.ToString().TrimEnd('/'), "api/service/v1/discovery", endpointsQuery));
 			var state = new M1HttpRequestState<M1Response<M1LinkDiscoveryResponseData>>() { Callback = callback };
 			state.Request = CreateHttpWebRequest(endpoint);
 			state.Request.Accept = "application/json";
