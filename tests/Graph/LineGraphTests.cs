@@ -35,6 +35,17 @@ namespace Dorvodor.Tests.Graph
             }
         }
 
+        [Fact]
+        public void Shrinking_to_zero_height_does_not_throw()
+        {
+            using (LineGraph lineGraph = new LineGraph { Size = new Size(300, 200) })
+            {
+                lineGraph.Height = 0;
+                lineGraph.Height = 100;
+                Assert.Equal(100, lineGraph.Height);
+            }
+        }
+
         private static bool IsRed(Color color)
         {
             return color.R > 200 && color.G < 100 && color.B < 100;
