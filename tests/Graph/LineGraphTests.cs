@@ -36,6 +36,32 @@ namespace Dorvodor.Tests.Graph
         }
 
         [Fact]
+        public void A_line_object_on_the_axis_scale_is_drawn_where_its_values_are_plotted()
+        {
+            using (LineGraph lineGraph = new LineGraph { BackColor = Color.White, Size = new Size(300, 200) })
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            {
+                GraphArea graphArea = new GraphArea { Bounds = new Rectangle(0, 0, 300, 200) };
+                graphArea.AxesX.Add(new Axis { Minimum = 0, Maximum = 10 });
+                graphArea.AxesY.Add(new Axis { Minimum = 0, Maximum = 10 });
+                LineObject line = new LineObject(Color.Red, 0, 1, 10, 3);
+                line.Location.CoordinateType = CoordinateType.AxisXYScale;
+                graphArea.GraphObjects.Add(line);
+                lineGraph.GraphAreas.Add(graphArea);
+
+                Rectangle all = new Rectangle(0, 0, 300, 200);
+                lineGraph.DrawToBitmap(bitmap, all, all);
+
+                // A quarter of the way along, the line is at 1.5: 15% of the height up from the bottom.
+                Rectangle plotBounds = graphArea.PlotBounds;
+                int x = plotBounds.X + plotBounds.Width / 4;
+                int y = plotBounds.Bottom - 1 - (int)(plotBounds.Height * 0.15f);
+                Assert.True(IsRedNear(bitmap, x, y));
+                Assert.False(IsRedNear(bitmap, x, plotBounds.Y + (int)(plotBounds.Height * 0.15f)));
+            }
+        }
+
+        [Fact]
         public void Shrinking_to_zero_height_does_not_throw()
         {
             using (LineGraph lineGraph = new LineGraph { Size = new Size(300, 200) })
@@ -44,6 +70,16 @@ namespace Dorvodor.Tests.Graph
                 lineGraph.Height = 100;
                 Assert.Equal(100, lineGraph.Height);
             }
+        }
+
+        private static bool IsRedNear(Bitmap bitmap, int x, int y)
+        {
+            for (int dy = -3; dy <= 3; dy++)
+            {
+                if (IsRed(bitmap.GetPixel(x, y + dy)))
+                    return true;
+            }
+            return false;
         }
 
         private static bool IsRed(Color color)
