@@ -41,6 +41,27 @@ namespace Dorvodor.Tests.CabSupport
         }
 
         [Fact]
+        public void A_minimum_system_bundle_version_of_three_parts_is_compared()
+        {
+            string cab = WriteCab(
+                "cabinfo.txt", "ApplicationId=43\nApplicationName=Engine\nProviderName=Sample Vendor\nVersion=2.1.3\n",
+                "engine.sig", "s",
+                "setup.999", "MZ\0CabType=Full\0MinimumSystemBundleVersion=999.2.1\0");
+
+            try
+            {
+                Install.Result check = Install.ProcessCabFile(cab, true);
+                Assert.Null(check.Error);
+                Assert.Equal(new Version(999, 2, 1), check.MinimumSystemBundleVersion);
+                Assert.True(check.IsHigherSystemBundleNeeded);
+            }
+            finally
+            {
+                File.Delete(cab);
+            }
+        }
+
+        [Fact]
         public void UninstallApplication_restores_registry_and_files_and_keeps_the_backups()
         {
             string application = "Test" + Guid.NewGuid().ToString("N");
