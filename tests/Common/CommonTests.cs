@@ -82,6 +82,13 @@ namespace Dorvodor.Tests.Common
         }
 
         [Fact]
+        public void The_russian_culture_is_russian()
+        {
+            // Its language picks the resources and is passed on to the module services.
+            Assert.Equal("ru", CustomResourceManager.Instance.GetCulture("ru").TwoLetterISOLanguageName);
+        }
+
+        [Fact]
         public void LaunchProcess_returns_at_once_when_not_waiting()
         {
             // The program launches the Auto-ID bypass this way as it exits.
