@@ -45,7 +45,7 @@ namespace Dorvodor.IQ.Reporting.Pdf
                              "{6} w\r\n";
 
             //Draw the border of the bounding rectangle
-            PdfText = string.Format(picText, BorderColor.red, BorderColor.green, BorderColor.blue,
+            PdfText = string.Format(System.Globalization.CultureInfo.InvariantCulture, picText, BorderColor.red, BorderColor.green, BorderColor.blue,
                 MainBG.red, MainBG.green, MainBG.blue, Border);
 
             //Draw the lower left line and then the corner
@@ -122,7 +122,7 @@ namespace Dorvodor.IQ.Reporting.Pdf
                 picText = "B\r\n" +
                           "{0} w\r\n" +
                           "{1} {2} {3} rg\r\n";
-                PdfText += string.Format(picText, Border, TextBoxBG.red, TextBoxBG.green, TextBoxBG.blue);
+                PdfText += string.Format(System.Globalization.CultureInfo.InvariantCulture, picText, Border, TextBoxBG.red, TextBoxBG.green, TextBoxBG.blue);
 
                 startX = LLX;
                 startY = LLY + HeaderHeight;
