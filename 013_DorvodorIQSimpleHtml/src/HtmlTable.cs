@@ -35,8 +35,11 @@ namespace Dorvodor.IQ.SimpleHtml
                 switch (attribute.Name.ToLower())
                 {
                     case "width":
-                        // Convert.ToInt32 throws on non-numeric values such as "100%".
-                        this.Width = Convert.ToInt32(attribute.Value);
+                        // A value that is not a whole number, such as "100%", leaves the width
+                        // unset, so the table takes the width of its bounds.
+                        int width;
+                        if (int.TryParse(attribute.Value, out width))
+                            this.Width = width;
                         break;
                     case "border":
                         this.Border = Convert.ToInt32(attribute.Value);
