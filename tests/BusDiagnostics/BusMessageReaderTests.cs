@@ -83,6 +83,47 @@ namespace Dorvodor.Tests.BusDiagnostics
         }
 
         [Fact]
+        public void Module_rate_stays_the_same_when_read_again()
+        {
+            // Ten J1708 messages from one module, 100 ms apart: 10 messages per second.
+            MessageTiming timing = new MessageTiming(10, 5);
+            timing.SetProtocolParameters("J1708");
+            for (int i = 0; i < 10; i++)
+            {
+                int stamp = 1000 + 100 * i;
+                byte[] message = { 0, 0, (byte)(stamp >> 8), (byte)stamp, 0, 0x80, 0xBE, 0x40 };
+                timing.AddModuleMessage(message, (short)message.Length);
+            }
+
+            SortedList<string, double> rates = new SortedList<string, double>();
+            timing.UpdateModuleList(rates);
+            Assert.Equal(10.0, rates.Values.Single(), 3);
+            timing.UpdateModuleList(rates);
+            Assert.Equal(10.0, rates.Values.Single(), 3);
+        }
+
+        [Fact]
+        public void Messages_added_after_a_fetch_are_fetched_next_time()
+        {
+            MessageTiming timing = new MessageTiming(10, 5);
+            BusMessageQueue queue = new BusMessageQueue(MessageSize, 10, timing);
+            queue.Clear();
+            List<List<byte>> messages = Enumerable.Range(0, 10).Select(i => new List<byte>()).ToList();
+            int messageCount;
+
+            for (byte i = 0; i < 10; i++)
+                queue.AddMessage(new byte[] { i }, 1);
+            queue.FetchMessageList(messages, out messageCount);
+            Assert.Equal(10, messageCount);
+
+            for (byte i = 10; i < 13; i++)
+                queue.AddMessage(new byte[] { i }, 1);
+            queue.FetchMessageList(messages, out messageCount);
+            Assert.Equal(3, messageCount);
+            Assert.Equal(new byte[] { 10, 11, 12 }, messages.Take(3).Select(m => m[0]));
+        }
+
+        [Fact]
         public void An_unknown_protocol_reads_channel_1_without_module_timing()
         {
             SortedList<string, double> rates = new SortedList<string, double>();
