@@ -50,6 +50,34 @@ namespace Dorvodor.Tests.SimpleHtml
             Assert.True(TextTop(pdf, "SPN") < TextTop(pdf, "Replace the sensor"));
         }
 
+        [Fact]
+        public void Percent_widths_and_a_repeated_style_property_are_drawn()
+        {
+            const string html =
+                "<html><body><table width=\"100%\"><tr><td width=\"50%\" style=\"color:red;color:blue\">" +
+                "<b>SPN 110 SPN 110</b></td></tr></table></body></html>";
+
+            using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = html })
+            using (var bitmap = new Bitmap(400, 300))
+            {
+                browser.DrawToBitmap(bitmap, new Rectangle(0, 0, 400, 300));
+
+                // The last value of the repeated property wins, so the text is blue.
+                int blue = 0, red = 0;
+                for (int y = 0; y < 300; y++)
+                    for (int x = 0; x < 400; x++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        if (c.B > 150 && c.R < 100 && c.G < 100)
+                            blue++;
+                        if (c.R > 150 && c.B < 100 && c.G < 100)
+                            red++;
+                    }
+                Assert.True(blue > 10, "no blue text");
+                Assert.Equal(0, red);
+            }
+        }
+
         private static double TextTop(string pdf, string text)
         {
             Match match = Regex.Match(File.ReadAllText(pdf), @"([\d.]+) Td\n\[\(" + text + @"\)\]");
