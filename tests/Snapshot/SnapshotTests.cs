@@ -66,6 +66,54 @@ namespace Dorvodor.Tests.Snapshot
         }
 
         [Fact]
+        public void Paused_playback_holds_and_resumes_after_the_gap()
+        {
+            string path = TempFile();
+            var module = new SnapshotModule(7, 0, 0, "Engine", "ENG", "Engine app");
+            var speed = new SnapshotParameterDetail(module, 190) { Description = "Engine Speed", EnglishUnits = "rpm", MetricUnits = "rpm" };
+            module.ParameterDetails.Add(speed.Id, speed);
+            using (var recorder = new SnapshotRecorder { RecordingName = path, Header = new SnapshotHeader("Road test", "1FUJA6CK") })
+            {
+                recorder.Modules.Add(module);
+                recorder.Start();
+                // Time stamps are tick counts, far from zero.
+                recorder.RecordParameter(new SnapshotParameter(speed, 100000) { EnglishValue = "1500", MetricValue = "1500" });
+                recorder.RecordParameter(new SnapshotParameter(speed, 100050) { EnglishValue = "1600", MetricValue = "1600" });
+                recorder.Stop();
+            }
+
+            var reader = new SnapshotReader();
+            reader.Load(path);
+            var seen = new List<string>();
+            var first = new ManualResetEvent(false);
+            var done = new ManualResetEvent(false);
+            using (var player = new SnapshotPlayer(reader))
+            {
+                player.SnapshotParameterReceived += (s, e) =>
+                {
+                    lock (seen) seen.Add(e.Parameter.EnglishValue);
+                    if (seen.Count == 1)
+                    {
+                        player.Pause();
+                        first.Set();
+                    }
+                };
+                player.PlaybackStateChanged += (s, e) => { if (player.PlaybackState == SnapshotPlayerState.Stopped) done.Set(); };
+                player.Start();
+                Assert.True(first.WaitOne(5000));
+
+                Thread.Sleep(300);
+                Assert.Equal(SnapshotPlayerState.Paused, player.PlaybackState);
+                lock (seen) Assert.Equal(new[] { "1500" }, seen);
+
+                player.Resume();
+                Assert.True(done.WaitOne(5000));
+            }
+
+            Assert.Equal(new[] { "1500", "1600" }, seen);
+        }
+
+        [Fact]
         public void Corrupt_snapshot_file_is_refused()
         {
             string notSnapshot = TempFile();
