@@ -130,13 +130,13 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         void InfoButtonClicked(object sender, EventArgs e)
         {
-            // This depends on the datapoint created by the start-test message. It throws if that
-            // message has not arrived or if CreateDatapoint returned null.
+            // This depends on the datapoint created by the start-test message; before that
+            // message the test name is left empty.
             InfoTextModel model = new InfoTextModel
                                     {
                                         Html = infoText,
                                         TestId = testID,
-                                        TestName = datapoint.LongDescription
+                                        TestName = datapoint != null ? datapoint.LongDescription : string.Empty
                                     };
 
             ApplicationController.NavigateTo("view:infoscreenview", model);
