@@ -71,15 +71,14 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         #region Button Events
         /// <summary>
-        /// This expects datapoint to be set by the start message first; before that,
-        /// LongDescription has nothing to read from.
+        /// datapoint is set by the start message; before that, the test name is left empty.
         /// </summary>
         private void view_ShowInfoText(object sender, EventArgs e)
         {
             InfoTextModel info = new InfoTextModel
             {
                 Html = infoText,
-                TestName = datapoint.LongDescription
+                TestName = datapoint != null ? datapoint.LongDescription : string.Empty
             };
             ApplicationController.NavigateTo("view:infoscreenview", info);
         }
