@@ -106,7 +106,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             {
                 Html = infoText,
                 TestId = testID,
-                TestName = datapoint.LongDescription
+                TestName = datapoint != null ? datapoint.LongDescription : string.Empty
             };
 
             ApplicationController.NavigateTo("view:infoscreenview", model);
