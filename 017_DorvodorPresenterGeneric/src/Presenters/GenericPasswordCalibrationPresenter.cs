@@ -117,7 +117,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         private void view_ShowInfoText(object sender, EventArgs e)
         {
-            var infoTextModel = new InfoTextModel { Html = infoText, TestId = testID, TestName = datapoint.LongDescription };
+            var infoTextModel = new InfoTextModel { Html = infoText, TestId = testID, TestName = datapoint != null ? datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", infoTextModel);
         }
 
