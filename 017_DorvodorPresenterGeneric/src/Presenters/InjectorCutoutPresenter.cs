@@ -158,7 +158,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 			{
 				Html = this.infoText,
 				TestId = 0,
-				TestName = this.Datapoint.LongDescription,
+				TestName = this.Datapoint != null ? this.Datapoint.LongDescription : string.Empty,
 			};
 
 			ApplicationController.NavigateTo("view:infoscreenview", m);
