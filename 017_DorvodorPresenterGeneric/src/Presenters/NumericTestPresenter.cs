@@ -62,9 +62,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
         private void view_ShowInfoText(object sender, EventArgs e)
         {
-            // datapoint is only set once StartSpecialTest has been handled, so the info text can
-            // only be shown after that message arrives.
-            var infoTextModel = new InfoTextModel { Html = infoText, TestId = testID, TestName = datapoint.LongDescription };
+            // datapoint is only set once StartSpecialTest has been handled; before that the test
+            // name is left empty.
+            var infoTextModel = new InfoTextModel { Html = infoText, TestId = testID, TestName = datapoint != null ? datapoint.LongDescription : string.Empty };
             ApplicationController.NavigateTo("view:infoscreenview", infoTextModel);
         }
 
