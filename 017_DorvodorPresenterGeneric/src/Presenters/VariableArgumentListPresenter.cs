@@ -1168,7 +1168,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         #region View Event Handlers
         void view_ShowInfoText(object sender, EventArgs e)
         {
-            InfoTextModel infoTextModel = new InfoTextModel() { Html = this.infoText, TestId = (int) this.testId, TestName = this.testDp.LongDescription};
+            InfoTextModel infoTextModel = new InfoTextModel() { Html = this.infoText, TestId = (int) this.testId, TestName = this.testDp != null ? this.testDp.LongDescription : string.Empty};
             ApplicationController.NavigateTo("view:infoscreenview", infoTextModel);
         }
 		
