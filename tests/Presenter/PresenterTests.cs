@@ -134,6 +134,20 @@ namespace Dorvodor.Tests.Presenter
             presenter.Dispose();
         }
 
+        [Fact]
+        public void Numeric_calibration_refuses_an_entry_that_is_no_number_and_lets_the_user_retry()
+        {
+            var recorder = new RecordingView<IGenericNumericCalibrationView>();
+            IGenericNumericCalibrationView view = recorder.View;
+            var presenter = new GenericNumericCalibrationPresenter(module, view, string.Empty, new List<Datapoint>());
+            presenter.ParseMessage("201§3§2501§0§1§0§75§");
+
+            recorder.Raise("NewValue", new GenericEventArgs<string>("7-5"));
+            Assert.Equal("Value is out of range.", recorder.Calls.Last());
+            Assert.True(view.StartButtonEnabled);
+            presenter.Dispose();
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
@@ -150,7 +164,12 @@ namespace Dorvodor.Tests.Presenter
 
             public void Raise(string name)
             {
-                handlers[name].DynamicInvoke(this, EventArgs.Empty);
+                Raise(name, EventArgs.Empty);
+            }
+
+            public void Raise(string name, EventArgs args)
+            {
+                handlers[name].DynamicInvoke(this, args);
             }
 
             public override IMessage Invoke(IMessage msg)
