@@ -148,6 +148,16 @@ namespace Dorvodor.Tests.Presenter
             presenter.Dispose();
         }
 
+        [Fact]
+        public void Lamp_test_shows_the_module_error_and_reads_no_further_fields_as_commands()
+        {
+            var recorder = new RecordingView<ILampTestView>();
+            var presenter = new LampTestPresenter(module, recorder.View, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("203§0§Check Engine§Lamp circuit open§0§16§");
+            Assert.Equal("Check Engine : Lamp circuit open", recorder.Calls.Last());
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
