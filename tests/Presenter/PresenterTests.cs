@@ -158,6 +158,18 @@ namespace Dorvodor.Tests.Presenter
             Assert.Equal("Check Engine : Lamp circuit open", recorder.Calls.Last());
         }
 
+        [Fact]
+        public void Compression_performance_failure_shows_the_module_text()
+        {
+            var recorder = new RecordingView<ICompressionPerformanceView>();
+            ICompressionPerformanceView view = recorder.View;
+            var presenter = new CompressionPerformancePresenter(module, view, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("217§Cranking speed too low.§");
+            Assert.Equal("Cranking speed too low.", view.ProgressText);
+            Assert.True(view.QuitButtonEnabled);
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
