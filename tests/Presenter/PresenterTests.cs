@@ -170,6 +170,16 @@ namespace Dorvodor.Tests.Presenter
             Assert.True(view.QuitButtonEnabled);
         }
 
+        [Fact]
+        public void Multi_test_completion_without_a_status_text_shows_test_completed()
+        {
+            var recorder = new RecordingView<IMultiTestView>();
+            var presenter = new MultiTestPresenter(module, recorder.View, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("110§202");
+            Assert.Equal("Test Completed", recorder.Calls.Last());
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
