@@ -124,7 +124,7 @@ namespace Dorvodor.Prolink.Controls
             // the row's own ToString.
             if ((this.DisplayMember != null) && (this.DisplayMember != string.Empty))
             {
-                defText = this.properties[this.DisplayMember].GetValue(row).ToString();
+                defText = Convert.ToString(this.properties[this.DisplayMember].GetValue(row));
             }
             else
             {
@@ -357,10 +357,16 @@ namespace Dorvodor.Prolink.Controls
                     }
                     break;
                 case ProlinkApplicationListItemTaskType.Failure:
-                    this.alphaImageRedX.Draw(e.Graphics, rcTask);
+                    if (this.alphaImageRedX != null)
+                    {
+                        this.alphaImageRedX.Draw(e.Graphics, rcTask);
+                    }
                     break;
                 case ProlinkApplicationListItemTaskType.Success:
-                    this.alphaImageGreenCheck.Draw(e.Graphics, rcTask);
+                    if (this.alphaImageGreenCheck != null)
+                    {
+                        this.alphaImageGreenCheck.Draw(e.Graphics, rcTask);
+                    }
                     break;
             }
 
@@ -451,10 +457,10 @@ namespace Dorvodor.Prolink.Controls
                     taskBounds = new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - size.Width) / 2), rc.Y + (rc.Height - size.Height) / 2, size.Width, size.Height);
                     break;
                 case ProlinkApplicationListItemTaskType.Failure:
-                    taskBounds = new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - this.alphaImageRedX.Width) / 2), rc.Y + (rc.Height - this.alphaImageRedX.Height) / 2, this.alphaImageRedX.Width, this.alphaImageRedX.Height);
+                    taskBounds = this.alphaImageRedX == null ? Rectangle.Empty : new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - this.alphaImageRedX.Width) / 2), rc.Y + (rc.Height - this.alphaImageRedX.Height) / 2, this.alphaImageRedX.Width, this.alphaImageRedX.Height);
                     break;
                 case ProlinkApplicationListItemTaskType.Success:
-                    taskBounds = new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - this.alphaImageGreenCheck.Width) / 2), rc.Y + (rc.Height - this.alphaImageGreenCheck.Height) / 2, this.alphaImageGreenCheck.Width, this.alphaImageGreenCheck.Height);
+                    taskBounds = this.alphaImageGreenCheck == null ? Rectangle.Empty : new Rectangle(rc.Right - ProgressWidth + ((ProgressWidth - this.alphaImageGreenCheck.Width) / 2), rc.Y + (rc.Height - this.alphaImageGreenCheck.Height) / 2, this.alphaImageGreenCheck.Width, this.alphaImageGreenCheck.Height);
                     break;
                 default:
                     taskBounds = Rectangle.Empty;
