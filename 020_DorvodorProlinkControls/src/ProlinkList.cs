@@ -245,11 +245,10 @@ namespace Dorvodor.Prolink.Controls
         {
             string text = string.Empty;
 
-            // The DisplayMember property must exist on every row and return a non-null value,
-            // because ToString is called on it directly.
+            // The DisplayMember property must exist on every row. A null value gives empty text.
             if ((this.DisplayMember != null) && (this.DisplayMember != string.Empty))
             {
-                text = this.properties[this.DisplayMember].GetValue(row).ToString();
+                text = Convert.ToString(this.properties[this.DisplayMember].GetValue(row));
             }
             else
             {
