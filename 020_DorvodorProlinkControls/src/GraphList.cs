@@ -135,9 +135,11 @@ namespace Dorvodor.Prolink.Controls
             GraphicsEx.DrawGradient(e.Graphics, percentBounds, backColor, gradientColor, FillDirection.LeftToRight);
 
             float fontSize = GraphicsEx.GetTextSizeToFit(e.Graphics, e.SubItem.Text, this.Font, e.Bounds, ContentAlignmentEx.MiddleLeft, 6.0f);
-            Font percentFont = new Font(this.Font.Name, fontSize, this.Font.Style);
-            Color foreColor = this.Enabled == true ? this.ForeColor : SystemColors.GrayText;
-            GraphicsEx.DrawString(e.Graphics, e.SubItem.Text, percentFont, foreColor, e.Bounds, ContentAlignmentEx.MiddleCenter);
+            using (Font percentFont = new Font(this.Font.Name, fontSize, this.Font.Style))
+            {
+                Color foreColor = this.Enabled == true ? this.ForeColor : SystemColors.GrayText;
+                GraphicsEx.DrawString(e.Graphics, e.SubItem.Text, percentFont, foreColor, e.Bounds, ContentAlignmentEx.MiddleCenter);
+            }
         }
 
         /// <summary>
