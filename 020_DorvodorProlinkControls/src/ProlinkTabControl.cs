@@ -1323,9 +1323,9 @@ namespace Dorvodor.Prolink.Controls
             if (disposing)
             {
                 // Pages are disposed together with the control.
-                foreach (ProlinkTabPage tabPage in tabPages)
+                for (int i = tabPages.Count - 1; i >= 0; i--)
                 {
-                    tabPage.Dispose();
+                    tabPages[i].Dispose();
                 }
             }
 
@@ -1514,7 +1514,11 @@ namespace Dorvodor.Prolink.Controls
 					{
 						throw new ArgumentOutOfRangeException("index", index.ToString(System.Globalization.CultureInfo.CurrentCulture));
 					}
-					((IList)(owner.Controls)).Insert(index, value);
+					if (index < Count)
+					{
+						owner.Controls.Remove(this[index]);
+					}
+					Insert(index, value);
 				}
 			}
 			#endregion
