@@ -101,6 +101,27 @@ namespace Dorvodor.Tests.ProlinkControls
         }
 
         [Fact]
+        public void Tab_control_keeps_its_page_when_deselecting_is_cancelled_and_clears_the_selection_on_minus_one()
+        {
+            using (ProlinkTabControl tabs = new ProlinkTabControl { Size = new Size(300, 200) })
+            {
+                tabs.TabPages.Add(new ProlinkTabPage { Text = "Events" });
+                tabs.TabPages.Add(new ProlinkTabPage { Text = "Faults" });
+                tabs.SelectedIndex = 0;
+
+                bool cancel = true;
+                tabs.Deselecting += (s, e) => e.Cancel = cancel;
+                tabs.SelectedIndex = 1;
+                Assert.Equal(0, tabs.SelectedIndex);
+
+                cancel = false;
+                tabs.SelectedIndex = -1;
+                Assert.Equal(-1, tabs.SelectedIndex);
+                Assert.Null(tabs.SelectedTab);
+            }
+        }
+
+        [Fact]
         public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
         {
             List<string> texts = new List<string>();
