@@ -122,6 +122,23 @@ namespace Dorvodor.Tests.ProlinkControls
         }
 
         [Fact]
+        public void Side_tab_control_click_between_the_last_visible_tab_and_the_scroll_button_selects_no_page()
+        {
+            using (ClickableSideTabControl tabs = new ClickableSideTabControl { Size = new Size(300, 450), TabSize = new Size(80, 100), TabSpacing = 0 })
+            {
+                for (int i = 0; i < 6; i++)
+                    tabs.TabPages.Add(new SideTabPage());
+
+                // Three tabs fill Y 0-299; the scroll button starts at Y 339.
+                tabs.Tap(260, 310);
+                Assert.Equal(0, tabs.SelectedIndex);
+
+                tabs.Tap(260, 150);
+                Assert.Equal(1, tabs.SelectedIndex);
+            }
+        }
+
+        [Fact]
         public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
         {
             List<string> texts = new List<string>();
@@ -165,6 +182,15 @@ namespace Dorvodor.Tests.ProlinkControls
             Assert.Equal(DialogResult.Cancel, InputMsgBox.Show(InputMsgBoxType.Dropdown, "Which side?", MessageBoxButtons.OKCancel,
                 MessageBoxIcon.Question, out input, '\0', items));
             Assert.Equal("R", input);
+        }
+
+        private class ClickableSideTabControl : SideTabControl
+        {
+            public void Tap(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
         }
 
         /// <summary>
