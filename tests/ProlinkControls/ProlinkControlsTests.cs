@@ -139,6 +139,18 @@ namespace Dorvodor.Tests.ProlinkControls
         }
 
         [Fact]
+        public void IP_address_box_refits_its_width_when_the_font_grows()
+        {
+            using (ProlinkIPAddressBox box = new ProlinkIPAddressBox())
+            {
+                int width = box.Width;
+                box.Font = new Font(box.Font.Name, box.Font.Size * 2, box.Font.Style);
+                Assert.True(box.Width > width);
+                Assert.Equal(box.Controls[3].Right + 3, box.Width);
+            }
+        }
+
+        [Fact]
         public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
         {
             List<string> texts = new List<string>();
