@@ -133,7 +133,7 @@ namespace Dorvodor.Prolink.Generic.Views
                     // keep their last value.
                     if (dp != null && dp.Id == datapoint.Id)
                     {
-                        presentItem.SubItems[0].Text = datapoint.ValueWithUnit;
+                        presentItem.SubItems[1].Text = datapoint.ValueWithUnit;
                         break;
                     }
                 }
