@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Windows.Forms;
+using Dorvodor.IQ.Xvds;
 using Dorvodor.Presenter.Generic.Entities;
 using Dorvodor.Presenter.Generic.Model;
 using Dorvodor.Presenter.Plugin.Base.Model;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Generic.Views;
 using Xunit;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Generic
 {
@@ -85,6 +88,22 @@ namespace Dorvodor.Tests.Generic
                 Assert.True(lamps.AssignImageForButton("ABS_Lamp", 1));
                 Assert.False(lamps.AssignImageForButton(string.Empty, 2));
                 Assert.Throws<System.ArgumentException>(() => lamps.AssignImageForButton("NoSuchLamp", 3));
+            }
+        }
+
+        [Fact]
+        public void NumericTestView_forgets_the_typed_value_once_the_box_is_emptied()
+        {
+            using (var view = new GenericNumericTestView())
+            {
+                ProlinkTextBox box = Field<ProlinkTextBox>(view, "newTxtValueBox");
+                MethodInfo keyUp = typeof(GenericNumericTestView).GetMethod("prolinkTextBox1_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                box.Text = "12";
+                keyUp.Invoke(view, new object[] { box, new KeyEventArgs(Keys.D2) });
+                Assert.Equal("12", view.strNewValue);
+                box.Text = string.Empty;
+                keyUp.Invoke(view, new object[] { box, new KeyEventArgs(Keys.Back) });
+                Assert.Equal(string.Empty, view.strNewValue);
             }
         }
     }
