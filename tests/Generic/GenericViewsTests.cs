@@ -106,5 +106,18 @@ namespace Dorvodor.Tests.Generic
                 Assert.Equal(string.Empty, view.strNewValue);
             }
         }
+
+        [Fact]
+        public void VariableArgumentListView_reports_the_arguments_it_was_given_as_populated_or_not()
+        {
+            using (var view = new GenericVariableArgumentListView())
+            {
+                var voltage = new NumericTestArgument { Description = "Voltage", Minimum = "0", Maximum = "100", Units = "V" };
+                view.SetArguments(new List<TestArgument> { voltage });
+                Assert.False(view.ArgumentsPopulated());
+                view.SetArguments(new List<TestArgument>());
+                Assert.True(view.ArgumentsPopulated());
+            }
+        }
     }
 }
