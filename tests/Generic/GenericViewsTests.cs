@@ -119,5 +119,37 @@ namespace Dorvodor.Tests.Generic
                 Assert.True(view.ArgumentsPopulated());
             }
         }
+
+        [Fact]
+        public void Calibration_views_show_a_parameter_s_new_value_in_its_value_column()
+        {
+            Module module = Xvds.XvdsClientTests.Client.CreateModule(1101, 0);
+            Assert.True(module.Register());
+            try
+            {
+                Datapoint shown = module.CreateDatapoint(2501);
+                Datapoint update = module.CreateDatapoint(2501);
+                update.UpdateAttributes(DatapointAttributes.Value);
+                Assert.NotEqual(shown.ValueWithUnit, update.ValueWithUnit);
+
+                using (var view = new GenericPasswordCalibrationView())
+                {
+                    view.ShowParameters(new List<Datapoint> { shown });
+                    view.UpdateDatapointValue(update);
+                    Assert.Equal(update.ValueWithUnit, Field<ProlinkList>(view, "AssociatedParameters").Items[0].SubItems[1].Text);
+                }
+
+                using (var view = new GenericStringCalibrationView())
+                {
+                    view.ShowParameters(shown);
+                    view.UpdateDatapointValues(update);
+                    Assert.Equal(update.ValueWithUnit, Field<ProlinkList>(view, "AssociatedParameters").Items[0].SubItems[1].Text);
+                }
+            }
+            finally
+            {
+                module.Unregister();
+            }
+        }
     }
 }
