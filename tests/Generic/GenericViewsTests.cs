@@ -151,5 +151,24 @@ namespace Dorvodor.Tests.Generic
                 module.Unregister();
             }
         }
+
+        [Fact]
+        public void AftMaintenanceView_takes_a_log_shorter_than_one_entry()
+        {
+            Module module = Xvds.XvdsClientTests.Client.CreateModule(1101, 0);
+            Assert.True(module.Register());
+            try
+            {
+                using (var view = new GenericAftMaintenanceView())
+                {
+                    view.SetMaintenanceLog(new List<Datapoint> { module.CreateDatapoint(2501) });
+                    Assert.Empty(Field<ProlinkList>(view, "MaintenanceLog").Items);
+                }
+            }
+            finally
+            {
+                module.Unregister();
+            }
+        }
     }
 }
