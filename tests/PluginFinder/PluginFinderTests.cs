@@ -1,11 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
 using System.Windows.Forms;
 using System.Xml;
 using Dorvodor.IQ.PluginSupport;
 using Dorvodor.IQ.Xvds;
 using Xunit;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 [assembly: GuiExtensionPlugin(Dorvodor.Tests.PluginFinder.PluginFinderTests.PluginModuleId, 0)]
 
@@ -69,6 +72,26 @@ namespace Dorvodor.Tests.PluginFinder
             Assert.Equal(1, Run(empty, PluginModuleId, out type));
             Assert.Equal(string.Empty, type);
             Directory.Delete(empty);
+        }
+
+        [Fact]
+        public void PluginFinder_passes_over_a_library_for_the_module_whose_types_do_not_load()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            // The library's only type derives from a class of a library that is not installed.
+            AssemblyBuilder missing = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("DorvodorMissingBase" + Guid.NewGuid().ToString("N")), AssemblyBuilderAccess.Save);
+            TypeBuilder baseType = missing.DefineDynamicModule("DorvodorMissingBase.dll", "DorvodorMissingBase.dll").DefineType("MissingBase", TypeAttributes.Public);
+            baseType.CreateType();
+            AssemblyBuilder library = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("DorvodorUnloadable"), AssemblyBuilderAccess.Save, folder);
+            library.SetCustomAttribute(new CustomAttributeBuilder(typeof(GuiExtensionPluginAttribute).GetConstructor(new[] { typeof(int), typeof(int) }), new object[] { PluginModuleId, 0 }));
+            library.DefineDynamicModule("DorvodorUnloadable.dll", "DorvodorUnloadable.dll").DefineType("Unloadable", TypeAttributes.Public, baseType).CreateType();
+            library.Save("DorvodorUnloadable.dll");
+
+            string type;
+            Assert.Equal(1, Run(folder, PluginModuleId, out type));
+            Assert.Equal(string.Empty, type);
+            Directory.Delete(folder, true);
         }
     }
 }
