@@ -212,6 +212,7 @@ namespace Dorvodor.Prolink.Main.Services
         {
             get
             {
+                lock (networkInterfaceLock)
                 lock (wlanLock)
                 {
                     if (wlanInterface != null)
