@@ -185,39 +185,46 @@ namespace Dorvodor.Prolink.Main.Presenters
         }
 
         /// <summary>
-        /// No try/catch here. A service failure escapes on the pool thread and the task dialog is
-        /// never hidden.
+        /// The model is passed in as the state object, and a service failure is shown on the UI
+        /// thread with the task dialog hidden.
         /// </summary>
         private void GetEnginesThread(object state)
         {
-            var engines = RepairConnectService.GetEngines(IRepairConnectLookupView.Model);
-
-            //make a list to show friendly text in the ecms drop down
-            var ecms = new List<Ecm>();
-            // Placeholder at index 0 with Id 0 stands for "nothing chosen yet". The same pattern
-            // is used for makes, models and years.
-            ecms.Add(new Ecm() {Id = 0, Name = Strings.RepairConnectSelectEngine});
-            foreach (var engine in engines)
+            try
             {
-                foreach (var ecm in engine.Ecms.EcmList)
-                {
-                    // One entry per ECM, not per engine. An engine with three ECMs yields three
-                    // rows, each labelled "make model ecm".
-                    ecms.Add(new Ecm()
-                                 {
-                                     Id = ecm.Id,
-                                     Name = string.Format("{0} {1} {2}", engine.Make.Name, engine.Model.Name, ecm.Name)
-                                 });
-                }
-            }
+                var engines = RepairConnectService.GetEngines((Renrizo.RepairConnect.Sdk.ServiceProxy.Models.Model)state);
 
-            // The list is built on the worker thread, but the view may only be touched on the UI
-            // thread.
-            RootWorkItem.Invoke(new Action(() =>
-                                               {
-                                                   IRepairConnectLookupView.DisplayEcms(ecms);
-                                                   TaskDialogService.Hide();
-                                               }));
+                //make a list to show friendly text in the ecms drop down
+                var ecms = new List<Ecm>();
+                // Placeholder at index 0 with Id 0 stands for "nothing chosen yet". The same pattern
+                // is used for makes, models and years.
+                ecms.Add(new Ecm() {Id = 0, Name = Strings.RepairConnectSelectEngine});
+                foreach (var engine in engines)
+                {
+                    foreach (var ecm in engine.Ecms.EcmList)
+                    {
+                        // One entry per ECM, not per engine. An engine with three ECMs yields three
+                        // rows, each labelled "make model ecm".
+                        ecms.Add(new Ecm()
+                                     {
+                                         Id = ecm.Id,
+                                         Name = string.Format("{0} {1} {2}", engine.Make.Name, engine.Model.Name, ecm.Name)
+                                     });
+                    }
+                }
+
+                // The list is built on the worker thread, but the view may only be touched on the UI
+                // thread.
+                RootWorkItem.Invoke(new Action(() =>
+                                                   {
+                                                       IRepairConnectLookupView.DisplayEcms(ecms);
+                                                       TaskDialogService.Hide();
+                                                   }));
+            }
+            catch (Exception ex)
+            {
+                RootWorkItem.Invoke(new Action(() => ShowLookupError(ex)));
+            }
         }
 
         private void GetMakesThread(object state)
@@ -402,7 +409,7 @@ namespace Dorvodor.Prolink.Main.Presenters
         private void IRepairConnectLookupView_ModelSelected(object sender, EventArgs e)
         {
             TaskDialogService.Show(Strings.RepairConnectGettingEngines);
-            ThreadPool.QueueUserWorkItem(GetEnginesThread);
+            ThreadPool.QueueUserWorkItem(GetEnginesThread, IRepairConnectLookupView.Model);
         }
 
         private void IRepairConnectLookupView_NavigateBack(object sender, EventArgs e)
