@@ -282,6 +282,10 @@ namespace Dorvodor.Prolink.Main.Presenters
             {
                 success = false;
             }
+            catch (UnauthorizedAccessException)
+            {
+                success = false;
+            }
 
             // success is captured by the lambda after the loop ends, so the UI thread sees its
             // final value.
