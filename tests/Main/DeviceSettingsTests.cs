@@ -185,6 +185,38 @@ namespace Dorvodor.Tests.Main
             }
         }
 
+        [Fact]
+        public void Proxy_server_name_with_a_space_is_refused_with_a_message()
+        {
+            string directory = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "proxy-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(directory);
+            var provider = new Dorvodor.IQ.Common.IqProxyProvider(directory);
+            var services = new object[]
+            {
+                Use<Dorvodor.IQ.Common.IIqProxyProvider>(provider),
+                Use<ICheckInternetService>(new Fake<ICheckInternetService>().Object)
+            };
+            try
+            {
+                var view = new Fake<IConfigureProxyView>();
+                string message = null;
+                view.Called += (name, args) => { if (name == "ShowErrorMessage") message = (string)args[0]; };
+                RootWorkItem.Items.Add(new ConfigureProxyPresenter(view.Object), "presenter:ConfigureProxy");
+
+                view.With("UseProxy", true).With("Server", "workshop proxy").With("Port", "8080");
+                view.Raise("UpdateSettings", EventArgs.Empty);
+
+                Assert.False(string.IsNullOrEmpty(message));
+                Assert.Null(provider.GetProxy().Address);
+            }
+            finally
+            {
+                foreach (object service in services)
+                    RootWorkItem.Services.Remove(service);
+                System.IO.Directory.Delete(directory, true);
+            }
+        }
+
         private static CheckInternetService Check(Func<CheckInternetService, bool> until)
         {
             var service = new CheckInternetService();
