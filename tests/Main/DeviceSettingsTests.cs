@@ -217,6 +217,34 @@ namespace Dorvodor.Tests.Main
             }
         }
 
+        [Fact]
+        public void Video_player_sets_the_wave_out_level_on_both_channels()
+        {
+            VideoPlayerPresenter.waveOutSetVolume(IntPtr.Zero, 0);
+            var previous = RootWorkItem.Services.Contains<Dorvodor.Prolink.Common.ISettings>()
+                ? RootWorkItem.Services.Get<Dorvodor.Prolink.Common.ISettings>() : null;
+            var settings = Use<Dorvodor.Prolink.Common.ISettings>(new Fake<Dorvodor.Prolink.Common.ISettings>().With("MediaVolume", 50).Object);
+            try
+            {
+                var view = new Fake<IVideoPlayerView>();
+                RootWorkItem.Items.Add(new VideoPlayerPresenter(view.Object) { Path = "tutorial.wmv" }, "presenter:VideoPlayer");
+
+                view.Raise("Activated", new GenericEventArgs<ISmartPart>(null));
+
+                int volume = 0;
+                VideoPlayerPresenter.waveOutGetVolume(IntPtr.Zero, ref volume);
+                // Low word is the left channel, high word the right one.
+                Assert.Equal(0xffff, volume & 0xffff);
+                Assert.Equal(0xffff, (volume >> 16) & 0xffff);
+            }
+            finally
+            {
+                RootWorkItem.Services.Remove(settings);
+                if (previous != null)
+                    RootWorkItem.Services.Add<Dorvodor.Prolink.Common.ISettings>(previous);
+            }
+        }
+
         private static CheckInternetService Check(Func<CheckInternetService, bool> until)
         {
             var service = new CheckInternetService();
