@@ -65,6 +65,36 @@ namespace Dorvodor.Tests.Shell
             File.Delete(file);
         }
 
+        [Fact]
+        public void Calibrations_preview_lists_the_file_and_a_module_that_cannot_prepare_it_only_closes_the_wait()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cal");
+            File.WriteAllText(file, "2501=41\n");
+            Type type = Assembly.Load("Dorvodor.Prolink.Shell").GetType("Dorvodor.Prolink.Shell.Views.CalibrationsPreviewView");
+            // The engine prepares the file; the transmission has no preview command, so its answer is a failure.
+            foreach (int moduleId in new[] { 1101, 1102 })
+            {
+                Module module = XvdsClientTests.Client.CreateModule(moduleId, 0);
+                Assert.True(module.Register());
+                var tasks = new Fake<ITaskDialogService>();
+                using (var view = (Control)Activator.CreateInstance(type))
+                {
+                    type.GetProperty("TaskDialogService", Private).SetValue(view, tasks.Object);
+                    type.GetProperty("XvdsClient", Private).SetValue(view, XvdsClientTests.Client);
+                    type.GetProperty("Module").SetValue(view, module);
+                    type.GetProperty("CalibrationsPath").SetValue(view, file);
+                    Assert.NotEqual(IntPtr.Zero, view.Handle);
+                    type.GetMethod("PreviewCalibrationsThread", Private).Invoke(view, new object[] { null });
+
+                    var list = (List)type.GetField("calibrationList1", Private).GetValue(view);
+                    Assert.Equal(moduleId == 1101 ? 5 : 0, list.Items.Count);
+                    Assert.Contains("Hide", tasks.Calls);
+                }
+                module.Unregister();
+            }
+            File.Delete(file);
+        }
+
         /// <summary>
         /// Once the message box is open, notes its text and presses OK.
         /// </summary>
