@@ -1,6 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using Dorvodor.IQ.Xvds;
+using Dorvodor.Prolink.Shell.Entities;
 using Xunit;
 
 namespace Dorvodor.Tests.Shell
@@ -22,6 +25,28 @@ namespace Dorvodor.Tests.Shell
             {
                 parse.Invoke(null, new object[] { new[] { start } });
                 Assert.Equal(AutoIdScanMode.NoScan, program.GetProperty("ScanMode").GetValue(null));
+            }
+        }
+
+        [Fact]
+        public void Lmt_list_module_without_a_channel_is_on_channel_1()
+        {
+            // As the serializer writes a module on channel 1 and of module id 6: both attributes left out.
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<Configuration Description=\"Fleet\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\">" +
+                "<Item xsi:type=\"Vehicle\" Description=\"Truck\"><Item Description=\"Engine\" Protocol=\"J1939\" EcuId=\"0\" /></Item>" +
+                "</Configuration>");
+            try
+            {
+                LmtConfigRoot root = LmtConfigRoot.Create(file);
+                ILmtConfigModule module = ((ILmtConfigVehicle)root.Items.Single()).Modules.Single();
+                Assert.Equal(Protocol.J1939, module.Protocol);
+                Assert.Equal(6, module.ModuleId);
+                Assert.Equal(1, module.CanChannel);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
