@@ -141,6 +141,20 @@ namespace Dorvodor.Tests.Shell
                 Assert.Equal((value - min) / (max - min), Field<double[]>(view, "yValues")[0], 6);
             }
         }
+
+        [Fact]
+        public void Results_value_at_a_sample_time_is_that_samples()
+        {
+            // A parameter sampled at 0, 500, 1000 and 1500 ms: the cursor on a sample's time shows that sample.
+            var detail = new SnapshotParameterDetail(new SnapshotModule(1, 1101, "Engine #1", "EngineApp"), 190);
+            var samples = new[] { 0, 500, 1000, 1500 }.Select(t => new SnapshotParameter(detail, t)).ToList();
+            using (Control view = (Control)Activator.CreateInstance(Shell.GetType("Dorvodor.Prolink.Shell.Views.ResultsView")))
+            {
+                foreach (int index in new[] { 0, 1, 2, 3 })
+                    Assert.Equal(index, Call(view, "FindForwardStepIndex", samples, 0, samples.Count - 1, (double)samples[index].Timestamp));
+                Assert.Equal(1, Call(view, "FindForwardStepIndex", samples, 0, samples.Count - 1, 700.0));
+            }
+        }
     }
     public class TroubleshootingTipsTests
     {
