@@ -19,6 +19,8 @@ namespace Dorvodor.Prolink.Shell.Entities
             // default, so a missing attribute must read back as 6.
             ModuleId = 6;
             CanChannel = 1;
+            Protocol = Protocol.Unknown;
+            AutoIdScanMode = AutoIdScanMode.ByProtocol;
         }
         #endregion
 
