@@ -43,6 +43,7 @@ namespace Dorvodor.Tests.Shell
                 Assert.Equal(Protocol.J1939, module.Protocol);
                 Assert.Equal(6, module.ModuleId);
                 Assert.Equal(1, module.CanChannel);
+                Assert.Equal(AutoIdScanMode.ByProtocol, module.AutoIdScanMode);
             }
             finally
             {
