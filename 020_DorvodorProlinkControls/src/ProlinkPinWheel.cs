@@ -105,7 +105,7 @@ namespace Dorvodor.Prolink.Controls
 			}
 
 			// The buffer is rebuilt on every resize so it always matches ClientRectangle.
-			buffer = new Bitmap(Width, Height);
+			buffer = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
 		}
 
 		private void OnTimerUpdateTick(object sender, EventArgs e)
