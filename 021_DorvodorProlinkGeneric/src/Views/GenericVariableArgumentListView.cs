@@ -327,7 +327,7 @@ size=new SizeF(1,1);
                 ProlinkComboBox cmb = item.ArgumentControl as ProlinkComboBox;
                 if (cmb != null)
                 {
-                    return ((TouchListItem)cmb.SelectedItem).Text;
+                    return cmb.SelectedItem.Text;
                 }
             }
             return string.Empty;
@@ -534,7 +534,7 @@ size=new SizeF(1,1);
                     {
                         string returnValue = string.Format("{0}={1}"
                             , index
-                            , ((TouchListItem)cmb.Items[index]).Text);
+                            , cmb.Items[index].Text);
                         if (this.ListBoxSelectedItemChanged != null)
                         {
                             this.ListBoxSelectedItemChanged(sender, new GenericEventArgs<string>(returnValue));
