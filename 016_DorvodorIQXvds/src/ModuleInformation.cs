@@ -118,8 +118,8 @@ namespace Dorvodor.IQ.Xvds
             {
                 // Reads all 48 bytes and trims trailing NUL padding, so an unset field reads as an
                 // empty string.
-                string seven = Encoding.UTF8.GetString(data, 20, 48);
-                return seven.TrimEnd(new char[] { '\0' });
+                string discoveryString = Encoding.UTF8.GetString(data, 20, 48);
+                return discoveryString.TrimEnd(new char[] { '\0' });
             }
             set
             {
@@ -142,8 +142,8 @@ namespace Dorvodor.IQ.Xvds
             {
                 // Text field of 16 bytes at offset 68, read and trimmed the same way as the
                 // discovery string.
-                string eight = Encoding.UTF8.GetString(data, 68, 16);
-                return eight.TrimEnd(new char[] { '\0' });
+                string make = Encoding.UTF8.GetString(data, 68, 16);
+                return make.TrimEnd(new char[] { '\0' });
             }
             set
             {
@@ -163,8 +163,8 @@ namespace Dorvodor.IQ.Xvds
             get
             {
                 // Text field of 256 bytes at offset 84.
-                string eleven = Encoding.UTF8.GetString(data, 84, 256);
-                return eleven.TrimEnd(new char[] { '\0' });
+                string model = Encoding.UTF8.GetString(data, 84, 256);
+                return model.TrimEnd(new char[] { '\0' });
             }
             set
             {
@@ -184,8 +184,8 @@ namespace Dorvodor.IQ.Xvds
             get
             {
                 // Text field of 256 bytes at offset 340.
-                string ten = Encoding.UTF8.GetString(data, 340, 256);
-                return ten.TrimEnd(new char[] { '\0' });
+                string serialNumber = Encoding.UTF8.GetString(data, 340, 256);
+                return serialNumber.TrimEnd(new char[] { '\0' });
             }
             set
             {
