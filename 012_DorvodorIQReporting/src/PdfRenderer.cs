@@ -88,14 +88,14 @@ namespace Dorvodor.IQ.Reporting
       if (reader.stream == null) return;
 
       UnitsConverter.ConvertValue((double)this.reader.mainContainer.pageList[pageIndex].pageWidth, Units.Points, this.controller.Units);
-      double d2 = UnitsConverter.ConvertValue((double)this.reader.mainContainer.pageList[pageIndex].pageHeight, Units.Points, this.controller.Units);
+      double pageHeight = UnitsConverter.ConvertValue((double)this.reader.mainContainer.pageList[pageIndex].pageHeight, Units.Points, this.controller.Units);
 
       long index = -1L;
-      int local = this.reader.mainContainer.pageList[pageIndex].pageContent;
-      long num = (long)Convert.ToInt32(this.reader.mainContainer.xrefTableList[local].Substring(0, this.reader.mainContainer.xrefTableList[local].IndexOf(' ')));
+      int contentObject = this.reader.mainContainer.pageList[pageIndex].pageContent;
+      long streamStart = (long)Convert.ToInt32(this.reader.mainContainer.xrefTableList[contentObject].Substring(0, this.reader.mainContainer.xrefTableList[contentObject].IndexOf(' ')));
 
-      num = this.reader.IndexOf("stream", num) + ((long)"stream".Length);
-      string str = this.reader.Substring(num, (int)(this.reader.IndexOf("endstream", num) - num));
+      streamStart = this.reader.IndexOf("stream", streamStart) + ((long)"stream".Length);
+      string str = this.reader.Substring(streamStart, (int)(this.reader.IndexOf("endstream", streamStart) - streamStart));
 
       str = str.Replace('\r', '\n');
 
@@ -188,20 +188,20 @@ namespace Dorvodor.IQ.Reporting
               if (index >= 0L)
               {
                 index += "[(".Length;
-                string Text = currentBTLine.Substring((int)index, currentBTLine.IndexOf(")]", (int)index) - (int)index);
+                string tjText = currentBTLine.Substring((int)index, currentBTLine.IndexOf(")]", (int)index) - (int)index);
                 index = 0L;
-                int num2 = (int)index;
-                while ((index = Text.IndexOf(')', (int)index)) >= 0L)
+                int segmentStart = (int)index;
+                while ((index = tjText.IndexOf(')', (int)index)) >= 0L)
                 {
-                  if (index == 0L || Text[(int)index - 1] != '\\')
+                  if (index == 0L || tjText[(int)index - 1] != '\\')
                   {
-                    text = text + Text.Substring(num2, (int)index - num2) + '\t';
-                    num2 = (int)(index = index + 1L);
-                    long num4 = Text.IndexOf('(', (int)index);
-                    index = (int)num4;
-                    if (num4 >= 0L && Text[(int)index - 1] != '\\')
+                    text = text + tjText.Substring(segmentStart, (int)index - segmentStart) + '\t';
+                    segmentStart = (int)(index = index + 1L);
+                    long nextOpen = tjText.IndexOf('(', (int)index);
+                    index = (int)nextOpen;
+                    if (nextOpen >= 0L && tjText[(int)index - 1] != '\\')
                     {
-                      num2 = (int)index + 1;
+                      segmentStart = (int)index + 1;
                     }
                   }
                   else
@@ -209,7 +209,7 @@ namespace Dorvodor.IQ.Reporting
                     index += 1L;
                   }
                 }
-                text = text + Text.Substring(num2);
+                text = text + tjText.Substring(segmentStart);
               }
               else
               {
@@ -225,7 +225,7 @@ namespace Dorvodor.IQ.Reporting
             double d4 = UnitsConverter.ConvertValue(size, Units.Points, this.controller.Units);
 
             double left = tm_x;
-            double top = d2 - (tm_y + d4);
+            double top = pageHeight - (tm_y + d4);
 
             if (left < 0) left = 0;
             if (top < 0) top = 0;
@@ -291,7 +291,7 @@ namespace Dorvodor.IQ.Reporting
           {
 
             double d10 = CTM_x;
-            double d11 = d2 - (CTM_y + CTM_h);
+            double d11 = pageHeight - (CTM_y + CTM_h);
 
             if (d10 < 0) d10 = 0;
             if (d11 < 0) d11 = 0;
@@ -344,9 +344,9 @@ namespace Dorvodor.IQ.Reporting
             double l_x = Convert.ToDouble(prms[pos_line - 2], CultureInfo.InvariantCulture);
             double l_y = Convert.ToDouble(prms[pos_line - 1], CultureInfo.InvariantCulture);
             double x1 = UnitsConverter.ConvertValue(m_x, Units.Points, controller.Units);
-            double y1 = d2 - UnitsConverter.ConvertValue(m_y, Units.Points, controller.Units);
+            double y1 = pageHeight - UnitsConverter.ConvertValue(m_y, Units.Points, controller.Units);
             double x2 = UnitsConverter.ConvertValue(l_x, Units.Points, controller.Units);
-            double y2 = d2 - UnitsConverter.ConvertValue(l_y, Units.Points, controller.Units);
+            double y2 = pageHeight - UnitsConverter.ConvertValue(l_y, Units.Points, controller.Units);
 
             controller.DrawLine(color, linewidh, x1, y1, x2, y2);
           }
@@ -362,7 +362,7 @@ namespace Dorvodor.IQ.Reporting
             re_h = UnitsConverter.ConvertValue(re_h, Units.Points, controller.Units);
 
             double x = UnitsConverter.ConvertValue(re_x, Units.Points, controller.Units);
-            double y = d2 - UnitsConverter.ConvertValue(re_y, Units.Points, controller.Units) - re_h;
+            double y = pageHeight - UnitsConverter.ConvertValue(re_y, Units.Points, controller.Units) - re_h;
 
             if (fill)
               controller.DrawSolidRectangle(color, x, y, x + re_w, y + re_h);
@@ -390,7 +390,7 @@ namespace Dorvodor.IQ.Reporting
               if (cnt != 1) continue;
 
               var newX = UnitsConverter.ConvertValue(m1_x, Units.Points, controller.Units);
-              var newY = d2 - UnitsConverter.ConvertValue(m1_y, Units.Points, controller.Units);
+              var newY = pageHeight - UnitsConverter.ConvertValue(m1_y, Units.Points, controller.Units);
 
               this.controller.DrawCircle(color, newX, newY, linewidh);
             }
