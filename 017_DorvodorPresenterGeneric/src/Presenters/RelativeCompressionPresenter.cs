@@ -345,9 +345,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 // Parsed only to advance the index. It still throws if the field is not an
                 // integer.
                 Int32.Parse(args[argIndex++]);
-                int calc3 = Int32.Parse(args[argIndex++]);
-                var catId = Module.GetCategoryById(calc3);
-                var datapointList = catId.GetDatapoints();
+                int categoryId = Int32.Parse(args[argIndex++]);
+                var category = Module.GetCategoryById(categoryId);
+                var datapointList = category.GetDatapoints();
                 int count = 0;
                 foreach (var item in datapointList)
                 {
