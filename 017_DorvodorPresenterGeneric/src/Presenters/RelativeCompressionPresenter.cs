@@ -123,17 +123,17 @@ namespace Dorvodor.Presenter.Generic.Presenters
             if (data == null ||
                  data.Value == -1)
             {
-                var test = ((int)TestCommand.CompressionStart).ToString("d");
+                var command = ((int)TestCommand.CompressionStart).ToString("d");
                 var message = String.Format("{0}",
-                    test);
+                    command);
                 Module.SendMessageResponse((short)0, message);
             }
             else
             {
-                var test = ((int)TestCommand.CompressionStart).ToString("d");
+                var command = ((int)TestCommand.CompressionStart).ToString("d");
                 cylinderToCut = data.Value;
                 var message = String.Format("{0}§{1}§",
-                    test,
+                    command,
                     data.Value.ToString("d"));
                 Module.SendMessageResponse((short)0, message);
             }
@@ -158,9 +158,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
             {
                 view.CylinderButtonsEnabled = false;
             }
-            var test = ((int)TestCommand.CompressionStop).ToString("d");
+            var command = ((int)TestCommand.CompressionStop).ToString("d");
             var message = String.Format("{0}§",
-                test);
+                command);
             Module.SendMessageResponse((short)0, message);
             // Ends any chart or countdown thread. The stop signal stays set afterwards.
             if (compressionTestThread != null)
@@ -399,8 +399,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     {
                         compressionTestThread = new Thread(Thread_PerformCountdown);
                         compressionTestThread.Start();
-                        var test = ((int)TestCommand.CompressionStart).ToString("d");
-                        Module.SendMessageResponse((short)0, test);
+                        var command = ((int)TestCommand.CompressionStart).ToString("d");
+                        Module.SendMessageResponse((short)0, command);
                     }
                     else
                     {
@@ -664,8 +664,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     break;
                 // Process response when screen is closed and onboard test is cancelled.
                 case (int)ResultMessage.SuccessTestCancelled:
-                    var test = ((int)TestCommand.CompressionStop).ToString("d");
-                    Module.SendMessageResponse((short)0, test);
+                    var stopCommand = ((int)TestCommand.CompressionStop).ToString("d");
+                    Module.SendMessageResponse((short)0, stopCommand);
                     break;
             }
         }
