@@ -129,14 +129,14 @@ namespace Dorvodor.Presenter.Generic.Presenters
         {
             // Start is sent only when a multi-test argument is present; its first element becomes
             // the single option field, giving "<StartTest>§<option>§".
-            string test = string.Format("{0:d}§", TestCommand.StartTest);
+            string message = string.Format("{0:d}§", TestCommand.StartTest);
 
             Dorvodor.Presenter.Plugin.Base.Model.MultiTestEventArgs multiTestEvent =
                 e as Dorvodor.Presenter.Plugin.Base.Model.MultiTestEventArgs;
             if (multiTestEvent != null)
             {
-                test += multiTestEvent[0].ToString() + "§";
-                this.Module.SendMessageResponse((short)0, test);
+                message += multiTestEvent[0].ToString() + "§";
+                this.Module.SendMessageResponse((short)0, message);
             }
         }
         #endregion  view_StartTestButtonClicked
@@ -150,9 +150,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// <param name="e">e</param>
         private void view_QuitTestButtonClicked(object sender, EventArgs e)
         {
-            string test = string.Format("{0:d}§", TestCommand.QuitActiveApp);
+            string message = string.Format("{0:d}§", TestCommand.QuitActiveApp);
 
-            this.Module.SendMessageResponse((short)0, test);
+            this.Module.SendMessageResponse((short)0, message);
         }
         #endregion view_QuitTestButtonClicked
 
