@@ -123,8 +123,8 @@ namespace Dorvodor.Ultra.Plugin.Base
                             this.LaunchPreconditionService(this.mainTestDatapoint);
                             break;
                         case 0xca:
-                            string str2 = string.Format("{0:d}§", TestCommand.CloseYardControlTest);
-                            this.Module.SendMessageResponse(0, str2);
+                            string closeCommand = string.Format("{0:d}§", TestCommand.CloseYardControlTest);
+                            this.Module.SendMessageResponse(0, closeCommand);
                             break;
                         case 0xd5:
                             // This command is answered with "0" and, unlike the other cases, is
