@@ -96,7 +96,7 @@ namespace Dorvodor.Ultra.Plugin.Base
                     // reported by the catch below instead of propagating.
                     switch (int.Parse(strArray1[0]))
                     {
-                        case 0xc9:
+                        case (int)TestCommand.StartTest:
                             pluginControlId = int.Parse(strArray1[1]);
                             uint udi = uint.Parse(strArray1[2]);
                             // This runs before the datapoint is built so an override can set
@@ -122,11 +122,11 @@ namespace Dorvodor.Ultra.Plugin.Base
                             this.CreateTest(this.Module, pluginControlId, testId);
                             this.LaunchPreconditionService(this.mainTestDatapoint);
                             break;
-                        case 0xca:
+                        case (int)TestCommand.EndTest:
                             string closeCommand = string.Format("{0:d}§", TestCommand.CloseYardControlTest);
                             this.Module.SendMessageResponse(0, closeCommand);
                             break;
-                        case 0xd5:
+                        case (int)TestCommand.ShowCautionDialog:
                             // This command is answered with "0" and, unlike the other cases, is
                             // not forwarded.
                             this.HandleShowCautionDialogCommand(strArray1);
