@@ -21,17 +21,17 @@ namespace Dorvodor.Ultra.Plugin.Base
             switch (view)
             {
                 case "view:infoscreenview":
-                    InfoScreenView insv = RootWorkItem.SmartParts.GetOrCreate<InfoScreenView>("view:infoscreenview");
+                    InfoScreenView infoScreenView = RootWorkItem.SmartParts.GetOrCreate<InfoScreenView>("view:infoscreenview");
                     InfoTextModel infoItm = argument as InfoTextModel;
                     // When the argument is not an InfoTextModel, the reused view keeps whatever
                     // text and test it showed last.
                     if (infoItm != null)
                     {
-                        insv.InfoText = infoItm.Html;
-                        insv.TestId = infoItm.TestId;
-                        insv.TestName = infoItm.TestName;
+                        infoScreenView.InfoText = infoItm.Html;
+                        infoScreenView.TestId = infoItm.TestId;
+                        infoScreenView.TestName = infoItm.TestName;
                     }
-                    part = insv;
+                    part = infoScreenView;
                     break;
                 
                 case "view:associatedparameterview":
