@@ -259,8 +259,8 @@ namespace Dorvodor.IQ.Registration
             int response = 0;
             try
             {
-                var list2 = service.GetFranchiseList(countryCode, postalCode, maxDistance, true);
-                franchisees =list2.Franchises.Select(o => new FranchiseeItem(o.FranchiseName, o.FranchiseId, o.Distance));
+                var franchiseList = service.GetFranchiseList(countryCode, postalCode, maxDistance, true);
+                franchisees =franchiseList.Franchises.Select(o => new FranchiseeItem(o.FranchiseName, o.FranchiseId, o.Distance));
             }
             catch (Exception)
             {
