@@ -834,11 +834,11 @@ namespace Dorvodor.Presenter.Generic.Presenters
 			length = int.Parse(fields[index++]);
 			this.testId = (Entities.VariableArgumentTestId)int.Parse(fields[index++]);
 
-			int tmp = GetAssociatedParameters(length);
+			int listedCount = GetAssociatedParameters(length);
 			// When associated parameters are listed, the view's subscribe handler subscribes them
 			// together with the status datapoint. Otherwise only the status datapoint is
 			// subscribed, if it is not already.
-			if (tmp > 0)
+			if (listedCount > 0)
 				this.view_SubscribeAssociatedDataPoints(null, null);
 			else if (statusDatapoint != null && !this.module.SubscribedDatapoints.Contains(statusDatapoint))
 				this.statusDatapoint.Subscribe();
