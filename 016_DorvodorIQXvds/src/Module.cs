@@ -624,7 +624,7 @@ namespace Dorvodor.IQ.Xvds
 
 						result = XvdsApi.WI_GetCategoryBinInfo(
 							handle, vehicleIndex, categoryIndex, DescriptionType.Long,
-							binInfo, (short)binInfo.Capacity, out symbolicName, (short)256);
+							binInfo, (short)binInfo.Capacity, out symbolicName, (short)XvdsApi.LongTextLength);
 						if (result != 0)
 						{
 							continue;
@@ -657,7 +657,7 @@ namespace Dorvodor.IQ.Xvds
 			// text and CategoryType.None.
 			XvdsApi.WI_GetCategoryBinInfoByID(
 				handle, (short)0, (short)categoryId, ref categoryType, DescriptionType.Long,
-				binInfo, (short)binInfo.Capacity, out symbolicName, (short)256);
+				binInfo, (short)binInfo.Capacity, out symbolicName, (short)XvdsApi.LongTextLength);
 
 			return new Category(this, binInfo.ToString(), symbolicName, 0, -1, categoryId,
 				categoryType);
@@ -1293,7 +1293,7 @@ namespace Dorvodor.IQ.Xvds
 						result = XvdsApi.WI_GetFaultGroupBinInfo(
 							handle, vehicleIndex, componentIndex, faultGroupIndex, DescriptionType.Long,
 							out faultGroupId, binInfoText, (short)binInfoText.Capacity,
-							out symbolicName, (short)256);
+							out symbolicName, (short)XvdsApi.LongTextLength);
 
 						result = XvdsApi.WI_SetFaultNotify(
 							handle, faultGroupId, NotificationType.ChangedValue, false, out notifyCookieNumber);
