@@ -225,7 +225,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     switch (command)
                     {
                         // When a test begins
-                        case 201:
+                        case (int)TestCommand.StartTest:
 
                             HandleStartTest(fields, ref fieldIndex);
 
@@ -238,28 +238,28 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
                             break;
 
-                        case 208:
+                        case (int)TestCommand.SetLabel:
 
                             HandleLabelSet(fields, ref fieldIndex);
 
                             break;
 
                         // When the update was successful
-                        case 206:
+                        case (int)TestCommand.UpdateSuccess:
 
                             HandleUpdateSuccess(fields, ref fieldIndex);
 
                             break;
 
                         // When the update was not successful
-                        case 217:
+                        case (int)TestCommand.UpdateFailure:
 
                             HandleUpdateFailure(fields, ref fieldIndex);
 
                             break;
 
                         // When results should be saved
-                        case 211:
+                        case (int)TestCommand.SaveResult:
 
                             HandleSaveResult(fields, ref fieldIndex);
 
