@@ -491,28 +491,28 @@ namespace Dorvodor.Presenter.Generic.Presenters
             switch (command)
             {
                 // This is holds access for the enter password mechanism.
-                case 201:
+                case (short)TestCommand.StartTest:
 
                     HandleStartSpecialTestMessage(fields, ref fieldIndex);
 
                     break;
 
                 // The updating of values has succeeded.
-                case 206:
+                case (short)TestCommand.UpdateSuccess:
 
                     HandleUpdateSuccess(fields, ref fieldIndex);
 
                     break;
 
                 // The test must be closed.
-                case 215:
+                case (short)TestCommand.StopTest:
 
                     HandleStopTest();
 
                     break;
 
                 // This is used to display the results.
-                case 217:
+                case (short)TestCommand.UpdateFailure:
 
                     // The fields are read when the UI thread runs the action, not when it is
                     // queued. fieldIndex is captured by the closure. Three fields are expected:
