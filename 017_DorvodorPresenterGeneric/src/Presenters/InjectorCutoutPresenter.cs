@@ -572,7 +572,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
 				switch (cmd)
 				{
-					case 201: // From XVDS Core
+					case (int)TestCommand.StartTest: // From XVDS Core
 						this.HandleStartTestCommand(fields);
 						// Command 201 reads its arguments from fields[2] and fields[4]. Parsing
 						// resumes at index 5, past that record.
@@ -623,7 +623,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 						break;
 
 					// Response after this vehicle app's requested to cut an injector or enable all injectors.
-					case 206: // From XVDS Core
+					case (int)TestCommand.UpdateSuccess: // From XVDS Core
 						Action argHandler2 = null;
 						// Releases a RequestCutInjector or RequestEnableAll call that is waiting
 						// for this reply.
@@ -655,7 +655,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 						break;
 
 					// Response to a failed attempt on starting a request related to cutting Injectors.
-					case 217: // General command failure
+					case (int)TestCommand.UpdateFailure: // General command failure
 						// A failure reply also releases the waiting request, so the automatic test
 						// continues to the next cylinder rather than hanging.
 						this.VehicleAppResponded.Set();
