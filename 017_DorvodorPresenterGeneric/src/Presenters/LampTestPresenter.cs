@@ -88,7 +88,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     {
                         UInt32 id = datapoint.Id;
                     }
-                    datapoint.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag));
+                    datapoint.UpdateAttributes(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag);
                     lampsDefaultStatus.Add(datapoint.ValueWithUnit);
                     statusDatapoints.Add(datapoint);
                 }
@@ -139,7 +139,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             for (i = 0; i < numberOfLamp; i++)
             {
                 datap = module.CreateDatapoint(lamps[i].vdsid_Status);
-                datap.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag));
+                datap.UpdateAttributes(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag);
                 strValue = datap.ValueWithUnit;
                 if (i == indexLampBeingClicked)
                 {
@@ -245,7 +245,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             LampCurrentlyTesting = e.Value;
 
             Datapoint dpStatus = module.CreateDatapoint(lamps[LampCurrentlyTesting - 1].vdsid_Status);
-            dpStatus.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag));
+            dpStatus.UpdateAttributes(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag);
             currentLampStatus = dpStatus.ValueWithUnit;
             // hiFormat ends up as the id of the last enum item whose value is not a
             // case-insensitive prefix of the current status. If every item matches, or the lamp
@@ -273,7 +273,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         private void module_DatapointReceived(object sender, DatapointReceivedEventArgs e)
         {
-            e.Datapoint.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag));
+            e.Datapoint.UpdateAttributes(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag);
 
             RootWorkItem.Invoke((Action)
             (delegate { view.UpdateDatapointValueInAssociatedParameter(e.Datapoint); }));
@@ -316,7 +316,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 {
                     if (!module.SubscribedDatapoints.Contains(dp))
                     {
-                        dp.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag));
+                        dp.UpdateAttributes(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag);
                         RootWorkItem.Invoke((Action)
                         (delegate { view.UpdateDatapointValueInAssociatedParameter(dp); }));
                         temp.Add(dp);
@@ -362,7 +362,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 foreach (var dp in dps)
                 {
                     dp.UpdateDescriptions();
-                    dp.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag));
+                    dp.UpdateAttributes(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag);
 
                     RootWorkItem.Invoke((Action)
                     (delegate
@@ -427,7 +427,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             if (LampCurrentlyTesting > 0 && LampCurrentlyTesting <= numberOfLamp)
             {
                 Datapoint dp = module.CreateDatapoint(lamps[LampCurrentlyTesting - 1].vdsid_Status);
-                dp.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag));
+                dp.UpdateAttributes(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag);
                 string value = dp.ValueWithUnit;
             }
             RootWorkItem.Invoke((Action)(delegate { view.QuitButtonEnabled = true; }));
@@ -491,7 +491,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 }));
 
                 datapointStatus = module.CreateDatapoint(lamp.vdsid_Status);
-                datapointStatus.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag));
+                datapointStatus.UpdateAttributes(DatapointAttributes.DatapointAttributeTimeTag | DatapointAttributes.DatapointAttributeMathTag);
                 // The value read at test start becomes the default that IsBackToDefault later
                 // compares against. lampsDefaultStatus and lamps are filled at the same indices.
                 lampsDefaultStatus.Add(datapointStatus.ValueWithUnit);
@@ -538,7 +538,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             datapointTest.UpdateDescriptions();
             if (datapointTest != null)
             {
-                datapointTest.UpdateAttributes((DatapointAttributes)(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag));
+                datapointTest.UpdateAttributes(DatapointAttributes.DatapointAttributeMathTag | DatapointAttributes.DatapointAttributeTimeTag);
                 datapointTest.UpdateDescriptions();
 
                 RootWorkItem.Invoke((Action)
