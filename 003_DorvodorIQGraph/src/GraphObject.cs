@@ -74,24 +74,21 @@ namespace Dorvodor.IQ.Graph
 
 					graphics.Clip = new Region(this.graphArea.PlotBounds);
 
-					bool test1 = this.graphArea.PlotBounds.IntersectsWith(bounds);
-					draw = test1;
+					draw = this.graphArea.PlotBounds.IntersectsWith(bounds);
 					break;
 
 				case CoordinateType.GraphAreaFraction:
 
 					graphics.Clip = new Region(this.graphArea.Bounds);
 
-					bool test2 = this.graphArea.Bounds.IntersectsWith(bounds);
-					draw = test2;
+					draw = this.graphArea.Bounds.IntersectsWith(bounds);
 					break;
 
 				case CoordinateType.AxisXYScale:
 
 					graphics.Clip = new Region(this.graphArea.PlotBounds);
 
-					bool test3 = this.graphArea.PlotBounds.IntersectsWith(bounds);
-					draw = test3;
+					draw = this.graphArea.PlotBounds.IntersectsWith(bounds);
 					break;
 			}
 
