@@ -410,7 +410,7 @@ namespace Dorvodor.IQ.Graph
                 if (points.Count > 1)
                 {
 
-                    using (Pen pen = new Pen(plot.Color, (float)plot.LineWidth))
+                    using (Pen pen = new Pen(plot.Color, plot.LineWidth))
                     {
                         // For each pair of points, ForwardStep holds the first Y until the next X
                         // and then jumps. RearwardStep jumps at the first X. The two Segment kinds
@@ -531,7 +531,7 @@ namespace Dorvodor.IQ.Graph
                         tickXInterval = (axis.bounds.Width) / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MinorTick.LineColor, (float)axis.MinorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MinorTick.LineColor, axis.MinorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -580,7 +580,7 @@ namespace Dorvodor.IQ.Graph
                     if (axis.MajorTick.BetweenLabels)
                         tickXStart += tickXInterval / 2.0;
 
-                    using (Pen pen = new Pen(axis.MajorTick.LineColor, (float)axis.MajorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MajorTick.LineColor, axis.MajorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -703,7 +703,7 @@ namespace Dorvodor.IQ.Graph
                     tickXInterval = axis.bounds.Width / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MinorGrid.LineColor, (float)axis.MinorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MinorGrid.LineColor, axis.MinorGrid.LineWidth))
                 {
                     // The minor loop starts at 1, so no line is drawn on the left edge of the
                     // plot.
@@ -743,7 +743,7 @@ namespace Dorvodor.IQ.Graph
                 if (axis.MajorGrid.BetweenLabels)
                     tickXStart += tickXInterval / 2.0;
 
-                using (Pen pen = new Pen(axis.MajorGrid.LineColor, (float)axis.MajorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MajorGrid.LineColor, axis.MajorGrid.LineWidth))
                 {
                     // The major loop stops before tickCount, so the last major grid line is not
                     // drawn.
@@ -803,7 +803,7 @@ namespace Dorvodor.IQ.Graph
                         tickYInterval = axis.bounds.Height / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MinorTick.LineColor, (float)axis.MinorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MinorTick.LineColor, axis.MinorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -834,7 +834,7 @@ namespace Dorvodor.IQ.Graph
                         tickYInterval = axis.bounds.Height / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MajorTick.LineColor, (float)axis.MajorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MajorTick.LineColor, axis.MajorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -1031,7 +1031,7 @@ namespace Dorvodor.IQ.Graph
                     tickYInterval = axis.bounds.Height / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MinorGrid.LineColor, (float)axis.MinorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MinorGrid.LineColor, axis.MinorGrid.LineWidth))
                 {
                     for (int i = 1; i <= tickCount; i++)
                     {
@@ -1059,7 +1059,7 @@ namespace Dorvodor.IQ.Graph
                     tickYInterval = axis.bounds.Height / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MajorGrid.LineColor, (float)axis.MajorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MajorGrid.LineColor, axis.MajorGrid.LineWidth))
                 {
                     // Grid lines start from index 1, so the bottom edge of the plot gets no grid
                     // line.
