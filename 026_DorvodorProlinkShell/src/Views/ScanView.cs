@@ -570,38 +570,38 @@ namespace Dorvodor.Prolink.Shell.Views
     {
       // The bypass button and the bypass line in the status text are shown only when Bypass.exe is
       // present.
-      bool flag1 = File.Exists("\\Hard Disk\\Dorvodor\\xvds\\Bypass.exe");
-      // flag2 means the screen is idle: no scan running and no connection. Start buttons appear
+      bool bypassExeExists = File.Exists("\\Hard Disk\\Dorvodor\\xvds\\Bypass.exe");
+      // The screen is idle when no scan is running and there is no connection. Start buttons appear
       // only then, and the module list only when not idle.
-      bool flag2 = this.ScanVehicleService.ScanState != ScanVehicleState.Scanning && this.ConnectionService.ConnectionType == ConnectionType.None;
+      bool isIdle = this.ScanVehicleService.ScanState != ScanVehicleState.Scanning && this.ConnectionService.ConnectionType == ConnectionType.None;
       // The status text shows only when idle and no vehicle-scan message is on screen, so the two
       // do not overlap.
-      string text = flag2 && string.IsNullOrEmpty(this.labelExScanVehicle.Text) ? this.GetStatusText(flag1) : string.Empty;
-      this.buttonAdmin.Visible = flag2;
-      this.buttonBypass.Visible = flag2 && flag1;
-      this.buttonDemoMode.Visible = flag2;
-      this.buttonHmmwv.Visible = flag2 && ProductBitsHelper.IsMilitaryKit;
+      string text = isIdle && string.IsNullOrEmpty(this.labelExScanVehicle.Text) ? this.GetStatusText(bypassExeExists) : string.Empty;
+      this.buttonAdmin.Visible = isIdle;
+      this.buttonBypass.Visible = isIdle && bypassExeExists;
+      this.buttonDemoMode.Visible = isIdle;
+      this.buttonHmmwv.Visible = isIdle && ProductBitsHelper.IsMilitaryKit;
       // An expired loaner keeps the scan buttons visible but disables them. Non-loaner devices are
       // never disabled here.
       this.buttonHeavyDuty.Enabled = !this.LoanerService.IsLoaner || !this.LoanerService.IsExpired;
-      this.buttonHeavyDuty.Visible = flag2;
+      this.buttonHeavyDuty.Visible = isIdle;
       this.buttonLmt.Enabled = !this.LoanerService.IsLoaner || !this.LoanerService.IsExpired;
-      this.buttonLmt.Visible = flag2;
+      this.buttonLmt.Visible = isIdle;
       this.buttonManageApplications.AlphaImage = this.Settings.NewApplicationGuidesAvailable ? AlphaImage.CreateFromResource("Dorvodor.Prolink.Shell.Resources.Snowflake.png") : (AlphaImage) null;
-      this.buttonManageApplications.Visible = flag2;
+      this.buttonManageApplications.Visible = isIdle;
       this.buttonManual.Enabled = !this.LoanerService.IsLoaner || !this.LoanerService.IsExpired;
-      this.buttonManual.Visible = flag2;
-      this.buttonPlayRecording.Visible = flag2;
-      this.buttonRenewLoaner.Visible = flag2 && this.LoanerService.IsLoaner;
+      this.buttonManual.Visible = isIdle;
+      this.buttonPlayRecording.Visible = isIdle;
+      this.buttonRenewLoaner.Visible = isIdle && this.LoanerService.IsLoaner;
       // The loaner text is always computed but only shown for a loaner while idle. Exactly one day
       // uses the singular string.
       if (this.LoanerService.IsExpired)
         this.labelLoaner.Text = Strings.LoanerPeriodExpired;
       else
         this.labelLoaner.Text = this.LoanerService.DaysRemaining == 1 ? Strings.LoanerPeriodExpiresIn1Day : string.Format(Strings.LoanerPeriodExpiresInXDays, (object) this.LoanerService.DaysRemaining);
-      this.labelLoaner.Visible = flag2 && this.LoanerService.IsLoaner;
+      this.labelLoaner.Visible = isIdle && this.LoanerService.IsLoaner;
       this.labelStatus.Text = text;
-      this.listDetectedModules.Visible = !flag2;
+      this.listDetectedModules.Visible = !isIdle;
       // The detected-module list is cleared only when there is no connection, so the list stays
       // while a connection is active.
       if (this.ConnectionService.ConnectionType != ConnectionType.None)
