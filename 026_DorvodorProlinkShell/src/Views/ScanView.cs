@@ -121,12 +121,12 @@ namespace Dorvodor.Prolink.Shell.Views
     private void FlashFaultsScanImage()
     {
       int tickCount = Environment.TickCount;
-      if (tickCount > this.scanFaultsTicks + 500)
+      if (tickCount > this.scanFaultsTicks + FlashInterval)
       {
         this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Yellow_On;
         // Up to 1000 ms after the base the indicator stays yellow without resetting, so the yellow
         // half of the cycle lasts a full 500 ms.
-        if (tickCount <= this.scanFaultsTicks + 500 + 500)
+        if (tickCount <= this.scanFaultsTicks + FlashInterval + FlashInterval)
           return;
         this.scanFaultsTicks = tickCount;
       }
@@ -141,10 +141,10 @@ namespace Dorvodor.Prolink.Shell.Views
     private void FlashVehicleScanImage()
     {
       int tickCount = Environment.TickCount;
-      if (tickCount > this.scanVehicleTicks + 500)
+      if (tickCount > this.scanVehicleTicks + FlashInterval)
       {
         this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Yellow_On;
-        if (tickCount <= this.scanVehicleTicks + 500 + 500)
+        if (tickCount <= this.scanVehicleTicks + FlashInterval + FlashInterval)
           return;
         this.scanVehicleTicks = tickCount;
       }
