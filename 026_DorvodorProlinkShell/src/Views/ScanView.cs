@@ -543,7 +543,7 @@ namespace Dorvodor.Prolink.Shell.Views
       // An empty UpdateZone counts as production; any other value except "Production" is shown.
       bool updateZoneIsNonProduction = !string.IsNullOrEmpty(this.Settings.UpdateZone) && this.Settings.UpdateZone != "Production";
       if (bypassExeExists)
-        stringBuilder.AppendLine(File.Exists("\\Hard Disk\\Dorvodor\\xvds\\Bypass.xml") ? Strings.AutoIdBypassEnabled : Strings.AutoIdBypassDisabled);
+        stringBuilder.AppendLine(File.Exists(BypassXmlPath) ? Strings.AutoIdBypassEnabled : Strings.AutoIdBypassDisabled);
       if (endpointIsNonProduction1)
         stringBuilder.AppendLine("AccountService: " + this.Settings.AccountServiceUrl);
       if (endpointIsNonProduction2)
@@ -570,7 +570,7 @@ namespace Dorvodor.Prolink.Shell.Views
     {
       // The bypass button and the bypass line in the status text are shown only when Bypass.exe is
       // present.
-      bool bypassExeExists = File.Exists("\\Hard Disk\\Dorvodor\\xvds\\Bypass.exe");
+      bool bypassExeExists = File.Exists(BypassExePath);
       // The screen is idle when no scan is running and there is no connection. Start buttons appear
       // only then, and the module list only when not idle.
       bool isIdle = this.ScanVehicleService.ScanState != ScanVehicleState.Scanning && this.ConnectionService.ConnectionType == ConnectionType.None;
@@ -761,7 +761,7 @@ namespace Dorvodor.Prolink.Shell.Views
     private void buttonBypass_Click(object sender, EventArgs e)
     {
       ApplicationService applicationService = RootWorkItem.Services.Get<ApplicationService>();
-      applicationService.LaunchProcessOnExit = "\\Hard Disk\\Dorvodor\\xvds\\Bypass.exe";
+      applicationService.LaunchProcessOnExit = BypassExePath;
       applicationService.RaiseExit();
     }
 
