@@ -109,7 +109,7 @@ namespace Dorvodor.Prolink.Shell.Views
       // culture keeps the designer text.
       if (CustomResourceManager.Instance.IsDefaultCulture)
         return;
-      CustomResourceManager.Instance.UpdateControls((Control) this);
+      CustomResourceManager.Instance.UpdateControls(this);
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ namespace Dorvodor.Prolink.Shell.Views
       int tickCount = Environment.TickCount;
       if (tickCount > this.scanFaultsTicks + FlashInterval)
       {
-        this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Yellow_On;
+        this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Yellow_On;
         // Up to 1000 ms after the base the indicator stays yellow without resetting, so the yellow
         // half of the cycle lasts a full 500 ms.
         if (tickCount <= this.scanFaultsTicks + FlashInterval + FlashInterval)
@@ -131,7 +131,7 @@ namespace Dorvodor.Prolink.Shell.Views
         this.scanFaultsTicks = tickCount;
       }
       else
-        this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Grey_On;
+        this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Grey_On;
     }
 
     /// <summary>
@@ -143,13 +143,13 @@ namespace Dorvodor.Prolink.Shell.Views
       int tickCount = Environment.TickCount;
       if (tickCount > this.scanVehicleTicks + FlashInterval)
       {
-        this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Yellow_On;
+        this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Yellow_On;
         if (tickCount <= this.scanVehicleTicks + FlashInterval + FlashInterval)
           return;
         this.scanVehicleTicks = tickCount;
       }
       else
-        this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Grey_On;
+        this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Grey_On;
     }
 
     public override void OnActivated()
@@ -219,7 +219,7 @@ namespace Dorvodor.Prolink.Shell.Views
     {
       // The connection type can change on a worker thread, and the VIN dialog and navigation below
       // must run on the UI thread, so the whole handler is invoked synchronously.
-      this.Invoke((Delegate) new Action(() =>
+      this.Invoke(new Action(() =>
       {
         this.UpdateView();
         switch (this.ConnectionService.ConnectionType)
@@ -260,7 +260,7 @@ namespace Dorvodor.Prolink.Shell.Views
               // is enabled.
               ThreadPool.QueueUserWorkItem(new WaitCallback(this.VehicleHealthReportGenerationThread));
             }
-            ApplicationController.NavigateTo("Main", (object) null);
+            ApplicationController.NavigateTo("Main", null);
             break;
           case ConnectionType.None:
             // When the connection drops, the VIN entries in the dictionary are cleared so the next
@@ -273,7 +273,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
     private void ConnectionService_ConnectVehicleStateChanged(object sender, ConnectVehicleEventArgs e)
     {
-      this.Invoke((Delegate) new Action(() =>
+      this.Invoke(new Action(() =>
       {
         // While faults are connecting, an event that carries modules only updates the
         // registered/unregistered icons of top-level modules, those with ParentModuleId 0. An
@@ -295,7 +295,7 @@ namespace Dorvodor.Prolink.Shell.Views
         int moduleId = (int) this.ConnectionService.AutoIdItems[0].ModuleId;
         if (!this.TroubleshootingTipsService.TroubleshootingTipsExist(moduleId) || MessageBoxEx.Show(Strings.Scan_ShowTroubleshootingTips, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
           return;
-        ApplicationController.NavigateTo("TroubleshootingTips", (object) this.ConnectionService.AutoIdItems[0].ModuleId);
+        ApplicationController.NavigateTo("TroubleshootingTips", this.ConnectionService.AutoIdItems[0].ModuleId);
       }));
     }
 
@@ -375,7 +375,7 @@ namespace Dorvodor.Prolink.Shell.Views
       {
         if (module.FallbackModuleId > (short) 0)
         {
-          this.Invoke((Delegate) new Action(() => MessageBoxEx.Show(Strings.Scan_LoadingDefaultApp, MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
+          this.Invoke(new Action(() => MessageBoxEx.Show(Strings.Scan_LoadingDefaultApp, MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
           break;
         }
       }
@@ -396,7 +396,7 @@ namespace Dorvodor.Prolink.Shell.Views
         stringBuilder.Append(EnvironmentEx.NewLine);
         foreach (Module module in (IEnumerable<Module>) modules)
         {
-          stringBuilder.AppendFormat((IFormatProvider) CustomResourceManager.Instance.Culture, Strings.Scan_ManualLoadFailDescription, (object) module.ModuleId, (object) module.RegistrationResult);
+          stringBuilder.AppendFormat(CustomResourceManager.Instance.Culture, Strings.Scan_ManualLoadFailDescription, module.ModuleId, module.RegistrationResult);
           stringBuilder.Append(EnvironmentEx.NewLine);
         }
         MessageBoxEx.Show(stringBuilder.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -405,13 +405,13 @@ namespace Dorvodor.Prolink.Shell.Views
       StringBuilder modulesString = new StringBuilder();
       foreach (Module module in (IEnumerable<Module>) modules)
       {
-        modulesString.Append(string.Format("{0}: {1}", (object) module.Name, (object) module.ApplicationName));
+        modulesString.Append(string.Format("{0}: {1}", module.Name, module.ApplicationName));
         modulesString.Append(EnvironmentEx.NewLine);
       }
-      string message = string.Format((IFormatProvider) CustomResourceManager.Instance.Culture, Strings.Scan_PromptUnregisteredModules, (object) modulesString);
+      string message = string.Format(CustomResourceManager.Instance.Culture, Strings.Scan_PromptUnregisteredModules, modulesString);
       // Invoke runs synchronously, so result is set by the dialog before it is returned. Any
       // answer other than Yes stops the connection.
-      this.Invoke((Delegate) new Action(() =>
+      this.Invoke(new Action(() =>
       {
         if (MessageBoxEx.Show(message, MessageBoxButtons.YesNo, MessageBoxIcon.Hand) == DialogResult.Yes)
           return;
@@ -438,7 +438,7 @@ namespace Dorvodor.Prolink.Shell.Views
           // The flag is cleared before marshalling, so a second refresh event cannot start the
           // success or failure path again.
           this.enteringEnterBpCodeView = false;
-          this.Invoke((Delegate) new Action(() =>
+          this.Invoke(new Action(() =>
           {
             this.TaskDialogService.Hide();
             this.OnGetDeviceStatusSuccess();
@@ -446,7 +446,7 @@ namespace Dorvodor.Prolink.Shell.Views
           break;
         case RefreshState.Expired:
           this.enteringEnterBpCodeView = false;
-          this.Invoke((Delegate) new Action(() =>
+          this.Invoke(new Action(() =>
           {
             this.TaskDialogService.Hide();
             this.OnGetDeviceStatusFailure();
@@ -457,12 +457,12 @@ namespace Dorvodor.Prolink.Shell.Views
 
     private void LoanerService_Changed(object sender, EventArgs e)
     {
-      this.Invoke((Delegate) new Action(() => this.UpdateView()));
+      this.Invoke(new Action(() => this.UpdateView()));
     }
 
     private void ScanVehicleService_ScanVehicleStateChanged(object sender, ScanVehicleEventArgs e)
     {
-      this.Invoke((Delegate) new Action(() => this.UpdateScanVehicleState(e.State)));
+      this.Invoke(new Action(() => this.UpdateScanVehicleState(e.State)));
     }
 
     private void SoftwareUpdateService_UpdatesRefreshed(object sender, EventArgs e)
@@ -474,7 +474,7 @@ namespace Dorvodor.Prolink.Shell.Views
       // with 3 or 4 prompts again.
       if (this.ConnectionService.ConnectionType != ConnectionType.None || this.ScanVehicleService.ScanState != ScanVehicleState.Idle || this.Scanning || (this.SoftwareUpdateService.LocalUpdatesRefreshState != RefreshState.Expired || this.SoftwareUpdateService.RemoteUpdatesRefreshState != RefreshState.Fresh && this.SoftwareUpdateService.RemoteUpdatesRefreshState != RefreshState.Stale || this.SoftwareUpdateService.Updates.Count <= 0) || this.SoftwareUpdateService.Updates.Count < this.updatesAvailable)
         return;
-      this.Invoke((Delegate) new Action(() => ApplicationController.NavigateTo("InstallUpdates", (object) true)));
+      this.Invoke(new Action(() => ApplicationController.NavigateTo("InstallUpdates", true)));
       // Recorded after navigating, as the baseline for the count check above.
       this.updatesAvailable = this.SoftwareUpdateService.Updates.Count;
     }
@@ -491,12 +491,12 @@ namespace Dorvodor.Prolink.Shell.Views
       {
         if (autoIdItem.IsVisible)
         {
-          string text = string.Format("{0}: {1}", (object) autoIdItem.EcuShortName, (object) autoIdItem.ApplicationName);
+          string text = string.Format("{0}: {1}", autoIdItem.EcuShortName, autoIdItem.ApplicationName);
           // The AutoIdItem is kept in Tag because UpdateListItemImage matches rows to modules
           // through it.
           this.listDetectedModules.Items.Add(new ListItem(text)
           {
-            Tag = (object) autoIdItem
+            Tag = autoIdItem
           });
         }
       }
@@ -517,7 +517,7 @@ namespace Dorvodor.Prolink.Shell.Views
       }
       else
       {
-        ApplicationController.NavigateTo("EnterBpCode", (object) null);
+        ApplicationController.NavigateTo("EnterBpCode", null);
       }
     }
 
@@ -526,7 +526,7 @@ namespace Dorvodor.Prolink.Shell.Views
       // Choosing Renew restarts the same renew flow, which retries the server.
       if (this.MessageDialogService.ShowDialog(Strings.CouldNotConnectToServer, MessageDialogButtons.OKRenewLoaner) != MessageDialogResult.Renew)
         return;
-      this.buttonRenewLoaner_Click((object) this.buttonRenewLoaner, EventArgs.Empty);
+      this.buttonRenewLoaner_Click(this.buttonRenewLoaner, EventArgs.Empty);
     }
 
     /// <summary>
@@ -598,7 +598,7 @@ namespace Dorvodor.Prolink.Shell.Views
       if (this.LoanerService.IsExpired)
         this.labelLoaner.Text = Strings.LoanerPeriodExpired;
       else
-        this.labelLoaner.Text = this.LoanerService.DaysRemaining == 1 ? Strings.LoanerPeriodExpiresIn1Day : string.Format(Strings.LoanerPeriodExpiresInXDays, (object) this.LoanerService.DaysRemaining);
+        this.labelLoaner.Text = this.LoanerService.DaysRemaining == 1 ? Strings.LoanerPeriodExpiresIn1Day : string.Format(Strings.LoanerPeriodExpiresInXDays, this.LoanerService.DaysRemaining);
       this.labelLoaner.Visible = isIdle && this.LoanerService.IsLoaner;
       this.labelStatus.Text = text;
       this.listDetectedModules.Visible = !isIdle;
@@ -656,11 +656,11 @@ namespace Dorvodor.Prolink.Shell.Views
         case ConnectVehicleState.ConnectingFaults:
           this.labelExScanVehicle.Text = Strings.Scan_ScanningVehiclePass;
           this.labelExScanVehicle.Visible = true;
-          this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Green_On;
+          this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Green_On;
           this.pictureBoxScanVehicle.Visible = true;
           this.labelExScanFaults.Text = Strings.Scan_ScanningFaults;
           this.labelExScanFaults.Visible = true;
-          this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Grey_On;
+          this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Grey_On;
           this.pictureBoxScanFaults.Visible = true;
           // Restarts the blink cycle, so the faults indicator begins on its grey half.
           this.scanFaultsTicks = Environment.TickCount;
@@ -669,12 +669,12 @@ namespace Dorvodor.Prolink.Shell.Views
           break;
         case ConnectVehicleState.FaultsScanPass:
           this.labelExScanFaults.Text = Strings.Scan_ScanningFaultsPass;
-          this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Green_On;
+          this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Green_On;
           this.timerUpdateUI.Enabled = false;
           break;
         case ConnectVehicleState.FaultsScanFail:
           this.labelExScanFaults.Text = Strings.Scan_ScanningFaultsFail;
-          this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Red_On;
+          this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Red_On;
           this.timerUpdateUI.Enabled = false;
           this.UpdateView();
           break;
@@ -711,9 +711,9 @@ namespace Dorvodor.Prolink.Shell.Views
           this.labelExScanVehicle.Visible = true;
           this.listDetectedModules.Items.Clear();
           this.listDetectedModules.Visible = true;
-          this.pictureBoxScanFaults.Image = (Image) Resources.IndicatorRound_Grey_On;
+          this.pictureBoxScanFaults.Image = Resources.IndicatorRound_Grey_On;
           this.pictureBoxScanFaults.Visible = false;
-          this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Grey_On;
+          this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Grey_On;
           this.pictureBoxScanVehicle.Visible = true;
           // Restarts the blink cycle, so the vehicle indicator begins on its grey half.
           this.scanVehicleTicks = Environment.TickCount;
@@ -722,7 +722,7 @@ namespace Dorvodor.Prolink.Shell.Views
           break;
         case ScanVehicleState.ScanPass:
           this.labelExScanVehicle.Text = Strings.Scan_ScanningVehiclePass;
-          this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Green_On;
+          this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Green_On;
           this.timerUpdateUI.Enabled = false;
           // Runs after the pass indicator is set, because item selection may open a modal dialog
           // that holds this call.
@@ -730,7 +730,7 @@ namespace Dorvodor.Prolink.Shell.Views
           break;
         case ScanVehicleState.ScanFail:
           this.labelExScanVehicle.Text = Strings.Scan_ScanningVehicleFail;
-          this.pictureBoxScanVehicle.Image = (Image) Resources.IndicatorRound_Red_On;
+          this.pictureBoxScanVehicle.Image = Resources.IndicatorRound_Red_On;
           this.timerUpdateUI.Enabled = false;
           break;
       }
@@ -740,7 +740,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
     private void buttonAdmin_Click(object sender, EventArgs e)
     {
-      ApplicationController.NavigateTo("Admin", (object) null);
+      ApplicationController.NavigateTo("Admin", null);
     }
 
     /// <summary>
@@ -748,7 +748,7 @@ namespace Dorvodor.Prolink.Shell.Views
     /// </summary>
     private void buttonManageApplications_Click(object sender, EventArgs e)
     {
-      ApplicationController.NavigateTo("ManageApplications", (object) null);
+      ApplicationController.NavigateTo("ManageApplications", null);
       this.buttonManageApplications.AlphaImage = (AlphaImage) null;
       this.Settings.NewApplicationGuidesAvailable = false;
       this.Settings.Save();
@@ -888,7 +888,7 @@ namespace Dorvodor.Prolink.Shell.Views
 
     private void buttonPlayRecording_Click(object sender, EventArgs e)
     {
-      ApplicationController.NavigateTo("Results", (object) RecordView.DefaultRecording);
+      ApplicationController.NavigateTo("Results", RecordView.DefaultRecording);
     }
 
     /// <summary>
@@ -965,15 +965,15 @@ namespace Dorvodor.Prolink.Shell.Views
       this.buttonManageApplications = new ProlinkButton();
       this.SuspendLayout();
       this.labelExScanVehicle.BackColor = Color.White;
-      componentResourceManager.ApplyResources((object) this.labelExScanVehicle, "labelExScanVehicle");
+      componentResourceManager.ApplyResources(this.labelExScanVehicle, "labelExScanVehicle");
       this.labelExScanVehicle.Name = "labelExScanVehicle";
       this.labelExScanFaults.BackColor = Color.White;
-      componentResourceManager.ApplyResources((object) this.labelExScanFaults, "labelExScanFaults");
+      componentResourceManager.ApplyResources(this.labelExScanFaults, "labelExScanFaults");
       this.labelExScanFaults.Name = "labelExScanFaults";
-      componentResourceManager.ApplyResources((object) this.buttonHeavyDuty, "buttonHeavyDuty");
+      componentResourceManager.ApplyResources(this.buttonHeavyDuty, "buttonHeavyDuty");
       this.buttonHeavyDuty.Name = "buttonHeavyDuty";
       this.buttonHeavyDuty.Click += new EventHandler(this.buttonHeavyDuty_Click);
-      componentResourceManager.ApplyResources((object) this.listDetectedModules, "listDetectedModules");
+      componentResourceManager.ApplyResources(this.listDetectedModules, "listDetectedModules");
       this.listDetectedModules.BackColor = Color.White;
       this.listDetectedModules.BorderStyle = BorderStyle.None;
       this.listDetectedModules.ImageList = this.imageList1;
@@ -981,73 +981,73 @@ namespace Dorvodor.Prolink.Shell.Views
       this.listDetectedModules.Name = "listDetectedModules";
       this.listDetectedModules.Readonly = true;
       this.listDetectedModules.VerticalScrollBar = true;
-      componentResourceManager.ApplyResources((object) this.imageList1, "imageList1");
+      componentResourceManager.ApplyResources(this.imageList1, "imageList1");
       this.imageList1.Images.Clear();
       this.imageList1.Images.Add((Image) componentResourceManager.GetObject("resource"));
       this.imageList1.Images.Add((Image) componentResourceManager.GetObject("resource1"));
       this.timerUpdateUI.Tick += new EventHandler(this.timerUpdateUI_Tick);
-      componentResourceManager.ApplyResources((object) this.pictureBoxScanFaults, "pictureBoxScanFaults");
+      componentResourceManager.ApplyResources(this.pictureBoxScanFaults, "pictureBoxScanFaults");
       this.pictureBoxScanFaults.Name = "pictureBoxScanFaults";
-      componentResourceManager.ApplyResources((object) this.pictureBoxScanVehicle, "pictureBoxScanVehicle");
+      componentResourceManager.ApplyResources(this.pictureBoxScanVehicle, "pictureBoxScanVehicle");
       this.pictureBoxScanVehicle.Name = "pictureBoxScanVehicle";
-      componentResourceManager.ApplyResources((object) this.buttonAdmin, "buttonAdmin");
+      componentResourceManager.ApplyResources(this.buttonAdmin, "buttonAdmin");
       this.buttonAdmin.Name = "buttonAdmin";
       this.buttonAdmin.Click += new EventHandler(this.buttonAdmin_Click);
-      componentResourceManager.ApplyResources((object) this.buttonPlayRecording, "buttonPlayRecording");
+      componentResourceManager.ApplyResources(this.buttonPlayRecording, "buttonPlayRecording");
       this.buttonPlayRecording.Name = "buttonPlayRecording";
       this.buttonPlayRecording.Click += new EventHandler(this.buttonPlayRecording_Click);
-      componentResourceManager.ApplyResources((object) this.buttonDemoMode, "buttonDemoMode");
+      componentResourceManager.ApplyResources(this.buttonDemoMode, "buttonDemoMode");
       this.buttonDemoMode.Name = "buttonDemoMode";
       this.buttonDemoMode.Click += new EventHandler(this.buttonDemoMode_Click);
-      componentResourceManager.ApplyResources((object) this.buttonLmt, "buttonLmt");
+      componentResourceManager.ApplyResources(this.buttonLmt, "buttonLmt");
       this.buttonLmt.Name = "buttonLmt";
       this.buttonLmt.Click += new EventHandler(this.buttonLmt_Click);
-      componentResourceManager.ApplyResources((object) this.buttonBypass, "buttonBypass");
+      componentResourceManager.ApplyResources(this.buttonBypass, "buttonBypass");
       this.buttonBypass.Name = "buttonBypass";
       this.buttonBypass.Click += new EventHandler(this.buttonBypass_Click);
-      componentResourceManager.ApplyResources((object) this.labelStatus, "labelStatus");
+      componentResourceManager.ApplyResources(this.labelStatus, "labelStatus");
       this.labelStatus.ForeColor = SystemColors.GrayText;
       this.labelStatus.Name = "labelStatus";
-      componentResourceManager.ApplyResources((object) this.buttonManual, "buttonManual");
+      componentResourceManager.ApplyResources(this.buttonManual, "buttonManual");
       this.buttonManual.Name = "buttonManual";
       this.buttonManual.Click += new EventHandler(this.buttonManual_Click);
-      componentResourceManager.ApplyResources((object) this.buttonExit, "buttonExit");
+      componentResourceManager.ApplyResources(this.buttonExit, "buttonExit");
       this.buttonExit.Name = "buttonExit";
       this.buttonExit.Click += new EventHandler(this.buttonExit_Click);
-      componentResourceManager.ApplyResources((object) this.buttonRenewLoaner, "buttonRenewLoaner");
+      componentResourceManager.ApplyResources(this.buttonRenewLoaner, "buttonRenewLoaner");
       this.buttonRenewLoaner.Name = "buttonRenewLoaner";
       this.buttonRenewLoaner.Click += new EventHandler(this.buttonRenewLoaner_Click);
       this.labelLoaner.BackColor = Color.White;
-      componentResourceManager.ApplyResources((object) this.labelLoaner, "labelLoaner");
+      componentResourceManager.ApplyResources(this.labelLoaner, "labelLoaner");
       this.labelLoaner.Name = "labelLoaner";
-      componentResourceManager.ApplyResources((object) this.buttonHmmwv, "buttonHmmwv");
+      componentResourceManager.ApplyResources(this.buttonHmmwv, "buttonHmmwv");
       this.buttonHmmwv.Name = "buttonHmmwv";
       this.buttonHmmwv.Click += new EventHandler(this.buttonHmmwv_Click);
-      componentResourceManager.ApplyResources((object) this.buttonManageApplications, "buttonManageApplications");
+      componentResourceManager.ApplyResources(this.buttonManageApplications, "buttonManageApplications");
       this.buttonManageApplications.Name = "buttonManageApplications";
       this.buttonManageApplications.SubText = "Manage Applications";
       this.buttonManageApplications.SubTextFont = new Font("Tahoma", 11f, FontStyle.Bold);
       this.buttonManageApplications.Click += new EventHandler(this.buttonManageApplications_Click);
       this.AutoScaleMode = AutoScaleMode.Inherit;
       this.BackColor = SystemColors.Window;
-      this.Controls.Add((Control) this.buttonManageApplications);
-      this.Controls.Add((Control) this.buttonHmmwv);
-      this.Controls.Add((Control) this.labelLoaner);
-      this.Controls.Add((Control) this.buttonRenewLoaner);
-      this.Controls.Add((Control) this.buttonExit);
-      this.Controls.Add((Control) this.buttonManual);
-      this.Controls.Add((Control) this.buttonBypass);
-      this.Controls.Add((Control) this.buttonLmt);
-      this.Controls.Add((Control) this.buttonDemoMode);
-      this.Controls.Add((Control) this.buttonPlayRecording);
-      this.Controls.Add((Control) this.buttonAdmin);
-      this.Controls.Add((Control) this.pictureBoxScanFaults);
-      this.Controls.Add((Control) this.pictureBoxScanVehicle);
-      this.Controls.Add((Control) this.buttonHeavyDuty);
-      this.Controls.Add((Control) this.labelExScanVehicle);
-      this.Controls.Add((Control) this.labelExScanFaults);
-      this.Controls.Add((Control) this.listDetectedModules);
-      this.Controls.Add((Control) this.labelStatus);
+      this.Controls.Add(this.buttonManageApplications);
+      this.Controls.Add(this.buttonHmmwv);
+      this.Controls.Add(this.labelLoaner);
+      this.Controls.Add(this.buttonRenewLoaner);
+      this.Controls.Add(this.buttonExit);
+      this.Controls.Add(this.buttonManual);
+      this.Controls.Add(this.buttonBypass);
+      this.Controls.Add(this.buttonLmt);
+      this.Controls.Add(this.buttonDemoMode);
+      this.Controls.Add(this.buttonPlayRecording);
+      this.Controls.Add(this.buttonAdmin);
+      this.Controls.Add(this.pictureBoxScanFaults);
+      this.Controls.Add(this.pictureBoxScanVehicle);
+      this.Controls.Add(this.buttonHeavyDuty);
+      this.Controls.Add(this.labelExScanVehicle);
+      this.Controls.Add(this.labelExScanFaults);
+      this.Controls.Add(this.listDetectedModules);
+      this.Controls.Add(this.labelStatus);
       this.Name = nameof (ScanView);
       this.ResumeLayout(false);
     }
