@@ -87,18 +87,18 @@ namespace Dorvodor.Prolink.Controls
                         graphics.DrawRectangle(pen, 1, 1, base.Width - 3, base.Height - 3);
                     }
 
-                    int num = (int) (Screen.PrimaryScreen.WorkingArea.Width * 0.7);
+                    int wrapWidth = (int) (Screen.PrimaryScreen.WorkingArea.Width * 0.7);
                     TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak;
-                    Size proposedSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(num, 0), flags);
-                    Rectangle bounds = new Rectangle(8, 8, proposedSize.Width, proposedSize.Height);
+                    Size titleSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(wrapWidth, 0), flags);
+                    Rectangle bounds = new Rectangle(8, 8, titleSize.Width, titleSize.Height);
                     using (new SolidBrush(this.ForeColor))
                     {
                         TextRenderer.DrawText(graphics, this.title, this.titleFont, bounds, this.ForeColor, flags);
                     }
 
-                    Size size2 = TextRenderer.MeasureText(graphics, this.Text, this.Font, new Size(num, 0), flags);
-                    Rectangle rectangle2 = new Rectangle(8, 8 + bounds.Height + 5, size2.Width, size2.Height);
-                    TextRenderer.DrawText(graphics, this.Text, this.Font, rectangle2, this.ForeColor, flags);
+                    Size textSize = TextRenderer.MeasureText(graphics, this.Text, this.Font, new Size(wrapWidth, 0), flags);
+                    Rectangle textBounds = new Rectangle(8, 8 + bounds.Height + 5, textSize.Width, textSize.Height);
+                    TextRenderer.DrawText(graphics, this.Text, this.Font, textBounds, this.ForeColor, flags);
                     e.Graphics.DrawImage(image, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
                 }
             }
@@ -141,14 +141,14 @@ namespace Dorvodor.Prolink.Controls
                 // Text wraps at 70% of the working-area width, so a 240 px screen wraps at 168 px.
                 // OnPaint uses the same width and flags, so the drawn text fits the size computed
                 // here.
-                int num = (int) (Screen.PrimaryScreen.WorkingArea.Width * 0.7);
+                int wrapWidth = (int) (Screen.PrimaryScreen.WorkingArea.Width * 0.7);
                 TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak;
-                Size proposedSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(num, 20), flags);
-                Size size2 = TextRenderer.MeasureText(graphics, text, this.Font, new Size(num, 20), flags);
-                int num2 = Math.Max(proposedSize.Width, size2.Width);
+                Size titleSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(wrapWidth, 20), flags);
+                Size textSize = TextRenderer.MeasureText(graphics, text, this.Font, new Size(wrapWidth, 20), flags);
+                int contentWidth = Math.Max(titleSize.Width, textSize.Width);
                 // Width is 8 + the wider of title and text + 8. Height is 8 + title + 5 + text +
                 // 8. For example, a title of 100x16 and text of 150x30 give a size of 166x67.
-                base.Size = new Size(8 + num2 + 8, ((8 + proposedSize.Height) + 5) + size2.Height + 8);
+                base.Size = new Size(8 + contentWidth + 8, ((8 + titleSize.Height) + 5) + textSize.Height + 8);
             }
         }
 
