@@ -90,14 +90,14 @@ namespace Dorvodor.Prolink.Controls
                     int wrapWidth = (int) (Screen.PrimaryScreen.WorkingArea.Width * 0.7);
                     TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak;
                     Size titleSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(wrapWidth, 0), flags);
-                    Rectangle bounds = new Rectangle(8, 8, titleSize.Width, titleSize.Height);
+                    Rectangle bounds = new Rectangle(PaddingBorder, PaddingBorder, titleSize.Width, titleSize.Height);
                     using (new SolidBrush(this.ForeColor))
                     {
                         TextRenderer.DrawText(graphics, this.title, this.titleFont, bounds, this.ForeColor, flags);
                     }
 
                     Size textSize = TextRenderer.MeasureText(graphics, this.Text, this.Font, new Size(wrapWidth, 0), flags);
-                    Rectangle textBounds = new Rectangle(8, 8 + bounds.Height + 5, textSize.Width, textSize.Height);
+                    Rectangle textBounds = new Rectangle(PaddingBorder, PaddingBorder + bounds.Height + PaddingTitle, textSize.Width, textSize.Height);
                     TextRenderer.DrawText(graphics, this.Text, this.Font, textBounds, this.ForeColor, flags);
                     e.Graphics.DrawImage(image, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
                 }
@@ -148,7 +148,7 @@ namespace Dorvodor.Prolink.Controls
                 int contentWidth = Math.Max(titleSize.Width, textSize.Width);
                 // Width is 8 + the wider of title and text + 8. Height is 8 + title + 5 + text +
                 // 8. For example, a title of 100x16 and text of 150x30 give a size of 166x67.
-                base.Size = new Size(8 + contentWidth + 8, ((8 + titleSize.Height) + 5) + textSize.Height + 8);
+                base.Size = new Size(PaddingBorder + contentWidth + PaddingBorder, ((PaddingBorder + titleSize.Height) + PaddingTitle) + textSize.Height + PaddingBorder);
             }
         }
 
