@@ -91,10 +91,7 @@ namespace Dorvodor.Prolink.Controls
                     TextFormatFlags flags = TextFormatFlags.Left | TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak;
                     Size titleSize = TextRenderer.MeasureText(graphics, this.title, this.titleFont, new Size(wrapWidth, 0), flags);
                     Rectangle bounds = new Rectangle(PaddingBorder, PaddingBorder, titleSize.Width, titleSize.Height);
-                    using (new SolidBrush(this.ForeColor))
-                    {
-                        TextRenderer.DrawText(graphics, this.title, this.titleFont, bounds, this.ForeColor, flags);
-                    }
+                    TextRenderer.DrawText(graphics, this.title, this.titleFont, bounds, this.ForeColor, flags);
 
                     Size textSize = TextRenderer.MeasureText(graphics, this.Text, this.Font, new Size(wrapWidth, 0), flags);
                     Rectangle textBounds = new Rectangle(PaddingBorder, PaddingBorder + bounds.Height + PaddingTitle, textSize.Width, textSize.Height);
