@@ -56,10 +56,10 @@ namespace Dorvodor.Prolink.Controls
                 public Int32 iIcon;
                 public UInt32 dwAttributes;
 
-                [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+                [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_PATH)]
                 public string szDisplayName;
 
-                [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+                [MarshalAs(UnmanagedType.ByValTStr, SizeConst = MAX_TYPE)]
                 public string szTypeName;
             };
 
