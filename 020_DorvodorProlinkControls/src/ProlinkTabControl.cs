@@ -1236,11 +1236,9 @@ namespace Dorvodor.Prolink.Controls
             {
                 case TabAlignment.Left:
                 case TabAlignment.Right:
-                    Size ts = new Size(TabArea.Width, TabPages.Count * TabSize.Height);
-                    return ts;
+                    return new Size(TabArea.Width, TabPages.Count * TabSize.Height);
                 default:
-                    Size ts2 = new Size(TabPages.Count * TabSize.Width, TabArea.Height);
-                    return ts2;
+                    return new Size(TabPages.Count * TabSize.Width, TabArea.Height);
             }
         }
 
