@@ -157,7 +157,7 @@ namespace Dorvodor.Prolink.Controls
         /// </summary>
         internal void FindHighPercentage()
         {
-            double temppercentage = (double)0;
+            double temppercentage = 0;
             foreach (Histogram.Bar tempbar in this.bars)
             {
                 if (tempbar.Percentage > temppercentage)
