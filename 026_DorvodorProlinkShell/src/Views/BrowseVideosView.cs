@@ -195,8 +195,8 @@ namespace Dorvodor.Prolink.Shell.Views
 			e.DrawDefault = true;
 			// Selected rows get the white cloud so that it stays visible on the highlighted
 			// background.
-			bool flag = (e.ItemState & DrawItemState.Selected) == DrawItemState.Selected;
-			AlphaImage alphaImage = flag ? alphaImageCloudWhite : alphaImageCloudBlack;
+			bool isSelected = (e.ItemState & DrawItemState.Selected) == DrawItemState.Selected;
+			AlphaImage alphaImage = isSelected ? alphaImageCloudWhite : alphaImageCloudBlack;
 			Dorvodor.Prolink.Controls.ProlinkListItem prolinkListItem = prolinkListVideos.Items[e.ItemIndex];
 			VideoItem videoItem = ((TouchListItem)prolinkListItem).Tag as VideoItem;
 			// A null or empty Path means the video is not on the device, so the cloud marks it as
