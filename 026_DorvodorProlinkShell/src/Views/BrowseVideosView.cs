@@ -147,7 +147,7 @@ namespace Dorvodor.Prolink.Shell.Views
 		{
 			foreach (Dorvodor.Prolink.Controls.ProlinkListItem prolinkListItem in prolinkListVideos.Items)
 			{
-				VideoItem videoItem = ((TouchListItem)prolinkListItem).Tag as VideoItem;
+				VideoItem videoItem = prolinkListItem.Tag as VideoItem;
 				// Entries are matched by Name, so the refreshed VideoItem can be a different
 				// instance. With duplicate names, only the first match is returned.
 				if (videoItem != null && videoItem.Name == video.Name)
@@ -165,7 +165,7 @@ namespace Dorvodor.Prolink.Shell.Views
 			{
 				// Play is enabled only for a selected video that has a local path. With no
 				// selection or an empty path it stays disabled.
-				VideoItem videoItem = ((TouchListItem)prolinkListVideos.SelectedItem).Tag as VideoItem;
+				VideoItem videoItem = prolinkListVideos.SelectedItem.Tag as VideoItem;
 				if (videoItem != null && !string.IsNullOrEmpty(videoItem.Path))
 				{
 					enabled = true;
@@ -183,7 +183,7 @@ namespace Dorvodor.Prolink.Shell.Views
 		{
 			// This relies on UpdateView keeping Play disabled when nothing is selected; otherwise
 			// SelectedItem is null here.
-			VideoItem video = ((TouchListItem)prolinkListVideos.SelectedItem).Tag as VideoItem;
+			VideoItem video = prolinkListVideos.SelectedItem.Tag as VideoItem;
 			if (playHandler != null)
 			{
 				playHandler(this, new GenericEventArgs<VideoItem>(video));
@@ -198,7 +198,7 @@ namespace Dorvodor.Prolink.Shell.Views
 			bool isSelected = (e.ItemState & DrawItemState.Selected) == DrawItemState.Selected;
 			AlphaImage alphaImage = isSelected ? alphaImageCloudWhite : alphaImageCloudBlack;
 			Dorvodor.Prolink.Controls.ProlinkListItem prolinkListItem = prolinkListVideos.Items[e.ItemIndex];
-			VideoItem videoItem = ((TouchListItem)prolinkListItem).Tag as VideoItem;
+			VideoItem videoItem = prolinkListItem.Tag as VideoItem;
 			// A null or empty Path means the video is not on the device, so the cloud marks it as
 			// remote. A Tag that is not a VideoItem fails here.
 			if (e.ColumnIndex == 1 && string.IsNullOrEmpty(videoItem.Path))
@@ -262,8 +262,8 @@ namespace Dorvodor.Prolink.Shell.Views
 			Dorvodor.Prolink.Controls.ProlinkListItem prolinkListItem = FindItem(video);
 			if (prolinkListItem != null)
 			{
-				((TouchListItem)prolinkListItem).Tag = video;
-				((TouchListItem)prolinkListItem).UpdateItem();
+				prolinkListItem.Tag = video;
+				prolinkListItem.UpdateItem();
 				UpdateView();
 			}
 		}
