@@ -22,7 +22,7 @@ namespace Dorvodor.Prolink.Generic.Views
         {
             MultiTestEventArgs args = new MultiTestEventArgs();
             // The selected option's value is passed on as the single test argument.
-            args.Add(((TouchListItem)this.comboBoxResetOptions.SelectedItem).Tag.ToString());
+            args.Add(this.comboBoxResetOptions.SelectedItem.Tag.ToString());
             base.buttonStartTest_Click(sender, args);
         }
 
