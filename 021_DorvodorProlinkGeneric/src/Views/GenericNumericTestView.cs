@@ -221,9 +221,9 @@ namespace Dorvodor.Prolink.Generic.Views
             // suppressed and reported.
             switch (e.KeyChar)
             {
-                case (char)'\b':
-                case (char)'-':
-                case (char)'.':
+                case '\b':
+                case '-':
+                case '.':
                     break;
 
                 default:
