@@ -206,14 +206,12 @@ namespace Dorvodor.Prolink.Generic.Views
                     item.ShowSeparator = true;
 
                     item.Tag = datapoint;
-                    ProlinkListItem item1 = item;
 
                     ProlinkListSubItem subItem = new ProlinkListSubItem();
                     subItem.Text = datapoint.ValueWithUnit;
-                    ProlinkListSubItem subItem1 = subItem;
 
-                    item1.SubItems.Add(subItem1);
-                    AssociatedParameters.Items.Add(item1);
+                    item.SubItems.Add(subItem);
+                    AssociatedParameters.Items.Add(item);
 
                 }
             }
