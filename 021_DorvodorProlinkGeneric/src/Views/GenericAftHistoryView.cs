@@ -207,14 +207,14 @@ namespace Dorvodor.Prolink.Generic.Views
                 // from landing in another row that shares the same sub datapoint id.
                 for (int j = 0; j < sublistItems.Count(); j++)
                 {
-                    List<SubListItem> item2 = sublistItems[j];
+                    List<SubListItem> sublist = sublistItems[j];
                     for (int k = 0; k < sublistItems[j].Count(); k++)
                     {
-                        SubListItem dp2 = item2[k];
-                        if (dp2.sublistItemDp == datapoint.Id && dp2.subListOwnerVdsId == dp.Id)
+                        SubListItem subItem = sublist[k];
+                        if (subItem.sublistItemDp == datapoint.Id && subItem.subListOwnerVdsId == dp.Id)
                         {
                             // sublistIndex is used directly as the position in SubItems.
-                            this.AssociatedParameters.Items[i].SubItems[dp2.sublistIndex].Text = datapoint.ValueWithUnit;
+                            this.AssociatedParameters.Items[i].SubItems[subItem.sublistIndex].Text = datapoint.ValueWithUnit;
                         }
                     }
                 }
