@@ -410,7 +410,7 @@ namespace Dorvodor.IQ.Graph
                 if (points.Count > 1)
                 {
 
-                    using (Pen pen = new Pen(plot.Color, (float)plot.LineWidth))
+                    using (Pen pen = new Pen(plot.Color, plot.LineWidth))
                     {
                         // For each pair of points, ForwardStep holds the first Y until the next X
                         // and then jumps. RearwardStep jumps at the first X. The two Segment kinds
@@ -531,7 +531,7 @@ namespace Dorvodor.IQ.Graph
                         tickXInterval = (axis.bounds.Width) / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MinorTick.LineColor, (float)axis.MinorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MinorTick.LineColor, axis.MinorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -580,7 +580,7 @@ namespace Dorvodor.IQ.Graph
                     if (axis.MajorTick.BetweenLabels)
                         tickXStart += tickXInterval / 2.0;
 
-                    using (Pen pen = new Pen(axis.MajorTick.LineColor, (float)axis.MajorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MajorTick.LineColor, axis.MajorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -703,7 +703,7 @@ namespace Dorvodor.IQ.Graph
                     tickXInterval = axis.bounds.Width / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MinorGrid.LineColor, (float)axis.MinorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MinorGrid.LineColor, axis.MinorGrid.LineWidth))
                 {
                     // The minor loop starts at 1, so no line is drawn on the left edge of the
                     // plot.
@@ -743,7 +743,7 @@ namespace Dorvodor.IQ.Graph
                 if (axis.MajorGrid.BetweenLabels)
                     tickXStart += tickXInterval / 2.0;
 
-                using (Pen pen = new Pen(axis.MajorGrid.LineColor, (float)axis.MajorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MajorGrid.LineColor, axis.MajorGrid.LineWidth))
                 {
                     // The major loop stops before tickCount, so the last major grid line is not
                     // drawn.
@@ -803,7 +803,7 @@ namespace Dorvodor.IQ.Graph
                         tickYInterval = axis.bounds.Height / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MinorTick.LineColor, (float)axis.MinorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MinorTick.LineColor, axis.MinorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -834,7 +834,7 @@ namespace Dorvodor.IQ.Graph
                         tickYInterval = axis.bounds.Height / (double)tickCount;
                     }
 
-                    using (Pen pen = new Pen(axis.MajorTick.LineColor, (float)axis.MajorTick.LineWidth))
+                    using (Pen pen = new Pen(axis.MajorTick.LineColor, axis.MajorTick.LineWidth))
                     {
                         for (int i = 0; i <= tickCount; i++)
                         {
@@ -1031,7 +1031,7 @@ namespace Dorvodor.IQ.Graph
                     tickYInterval = axis.bounds.Height / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MinorGrid.LineColor, (float)axis.MinorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MinorGrid.LineColor, axis.MinorGrid.LineWidth))
                 {
                     for (int i = 1; i <= tickCount; i++)
                     {
@@ -1059,7 +1059,7 @@ namespace Dorvodor.IQ.Graph
                     tickYInterval = axis.bounds.Height / (double)tickCount;
                 }
 
-                using (Pen pen = new Pen(axis.MajorGrid.LineColor, (float)axis.MajorGrid.LineWidth))
+                using (Pen pen = new Pen(axis.MajorGrid.LineColor, axis.MajorGrid.LineWidth))
                 {
                     // Grid lines start from index 1, so the bottom edge of the plot gets no grid
                     // line.
@@ -1162,8 +1162,8 @@ namespace Dorvodor.IQ.Graph
                         float yFactor = this.PlotBounds.Height / (float)(axisY.Maximum - axisY.Minimum);
 
                         point.X = this.PlotBounds.X + (int)(xFactor * (x - axisX.Minimum));
-                        // Unlike the plot drawing, this Y offset is added downward from Top.
-                        point.Y = this.PlotBounds.Top + (int)(yFactor * (y - axisY.Minimum));
+                        // As in the plot drawing, this Y offset is measured up from the last pixel row.
+                        point.Y = this.PlotBounds.Bottom - 1 - (int)(yFactor * (y - axisY.Minimum));
                     }
                     break;
 
@@ -1183,8 +1183,8 @@ namespace Dorvodor.IQ.Graph
         public void ReverseTransform(Point point, out double x, out double y)
         {
             // Points outside the plot area give NaN for both values. Inside it, the values are
-            // read linearly from the first X axis and the first Y axis, with Y measured from the
-            // top.
+            // read linearly from the first X axis and the first Y axis, with Y measured up from
+            // the bottom.
             Point clientPoint = this.lineGraph.PointToClient(point);
 
             if (!PlotBounds.Contains(clientPoint))
@@ -1198,7 +1198,7 @@ namespace Dorvodor.IQ.Graph
             Axis axisY = this.AxesY[0];
 
             float xFactor = (clientPoint.X - this.PlotBounds.X) / (float)this.PlotBounds.Width;
-            float yFactor = (clientPoint.Y - this.PlotBounds.Y) / (float)this.PlotBounds.Height;
+            float yFactor = (this.PlotBounds.Bottom - 1 - clientPoint.Y) / (float)this.PlotBounds.Height;
 
             x = axisX.Minimum + (xFactor * (axisX.Maximum - axisX.Minimum));
             y = axisY.Minimum + (yFactor * (axisY.Maximum - axisY.Minimum));
@@ -1495,6 +1495,8 @@ namespace Dorvodor.IQ.Graph
                 {
                     double min = this.GetMinimumYValue(axis);
                     double max = this.GetMaximumYValue(axis);
+                    if (min > max)
+                        continue;
                     // The top gets 10% headroom above the data range, but only if that is above
                     // the current Maximum. Minimum is set exactly to the data minimum, so it can
                     // also grow.

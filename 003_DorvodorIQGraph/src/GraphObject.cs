@@ -74,24 +74,21 @@ namespace Dorvodor.IQ.Graph
 
 					graphics.Clip = new Region(this.graphArea.PlotBounds);
 
-					bool test1 = this.graphArea.PlotBounds.IntersectsWith(bounds);
-					draw = test1;
+					draw = this.graphArea.PlotBounds.IntersectsWith(bounds);
 					break;
 
 				case CoordinateType.GraphAreaFraction:
 
 					graphics.Clip = new Region(this.graphArea.Bounds);
 
-					bool test2 = this.graphArea.Bounds.IntersectsWith(bounds);
-					draw = test2;
+					draw = this.graphArea.Bounds.IntersectsWith(bounds);
 					break;
 
 				case CoordinateType.AxisXYScale:
 
 					graphics.Clip = new Region(this.graphArea.PlotBounds);
 
-					bool test3 = this.graphArea.PlotBounds.IntersectsWith(bounds);
-					draw = test3;
+					draw = this.graphArea.PlotBounds.IntersectsWith(bounds);
 					break;
 			}
 
@@ -129,7 +126,8 @@ namespace Dorvodor.IQ.Graph
 			//
 			Point point2 = this.graphArea.GeneralTransform(this.location.X + this.location.Width, this.location.Y + this.location.Height, this.location.CoordinateType);
 
-			Rectangle result = new Rectangle(point1.X, point1.Y, Math.Abs(point2.X - point1.X), Math.Abs(point2.Y - point1.Y));
+			// In AxisXYScale a positive Height runs up the screen, so the top edge is the smaller Y.
+			Rectangle result = new Rectangle(point1.X, Math.Min(point1.Y, point2.Y), Math.Abs(point2.X - point1.X), Math.Abs(point2.Y - point1.Y));
 			result = this.graphArea.lineGraph.RectangleToClient(result);
 			return result;
 		}

@@ -45,6 +45,7 @@ namespace Dorvodor.Prolink.Controls
                 // Assigning the current value again does nothing and raises no activation.
                 if (activeItem != value)
                 {
+                    ListItem previousItem = activeItem;
                     activeItem = value;
 
                     // Only an item still in the list moves the selection.
@@ -55,6 +56,7 @@ namespace Dorvodor.Prolink.Controls
                     
                     // OnItemActivate replaces activeItem with SelectedItem, so afterwards the
                     // active item is whatever is selected.
+                    activeItem = previousItem;
                     this.OnItemActivate(EventArgs.Empty);
                 }
             }
@@ -133,9 +135,11 @@ namespace Dorvodor.Prolink.Controls
             GraphicsEx.DrawGradient(e.Graphics, percentBounds, backColor, gradientColor, FillDirection.LeftToRight);
 
             float fontSize = GraphicsEx.GetTextSizeToFit(e.Graphics, e.SubItem.Text, this.Font, e.Bounds, ContentAlignmentEx.MiddleLeft, 6.0f);
-            Font percentFont = new Font(this.Font.Name, fontSize, this.Font.Style);
-            Color foreColor = this.Enabled == true ? this.ForeColor : SystemColors.GrayText;
-            GraphicsEx.DrawString(e.Graphics, e.SubItem.Text, percentFont, foreColor, e.Bounds, ContentAlignmentEx.MiddleCenter);
+            using (Font percentFont = new Font(this.Font.Name, fontSize, this.Font.Style))
+            {
+                Color foreColor = this.Enabled == true ? this.ForeColor : SystemColors.GrayText;
+                GraphicsEx.DrawString(e.Graphics, e.SubItem.Text, percentFont, foreColor, e.Bounds, ContentAlignmentEx.MiddleCenter);
+            }
         }
 
         /// <summary>

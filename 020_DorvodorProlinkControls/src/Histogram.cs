@@ -157,7 +157,7 @@ namespace Dorvodor.Prolink.Controls
         /// </summary>
         internal void FindHighPercentage()
         {
-            double temppercentage = (double)0;
+            double temppercentage = 0;
             foreach (Histogram.Bar tempbar in this.bars)
             {
                 if (tempbar.Percentage > temppercentage)
@@ -450,7 +450,16 @@ namespace Dorvodor.Prolink.Controls
                         throw new ArgumentOutOfRangeException("index", index.ToString());
                     }
 
+                    Bar old = (Bar)this.InnerList[index];
+                    if (old != null)
+                        old.owner = null;
+
                     this.InnerList[index] = value;
+
+                    if (value != null)
+                        value.owner = this.owner;
+
+                    this.owner.FindHighPercentage();
                     this.owner.Invalidate();
                 }
             }

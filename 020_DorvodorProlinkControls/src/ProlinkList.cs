@@ -245,11 +245,10 @@ namespace Dorvodor.Prolink.Controls
         {
             string text = string.Empty;
 
-            // The DisplayMember property must exist on every row and return a non-null value,
-            // because ToString is called on it directly.
+            // The DisplayMember property must exist on every row. A null value gives empty text.
             if ((this.DisplayMember != null) && (this.DisplayMember != string.Empty))
             {
-                text = this.properties[this.DisplayMember].GetValue(row).ToString();
+                text = Convert.ToString(this.properties[this.DisplayMember].GetValue(row));
             }
             else
             {
@@ -659,7 +658,8 @@ namespace Dorvodor.Prolink.Controls
                 if (item.ImageIndex != -1)
                 {
                     Icon icon = this.IconList.Icons[item.ImageIndex];
-                    e.Graphics.DrawIcon(icon, bounds.X + Padding, bounds.Y + ((bounds.Height - this.IconList.IconSize.Height) / 2));
+                    if (icon != null)
+                        e.Graphics.DrawIcon(icon, bounds.X + Padding, bounds.Y + ((bounds.Height - this.IconList.IconSize.Height) / 2));
                 }
 
                 bounds.X += this.IconList.IconSize.Width;
@@ -897,7 +897,9 @@ namespace Dorvodor.Prolink.Controls
                 // fit.
                 while ((measured.Width > bounds.Width || measured.Height > bounds.Height) && font.Size > 7F)
                 {
-                    font = new Font(font.Name, font.Size - 1, font.Style);
+                    Font smallerFont = new Font(font.Name, font.Size - 1, font.Style);
+                    font.Dispose();
+                    font = smallerFont;
                     measured = TextRenderer.MeasureText(e.Graphics, subItem.Text, font, availableSpace, textFlags);
                 }
             }
@@ -908,6 +910,7 @@ namespace Dorvodor.Prolink.Controls
             textFlags |= TextFormatFlags.VerticalCenter;
             
             TextRenderer.DrawText(e.Graphics, subItem.Text, font, bounds, subColor, textFlags);
+            font.Dispose();
         }
 
         /// <summary>

@@ -63,7 +63,10 @@ namespace Dorvodor.Prolink.Controls
 				// The frames exist only on Windows CE (see the constructor), as in ProlinkPinWheelWithText.
 				if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				{
+					if (waitingImages[waitingStep] != null)
+				{
 					waitingImages[waitingStep].Draw(g, ClientRectangle);
+				}
 				}
 
 				e.Graphics.DrawImage(buffer, e.ClipRectangle, e.ClipRectangle, GraphicsUnit.Pixel);
@@ -102,7 +105,7 @@ namespace Dorvodor.Prolink.Controls
 			}
 
 			// The buffer is rebuilt on every resize so it always matches ClientRectangle.
-			buffer = new Bitmap(Width, Height);
+			buffer = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
 		}
 
 		private void OnTimerUpdateTick(object sender, EventArgs e)

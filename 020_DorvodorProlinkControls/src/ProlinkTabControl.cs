@@ -184,6 +184,10 @@ namespace Dorvodor.Prolink.Controls
                                 oldTab.PerformDeselected(this, de);
                             }
                         }
+                        else
+                        {
+                            return;
+                        }
                     }
 
 					int newIndex = value;
@@ -226,6 +230,12 @@ namespace Dorvodor.Prolink.Controls
 							// Raised last, after both Selected notifications.
 							OnSelectedIndexChanged(EventArgs.Empty);
 						}
+					}
+					else
+					{
+						selectedIndex = -1;
+						UpdateTabSelection();
+						OnSelectedIndexChanged(EventArgs.Empty);
 					}
 				}
 			}
@@ -1226,11 +1236,9 @@ namespace Dorvodor.Prolink.Controls
             {
                 case TabAlignment.Left:
                 case TabAlignment.Right:
-                    Size ts = new Size(TabArea.Width, TabPages.Count * TabSize.Height);
-                    return ts;
+                    return new Size(TabArea.Width, TabPages.Count * TabSize.Height);
                 default:
-                    Size ts2 = new Size(TabPages.Count * TabSize.Width, TabArea.Height);
-                    return ts2;
+                    return new Size(TabPages.Count * TabSize.Width, TabArea.Height);
             }
         }
 
@@ -1313,9 +1321,9 @@ namespace Dorvodor.Prolink.Controls
             if (disposing)
             {
                 // Pages are disposed together with the control.
-                foreach (ProlinkTabPage tabPage in tabPages)
+                for (int i = tabPages.Count - 1; i >= 0; i--)
                 {
-                    tabPage.Dispose();
+                    tabPages[i].Dispose();
                 }
             }
 
@@ -1504,7 +1512,11 @@ namespace Dorvodor.Prolink.Controls
 					{
 						throw new ArgumentOutOfRangeException("index", index.ToString(System.Globalization.CultureInfo.CurrentCulture));
 					}
-					((IList)(owner.Controls)).Insert(index, value);
+					if (index < Count)
+					{
+						owner.Controls.Remove(this[index]);
+					}
+					Insert(index, value);
 				}
 			}
 			#endregion

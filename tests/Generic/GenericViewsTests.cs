@@ -1,12 +1,15 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Windows.Forms;
+using Dorvodor.IQ.Xvds;
 using Dorvodor.Presenter.Generic.Entities;
 using Dorvodor.Presenter.Generic.Model;
 using Dorvodor.Presenter.Plugin.Base.Model;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Generic.Views;
 using Xunit;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Generic
 {
@@ -85,6 +88,86 @@ namespace Dorvodor.Tests.Generic
                 Assert.True(lamps.AssignImageForButton("ABS_Lamp", 1));
                 Assert.False(lamps.AssignImageForButton(string.Empty, 2));
                 Assert.Throws<System.ArgumentException>(() => lamps.AssignImageForButton("NoSuchLamp", 3));
+            }
+        }
+
+        [Fact]
+        public void NumericTestView_forgets_the_typed_value_once_the_box_is_emptied()
+        {
+            using (var view = new GenericNumericTestView())
+            {
+                ProlinkTextBox box = Field<ProlinkTextBox>(view, "newTxtValueBox");
+                MethodInfo keyUp = typeof(GenericNumericTestView).GetMethod("prolinkTextBox1_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic);
+                box.Text = "12";
+                keyUp.Invoke(view, new object[] { box, new KeyEventArgs(Keys.D2) });
+                Assert.Equal("12", view.strNewValue);
+                box.Text = string.Empty;
+                keyUp.Invoke(view, new object[] { box, new KeyEventArgs(Keys.Back) });
+                Assert.Equal(string.Empty, view.strNewValue);
+            }
+        }
+
+        [Fact]
+        public void VariableArgumentListView_reports_the_arguments_it_was_given_as_populated_or_not()
+        {
+            using (var view = new GenericVariableArgumentListView())
+            {
+                var voltage = new NumericTestArgument { Description = "Voltage", Minimum = "0", Maximum = "100", Units = "V" };
+                view.SetArguments(new List<TestArgument> { voltage });
+                Assert.False(view.ArgumentsPopulated());
+                view.SetArguments(new List<TestArgument>());
+                Assert.True(view.ArgumentsPopulated());
+            }
+        }
+
+        [Fact]
+        public void Calibration_views_show_a_parameter_s_new_value_in_its_value_column()
+        {
+            Module module = Xvds.XvdsClientTests.Client.CreateModule(1101, 0);
+            Assert.True(module.Register());
+            try
+            {
+                Datapoint shown = module.CreateDatapoint(2501);
+                Datapoint update = module.CreateDatapoint(2501);
+                update.UpdateAttributes(DatapointAttributes.Value);
+                Assert.NotEqual(shown.ValueWithUnit, update.ValueWithUnit);
+
+                using (var view = new GenericPasswordCalibrationView())
+                {
+                    view.ShowParameters(new List<Datapoint> { shown });
+                    view.UpdateDatapointValue(update);
+                    Assert.Equal(update.ValueWithUnit, Field<ProlinkList>(view, "AssociatedParameters").Items[0].SubItems[1].Text);
+                }
+
+                using (var view = new GenericStringCalibrationView())
+                {
+                    view.ShowParameters(shown);
+                    view.UpdateDatapointValues(update);
+                    Assert.Equal(update.ValueWithUnit, Field<ProlinkList>(view, "AssociatedParameters").Items[0].SubItems[1].Text);
+                }
+            }
+            finally
+            {
+                module.Unregister();
+            }
+        }
+
+        [Fact]
+        public void AftMaintenanceView_takes_a_log_shorter_than_one_entry()
+        {
+            Module module = Xvds.XvdsClientTests.Client.CreateModule(1101, 0);
+            Assert.True(module.Register());
+            try
+            {
+                using (var view = new GenericAftMaintenanceView())
+                {
+                    view.SetMaintenanceLog(new List<Datapoint> { module.CreateDatapoint(2501) });
+                    Assert.Empty(Field<ProlinkList>(view, "MaintenanceLog").Items);
+                }
+            }
+            finally
+            {
+                module.Unregister();
             }
         }
     }

@@ -185,6 +185,66 @@ namespace Dorvodor.Tests.Main
             }
         }
 
+        [Fact]
+        public void Proxy_server_name_with_a_space_is_refused_with_a_message()
+        {
+            string directory = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "proxy-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(directory);
+            var provider = new Dorvodor.IQ.Common.IqProxyProvider(directory);
+            var services = new object[]
+            {
+                Use<Dorvodor.IQ.Common.IIqProxyProvider>(provider),
+                Use<ICheckInternetService>(new Fake<ICheckInternetService>().Object)
+            };
+            try
+            {
+                var view = new Fake<IConfigureProxyView>();
+                string message = null;
+                view.Called += (name, args) => { if (name == "ShowErrorMessage") message = (string)args[0]; };
+                RootWorkItem.Items.Add(new ConfigureProxyPresenter(view.Object), "presenter:ConfigureProxy");
+
+                view.With("UseProxy", true).With("Server", "workshop proxy").With("Port", "8080");
+                view.Raise("UpdateSettings", EventArgs.Empty);
+
+                Assert.False(string.IsNullOrEmpty(message));
+                Assert.Null(provider.GetProxy().Address);
+            }
+            finally
+            {
+                foreach (object service in services)
+                    RootWorkItem.Services.Remove(service);
+                System.IO.Directory.Delete(directory, true);
+            }
+        }
+
+        [Fact]
+        public void Video_player_sets_the_wave_out_level_on_both_channels()
+        {
+            VideoPlayerPresenter.waveOutSetVolume(IntPtr.Zero, 0);
+            var previous = RootWorkItem.Services.Contains<Dorvodor.Prolink.Common.ISettings>()
+                ? RootWorkItem.Services.Get<Dorvodor.Prolink.Common.ISettings>() : null;
+            var settings = Use<Dorvodor.Prolink.Common.ISettings>(new Fake<Dorvodor.Prolink.Common.ISettings>().With("MediaVolume", 50).Object);
+            try
+            {
+                var view = new Fake<IVideoPlayerView>();
+                RootWorkItem.Items.Add(new VideoPlayerPresenter(view.Object) { Path = "tutorial.wmv" }, "presenter:VideoPlayer");
+
+                view.Raise("Activated", new GenericEventArgs<ISmartPart>(null));
+
+                int volume = 0;
+                VideoPlayerPresenter.waveOutGetVolume(IntPtr.Zero, ref volume);
+                // Low word is the left channel, high word the right one.
+                Assert.Equal(0xffff, volume & 0xffff);
+                Assert.Equal(0xffff, (volume >> 16) & 0xffff);
+            }
+            finally
+            {
+                RootWorkItem.Services.Remove(settings);
+                if (previous != null)
+                    RootWorkItem.Services.Add<Dorvodor.Prolink.Common.ISettings>(previous);
+            }
+        }
+
         private static CheckInternetService Check(Func<CheckInternetService, bool> until)
         {
             var service = new CheckInternetService();

@@ -134,6 +134,52 @@ namespace Dorvodor.Tests.Presenter
             presenter.Dispose();
         }
 
+        [Fact]
+        public void Numeric_calibration_refuses_an_entry_that_is_no_number_and_lets_the_user_retry()
+        {
+            var recorder = new RecordingView<IGenericNumericCalibrationView>();
+            IGenericNumericCalibrationView view = recorder.View;
+            var presenter = new GenericNumericCalibrationPresenter(module, view, string.Empty, new List<Datapoint>());
+            presenter.ParseMessage("201§3§2501§0§1§0§75§");
+
+            recorder.Raise("NewValue", new GenericEventArgs<string>("7-5"));
+            Assert.Equal("Value is out of range.", recorder.Calls.Last());
+            Assert.True(view.StartButtonEnabled);
+            presenter.Dispose();
+        }
+
+        [Fact]
+        public void Lamp_test_shows_the_module_error_and_reads_no_further_fields_as_commands()
+        {
+            var recorder = new RecordingView<ILampTestView>();
+            var presenter = new LampTestPresenter(module, recorder.View, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("203§0§Check Engine§Lamp circuit open§0§16§");
+            Assert.Equal("Check Engine : Lamp circuit open", recorder.Calls.Last());
+        }
+
+        [Fact]
+        public void Compression_performance_failure_shows_the_module_text()
+        {
+            var recorder = new RecordingView<ICompressionPerformanceView>();
+            ICompressionPerformanceView view = recorder.View;
+            var presenter = new CompressionPerformancePresenter(module, view, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("217§Cranking speed too low.§");
+            Assert.Equal("Cranking speed too low.", view.ProgressText);
+            Assert.True(view.QuitButtonEnabled);
+        }
+
+        [Fact]
+        public void Multi_test_completion_without_a_status_text_shows_test_completed()
+        {
+            var recorder = new RecordingView<IMultiTestView>();
+            var presenter = new MultiTestPresenter(module, recorder.View, string.Empty, new List<Datapoint>());
+
+            presenter.ParseMessage("110§202");
+            Assert.Equal("Test Completed", recorder.Calls.Last());
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
@@ -150,7 +196,12 @@ namespace Dorvodor.Tests.Presenter
 
             public void Raise(string name)
             {
-                handlers[name].DynamicInvoke(this, EventArgs.Empty);
+                Raise(name, EventArgs.Empty);
+            }
+
+            public void Raise(string name, EventArgs args)
+            {
+                handlers[name].DynamicInvoke(this, args);
             }
 
             public override IMessage Invoke(IMessage msg)

@@ -101,6 +101,56 @@ namespace Dorvodor.Tests.ProlinkControls
         }
 
         [Fact]
+        public void Tab_control_keeps_its_page_when_deselecting_is_cancelled_and_clears_the_selection_on_minus_one()
+        {
+            using (ProlinkTabControl tabs = new ProlinkTabControl { Size = new Size(300, 200) })
+            {
+                tabs.TabPages.Add(new ProlinkTabPage { Text = "Events" });
+                tabs.TabPages.Add(new ProlinkTabPage { Text = "Faults" });
+                tabs.SelectedIndex = 0;
+
+                bool cancel = true;
+                tabs.Deselecting += (s, e) => e.Cancel = cancel;
+                tabs.SelectedIndex = 1;
+                Assert.Equal(0, tabs.SelectedIndex);
+
+                cancel = false;
+                tabs.SelectedIndex = -1;
+                Assert.Equal(-1, tabs.SelectedIndex);
+                Assert.Null(tabs.SelectedTab);
+            }
+        }
+
+        [Fact]
+        public void Side_tab_control_click_between_the_last_visible_tab_and_the_scroll_button_selects_no_page()
+        {
+            using (ClickableSideTabControl tabs = new ClickableSideTabControl { Size = new Size(300, 450), TabSize = new Size(80, 100), TabSpacing = 0 })
+            {
+                for (int i = 0; i < 6; i++)
+                    tabs.TabPages.Add(new SideTabPage());
+
+                // Three tabs fill Y 0-299; the scroll button starts at Y 339.
+                tabs.Tap(260, 310);
+                Assert.Equal(0, tabs.SelectedIndex);
+
+                tabs.Tap(260, 150);
+                Assert.Equal(1, tabs.SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void IP_address_box_refits_its_width_when_the_font_grows()
+        {
+            using (ProlinkIPAddressBox box = new ProlinkIPAddressBox())
+            {
+                int width = box.Width;
+                box.Font = new Font(box.Font.Name, box.Font.Size * 2, box.Font.Style);
+                Assert.True(box.Width > width);
+                Assert.Equal(box.Controls[3].Right + 3, box.Width);
+            }
+        }
+
+        [Fact]
         public void Prompts_map_win32_codes_to_buttons_and_return_the_pressed_button_and_input()
         {
             List<string> texts = new List<string>();
@@ -144,6 +194,15 @@ namespace Dorvodor.Tests.ProlinkControls
             Assert.Equal(DialogResult.Cancel, InputMsgBox.Show(InputMsgBoxType.Dropdown, "Which side?", MessageBoxButtons.OKCancel,
                 MessageBoxIcon.Question, out input, '\0', items));
             Assert.Equal("R", input);
+        }
+
+        private class ClickableSideTabControl : SideTabControl
+        {
+            public void Tap(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
         }
 
         /// <summary>

@@ -115,10 +115,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// <param name="e">The event arguments.</param>
         private void view_ShowInfoText(object sender, EventArgs e)
         {
-            // testDatapoint is only set by a 201 message. Before that, this line throws
-            // NullReferenceException.
+            // testDatapoint is only set by a 201 message. Before that, the test name is left empty.
             var model = new InfoTextModel { Html = this.infoText, TestId = 0, 
-                TestName = testDatapoint.LongDescription };
+                TestName = testDatapoint != null ? testDatapoint.LongDescription : string.Empty };
 
             ApplicationController.NavigateTo("view:infoscreenview", model);
         }
@@ -226,7 +225,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     switch (command)
                     {
                         // When a test begins
-                        case 201:
+                        case (int)TestCommand.StartTest:
 
                             HandleStartTest(fields, ref fieldIndex);
 
@@ -239,28 +238,28 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
                             break;
 
-                        case 208:
+                        case (int)TestCommand.SetLabel:
 
                             HandleLabelSet(fields, ref fieldIndex);
 
                             break;
 
                         // When the update was successful
-                        case 206:
+                        case (int)TestCommand.UpdateSuccess:
 
                             HandleUpdateSuccess(fields, ref fieldIndex);
 
                             break;
 
                         // When the update was not successful
-                        case 217:
+                        case (int)TestCommand.UpdateFailure:
 
                             HandleUpdateFailure(fields, ref fieldIndex);
 
                             break;
 
                         // When results should be saved
-                        case 211:
+                        case (int)TestCommand.SaveResult:
 
                             HandleSaveResult(fields, ref fieldIndex);
 
@@ -278,9 +277,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
         private void HandleUpdateFailure(string[] fields, ref int fieldIndex)
         {
             string testFailedMessage = "Test failed.";
-            // The module's text is used only if at least one more field follows it. Otherwise the
+            // The module's text is used if a field is present. Otherwise the
             // default text stays and the index is not moved.
-            if (fieldIndex < fields.Length - 1)
+            if (fieldIndex < fields.Length)
             {
                 testFailedMessage = fields[fieldIndex++];
             }
@@ -539,6 +538,17 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         public void Dispose()
         {
+            if (timer != null)
+            {
+                timer.Dispose();
+                timer = null;
+            }
+
+            this.view.StartTestButtonClicked -= view_StartTestButtonClicked;
+            this.view.QuitTestButtonClicked -= view_QuitTestButtonClicked;
+            this.view.ShowInfoText -= view_ShowInfoText;
+            this.view.NavigateBack -= view_NavigateBack;
+
             RootWorkItem.Invoke((() =>
                 {
                     Utility.CloseView(view);

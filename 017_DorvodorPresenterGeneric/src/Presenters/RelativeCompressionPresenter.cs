@@ -123,17 +123,17 @@ namespace Dorvodor.Presenter.Generic.Presenters
             if (data == null ||
                  data.Value == -1)
             {
-                var test = ((int)TestCommand.CompressionStart).ToString("d");
+                var command = ((int)TestCommand.CompressionStart).ToString("d");
                 var message = String.Format("{0}",
-                    test);
+                    command);
                 Module.SendMessageResponse((short)0, message);
             }
             else
             {
-                var test = ((int)TestCommand.CompressionStart).ToString("d");
+                var command = ((int)TestCommand.CompressionStart).ToString("d");
                 cylinderToCut = data.Value;
                 var message = String.Format("{0}§{1}§",
-                    test,
+                    command,
                     data.Value.ToString("d"));
                 Module.SendMessageResponse((short)0, message);
             }
@@ -158,9 +158,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
             {
                 view.CylinderButtonsEnabled = false;
             }
-            var test = ((int)TestCommand.CompressionStop).ToString("d");
+            var command = ((int)TestCommand.CompressionStop).ToString("d");
             var message = String.Format("{0}§",
-                test);
+                command);
             Module.SendMessageResponse((short)0, message);
             // Ends any chart or countdown thread. The stop signal stays set afterwards.
             if (compressionTestThread != null)
@@ -345,9 +345,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 // Parsed only to advance the index. It still throws if the field is not an
                 // integer.
                 Int32.Parse(args[argIndex++]);
-                int calc3 = Int32.Parse(args[argIndex++]);
-                var catId = Module.GetCategoryById(calc3);
-                var datapointList = catId.GetDatapoints();
+                int categoryId = Int32.Parse(args[argIndex++]);
+                var category = Module.GetCategoryById(categoryId);
+                var datapointList = category.GetDatapoints();
                 int count = 0;
                 foreach (var item in datapointList)
                 {
@@ -399,8 +399,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     {
                         compressionTestThread = new Thread(Thread_PerformCountdown);
                         compressionTestThread.Start();
-                        var test = ((int)TestCommand.CompressionStart).ToString("d");
-                        Module.SendMessageResponse((short)0, test);
+                        var command = ((int)TestCommand.CompressionStart).ToString("d");
+                        Module.SendMessageResponse((short)0, command);
                     }
                     else
                     {
@@ -412,6 +412,12 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 case CompressionTestType.PaccarCylinderContribution:
                     if (!contributionTestStarted)
                     {
+                        if (compressionTestThread != null)
+                        {
+                            stopSignal.Set();
+                            compressionTestThread.Join();
+                            stopSignal.Reset();
+                        }
                         compressionTestThread = new Thread(Thread_UpdateChart);
                         compressionTestThread.Start();
                         contributionTestStarted = true;
@@ -658,8 +664,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     break;
                 // Process response when screen is closed and onboard test is cancelled.
                 case (int)ResultMessage.SuccessTestCancelled:
-                    var test = ((int)TestCommand.CompressionStop).ToString("d");
-                    Module.SendMessageResponse((short)0, test);
+                    var stopCommand = ((int)TestCommand.CompressionStop).ToString("d");
+                    Module.SendMessageResponse((short)0, stopCommand);
                     break;
             }
         }
@@ -670,6 +676,12 @@ namespace Dorvodor.Presenter.Generic.Presenters
         /// </summary>
         public void Dispose()
         {
+            if (compressionTestThread != null)
+            {
+                stopSignal.Set();
+                compressionTestThread.Join();
+            }
+
             var dpSubscribed = cylinderDatapoints.Where(dp => dp.Subscribed).ToList();
             if (injectorStatusDatapoint != null && injectorStatusDatapoint.Subscribed)
             {
@@ -683,6 +695,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             Module.DatapointReceived -= Module_DatapointReceived;
             RootWorkItem.Invoke(new Action(() => Utility.CloseView(view)));
+            stopSignal.Close();
         }
         #endregion
     }

@@ -240,7 +240,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 				case Entities.VariableArgumentTestId.GasThrottleControl:
 					return statusDatapoint.Value == "Inactive" || statusDatapoint.Value == "Test Successful" || statusDatapoint.Value == "Test Failed";
 				case Entities.VariableArgumentTestId.DtnaDefCoolantControlValve:
-					return statusDatapoint != null && (statusDatapoint.Value.ToUpper() != Resources.OnUpperCase || statusDatapoint.Value.ToUpper() == Resources.ClosedUpperCase);
+					return statusDatapoint != null && ((statusDatapoint.Value.ToUpper() != Resources.OnUpperCase && statusDatapoint.Value.ToUpper() != Resources.OpenUpperCase) || statusDatapoint.Value.ToUpper() == Resources.ClosedUpperCase);
 				case Entities.VariableArgumentTestId.ScrSystemOutputComponent:
 					// Substring match: any status containing the failed or inactive text counts.
 					return statusDatapoint.Value.Trim().ToLower().Contains(Resources.FailedToLower) || statusDatapoint.Value.Trim().ToLower().Contains(Resources.InactiveToLower);
@@ -612,6 +612,11 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
             if (diff >= delayedStartTimeSpan)
             {
+                // Only the callback that takes the timer sends the start request.
+                System.Threading.Timer timer = Interlocked.Exchange(ref timerDelayStartTest, null);
+                if (timer == null)
+                    return;
+
                 // The start request is about to go out, so Stop must now send a real stop request.
                 delayStartCanBeStopped = false;
 
@@ -630,8 +635,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     thd.Start();
                 }
 
-                timerDelayStartTest.Dispose();
-                timerDelayStartTest = null;
+                timer.Dispose();
             }
         }
 
@@ -830,11 +834,11 @@ namespace Dorvodor.Presenter.Generic.Presenters
 			length = int.Parse(fields[index++]);
 			this.testId = (Entities.VariableArgumentTestId)int.Parse(fields[index++]);
 
-			int tmp = GetAssociatedParameters(length);
+			int listedCount = GetAssociatedParameters(length);
 			// When associated parameters are listed, the view's subscribe handler subscribes them
 			// together with the status datapoint. Otherwise only the status datapoint is
 			// subscribed, if it is not already.
-			if (tmp > 0)
+			if (listedCount > 0)
 				this.view_SubscribeAssociatedDataPoints(null, null);
 			else if (statusDatapoint != null && !this.module.SubscribedDatapoints.Contains(statusDatapoint))
 				this.statusDatapoint.Subscribe();
@@ -1164,7 +1168,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
         #region View Event Handlers
         void view_ShowInfoText(object sender, EventArgs e)
         {
-            InfoTextModel infoTextModel = new InfoTextModel() { Html = this.infoText, TestId = (int) this.testId, TestName = this.testDp.LongDescription};
+            InfoTextModel infoTextModel = new InfoTextModel() { Html = this.infoText, TestId = (int) this.testId, TestName = this.testDp != null ? this.testDp.LongDescription : string.Empty};
             ApplicationController.NavigateTo("view:infoscreenview", infoTextModel);
         }
 		
@@ -1732,8 +1736,6 @@ namespace Dorvodor.Presenter.Generic.Presenters
 					}
 					else if (this.testId == Entities.VariableArgumentTestId.IntakeAirHeaterOverrideTest)
 					{
-						this.intakeAirTestIsActive = !this.intakeAirTestIsActive;
-
 						Invoke(() =>
 						{
 							view.ProgressLabel = string.Format("{0} {1}", this.testDp.LongDescription, Resources.TestFailed);

@@ -195,6 +195,7 @@ namespace Dorvodor.Prolink.Generic.Views
 
         private void prolinkTextBox1_KeyUp(object sender, KeyEventArgs e)
         {
+            strNewValue = string.Empty;
             if (newTxtValueBox.TextLength > 0)
             {
                 // A lone minus sign is the start of a negative number, so it is not reported as
@@ -220,9 +221,9 @@ namespace Dorvodor.Prolink.Generic.Views
             // suppressed and reported.
             switch (e.KeyChar)
             {
-                case (char)'\b':
-                case (char)'-':
-                case (char)'.':
+                case '\b':
+                case '-':
+                case '.':
                     break;
 
                 default:
