@@ -581,7 +581,7 @@ namespace Dorvodor.IQ.Xvds
 			bool visible;
 			string symbolicName;
 			CategoryType tempCategoryType;
-			StringBuilder binInfo = new StringBuilder(256);
+			StringBuilder binInfo = new StringBuilder(XvdsApi.LongTextLength);
 			List<Category> ret = new List<Category>();
 
 			if (!Enum.IsDefined(typeof(CategoryType), categoryType))
@@ -650,7 +650,7 @@ namespace Dorvodor.IQ.Xvds
 		public Category GetCategoryById(int categoryId)
 		{
 			string symbolicName;
-			StringBuilder binInfo = new StringBuilder(256);
+			StringBuilder binInfo = new StringBuilder(XvdsApi.LongTextLength);
 			CategoryType categoryType = CategoryType.None;
 
 			// The API result is not checked. A failed lookup still returns a Category, with empty
@@ -1276,7 +1276,7 @@ namespace Dorvodor.IQ.Xvds
 			uint faultGroupId;
 			int notifyCookieNumber;
 			string symbolicName;
-			StringBuilder binInfoText = new StringBuilder(256);
+			StringBuilder binInfoText = new StringBuilder(XvdsApi.LongTextLength);
 
 			// Return codes from these calls are not checked. The loops depend on vehicleCount, so
 			// nothing is subscribed before UpdateModuleInformation has run.
