@@ -222,10 +222,10 @@ namespace Dorvodor.IQ.Reporting
           {
             var _font = new Font(this.reader.mainContainer.pageList[pageIndex].pageFonts[fi].Object.Name, (float)size, this.reader.mainContainer.pageList[pageIndex].pageFonts[fi].Object.Style);
 
-            double d4 = UnitsConverter.ConvertValue(size, Units.Points, this.controller.Units);
+            double fontHeight = UnitsConverter.ConvertValue(size, Units.Points, this.controller.Units);
 
             double left = tm_x;
-            double top = pageHeight - (tm_y + d4);
+            double top = pageHeight - (tm_y + fontHeight);
 
             if (left < 0) left = 0;
             if (top < 0) top = 0;
@@ -290,13 +290,13 @@ namespace Dorvodor.IQ.Reporting
             && CTM_y >= 0d && CTM_h >= 0d && CTM_w >= 0d)
           {
 
-            double d10 = CTM_x;
-            double d11 = pageHeight - (CTM_y + CTM_h);
+            double imageLeft = CTM_x;
+            double imageTop = pageHeight - (CTM_y + CTM_h);
 
-            if (d10 < 0) d10 = 0;
-            if (d11 < 0) d11 = 0;
+            if (imageLeft < 0) imageLeft = 0;
+            if (imageTop < 0) imageTop = 0;
 
-            this.controller.DrawImage(this.reader.mainContainer.pageList[pageIndex].pageImages[fi].Object, d10, d11, CTM_w, CTM_y, Color.Transparent);
+            this.controller.DrawImage(this.reader.mainContainer.pageList[pageIndex].pageImages[fi].Object, imageLeft, imageTop, CTM_w, CTM_y, Color.Transparent);
           }
         }
         else if (currentLine.IndexOf(" rg", StringComparison.Ordinal) != -1 ||
