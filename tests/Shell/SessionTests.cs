@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -16,6 +18,7 @@ using Dorvodor.Tests.Main;
 using Dorvodor.Tests.Xvds;
 using OpenNETCF.IoC;
 using Xunit;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Shell
 {
@@ -81,6 +84,27 @@ namespace Dorvodor.Tests.Shell
             service.Scan(AutoIdScanMode.ReadAll);
             Assert.False(service.BypassAutoId);
             Assert.Equal(ScanVehicleState.Scanned, service.ScanState);
+        }
+
+        [Fact]
+        public void Vehicle_info_log_writes_the_module_heading_and_its_datapoints()
+        {
+            Module module = XvdsClientTests.Client.CreateModule(1101, 0);
+            Assert.True(module.Register());
+            module.UpdateModuleInformation();
+            var settings = new Fake<ISettings>().With("LogVehicleInfoMaxFileSize", 1 << 20);
+            Type type = Assembly.Load("Dorvodor.Prolink.Shell").GetType("Dorvodor.Prolink.Shell.Services.ModuleService");
+            object service = Activator.CreateInstance(type, new Fake<IConnectionService>().Object, XvdsClientTests.Client, settings.Object);
+            string log = @"\Hard Disk\Dorvodor\xvds\VehicleInfo.txt";
+            File.Delete(log);
+            type.GetMethod("LogVehicleInfoThread", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { null });
+            var datapoints = (IList<Datapoint>)type.GetMethod("GetVehicleInfoDatapoints").Invoke(service, null);
+            module.Unregister();
+
+            string[] lines = File.ReadAllLines(log);
+            Assert.NotEmpty(datapoints);
+            Assert.Equal((module.Name + " - " + module.ApplicationName).ToUpper(), lines[1]);
+            Assert.Equal(datapoints.Select(d => d.LongDescription + ": " + d.ValueWithUnit), lines.Skip(2));
         }
 
         private static T Use<T>(T service)

@@ -673,6 +673,7 @@ namespace Dorvodor.Prolink.Shell.Services
                 string lastCategoryName = null;
                 foreach (Datapoint datapoint in datapoints)
                 {
+                    category = datapoint.Category;
                     categoryName = string.Format("{0} - {1}", datapoint.Module.Name, category.ApplicationName);
 
                     if ((categoryName != lastCategoryName))
