@@ -384,7 +384,8 @@ namespace Dorvodor.IQ.Xvds
                     for (short item = 0; item < itemCount; item++)
                     {
                         int itemId, resourceId, value;
-                        if (XvdsApi.WI_GetDPEnumGroupItemInfo(module.Handle, id, group, item, out itemId, out resourceId, out value, null) != 0)
+                        string format;
+                        if (XvdsApi.WI_GetDPEnumGroupItemInfo(module.Handle, id, group, item, out itemId, out resourceId, out value, out format) != 0)
                         {
                             continue;
                         }

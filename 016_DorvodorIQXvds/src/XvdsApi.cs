@@ -790,11 +790,11 @@ namespace Dorvodor.IQ.Xvds
         }
 
         /// <summary>
-        /// VDSIDList is an out array. The managed side allocates nothing for it, and BufSize is
-        /// passed only as a value.
+        /// Same buffer rule as WI_GetVDSIDsForPID: VDSIDList is caller-allocated with BufSize
+        /// entries, CountVDSID filled.
         /// </summary>
         [DllImport("GUIAPI.dll", CharSet = CharSet.Unicode)]
-        public static extern short WI_GetExtendedFaultCodeInfo(int ModHandle, long BinNumber, bool IsPidID, int PidSidID, short FMI, short BufSize, out int[] VDSIDList, out short CountVDSID);
+        public static extern short WI_GetExtendedFaultCodeInfo(int ModHandle, long BinNumber, bool IsPidID, int PidSidID, short FMI, short BufSize, int[] VDSIDList, out short CountVDSID);
 
         [DllImport("GUIAPI.dll", CharSet = CharSet.Unicode)]
         private static extern short WI_GetFaultCodeAttributeBinInfo(int ModHandle, short VehicleIndex, short ComponentIndex, short GroupIndex, short FaultIndex, short AttributeIndex, DescriptionType DescriptionType, StringBuilder Description, short DescriptionLength, byte[] ASCIIName, short MaxASCIINameLength);
@@ -954,7 +954,7 @@ namespace Dorvodor.IQ.Xvds
         /// The format text comes back in a LongTextLength-byte ASCII buffer, decoded and trimmed of
         /// trailing NULs like the other name wrappers.
         /// </summary>
-        public static short WI_GetDPEnumGroupItemInfo(int ModHandle, uint VDSID, short GroupIndex, short ItemIndex, out int ItemID, out int ItemResID, out int ItemValue, string Format)
+        public static short WI_GetDPEnumGroupItemInfo(int ModHandle, uint VDSID, short GroupIndex, short ItemIndex, out int ItemID, out int ItemResID, out int ItemValue, out string Format)
         {
             short result = 0;
             byte[] byteFormat = new byte[LongTextLength];

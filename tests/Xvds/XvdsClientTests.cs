@@ -201,6 +201,29 @@ namespace Dorvodor.Tests.Xvds
         }
 
         [Fact]
+        public void Fault_and_enumeration_look_ups_hand_back_their_lists_and_texts()
+        {
+            string[] record;
+            Module module = RegisterFirstModule(out record);
+            Type api = typeof(XvdsClient).Assembly.GetType("Dorvodor.IQ.Xvds.XvdsApi");
+            Func<string, object[], object[]> call = (name, args) =>
+            {
+                Assert.Equal((short)0, api.GetMethod(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Invoke(null, args));
+                return args;
+            };
+
+            string[] fault = Within(record[1], "fault").First(f => f[6].Length > 0);
+            int[] ids = new int[8];
+            object[] got = call("WI_GetExtendedFaultCodeInfo", new object[] { module.Handle, long.Parse(fault[1]), false, 0, (short)0, (short)ids.Length, ids, null });
+            Assert.Equal(fault[6].Split(',').Select(int.Parse), ids.Take((short)got[7]));
+
+            // The first enumeration item of the module's first datapoint that has some.
+            string[] dp = Records.SkipWhile(r => r != record).TakeWhile(r => r[0] != "enum").Last();
+            got = call("WI_GetDPEnumGroupItemInfo", new object[] { module.Handle, uint.Parse(dp[1]), (short)0, (short)0, null, null, null, null });
+            Assert.Equal(Records.SkipWhile(r => r != dp).Skip(1).First()[2], got[7]);
+        }
+
+        [Fact]
         public void Registering_an_unknown_module_fails()
         {
             int unknown = Records.Where(r => r[0] == "module").Max(r => int.Parse(r[1])) + 1;

@@ -1320,15 +1320,11 @@ short WI_GetFaultRelatedVDSIDs(int h, long long bin, i16 max, uint32_t *ids, i16
     LOCKED({ MOD(h); _r = related(m, bin, max, ids, n); });
 }
 
-/* The list has no caller buffer: the related ids are counted and the array itself is not handed out. */
-short WI_GetExtendedFaultCodeInfo(int h, long long bin, BOOL ispid, int id, i16 fmi, i16 bufsize, int **list, i16 *n)
+/* The caller's list gets up to bufsize of the fault's related ids, as WI_GetFaultRelatedVDSIDs. */
+short WI_GetExtendedFaultCodeInfo(int h, long long bin, BOOL ispid, int id, i16 fmi, i16 bufsize, int *list, i16 *n)
 {
-    (void)ispid; (void)id; (void)fmi; (void)bufsize;
-    LOCKED({
-        MOD(h); Fault *x = fault_by(m, 0, bin);
-        if (!x) { _r = E_BIN; break; }
-        *list = NULL; *n = (i16)x->nrel;
-    });
+    (void)ispid; (void)id; (void)fmi;
+    LOCKED({ MOD(h); _r = related(m, bin, bufsize, (uint32_t *)list, n); });
 }
 
 short WI_SetFaultNotify(int h, uint32_t gid, int notif, BOOL oneshot, int *cookie)
