@@ -149,11 +149,11 @@ namespace Dorvodor.Prolink.Common
             {
                 return string.Empty;
             }
-            var vinCharArray = vin.ToCharArray();
+            var vinCharArray = vin.Trim().ToUpper().ToCharArray();
 
-            // Leaves the VIN unchanged when it is shorter than 17 characters, or when position 8
+            // Leaves the VIN unchanged when it is not 17 characters long, or when position 8
             // is a digit 0-9; only an X or a non-digit at position 8 gets recalculated.
-            if (vinCharArray.Length < 17 || (string.Compare(vinCharArray[8].ToString(), 'X'.ToString()) != 0 && System.Text.RegularExpressions.Regex.IsMatch(vinCharArray[8].ToString(), "^[0-9X]$")))
+            if (vinCharArray.Length != 17 || (string.Compare(vinCharArray[8].ToString(), 'X'.ToString()) != 0 && System.Text.RegularExpressions.Regex.IsMatch(vinCharArray[8].ToString(), "^[0-9X]$")))
             {
                 return vin.Trim().ToUpper();
             }

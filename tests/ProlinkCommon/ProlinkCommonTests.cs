@@ -25,6 +25,8 @@ namespace Dorvodor.Tests.ProlinkCommon
 
             Assert.Equal("1M8GDM9AXKP042788", VinValidator.ConvertVin("1M8GDM9A_KP042788"));
             Assert.Equal("1M8GDM9A5KP042788", VinValidator.ConvertVin("1m8gdm9a5kp042788 "));
+            Assert.Equal("1M8GDM9AXKP042788", VinValidator.ConvertVin("1m8gdm9a_kp042788"));
+            Assert.Equal("1M8GDM9AXKP042788", VinValidator.ConvertVin("1M8GDM9A_KP042788 "));
         }
 
         [Fact]
