@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Dorvodor.IQ.Xvds;
+using Dorvodor.Presenter.Plugin.Base.Model;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Controls;
 using Dorvodor.Prolink.Generic.Views;
@@ -65,6 +67,22 @@ namespace Dorvodor.Tests.Generic
             Assert.Equal(XvdsResult.Success, module.RunVehicleAppCommand(VehicleAppCommand.ProgramCalibrations, ref programmed));
             Assert.NotEqual(before, Xvds.ModuleMessagesTests.Value(module, 2502));
             module.Unregister();
+        }
+
+        [Fact]
+        public void Alphanumeric_password_refuses_spaces_and_punctuation()
+        {
+            using (var view = new GenericPasswordCalibrationView())
+            {
+                view.SetAllowableKeys(KeyPressType.Alphanumeric);
+                MethodInfo keyPress = typeof(GenericPasswordCalibrationView).GetMethod("textBox_KeyPress", Private);
+                foreach (char key in "a7 -")
+                {
+                    var e = new KeyPressEventArgs(key);
+                    keyPress.Invoke(view, new object[] { null, e });
+                    Assert.Equal(!char.IsLetterOrDigit(key), e.Handled);
+                }
+            }
         }
     }
 }

@@ -307,7 +307,7 @@ namespace Dorvodor.Prolink.Generic.Views
                 // other key is rejected here by the rule for the current allowableKeys.
                 if ((!Char.IsNumber(e.KeyChar) && allowableKeys == KeyPressType.Number) || //only allow numbers
                     (!Char.IsLetter(e.KeyChar) && allowableKeys == KeyPressType.Alpha)  || //only allow alpha
-                    (!Char.IsNumber(e.KeyChar) && !Char.IsLetter(e.KeyChar) && allowableKeys != KeyPressType.Alphanumeric)) //handle everything else.
+                    (!Char.IsNumber(e.KeyChar) && !Char.IsLetter(e.KeyChar) && allowableKeys != KeyPressType.AllCharacters)) //handle everything else.
                 {
                     e.Handled = true;
                 }
