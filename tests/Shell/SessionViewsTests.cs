@@ -156,6 +156,28 @@ namespace Dorvodor.Tests.Shell
             }
         }
     }
+    public class VideoPlayerTests
+    {
+        [Fact]
+        public void Hour_long_clip_plays_to_the_end_of_its_bar()
+        {
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+            string file = Path.GetTempFileName();
+            using (var view = new VideoPlayerView())
+            {
+                var player = (PlayerControl)typeof(VideoPlayerView).GetField("videoPlayerControl", Private).GetValue(view);
+                var bar = (PlaybackBar)typeof(VideoPlayerView).GetField("playbackBar", Private).GetValue(view);
+                // The player's medium lasts an hour from the moment it is opened.
+                player.StateChanged += (s, e) => typeof(PlayerControl).GetField("duration", Private).SetValue(player, TimeSpan.FromHours(1));
+                view.LoadVideo(file);
+                Assert.Equal("01:00:00", bar.EndText);
+                Assert.True(bar.Maximum > 0);
+                Assert.Equal(bar.Maximum, bar.Value);
+            }
+            File.Delete(file);
+        }
+    }
+
     public class TroubleshootingTipsTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using System.Drawing;
 
 namespace Dorvodor.Prolink.Shell.Views {
 	public class VideoPlayerView : ProlinkView, IVideoPlayerView {
-		private const int DurationScale = 16;
+		private const int DurationScale = 10000;
 		
 		private const int MaxVideoHeight = 456;
 
@@ -246,7 +246,7 @@ namespace Dorvodor.Prolink.Shell.Views {
 		#region PlaybackBar_ValueChangedByUser
 
 		private void playbackBar_ValueChangedByUser(object sender, EventArgs e) {
-			// This reverses the scaling on line 273, so bar value 375,000,000 seeks to
+			// This reverses the scaling on line 273, so bar value 600,000 seeks to
 			// 6,000,000,000 ticks.
 			long value = (long) playbackBar.Value * DurationScale;
 			videoPlayerControl.Seek(new TimeSpan(value));
@@ -276,8 +276,8 @@ namespace Dorvodor.Prolink.Shell.Views {
 				playbackBar.StartText = time.ToString("mm:ss");
 			}
 		  // Progress ticks are divided by DurationScale so they fit the int bar range. A 10-minute
-		  // clip is 6,000,000,000 ticks, which becomes 375,000,000 on the bar. int.MaxValue times
-		  // 16 ticks is about 57 minutes.
+		  // clip is 6,000,000,000 ticks, which becomes 600,000 (milliseconds) on the bar. int.MaxValue
+		  // times 10000 ticks is about 24 days.
 		  playbackBar.Value = (int) (e.Progress.Ticks / DurationScale);
 		}
 
