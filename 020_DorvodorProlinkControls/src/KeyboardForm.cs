@@ -380,11 +380,14 @@ namespace Dorvodor.Prolink.Controls
 								// The dead key is looked up in the selected view, using the
 								// character that matches the modifier named in the file.
 								Key deadKey = this.GetKey(character, modifierKey);
-								if(deadKey == null)
-									continue;
 
 								for(; reader.Read() && reader.Name == "ModifiedKey";)
 								{
+									// The modified keys of a dead key missing from the view are
+									// still read past, so the next dead key is read from its start.
+									if(deadKey == null)
+										continue;
+
 									string first  = reader.GetAttribute("normal");
 									string second = reader.GetAttribute("modified");
 

@@ -1,5 +1,11 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using Dorvodor.Prolink.Controls;
 using Xunit;
@@ -194,6 +200,45 @@ namespace Dorvodor.Tests.ProlinkControls
             Assert.Equal(DialogResult.Cancel, InputMsgBox.Show(InputMsgBoxType.Dropdown, "Which side?", MessageBoxButtons.OKCancel,
                 MessageBoxIcon.Question, out input, '\0', items));
             Assert.Equal("R", input);
+        }
+
+        [Fact]
+        public void Keyboard_layout_reads_on_past_a_dead_key_missing_from_its_view()
+        {
+            const BindingFlags Private = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic;
+            Type formType = typeof(Key).Assembly.GetType("Dorvodor.Prolink.Controls.KeyboardForm");
+            FieldInfo resources = typeof(Key).Assembly.GetType("Dorvodor.Prolink.Controls.Properties.Resources").GetField("resourceMan", Private);
+            resources.SetValue(null, new LayoutResources());
+            try
+            {
+                using (Form form = (Form)Activator.CreateInstance(formType, true))
+                {
+                    formType.GetMethod("LoadKeyboardLocale", Private, null, new[] { typeof(KeyboardLocale) }, null)
+                        .Invoke(form, new object[] { KeyboardLocale.English_UnitedStates });
+                    var views = (IDictionary)formType.GetField("keyboardViews", Private).GetValue(form);
+                    Assert.Equal(new[] { "Alpha", "Accents", "Numeric" }, views.Keys.Cast<string>());
+                    var alpha = (IEnumerable)views["Alpha"].GetType().GetProperty("Keys").GetValue(views["Alpha"]);
+                    Assert.Equal('\u00e1', alpha.Cast<Key>().Single(k => k.Character == '\'').ModifiedKeys['a']);
+                }
+            }
+            finally
+            {
+                resources.SetValue(null, null);
+            }
+        }
+
+        private class LayoutResources : ResourceManager
+        {
+            public override string GetString(string name, CultureInfo culture)
+            {
+                return "<Keyboard defaultView='Alpha'>" +
+                    "<KeyboardView name='Alpha'><Keys><Key defaultValue='97'/><Key defaultValue='39'/></Keys></KeyboardView>" +
+                    "<KeyboardView name='Accents'><DeadKeys>" +
+                    "<DeadKey text='~'><ModifiedKey normal='n' modified='\u00f1'/></DeadKey>" +
+                    "<DeadKey text=\"'\"><ModifiedKey normal='a' modified='\u00e1'/></DeadKey>" +
+                    "</DeadKeys></KeyboardView>" +
+                    "<KeyboardView name='Numeric'><Keys><Key defaultValue='49'/></Keys></KeyboardView></Keyboard>";
+            }
         }
 
         private class ClickableSideTabControl : SideTabControl
