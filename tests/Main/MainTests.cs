@@ -1,9 +1,11 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Urs.AccountService;
+using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Services;
@@ -15,11 +17,13 @@ using Dorvodor.IQ.BusDiagnostics;
 using Dorvodor.Tests.BusDiagnostics;
 using Dorvodor.Tests.RepairConnect;
 using Dorvodor.Tests.Urs;
+using Dorvodor.Tests.Xvds;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.AuthenticationServiceReference;
 using Xunit;
 using CabType = Dorvodor.IQ.Platform.InstallHelper.CabType;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Main
 {
@@ -145,6 +149,69 @@ namespace Dorvodor.Tests.Main
             {
                 service.Stop();
             }
+        }
+    }
+
+    /// <summary>
+    /// 023's connection service on the simulated vehicle: the modules' query threads, the secure
+    /// gateway's callbacks and a connection the user declines.
+    /// </summary>
+    public class ConnectionTests : IDisposable
+    {
+        private static XvdsClient Client
+        {
+            get { return XvdsClientTests.Client; }
+        }
+
+        public void Dispose()
+        {
+            foreach (Module module in Client.Modules)
+                module.Unregister();
+        }
+
+        private static ConnectionService Service()
+        {
+            return new ConnectionService(Client, new Fake<ISettings>().With("Language", "EN").Object, new Fake<ILogService>().Object,
+                new Fake<IActivationCodeManagerService>().Object, new Fake<ISecureGatewayService>().Object);
+        }
+
+        private static AutoIdItem[] Scan()
+        {
+            using (var autoId = new AutoId(Client.Language))
+            {
+                autoId.Register();
+                Assert.True(autoId.Scan(AutoIdScanMode.ReadAll));
+                return autoId.AutoIdItems;
+            }
+        }
+
+        // Starts the query threads of the engine and the transmission as the given number of
+        // secure gateway screens call back: each module is initialized once, and the connection
+        // completes once.
+        private static void AssertConnectsOnce(int gatewayCallbacks, Action onInitialized)
+        {
+            var service = Service();
+            foreach (AutoIdItem item in Scan().Take(2))
+                Assert.True(Client.CreateModule(item).Register());
+            int initialized = 0, completed = 0;
+            service.ModuleInitialized += (s, e) => { Interlocked.Increment(ref initialized); onInitialized(); };
+            service.AllModulesInitialized += (s, e) => Interlocked.Increment(ref completed);
+            for (int i = 0; i < gatewayCallbacks; i++)
+                typeof(ConnectionService).GetMethod("OnSecureGatewayComplete", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+            for (int i = 0; i < 100 && completed == 0; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(1000);
+            Assert.Equal(ConnectionType.ConnectedToVehicle, service.ConnectionType);
+            Assert.Equal(2, initialized);
+            Assert.Equal(1, completed);
+        }
+
+        [Fact]
+        public void Modules_initialized_together_complete_the_connection_once()
+        {
+            // Both modules' query threads are up before either goes on.
+            var barrier = new Barrier(2);
+            AssertConnectsOnce(1, () => barrier.SignalAndWait(5000));
         }
     }
 

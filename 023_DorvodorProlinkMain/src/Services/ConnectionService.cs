@@ -383,22 +383,21 @@ namespace Dorvodor.Prolink.Main.Services
                             logService.WriteLine(GetType().Name + ".StartQueryThreads Started query thread for module ID " + m.ModuleId);
                             // This runs on a pool thread for each module, and the shared list and
                             // completion check are reached from several threads at once. The
-                            // completion check must follow the Add so that the last module to
-                            // finish sees the full set.
-                            lock (initializedModules)
-                            {
-                                initializedModules.Add(m);
-                            }
-                            OnModuleInitialized(m);
-
+                            // completion check is made with the Add under one lock, so only the
+                            // module whose Add completes the set sees it complete.
                             // Completion is judged against the modules xvdsClient currently holds,
                             // not the list passed in. With no modules at all, All is true, but the
                             // loop also queues nothing, so no completion is ever raised.
+                            bool allInitialized;
                             lock (initializedModules)
                             {
+                                initializedModules.Add(m);
                                 AllModulesAreInitialized = xvdsClient.Modules.All(o => initializedModules.Contains(o));
+                                allInitialized = AllModulesAreInitialized;
                             }
-                            if (AllModulesAreInitialized)
+                            OnModuleInitialized(m);
+
+                            if (allInitialized)
                             {
                                  logService.WriteLine(GetType().Name + ".StartQueryThreads all modules initialized");
 
