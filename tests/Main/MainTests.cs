@@ -213,6 +213,12 @@ namespace Dorvodor.Tests.Main
             var barrier = new Barrier(2);
             AssertConnectsOnce(1, () => barrier.SignalAndWait(5000));
         }
+
+        [Fact]
+        public void Two_secure_gateways_start_each_query_thread_once()
+        {
+            AssertConnectsOnce(2, () => { });
+        }
     }
 
     public class BusDiagnosticsTests

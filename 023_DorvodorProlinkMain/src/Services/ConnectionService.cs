@@ -30,6 +30,7 @@ namespace Dorvodor.Prolink.Main.Services
         private int blockPendingDisconnectCount;
         private object blockPendingDisconnectLock;
         private List<Module> initializedModules;
+        private bool queryThreadsStarted;
 
         #region Public Properties
 
@@ -270,6 +271,7 @@ namespace Dorvodor.Prolink.Main.Services
                     IncrementUsageCounts(registeredModules);
 
                     // Registration succeeded perform any secure gateway check/activity.
+                    queryThreadsStarted = false;
                     if (!CheckForSecureGateway())
                     {
                         // Don't wait for secure gateway activities to complete. Just immediately launch the next one.
@@ -323,7 +325,8 @@ namespace Dorvodor.Prolink.Main.Services
         {
             var rootWorkItemInvoked = false;
             // Every module is checked, not just the first match, so several gateway screens may be
-            // requested. Each of them carries OnSecureGatewayComplete as its callback.
+            // requested. Each of them carries OnSecureGatewayComplete as its callback, which
+            // starts the query threads only the first time.
             foreach (var module in xvdsClient.Modules)
             {
                 var gatewayCheckRequested = CheckForSecureGateway(module);
@@ -364,7 +367,11 @@ namespace Dorvodor.Prolink.Main.Services
 
         private void OnSecureGatewayComplete()
         {
-            StartQueryThreads(xvdsClient.Modules.ToList());
+            if (!queryThreadsStarted)
+            {
+                queryThreadsStarted = true;
+                StartQueryThreads(xvdsClient.Modules.ToList());
+            }
         }
 
         private void StartQueryThreads(List<Module> registeredModules)
