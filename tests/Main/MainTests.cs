@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -218,6 +219,19 @@ namespace Dorvodor.Tests.Main
         public void Two_secure_gateways_start_each_query_thread_once()
         {
             AssertConnectsOnce(2, () => { });
+        }
+
+        [Fact]
+        public void A_declined_connection_unregisters_the_modules_that_registered()
+        {
+            var service = Service();
+            // The body controller's trial uses are spent: it fails, and the user does not go on.
+            var body = new AutoIdItem { ApplicationName = "BodyApp", ModuleId = 1105, EcuLongName = "Body Controller #1", EcuShortName = "Body",
+                Protocol = Protocol.J1939, Channel = 1, IsVisible = true };
+            service.ProceedWithFailedModules += modules => false;
+            service.Connect(AutoIdScanMode.ReadAll, new List<AutoIdItem> { Scan()[0], body });
+            Assert.Equal(ConnectionType.Disconnected, service.ConnectionType);
+            Assert.Empty(Client.Modules);
         }
     }
 

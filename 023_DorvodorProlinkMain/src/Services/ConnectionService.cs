@@ -280,6 +280,13 @@ namespace Dorvodor.Prolink.Main.Services
                 }
                 else
                 {
+                    // Unregister the modules that did register, because the connection does not
+                    // go on.
+                    foreach (var module in modules.Where(m => m.Registered))
+                    {
+                        module.Unregister();
+                    }
+
                     OnConnectVehicleStateChanged(new ConnectVehicleEventArgs(ConnectVehicleState.Failed));
                     RootWorkItem.Invoke(() => ConnectComplete(false, null));
                     logService.WriteLine(GetType().Name +
