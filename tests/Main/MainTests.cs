@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Urs.AccountService;
+using Dorvodor.IQ.Urs.DeviceService;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Entities;
@@ -24,6 +27,7 @@ using OpenNETCF.IoC.UI;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.AuthenticationServiceReference;
 using Xunit;
 using CabType = Dorvodor.IQ.Platform.InstallHelper.CabType;
+using ManifestItem = Dorvodor.Prolink.Infrastructure.Entities.ManifestItem;
 using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Main
@@ -145,6 +149,62 @@ namespace Dorvodor.Tests.Main
                 Assert.Equal(CabType.Application, application.CabType);
                 Assert.Equal("Heavy Duty Engine", application.Description);
                 Assert.All(items, i => Assert.NotEqual(CabType.Error, i.CabType));
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Later manifest polls against a service that answers as the URS stand-in does: the whole
+    /// manifest when an item was published after the date asked from, else nothing new.
+    /// </summary>
+    public class ManifestPollTests
+    {
+        private sealed class ManifestServer : RealProxy
+        {
+            private readonly List<Dorvodor.IQ.Urs.DeviceService.ManifestItem> items = new List<Dorvodor.IQ.Urs.DeviceService.ManifestItem>();
+
+            public ManifestServer() : base(typeof(IDeviceServiceWrapper)) { }
+
+            public void Publish(int appId, DateTime date)
+            {
+                lock (items)
+                    items.Add(new Dorvodor.IQ.Urs.DeviceService.ManifestItem { AppId = appId, FileType = "AP", Major = 1, AppModifiedDt = date });
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                DateTime since = ((SO_ManifestReq)call.Args[0]).LastUpdateDt;
+                lock (items)
+                {
+                    var code = items.Any(i => i.AppModifiedDt > since) ? DeviceResponseCode.Success : DeviceResponseCode.NoDataAvailable;
+                    return new ReturnMessage(code, new object[] { call.Args[0], new SO_ManifestResp { Manifest = items.ToArray() } }, 2, call.LogicalCallContext, call);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_later_poll_fetches_an_item_published_since_the_last_one()
+        {
+            var server = new ManifestServer();
+            server.Publish(12, new DateTime(2024, 4, 15));
+            var service = new RemoteManifestDiscoveryService(new ActivationCodeManagerService(), new DevicePowerService(),
+                (IDeviceServiceWrapper)server.GetTransparentProxy(),
+                new Fake<IManifestData>().With("ManifestItems", new List<ManifestItem>()).Object, new Fake<ISettings>().Object);
+            var refreshed = new AutoResetEvent(false);
+            service.ManifestItemsRefreshed += (s, e) => refreshed.Set();
+            service.Start();
+            try
+            {
+                Assert.True(refreshed.WaitOne(30000));
+                server.Publish(1101, DateTime.Now.AddMinutes(-1));
+                service.Refresh();
+                Assert.True(refreshed.WaitOne(30000));
+                Assert.Equal(new[] { 12, 1101 }, service.ManifestItems.Select(i => i.ApplicationId).ToArray());
             }
             finally
             {

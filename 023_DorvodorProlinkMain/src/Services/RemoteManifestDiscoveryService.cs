@@ -268,15 +268,16 @@ namespace Dorvodor.Prolink.Main.Services
         {
             int sleepTime = PollSuccessInterval;
             // The first request asks from DateTime.MinValue, which means the full manifest. After
-            // any success, later requests send the current time.
-            bool success = false;
+            // a success, later requests send the newest publication date received, so that items
+            // published since then are fetched.
+            DateTime lastUpdate = DateTime.MinValue;
             while (Running)
             {
                 sleepTime = PollSuccessInterval;
                 RefreshState = RefreshState.Refreshing;
                 SO_ManifestReq request = new SO_ManifestReq
                 {
-                    LastUpdateDt = success ? DateTime.Now : DateTime.MinValue,
+                    LastUpdateDt = lastUpdate,
                     LastUpdateDtSpecified = true,
                     ProductId = (int)activationCodeManagerService.ProductId,
                     ProductIdSpecified = true,
@@ -291,8 +292,8 @@ namespace Dorvodor.Prolink.Main.Services
                 {
                     case DeviceResponseCode.Success:
                         {
-                            success = true;
                             List<ManifestItem> webManifestItems = WebManifestItemsToLocalManifestItems(response.Manifest);
+                            lastUpdate = webManifestItems.Select(o => o.PublicationDate).DefaultIfEmpty(lastUpdate).Max();
                             List<ManifestItem> availableManifestItems = new List<ManifestItem>();
 
                             // keep only the supported manifest item types
@@ -333,8 +334,8 @@ namespace Dorvodor.Prolink.Main.Services
                             RefreshState = RefreshState.Success;
                             break;
                         }
-                    // The list, the stored data and the success flag are all left as they were.
-                    // The next request still uses the current time.
+                    // The list, the stored data and the last update date are all left as they
+                    // were. The next request asks from the same date.
                     case DeviceResponseCode.NoDataAvailable:
                         {
                             RefreshState = RefreshState.Success;
