@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using Dorvodor.IQ.Urs;
 using Dorvodor.IQ.Urs.AccountService;
+using Dorvodor.IQ.Urs.DeviceService;
+using Dorvodor.IQ.Xvds;
 using Dorvodor.Prolink.Common;
 using Dorvodor.Prolink.Infrastructure.Entities;
 using Dorvodor.Prolink.Infrastructure.Services;
@@ -15,11 +21,14 @@ using Dorvodor.IQ.BusDiagnostics;
 using Dorvodor.Tests.BusDiagnostics;
 using Dorvodor.Tests.RepairConnect;
 using Dorvodor.Tests.Urs;
+using Dorvodor.Tests.Xvds;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
 using Renrizo.RepairConnect.Sdk.ServiceProxy.AuthenticationServiceReference;
 using Xunit;
 using CabType = Dorvodor.IQ.Platform.InstallHelper.CabType;
+using ManifestItem = Dorvodor.Prolink.Infrastructure.Entities.ManifestItem;
+using Module = Dorvodor.IQ.Xvds.Module;
 
 namespace Dorvodor.Tests.Main
 {
@@ -145,6 +154,144 @@ namespace Dorvodor.Tests.Main
             {
                 service.Stop();
             }
+        }
+    }
+
+    /// <summary>
+    /// Later manifest polls against a service that answers as the URS stand-in does: the whole
+    /// manifest when an item was published after the date asked from, else nothing new.
+    /// </summary>
+    public class ManifestPollTests
+    {
+        private sealed class ManifestServer : RealProxy
+        {
+            private readonly List<Dorvodor.IQ.Urs.DeviceService.ManifestItem> items = new List<Dorvodor.IQ.Urs.DeviceService.ManifestItem>();
+
+            public ManifestServer() : base(typeof(IDeviceServiceWrapper)) { }
+
+            public void Publish(int appId, DateTime date)
+            {
+                lock (items)
+                    items.Add(new Dorvodor.IQ.Urs.DeviceService.ManifestItem { AppId = appId, FileType = "AP", Major = 1, AppModifiedDt = date });
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                DateTime since = ((SO_ManifestReq)call.Args[0]).LastUpdateDt;
+                lock (items)
+                {
+                    var code = items.Any(i => i.AppModifiedDt > since) ? DeviceResponseCode.Success : DeviceResponseCode.NoDataAvailable;
+                    return new ReturnMessage(code, new object[] { call.Args[0], new SO_ManifestResp { Manifest = items.ToArray() } }, 2, call.LogicalCallContext, call);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_later_poll_fetches_an_item_published_since_the_last_one()
+        {
+            var server = new ManifestServer();
+            server.Publish(12, new DateTime(2024, 4, 15));
+            var service = new RemoteManifestDiscoveryService(new ActivationCodeManagerService(), new DevicePowerService(),
+                (IDeviceServiceWrapper)server.GetTransparentProxy(),
+                new Fake<IManifestData>().With("ManifestItems", new List<ManifestItem>()).Object, new Fake<ISettings>().Object);
+            var refreshed = new AutoResetEvent(false);
+            service.ManifestItemsRefreshed += (s, e) => refreshed.Set();
+            service.Start();
+            try
+            {
+                Assert.True(refreshed.WaitOne(30000));
+                server.Publish(1101, DateTime.Now.AddMinutes(-1));
+                service.Refresh();
+                Assert.True(refreshed.WaitOne(30000));
+                Assert.Equal(new[] { 12, 1101 }, service.ManifestItems.Select(i => i.ApplicationId).ToArray());
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+    }
+
+    /// <summary>
+    /// 023's connection service on the simulated vehicle: the modules' query threads, the secure
+    /// gateway's callbacks and a connection the user declines.
+    /// </summary>
+    public class ConnectionTests : IDisposable
+    {
+        private static XvdsClient Client
+        {
+            get { return XvdsClientTests.Client; }
+        }
+
+        public void Dispose()
+        {
+            foreach (Module module in Client.Modules)
+                module.Unregister();
+        }
+
+        private static ConnectionService Service()
+        {
+            return new ConnectionService(Client, new Fake<ISettings>().With("Language", "EN").Object, new Fake<ILogService>().Object,
+                new Fake<IActivationCodeManagerService>().Object, new Fake<ISecureGatewayService>().Object);
+        }
+
+        private static AutoIdItem[] Scan()
+        {
+            using (var autoId = new AutoId(Client.Language))
+            {
+                autoId.Register();
+                Assert.True(autoId.Scan(AutoIdScanMode.ReadAll));
+                return autoId.AutoIdItems;
+            }
+        }
+
+        // Starts the query threads of the engine and the transmission as the given number of
+        // secure gateway screens call back: each module is initialized once, and the connection
+        // completes once.
+        private static void AssertConnectsOnce(int gatewayCallbacks, Action onInitialized)
+        {
+            var service = Service();
+            foreach (AutoIdItem item in Scan().Take(2))
+                Assert.True(Client.CreateModule(item).Register());
+            int initialized = 0, completed = 0;
+            service.ModuleInitialized += (s, e) => { Interlocked.Increment(ref initialized); onInitialized(); };
+            service.AllModulesInitialized += (s, e) => Interlocked.Increment(ref completed);
+            for (int i = 0; i < gatewayCallbacks; i++)
+                typeof(ConnectionService).GetMethod("OnSecureGatewayComplete", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, null);
+            for (int i = 0; i < 100 && completed == 0; i++)
+                Thread.Sleep(100);
+            Thread.Sleep(1000);
+            Assert.Equal(ConnectionType.ConnectedToVehicle, service.ConnectionType);
+            Assert.Equal(2, initialized);
+            Assert.Equal(1, completed);
+        }
+
+        [Fact]
+        public void Modules_initialized_together_complete_the_connection_once()
+        {
+            // Both modules' query threads are up before either goes on.
+            var barrier = new Barrier(2);
+            AssertConnectsOnce(1, () => barrier.SignalAndWait(5000));
+        }
+
+        [Fact]
+        public void Two_secure_gateways_start_each_query_thread_once()
+        {
+            AssertConnectsOnce(2, () => { });
+        }
+
+        [Fact]
+        public void A_declined_connection_unregisters_the_modules_that_registered()
+        {
+            var service = Service();
+            // The body controller's trial uses are spent: it fails, and the user does not go on.
+            var body = new AutoIdItem { ApplicationName = "BodyApp", ModuleId = 1105, EcuLongName = "Body Controller #1", EcuShortName = "Body",
+                Protocol = Protocol.J1939, Channel = 1, IsVisible = true };
+            service.ProceedWithFailedModules += modules => false;
+            service.Connect(AutoIdScanMode.ReadAll, new List<AutoIdItem> { Scan()[0], body });
+            Assert.Equal(ConnectionType.Disconnected, service.ConnectionType);
+            Assert.Empty(Client.Modules);
         }
     }
 

@@ -30,6 +30,7 @@ namespace Dorvodor.Prolink.Main.Services
         private int blockPendingDisconnectCount;
         private object blockPendingDisconnectLock;
         private List<Module> initializedModules;
+        private bool queryThreadsStarted;
 
         #region Public Properties
 
@@ -270,6 +271,7 @@ namespace Dorvodor.Prolink.Main.Services
                     IncrementUsageCounts(registeredModules);
 
                     // Registration succeeded perform any secure gateway check/activity.
+                    queryThreadsStarted = false;
                     if (!CheckForSecureGateway())
                     {
                         // Don't wait for secure gateway activities to complete. Just immediately launch the next one.
@@ -278,6 +280,13 @@ namespace Dorvodor.Prolink.Main.Services
                 }
                 else
                 {
+                    // Unregister the modules that did register, because the connection does not
+                    // go on.
+                    foreach (var module in modules.Where(m => m.Registered))
+                    {
+                        module.Unregister();
+                    }
+
                     OnConnectVehicleStateChanged(new ConnectVehicleEventArgs(ConnectVehicleState.Failed));
                     RootWorkItem.Invoke(() => ConnectComplete(false, null));
                     logService.WriteLine(GetType().Name +
@@ -323,7 +332,8 @@ namespace Dorvodor.Prolink.Main.Services
         {
             var rootWorkItemInvoked = false;
             // Every module is checked, not just the first match, so several gateway screens may be
-            // requested. Each of them carries OnSecureGatewayComplete as its callback.
+            // requested. Each of them carries OnSecureGatewayComplete as its callback, which
+            // starts the query threads only the first time.
             foreach (var module in xvdsClient.Modules)
             {
                 var gatewayCheckRequested = CheckForSecureGateway(module);
@@ -364,7 +374,11 @@ namespace Dorvodor.Prolink.Main.Services
 
         private void OnSecureGatewayComplete()
         {
-            StartQueryThreads(xvdsClient.Modules.ToList());
+            if (!queryThreadsStarted)
+            {
+                queryThreadsStarted = true;
+                StartQueryThreads(xvdsClient.Modules.ToList());
+            }
         }
 
         private void StartQueryThreads(List<Module> registeredModules)
@@ -383,22 +397,21 @@ namespace Dorvodor.Prolink.Main.Services
                             logService.WriteLine(GetType().Name + ".StartQueryThreads Started query thread for module ID " + m.ModuleId);
                             // This runs on a pool thread for each module, and the shared list and
                             // completion check are reached from several threads at once. The
-                            // completion check must follow the Add so that the last module to
-                            // finish sees the full set.
-                            lock (initializedModules)
-                            {
-                                initializedModules.Add(m);
-                            }
-                            OnModuleInitialized(m);
-
+                            // completion check is made with the Add under one lock, so only the
+                            // module whose Add completes the set sees it complete.
                             // Completion is judged against the modules xvdsClient currently holds,
                             // not the list passed in. With no modules at all, All is true, but the
                             // loop also queues nothing, so no completion is ever raised.
+                            bool allInitialized;
                             lock (initializedModules)
                             {
+                                initializedModules.Add(m);
                                 AllModulesAreInitialized = xvdsClient.Modules.All(o => initializedModules.Contains(o));
+                                allInitialized = AllModulesAreInitialized;
                             }
-                            if (AllModulesAreInitialized)
+                            OnModuleInitialized(m);
+
+                            if (allInitialized)
                             {
                                  logService.WriteLine(GetType().Name + ".StartQueryThreads all modules initialized");
 
