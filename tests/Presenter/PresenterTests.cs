@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Presenter.Generic.Presenters;
 using Dorvodor.Presenter.Generic.Views;
@@ -180,6 +181,25 @@ namespace Dorvodor.Tests.Presenter
             Assert.Equal("Test Completed", recorder.Calls.Last());
         }
 
+        [Fact]
+        public void Injector_cutout_quit_while_a_cut_awaits_the_vehicle_stops_the_automatic_test()
+        {
+            var recorder = new RecordingView<IInjectorCutoutView>();
+            recorder.View.NumCylindersSupported = 6;
+            var presenter = new InjectorCutoutPresenter(module, recorder.View);
+            var run = new Thread(presenter.Thread_RunAutomaticTest) { IsBackground = true };
+            run.Start();
+
+            Thread.Sleep(500);
+            recorder.Raise("QuitTestButtonClicked");
+            presenter.ParseMessage("206§");
+            Thread.Sleep(500);
+            presenter.ParseMessage("206§");
+            Assert.Equal("Enabled all Injectors", recorder.Value("ProgressLabel"));
+            Assert.True(run.Join(2000));
+            presenter.Dispose();
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
@@ -193,6 +213,13 @@ namespace Dorvodor.Tests.Presenter
             public RecordingView() : base(typeof(T)) { }
 
             public T View { get { return (T)GetTransparentProxy(); } }
+
+            public object Value(string property)
+            {
+                object value;
+                values.TryGetValue(property, out value);
+                return value;
+            }
 
             public void Raise(string name)
             {

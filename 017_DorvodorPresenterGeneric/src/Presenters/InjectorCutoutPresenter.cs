@@ -223,10 +223,9 @@ namespace Dorvodor.Presenter.Generic.Presenters
 		{
 			if (this.AutoCutoutThreadRunning)
 			{
+				// The event stays set until the next run resets it, so the automatic-test thread
+				// sees the quit even when it is not yet in its timed wait.
 				this.TestExiting.Set();
-				// Set followed by Reset pulses the event: an automatic-test thread blocked in
-				// WaitOne wakes, and the event is left unsignalled for the next run.
-				this.TestExiting.Reset();
 			}
 			else
 			{
@@ -312,6 +311,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
 			this.ClearDataCollectionLists();
 
+			this.TestExiting.Reset();
 			this.AutoCutoutThreadRunning = true;
 
 			int cutoutWaitTime = 0;
