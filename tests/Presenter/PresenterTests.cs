@@ -200,6 +200,25 @@ namespace Dorvodor.Tests.Presenter
             presenter.Dispose();
         }
 
+        [Fact]
+        public void Procedural_test_timers_count_from_their_start_and_a_new_one_replaces_the_running_one()
+        {
+            var recorder = new RecordingView<IProceduralTestsView>();
+            IProceduralTestsView view = recorder.View;
+            var presenter = new ProceduralTestsPresenter(module, view, string.Empty, new List<Datapoint>());
+
+            // 115: start a timer (1 count-down, 0 count-up) of so many seconds; it ticks at once.
+            presenter.ParseMessage("115§1§5§");
+            Thread.Sleep(300);
+            Assert.Equal("Time Remaining: 00:00:04", view.TimerValue);
+            presenter.ParseMessage("115§0§60§");
+            Thread.Sleep(300);
+            presenter.ParseMessage("115§0§60§");
+            Thread.Sleep(1500);
+            Assert.Equal("Time Elapsed: 00:00:02", view.TimerValue);
+            presenter.Dispose();
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.

@@ -493,23 +493,25 @@ namespace Dorvodor.Presenter.Generic.Presenters
       ParseHelper.TryParse(fields[index++], out timerIndex);
       timerTotalSecond = int.Parse(fields[index++]);
 
-      // Count-down starts at 0 and count-up starts at the total, which is the reverse of what the
-      // names suggest. OnTick and GetTimerInformation rely on these starting values.
+      // Count-down starts at the total and count-up at 0; GetTimerInformation stops the timer
+      // when the counter reaches 0 or the total.
       switch ((TimerCounterSetting)timerIndex)
       {
         case TimerCounterSetting.CountDown:
-          timerRemainingSecond = 0;
+          timerRemainingSecond = timerTotalSecond;
           break;
         case TimerCounterSetting.CountUp:
-          timerRemainingSecond = timerTotalSecond;
+          timerRemainingSecond = 0;
           break;
       }
 
       RootWorkItem.Invoke(new Action(() => view.TimerValue = GetTimerInformation()));
       timerCounter = (TimerCounterSetting)timerIndex;
       // The first tick fires at once and then every second, on a thread-pool thread, so view
-      // updates go through RootWorkItem.Invoke. Any earlier timer is not disposed here before it
-      // is replaced.
+      // updates go through RootWorkItem.Invoke. An earlier timer still running is disposed
+      // before it is replaced.
+      if (timer != null)
+        timer.Dispose();
       timer = new System.Threading.Timer(OnTick, this, 0, 1000);   
     }
 
@@ -563,8 +565,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
 
     private void OnTick(Object sender)
     {
-      // In count-down mode the value goes 0, -1, -2 and so on, so the "== 0" stop check in
-      // GetTimerInformation is met only at the start. Negative values display as 00:00:00.
+      // In count-down mode the value goes down from the total to 0, where GetTimerInformation
+      // stops the timer; in count-up mode it goes up from 0 to the total.
       if (timerCounter == TimerCounterSetting.CountDown)
         timerRemainingSecond--;
       else
@@ -587,8 +589,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
           break;
         case TimerCounterSetting.CountUp:
           timerMessage = Resources.TimeElapsed;
-          // Count-up mode stops once the counter equals the total, which is where it starts. The
-          // first tick then moves it past the total.
+          // Count-up mode stops once the counter, starting at 0, reaches the total.
           if (timerRemainingSecond == timerTotalSecond)
           {
             if (timer != null)
