@@ -219,6 +219,29 @@ namespace Dorvodor.Tests.Presenter
             presenter.Dispose();
         }
 
+        [Fact]
+        public void Test_screens_release_only_the_parameters_they_subscribed()
+        {
+            Datapoint speed = module.CreateDatapoint(2001), coolant = module.CreateDatapoint(2002);
+            module.SubscribeDatapoints(new List<Datapoint> { speed });
+            var none = new List<Datapoint>();
+            var multi = new RecordingView<IMultiTestView>();
+            new MultiTestPresenter(module, multi.View, string.Empty, none);
+            SubscribeThenRelease(multi, speed, coolant);
+        }
+
+        /// <summary>
+        /// The screen's associated parameters are subscribed and released again; the one that was
+        /// subscribed before stays subscribed.
+        /// </summary>
+        private void SubscribeThenRelease<T>(RecordingView<T> screen, Datapoint subscribedBefore, Datapoint other)
+        {
+            screen.Answers["GetDatapointsToSubscribe"] = new List<Datapoint> { subscribedBefore, other };
+            screen.Raise("SubscribeAssociatedDataPoints");
+            screen.Raise("UnsubscribeAssociatedDatapoints");
+            Assert.Equal(new[] { subscribedBefore }, module.SubscribedDatapoints);
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
@@ -228,6 +251,7 @@ namespace Dorvodor.Tests.Presenter
             private readonly Dictionary<string, object> values = new Dictionary<string, object>();
             private readonly Dictionary<string, Delegate> handlers = new Dictionary<string, Delegate>();
             public readonly List<string> Calls = new List<string>();
+            public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
 
             public RecordingView() : base(typeof(T)) { }
 
@@ -259,6 +283,9 @@ namespace Dorvodor.Tests.Presenter
                 if (name.StartsWith("set_"))
                     values[name.Substring(4)] = call.Args[0];
                 else if (name.StartsWith("get_") && values.TryGetValue(name.Substring(4), out result)) { }
+                else if (Answers.TryGetValue(name, out result)) { }
+                else if (name == "Invoke")
+                    result = ((Delegate)call.Args[0]).DynamicInvoke();
                 else if (name.StartsWith("add_"))
                     handlers[name.Substring(4)] = Delegate.Combine(handlers.ContainsKey(name.Substring(4)) ? handlers[name.Substring(4)] : null, (Delegate)call.Args[0]);
                 else if (name.StartsWith("remove_") && handlers.ContainsKey(name.Substring(7)))

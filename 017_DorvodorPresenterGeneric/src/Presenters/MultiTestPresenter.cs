@@ -90,7 +90,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
             foreach (var dp in subscribedDps)
             {
                 // Datapoints the module already receives are skipped so they are not subscribed
-                // twice; they still remain in subscribedDps and are unsubscribed later.
+                // twice; subscribedDps then keeps only the ones subscribed here.
                 if (this.module.SubscribedDatapoints.Contains(dp)) continue;
                 dp.UpdateAttributes(DatapointAttributes.Description | DatapointAttributes.Unit);
                 // dp is the foreach variable; under the C# version in use it may be shared across
@@ -100,6 +100,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 dpList.Add(dp);
             }
             this.module.SubscribeDatapoints(dpList);
+            this.subscribedDps = dpList;
         }
 
         void view_UnsubscribeAssociatedDatapoints(object sender, EventArgs e)
