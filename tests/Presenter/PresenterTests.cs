@@ -228,6 +228,9 @@ namespace Dorvodor.Tests.Presenter
             var multi = new RecordingView<IMultiTestView>();
             new MultiTestPresenter(module, multi.View, string.Empty, none);
             SubscribeThenRelease(multi, speed, coolant);
+            var procedural = new RecordingView<IProceduralTestsView>();
+            new ProceduralTestsPresenter(module, procedural.View, string.Empty, none);
+            SubscribeThenRelease(procedural, speed, coolant);
         }
 
         /// <summary>

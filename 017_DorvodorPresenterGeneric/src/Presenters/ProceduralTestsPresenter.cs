@@ -147,8 +147,8 @@ namespace Dorvodor.Presenter.Generic.Presenters
         List<Datapoint> dpList = new List<Datapoint>();
         foreach (Datapoint dp in subscribedDps)
         {
-          // Datapoints the module already has are skipped, but the whole list is still stored in
-          // subscribedDps and later unsubscribed in full.
+          // Datapoints the module already has are skipped, and subscribedDps then keeps only the
+          // ones subscribed here, so a later unsubscribe leaves the others subscribed.
           if (!(module.SubscribedDatapoints).Contains(dp))
           {
             dpList.Add(dp);
@@ -158,6 +158,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
           }
         }
         module.SubscribeDatapoints(dpList);
+        subscribedDps = dpList;
       }
     }
 
