@@ -231,6 +231,9 @@ namespace Dorvodor.Tests.Presenter
             var procedural = new RecordingView<IProceduralTestsView>();
             new ProceduralTestsPresenter(module, procedural.View, string.Empty, none);
             SubscribeThenRelease(procedural, speed, coolant);
+            var gear = new RecordingView<IGearCommandView>();
+            new GearCommandedViewPresenter(module, gear.View, string.Empty, none);
+            SubscribeThenRelease(gear, speed, coolant);
         }
 
         /// <summary>

@@ -251,7 +251,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                 foreach (Datapoint dp in subscribedDps)
                 {
                     // Datapoints the module already holds are skipped, so no datapoint is
-                    // subscribed twice.
+                    // subscribed twice, and subscribedDps then keeps only the ones subscribed here.
                     if (!module.SubscribedDatapoints.Contains(dp))
                     {
                         dp.UpdateAttributes(DatapointAttributes.Some |
@@ -266,6 +266,7 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     }
                 }
                 module.SubscribeDatapoints(dps2Subscribe);
+                subscribedDps = dps2Subscribe;
             }
         }
 
