@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
+using System.Threading;
 using Dorvodor.IQ.Xvds;
 using Dorvodor.Presenter.Generic.Presenters;
 using Dorvodor.Presenter.Generic.Views;
@@ -180,6 +181,73 @@ namespace Dorvodor.Tests.Presenter
             Assert.Equal("Test Completed", recorder.Calls.Last());
         }
 
+        [Fact]
+        public void Injector_cutout_quit_while_a_cut_awaits_the_vehicle_stops_the_automatic_test()
+        {
+            var recorder = new RecordingView<IInjectorCutoutView>();
+            recorder.View.NumCylindersSupported = 6;
+            var presenter = new InjectorCutoutPresenter(module, recorder.View);
+            var run = new Thread(presenter.Thread_RunAutomaticTest) { IsBackground = true };
+            run.Start();
+
+            Thread.Sleep(500);
+            recorder.Raise("QuitTestButtonClicked");
+            presenter.ParseMessage("206§");
+            Thread.Sleep(500);
+            presenter.ParseMessage("206§");
+            Assert.Equal("Enabled all Injectors", recorder.Value("ProgressLabel"));
+            Assert.True(run.Join(2000));
+            presenter.Dispose();
+        }
+
+        [Fact]
+        public void Procedural_test_timers_count_from_their_start_and_a_new_one_replaces_the_running_one()
+        {
+            var recorder = new RecordingView<IProceduralTestsView>();
+            IProceduralTestsView view = recorder.View;
+            var presenter = new ProceduralTestsPresenter(module, view, string.Empty, new List<Datapoint>());
+
+            // 115: start a timer (1 count-down, 0 count-up) of so many seconds; it ticks at once.
+            presenter.ParseMessage("115§1§5§");
+            Thread.Sleep(300);
+            Assert.Equal("Time Remaining: 00:00:04", view.TimerValue);
+            presenter.ParseMessage("115§0§60§");
+            Thread.Sleep(300);
+            presenter.ParseMessage("115§0§60§");
+            Thread.Sleep(1500);
+            Assert.Equal("Time Elapsed: 00:00:02", view.TimerValue);
+            presenter.Dispose();
+        }
+
+        [Fact]
+        public void Test_screens_release_only_the_parameters_they_subscribed()
+        {
+            Datapoint speed = module.CreateDatapoint(2001), coolant = module.CreateDatapoint(2002);
+            module.SubscribeDatapoints(new List<Datapoint> { speed });
+            var none = new List<Datapoint>();
+            var multi = new RecordingView<IMultiTestView>();
+            new MultiTestPresenter(module, multi.View, string.Empty, none);
+            SubscribeThenRelease(multi, speed, coolant);
+            var procedural = new RecordingView<IProceduralTestsView>();
+            new ProceduralTestsPresenter(module, procedural.View, string.Empty, none);
+            SubscribeThenRelease(procedural, speed, coolant);
+            var gear = new RecordingView<IGearCommandView>();
+            new GearCommandedViewPresenter(module, gear.View, string.Empty, none);
+            SubscribeThenRelease(gear, speed, coolant);
+        }
+
+        /// <summary>
+        /// The screen's associated parameters are subscribed and released again; the one that was
+        /// subscribed before stays subscribed.
+        /// </summary>
+        private void SubscribeThenRelease<T>(RecordingView<T> screen, Datapoint subscribedBefore, Datapoint other)
+        {
+            screen.Answers["GetDatapointsToSubscribe"] = new List<Datapoint> { subscribedBefore, other };
+            screen.Raise("SubscribeAssociatedDataPoints");
+            screen.Raise("UnsubscribeAssociatedDatapoints");
+            Assert.Equal(new[] { subscribedBefore }, module.SubscribedDatapoints);
+        }
+
         /// <summary>
         /// A view interface answered by a proxy: properties keep what is set, calls with a text
         /// argument are recorded, and the presenter's event handlers can be raised.
@@ -189,10 +257,18 @@ namespace Dorvodor.Tests.Presenter
             private readonly Dictionary<string, object> values = new Dictionary<string, object>();
             private readonly Dictionary<string, Delegate> handlers = new Dictionary<string, Delegate>();
             public readonly List<string> Calls = new List<string>();
+            public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
 
             public RecordingView() : base(typeof(T)) { }
 
             public T View { get { return (T)GetTransparentProxy(); } }
+
+            public object Value(string property)
+            {
+                object value;
+                values.TryGetValue(property, out value);
+                return value;
+            }
 
             public void Raise(string name)
             {
@@ -213,6 +289,9 @@ namespace Dorvodor.Tests.Presenter
                 if (name.StartsWith("set_"))
                     values[name.Substring(4)] = call.Args[0];
                 else if (name.StartsWith("get_") && values.TryGetValue(name.Substring(4), out result)) { }
+                else if (Answers.TryGetValue(name, out result)) { }
+                else if (name == "Invoke")
+                    result = ((Delegate)call.Args[0]).DynamicInvoke();
                 else if (name.StartsWith("add_"))
                     handlers[name.Substring(4)] = Delegate.Combine(handlers.ContainsKey(name.Substring(4)) ? handlers[name.Substring(4)] : null, (Delegate)call.Args[0]);
                 else if (name.StartsWith("remove_") && handlers.ContainsKey(name.Substring(7)))
