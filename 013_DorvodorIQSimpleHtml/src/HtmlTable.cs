@@ -283,14 +283,14 @@ namespace Dorvodor.IQ.SimpleHtml
         }
 
         /// <summary>
-        /// Column count comes from the first row only. Columns with a width attribute keep it; the
-        /// rest share what remains.
+        /// Column count comes from the row that reaches furthest, spans included. Columns with a
+        /// width attribute keep it; the rest share what remains.
         /// </summary>
         private IList<int> GetDrawColumnWidths(Graphics graphics, int tableWidth)
         {
             List<int> columnWidths = new List<int>();
 
-            int columnCount = this.Rows.Count > 0 ? this.Rows[0].Cells.Count : 0;
+            int columnCount = this.Rows.SelectMany(r => r.Cells).Select(c => c.ColumnIndex + Math.Max(c.ColSpan, 1)).DefaultIfEmpty().Max();
 
             for (int i = 0, j = columnCount; i < j; i++)
             {

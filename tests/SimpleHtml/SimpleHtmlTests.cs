@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Dorvodor.IQ.Reporting;
 using Dorvodor.IQ.SimpleHtml;
+using Dorvodor.IQ.SimpleHtml.Helpers;
 using Xunit;
 
 namespace Dorvodor.Tests.SimpleHtml
@@ -76,6 +79,24 @@ namespace Dorvodor.Tests.SimpleHtml
                 Assert.True(blue > 10, "no blue text");
                 Assert.Equal(0, red);
             }
+        }
+
+        [Theory]
+        [InlineData("<tr><td colspan=\"2\">Cooling system</td></tr><tr><td>Level</td><td>Full</td></tr>")]
+        public void Spanning_cells_are_laid_out_side_by_side(string rows)
+        {
+            var document = new HtmlDocument("<html><body><table>" + rows + "</table></body></html>");
+            HtmlLayoutHelper.Measure(document, new Rectangle(0, 0, 400, 0));
+
+            var cells = Descendants(document.Elements).OfType<HtmlTableCell>().ToList();
+            foreach (HtmlTableCell a in cells)
+                foreach (HtmlTableCell b in cells)
+                    Assert.True(a == b || !a.Bounds.IntersectsWith(b.Bounds), a.Node.InnerText + " overlaps " + b.Node.InnerText);
+        }
+
+        private static IEnumerable<HtmlElement> Descendants(IEnumerable<HtmlElement> elements)
+        {
+            return elements.SelectMany(e => new[] { e }.Concat(Descendants(e.Elements)));
         }
 
         private static double TextTop(string pdf, string text)
