@@ -206,13 +206,13 @@ namespace Dorvodor.IQ.SimpleHtml
                     HtmlTableCell cell = row.Cells[n];
 
                     // A row-spanning cell's height is its own row plus the heights of each row it
-                    // covers; spans past the last row index out of range.
+                    // covers; a span past the last row stops at the last row.
                     if (cell.RowSpan > 1)
                     {
                         Rectangle cellBounds = cell.Bounds;
                         int height = cellBounds.Height;
 
-                        for (int i = 1; i < cell.RowSpan; i++)
+                        for (int i = 1; i < cell.RowSpan && (rowIndex + i) < rows.Length; i++)
                         {
                             int spannedRowIndex = rowIndex + i;
                             height += rows[spannedRowIndex].Height;
@@ -452,7 +452,7 @@ namespace Dorvodor.IQ.SimpleHtml
 
                     if (cell.RowSpan > 1)
                     {
-                        for (int spanRowIndex = (rowIndex + 1); spanRowIndex < (rowIndex + cell.RowSpan); spanRowIndex++)
+                        for (int spanRowIndex = (rowIndex + 1); spanRowIndex < (rowIndex + cell.RowSpan) && spanRowIndex < this.Rows.Count; spanRowIndex++)
                         {
                             HtmlTableRow spanRow = this.Rows[spanRowIndex];
 

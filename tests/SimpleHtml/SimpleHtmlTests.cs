@@ -83,6 +83,7 @@ namespace Dorvodor.Tests.SimpleHtml
 
         [Theory]
         [InlineData("<tr><td colspan=\"2\">Cooling system</td></tr><tr><td>Level</td><td>Full</td></tr>")]
+        [InlineData("<tr><td rowspan=\"3\">Oil</td><td>Level</td></tr><tr><td>Sender</td></tr>")]
         public void Spanning_cells_are_laid_out_side_by_side(string rows)
         {
             var document = new HtmlDocument("<html><body><table>" + rows + "</table></body></html>");
