@@ -157,7 +157,7 @@ namespace Dorvodor.IQ.SimpleHtml
                     {
                         HtmlTableRow previousRow = this.Rows[previousRowIndex];
 
-                        for (int i = Math.Min(previousRow.Cells.Count - 1, cell.ColumnIndex), n = 0; n < i; n++)
+                        for (int n = 0; n < previousRow.Cells.Count && previousRow.Cells[n].ColumnIndex < cell.ColumnIndex; n++)
                         {
                             HtmlTableCell previousRowCell = previousRow.Cells[n];
 
@@ -456,10 +456,8 @@ namespace Dorvodor.IQ.SimpleHtml
                         {
                             HtmlTableRow spanRow = this.Rows[spanRowIndex];
 
-                            for (int spanColumnIndex = cell.ColumnIndex; spanColumnIndex < spanRow.Cells.Count; spanColumnIndex++)
+                            foreach (HtmlTableCell spanCell in spanRow.Cells.Where(c => c.ColumnIndex >= cell.ColumnIndex))
                             {
-                                HtmlTableCell spanCell = spanRow.Cells[spanColumnIndex];
-
                                 if (cell.ColSpan > 1)
                                 {
                                     spanCell.ColumnIndex += cell.ColSpan;
