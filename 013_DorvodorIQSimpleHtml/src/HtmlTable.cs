@@ -379,9 +379,8 @@ namespace Dorvodor.IQ.SimpleHtml
 
             if (specifiedTableWidth < tableWidth)
             {
-                // Assigns the same list, so the 5 percent growth below also changes the stored
-                // screen widths.
-                printColumnWidths = drawColumnWidths;
+                // A copy, so the 5 percent growth below leaves the stored screen widths as they are.
+                printColumnWidths = new List<int>(drawColumnWidths);
             }
             else
             {

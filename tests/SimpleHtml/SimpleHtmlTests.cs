@@ -81,6 +81,28 @@ namespace Dorvodor.Tests.SimpleHtml
             }
         }
 
+        [Fact]
+        public void Table_in_a_cell_is_printed_inside_the_cell()
+        {
+            const string html = "<html><body><table><tr><td>Cooler<table><tr><td>Inlet</td><td>Outlet</td></tr></table></td>" +
+                "<td>Level</td></tr></table></body></html>";
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+
+            using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = html })
+            using (var controller = new PdfPrintController { Filename = pdf, OriginAtMargins = true })
+            {
+                controller.StartDocument();
+                browser.Print(controller);
+                controller.EndDocument();
+            }
+
+            // The cells in order: Cooler, Inlet, Outlet, Level; each as x y width height.
+            var cells = Regex.Matches(File.ReadAllText(pdf), @"([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re")
+                .Cast<Match>().Select(m => Number(m.Groups[1].Value) + Number(m.Groups[2].Value)).ToList();
+            Assert.Equal(4, cells.Count);
+            Assert.True(cells[2] <= cells[0], "the inner table reaches past its cell: " + string.Join(", ", cells));
+        }
+
         [Theory]
         [InlineData("<tr><td colspan=\"2\">Cooling system</td></tr><tr><td>Level</td><td>Full</td></tr>")]
         [InlineData("<tr><td rowspan=\"3\">Oil</td><td>Level</td></tr><tr><td>Sender</td></tr>")]
@@ -105,7 +127,12 @@ namespace Dorvodor.Tests.SimpleHtml
         private static double TextTop(string pdf, string text)
         {
             Match match = Regex.Match(File.ReadAllText(pdf), @"([\d.]+) Td\n\[\(" + text + @"\)\]");
-            return double.Parse(match.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            return Number(match.Groups[1].Value);
+        }
+
+        private static double Number(string text)
+        {
+            return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
