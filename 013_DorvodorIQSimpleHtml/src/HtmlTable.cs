@@ -36,19 +36,26 @@ namespace Dorvodor.IQ.SimpleHtml
                 {
                     case "width":
                         // A value that is not a whole number, such as "100%", leaves the width
-                        // unset, so the table takes the width of its bounds.
+                        // unset, so the table takes the width of its bounds; the same leaves the
+                        // border, spacing and padding below at 0.
                         int width;
                         if (int.TryParse(attribute.Value, out width))
                             this.Width = width;
                         break;
                     case "border":
-                        this.Border = Convert.ToInt32(attribute.Value);
+                        int border;
+                        if (int.TryParse(attribute.Value, out border))
+                            this.Border = border;
                         break;
                     case "cellspacing":
-                        this.CellSpacing = Convert.ToInt32(attribute.Value);
+                        int cellspacing;
+                        if (int.TryParse(attribute.Value, out cellspacing))
+                            this.CellSpacing = cellspacing;
                         break;
                     case "cellpadding":
-                        this.CellPadding = Convert.ToInt32(attribute.Value);
+                        int cellpadding;
+                        if (int.TryParse(attribute.Value, out cellpadding))
+                            this.CellPadding = cellpadding;
                         break;
                 }
             }

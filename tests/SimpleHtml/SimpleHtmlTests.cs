@@ -57,7 +57,7 @@ namespace Dorvodor.Tests.SimpleHtml
         public void Percent_widths_and_a_repeated_style_property_are_drawn()
         {
             const string html =
-                "<html><body><table width=\"100%\"><tr><td width=\"50%\" style=\"color:red;color:blue\">" +
+                "<html><body><table width=\"100%\" border cellpadding=\"5%\"><tr><td width=\"50%\" style=\"color:red;color:blue\">" +
                 "<b>SPN 110 SPN 110</b></td></tr></table></body></html>";
 
             using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = html })
