@@ -36,19 +36,26 @@ namespace Dorvodor.IQ.SimpleHtml
                 {
                     case "width":
                         // A value that is not a whole number, such as "100%", leaves the width
-                        // unset, so the table takes the width of its bounds.
+                        // unset, so the table takes the width of its bounds; the same leaves the
+                        // border, spacing and padding below at 0.
                         int width;
                         if (int.TryParse(attribute.Value, out width))
                             this.Width = width;
                         break;
                     case "border":
-                        this.Border = Convert.ToInt32(attribute.Value);
+                        int border;
+                        if (int.TryParse(attribute.Value, out border))
+                            this.Border = border;
                         break;
                     case "cellspacing":
-                        this.CellSpacing = Convert.ToInt32(attribute.Value);
+                        int cellspacing;
+                        if (int.TryParse(attribute.Value, out cellspacing))
+                            this.CellSpacing = cellspacing;
                         break;
                     case "cellpadding":
-                        this.CellPadding = Convert.ToInt32(attribute.Value);
+                        int cellpadding;
+                        if (int.TryParse(attribute.Value, out cellpadding))
+                            this.CellPadding = cellpadding;
                         break;
                 }
             }
@@ -157,7 +164,7 @@ namespace Dorvodor.IQ.SimpleHtml
                     {
                         HtmlTableRow previousRow = this.Rows[previousRowIndex];
 
-                        for (int i = Math.Min(previousRow.Cells.Count - 1, cell.ColumnIndex), n = 0; n < i; n++)
+                        for (int n = 0; n < previousRow.Cells.Count && previousRow.Cells[n].ColumnIndex < cell.ColumnIndex; n++)
                         {
                             HtmlTableCell previousRowCell = previousRow.Cells[n];
 
@@ -206,13 +213,13 @@ namespace Dorvodor.IQ.SimpleHtml
                     HtmlTableCell cell = row.Cells[n];
 
                     // A row-spanning cell's height is its own row plus the heights of each row it
-                    // covers; spans past the last row index out of range.
+                    // covers; a span past the last row stops at the last row.
                     if (cell.RowSpan > 1)
                     {
                         Rectangle cellBounds = cell.Bounds;
                         int height = cellBounds.Height;
 
-                        for (int i = 1; i < cell.RowSpan; i++)
+                        for (int i = 1; i < cell.RowSpan && (rowIndex + i) < rows.Length; i++)
                         {
                             int spannedRowIndex = rowIndex + i;
                             height += rows[spannedRowIndex].Height;
@@ -283,14 +290,14 @@ namespace Dorvodor.IQ.SimpleHtml
         }
 
         /// <summary>
-        /// Column count comes from the first row only. Columns with a width attribute keep it; the
-        /// rest share what remains.
+        /// Column count comes from the row that reaches furthest, spans included. Columns with a
+        /// width attribute keep it; the rest share what remains.
         /// </summary>
         private IList<int> GetDrawColumnWidths(Graphics graphics, int tableWidth)
         {
             List<int> columnWidths = new List<int>();
 
-            int columnCount = this.Rows.Count > 0 ? this.Rows[0].Cells.Count : 0;
+            int columnCount = this.Rows.SelectMany(r => r.Cells).Select(c => c.ColumnIndex + Math.Max(c.ColSpan, 1)).DefaultIfEmpty().Max();
 
             for (int i = 0, j = columnCount; i < j; i++)
             {
@@ -379,9 +386,8 @@ namespace Dorvodor.IQ.SimpleHtml
 
             if (specifiedTableWidth < tableWidth)
             {
-                // Assigns the same list, so the 5 percent growth below also changes the stored
-                // screen widths.
-                printColumnWidths = drawColumnWidths;
+                // A copy, so the 5 percent growth below leaves the stored screen widths as they are.
+                printColumnWidths = new List<int>(drawColumnWidths);
             }
             else
             {
@@ -452,14 +458,12 @@ namespace Dorvodor.IQ.SimpleHtml
 
                     if (cell.RowSpan > 1)
                     {
-                        for (int spanRowIndex = (rowIndex + 1); spanRowIndex < (rowIndex + cell.RowSpan); spanRowIndex++)
+                        for (int spanRowIndex = (rowIndex + 1); spanRowIndex < (rowIndex + cell.RowSpan) && spanRowIndex < this.Rows.Count; spanRowIndex++)
                         {
                             HtmlTableRow spanRow = this.Rows[spanRowIndex];
 
-                            for (int spanColumnIndex = cell.ColumnIndex; spanColumnIndex < spanRow.Cells.Count; spanColumnIndex++)
+                            foreach (HtmlTableCell spanCell in spanRow.Cells.Where(c => c.ColumnIndex >= cell.ColumnIndex))
                             {
-                                HtmlTableCell spanCell = spanRow.Cells[spanColumnIndex];
-
                                 if (cell.ColSpan > 1)
                                 {
                                     spanCell.ColumnIndex += cell.ColSpan;

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Dorvodor.IQ.Reporting;
 using Dorvodor.IQ.SimpleHtml;
+using Dorvodor.IQ.SimpleHtml.Helpers;
 using Xunit;
 
 namespace Dorvodor.Tests.SimpleHtml
@@ -54,7 +57,7 @@ namespace Dorvodor.Tests.SimpleHtml
         public void Percent_widths_and_a_repeated_style_property_are_drawn()
         {
             const string html =
-                "<html><body><table width=\"100%\"><tr><td width=\"50%\" style=\"color:red;color:blue\">" +
+                "<html><body><table width=\"100%\" border cellpadding=\"5%\"><tr><td width=\"50%\" style=\"color:red;color:blue\">" +
                 "<b>SPN 110 SPN 110</b></td></tr></table></body></html>";
 
             using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = html })
@@ -78,10 +81,58 @@ namespace Dorvodor.Tests.SimpleHtml
             }
         }
 
+        [Fact]
+        public void Table_in_a_cell_is_printed_inside_the_cell()
+        {
+            const string html = "<html><body><table><tr><td>Cooler<table><tr><td>Inlet</td><td>Outlet</td></tr></table></td>" +
+                "<td>Level</td></tr></table></body></html>";
+            string pdf = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+
+            using (var browser = new SimpleBrowser { Size = new Size(400, 300), Html = html })
+            using (var controller = new PdfPrintController { Filename = pdf, OriginAtMargins = true })
+            {
+                controller.StartDocument();
+                browser.Print(controller);
+                controller.EndDocument();
+            }
+
+            // The cells in order: Cooler, Inlet, Outlet, Level; each as x y width height.
+            var cells = Regex.Matches(File.ReadAllText(pdf), @"([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re")
+                .Cast<Match>().Select(m => Number(m.Groups[1].Value) + Number(m.Groups[2].Value)).ToList();
+            Assert.Equal(4, cells.Count);
+            Assert.True(cells[2] <= cells[0], "the inner table reaches past its cell: " + string.Join(", ", cells));
+        }
+
+        [Theory]
+        [InlineData("<tr><td colspan=\"2\">Cooling system</td></tr><tr><td>Level</td><td>Full</td></tr>")]
+        [InlineData("<tr><td rowspan=\"3\">Oil</td><td>Level</td></tr><tr><td>Sender</td></tr>")]
+        [InlineData("<tr><td>Pin</td><td>Wire</td><td rowspan=\"2\">Photo</td><td>Note</td></tr><tr><td colspan=\"2\">Pin A</td><td>Open</td></tr>")]
+        [InlineData("<tr><td colspan=\"3\">Pins</td><td rowspan=\"2\">Photo</td><td>Note</td></tr><tr><td>A</td><td>B</td><td>C</td><td>Open</td></tr>")]
+        public void Spanning_cells_are_laid_out_side_by_side(string rows)
+        {
+            var document = new HtmlDocument("<html><body><table>" + rows + "</table></body></html>");
+            HtmlLayoutHelper.Measure(document, new Rectangle(0, 0, 400, 0));
+
+            var cells = Descendants(document.Elements).OfType<HtmlTableCell>().ToList();
+            foreach (HtmlTableCell a in cells)
+                foreach (HtmlTableCell b in cells)
+                    Assert.True(a == b || !a.Bounds.IntersectsWith(b.Bounds), a.Node.InnerText + " overlaps " + b.Node.InnerText);
+        }
+
+        private static IEnumerable<HtmlElement> Descendants(IEnumerable<HtmlElement> elements)
+        {
+            return elements.SelectMany(e => new[] { e }.Concat(Descendants(e.Elements)));
+        }
+
         private static double TextTop(string pdf, string text)
         {
             Match match = Regex.Match(File.ReadAllText(pdf), @"([\d.]+) Td\n\[\(" + text + @"\)\]");
-            return double.Parse(match.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            return Number(match.Groups[1].Value);
+        }
+
+        private static double Number(string text)
+        {
+            return double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
