@@ -172,6 +172,21 @@ namespace Dorvodor.Tests.Presenter
         }
 
         [Fact]
+        public void Compression_performance_second_countdown_replaces_the_running_one()
+        {
+            var recorder = new RecordingView<ICompressionPerformanceView>();
+            ICompressionPerformanceView view = recorder.View;
+            var presenter = new CompressionPerformancePresenter(module, view, string.Empty, new List<Datapoint>());
+
+            // 208, stage 1: count down so many seconds, the first tick a second later.
+            presenter.ParseMessage("208§Crank the engine§1§10§");
+            presenter.ParseMessage("208§Crank the engine§1§10§");
+            Thread.Sleep(1500);
+            Assert.Equal("Time Remaining: 9 seconds", view.TimeRemaining);
+            presenter.ParseMessage("208§Done§2§");
+        }
+
+        [Fact]
         public void Multi_test_completion_without_a_status_text_shows_test_completed()
         {
             var recorder = new RecordingView<IMultiTestView>();

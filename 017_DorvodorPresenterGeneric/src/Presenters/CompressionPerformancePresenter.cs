@@ -382,8 +382,13 @@ namespace Dorvodor.Presenter.Generic.Presenters
                     RootWorkItem.Invoke((startTestTimer));
 
                     // This callback runs on a thread-pool thread, so OnTick sends its view update
-                    // through RootWorkItem.Invoke. A second stage 1 replaces the field without
-                    // disposing the earlier timer.
+                    // through RootWorkItem.Invoke. A second stage 1 disposes the earlier timer
+                    // before it replaces the field.
+                    if (timer != null)
+                    {
+                        timer.Dispose();
+                    }
+
                     timer = new System.Threading.Timer(OnTick, this, timerPeriod, timerPeriod);
 
                     module.SendMessageResponse(0, string.Empty);
