@@ -322,8 +322,8 @@ namespace Dorvodor.IQ.SimpleHtml
                 }
             }
 
-            // Can be negative when the specified widths exceed the table width.
-            int availableWidth = tableWidth - specifiedWidth;
+            // Zero when the specified widths fill or exceed the table width.
+            int availableWidth = Math.Max(0, tableWidth - specifiedWidth);
 
             int totalMeasuredWidth = 0;
 
@@ -359,8 +359,6 @@ namespace Dorvodor.IQ.SimpleHtml
                 for (int i = 0; i < autoSizedColumns.Count; i++)
                 {
                     ColumnSize columnSize = autoSizedColumns[i];
-                    // If every measured width is zero this divides zero by zero, giving NaN before
-                    // the cast.
                     double columnWidthPercentage = (double)columnSize.MeasuredWidth / totalMeasuredWidth;
                     columnSize.Width = (int)(columnWidthPercentage * availableWidth);
                     columnWidths[columnSize.Index] = columnSize.Width;

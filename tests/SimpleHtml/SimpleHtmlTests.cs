@@ -108,6 +108,7 @@ namespace Dorvodor.Tests.SimpleHtml
         [InlineData("<tr><td rowspan=\"3\">Oil</td><td>Level</td></tr><tr><td>Sender</td></tr>")]
         [InlineData("<tr><td>Pin</td><td>Wire</td><td rowspan=\"2\">Photo</td><td>Note</td></tr><tr><td colspan=\"2\">Pin A</td><td>Open</td></tr>")]
         [InlineData("<tr><td colspan=\"3\">Pins</td><td rowspan=\"2\">Photo</td><td>Note</td></tr><tr><td>A</td><td>B</td><td>C</td><td>Open</td></tr>")]
+        [InlineData("<tr><td width=\"300\">Pins</td><td>Level</td><td width=\"300\">Photo</td></tr>")]
         public void Spanning_cells_are_laid_out_side_by_side(string rows)
         {
             var document = new HtmlDocument("<html><body><table>" + rows + "</table></body></html>");
